@@ -1,0 +1,272 @@
+using System;
+using CALBEREL.Atlas.Config;
+using CALBEREL.Atlas.Container;
+using CALBEREL.Atlas.Visualization;
+
+
+namespace CALBEREL.Atlas.Visualization.Config.Administrator
+{
+	[ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.AdministratorDelete, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Inherited)]
+	internal class ActionAdministratorDelete : ActionAdministratorBase
+	{
+		#region constructor/destructor
+
+		internal ActionAdministratorDelete()
+		{
+		}
+
+		#endregion constructor/destructor
+
+		#region ATVisualAction
+
+		public override string ActionID
+		{
+			get
+			{
+				return "Administrator.ActionIdDelete";
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				return Base.ResX.Ids_ActionAdministratorDelete;
+			}
+		}
+
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			try
+			{
+				User.IATAdministratorManager manager;
+
+				if ((manager = Base.Administrator.AdministratorManager) != null)
+				{
+					manager.AdminDelete(new ATGuid(a_objectID));
+				}
+			}
+			catch (Security.ATSecurityException ex1)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex1.GetExceptionMessage()));
+			}
+			catch (Exception ex2)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex2.Message));
+			}
+
+			return new ATVisualActionResultOk();
+		}
+
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo actionInfo;
+
+			actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+			actionInfo.AddProperty(ATVisualServices.SYS_VISUAL_ACTION_PROPERTY_CONFIRM_TEXT, Base.ResX.Ids_ActionAdministratorDeleteConfirm);
+			actionInfo.AddProperty(ATVisualServices.SYS_VISUAL_ACTION_PROPERTY_DISPLAYSTYLE, ATVisualServices.EnDisplayStyle.DialogOkCancel);
+
+			// Do not allow to delete the default admin or the current admin
+			if (a_objectID.Equals("00000000-0000-0000-0000-000000000004") ||
+				a_objectID.Equals(Security.ATAuthenticationServices.ClientIdentity.UserGuid.ToString()))
+			{
+				actionInfo.AddProperty(ATVisualActionInfo.SYS_VISUAL_ACTION_PROPERTY_HIDDEN, true);
+			}
+
+			return actionInfo;
+		}
+
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			return null;
+		}
+
+		#endregion ATVisualAction
+	}
+
+
+	[ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.AdministratorNew, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Inherited, IsContainerAction = true)]
+	internal class ActionAdministratorNew : ActionAdministratorBase
+	{
+		#region constructor/destructor
+
+		internal ActionAdministratorNew()
+		{
+		}
+		#endregion constructor/destructor
+
+		#region ATVisualAction
+
+		public override string ActionID
+		{
+			get
+			{
+				return "Administrator.Container.ActionIdNew";
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				return Base.ResX.Ids_ActionAdministratorNew;
+			}
+		}
+
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			CFGAdministrator param;
+
+			param = a_param as CFGAdministrator;
+
+			try
+			{
+				if (param != null)
+				{
+					User.IATAdministratorManager manager;
+
+					if ((manager = Base.Administrator.AdministratorManager) != null)
+					{
+						User.ATAdministrator admin;
+
+						admin = manager.AdminGetNew();
+						InitAdminFromParam(admin, param);
+						manager.AdminCreateNew(admin);
+						param.Id = admin.ObjectGuid.ToString();
+					}
+				}
+			}
+			catch (Security.ATSecurityException ex1)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex1.GetExceptionMessage()));
+			}
+			catch (Exception ex2)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex2.Message));
+			}
+
+			return new ATVisualActionResultOk(param);
+		}
+
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo actionInfo;
+
+			actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+			actionInfo.AddProperty(ATVisualServices.SYS_VISUAL_ACTION_PROPERTY_DISPLAYSTYLE, ATVisualServices.EnDisplayStyle.DialogOkCancel);
+
+			return actionInfo;
+		}
+
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			CFGAdministrator param;
+			User.IATAdministratorManager manager;
+			
+			param = new CFGAdministrator();
+
+			if ((manager = Base.Administrator.AdministratorManager) != null)
+			{
+				InitParamFromAdmin(manager.AdminGetNew(), param);
+			}
+
+			return param;
+		}
+
+		#endregion ATVisualAction
+	}
+
+
+	[ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.AdministratorProperties, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Inherited)]
+	internal class ActionAdministratorProperties : ActionAdministratorBase
+	{
+		#region constructor/destructor
+
+		internal ActionAdministratorProperties()
+		{
+		}
+		#endregion constructor/destructor
+
+		#region ATVisualAction
+
+		public override string ActionID
+		{
+			get
+			{
+				return "Administrator.ActionIdProperties";
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				return Base.ResX.Ids_ActionAdministratorProperties;
+			}
+		}
+
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			CFGAdministrator param;
+
+			param = a_param as CFGAdministrator;
+			
+			try
+			{
+				if (param != null && param.HasChanged())
+				{
+					User.IATAdministratorManager manager;
+
+					if ((manager = Base.Administrator.AdministratorManager) != null)
+					{
+						User.ATAdministrator admin;
+
+						admin = manager.AdminQuery(new ATGuid(a_objectID), Atlas.Config.ATConfigFile.ClientConfigShowInternalBranches);
+						InitAdminFromParam(admin, param);
+						manager.AdminUpdate(admin);
+					}
+				}
+			}
+			catch (Security.ATSecurityException ex1)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex1.GetExceptionMessage()));
+			}
+			catch (Exception ex2)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex2.Message));
+			}
+
+			return new ATVisualActionResultOk(param);
+		}
+
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo actionInfo;
+
+			actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+			actionInfo.AddProperty(ATVisualActionInfo.SYS_VISUAL_ACTION_PROPERTY_DEFAULT_ACTION, true);
+			actionInfo.AddProperty(ATVisualServices.SYS_VISUAL_ACTION_PROPERTY_DISPLAYSTYLE, ATVisualServices.EnDisplayStyle.DialogOkCancel);
+
+			return actionInfo;
+		}
+
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			CFGAdministrator param;
+			User.IATAdministratorManager manager;
+			
+			param = new CFGAdministrator();
+
+			if ((manager = Base.Administrator.AdministratorManager) != null)
+			{
+				InitParamFromAdmin(manager.AdminQuery(new ATGuid(a_objectID), Atlas.Config.ATConfigFile.ClientConfigShowInternalBranches), param);
+			}
+
+			param.AddChangeListener();
+
+			return param;
+		}
+
+		#endregion ATVisualAction
+	}
+}

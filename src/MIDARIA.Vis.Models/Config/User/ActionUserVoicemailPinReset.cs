@@ -1,0 +1,68 @@
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Config;
+using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Visualization.Config;
+using System;
+using System.Collections.Generic;
+namespace CALBEREL.Atlas.Visualization.Config.User
+{
+	[ATVisualActionType(ActionType = ATVisualActionTypes.PinReset, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Default)]
+	internal class ActionUserVoicemailPinReset : ActionBase
+	{
+		public override string ActionID
+		{
+			get
+			{
+				return "User.ActionIdPinReset";
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				return Base.ResX.Ids_MenuActionUserVoicemailPinReset;
+			}
+		}
+
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			try
+			{
+				CALBEREL.Atlas.UMS.IUMSUserManager uMSUserManager = Base.UM.UMSUserManager;
+				if (uMSUserManager != null)
+				{
+					uMSUserManager.DeleteVoiceMailPIN(new List<ATGuid>
+					{
+						new ATGuid(a_objectID)
+					}, delegate(IEnumerable<ATGuid> guids)
+					{
+					});
+				}
+				return new ATVisualActionResultOk();
+			}
+			catch (Exception ex)
+			{
+				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(ex.Message));
+			}
+		}
+
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo aTVisualActionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
+			aTVisualActionInfo.AddProperty("ConfirmText", Base.ResX.Ids_MenuActionUserVoicemailPinResetConfirm);
+			aTVisualActionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
+			aTVisualActionInfo.AddProperty("Group", "GroupUserAdvanced");
+			if (!ATInstallation.HasFeature(ATInstallationFeatures.VoiceMail))
+			{
+				aTVisualActionInfo.AddProperty("Hidden", true);
+			}
+			return aTVisualActionInfo;
+		}
+
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			return null;
+		}
+	}
+}

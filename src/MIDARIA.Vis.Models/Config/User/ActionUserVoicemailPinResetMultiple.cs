@@ -1,0 +1,67 @@
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Config;
+using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Visualization.Config;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+namespace CALBEREL.Atlas.Visualization.Config.User
+{
+	[ATVisualActionType(ActionType = ATVisualActionTypes.PinReset, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Default, IsContainerAction = true)]
+	internal class ActionUserVoicemailPinResetMultiple : ActionBase
+	{
+		public override string ActionID
+		{
+			get
+			{
+				return "User.ActionIdPinResetMultiple";
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				return Base.ResX.Ids_MenuActionUserVoicemailPinResetMultiple;
+			}
+		}
+
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			try
+			{
+				CALBEREL.Atlas.UMS.IUMSUserManager uMSUserManager = Base.UM.UMSUserManager;
+				if (uMSUserManager != null)
+				{
+					uMSUserManager.DeleteVoiceMailPIN(new List<ATGuid>(from k in ((ATVisualParamObjectMultiSelect)a_param).Objects.Keys
+					select new ATGuid(k)), delegate(IEnumerable<ATGuid> guids)
+					{
+					});
+				}
+				return new ATVisualActionResultOk();
+			}
+			catch (Exception ex)
+			{
+				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(ex.Message));
+			}
+		}
+
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo obj = new ATVisualActionInfo(ActionID, DisplayName);
+			obj.AddProperty("ConfirmText", Base.ResX.Ids_MenuActionUserVoicemailPinResetConfirmMultiple);
+			obj.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
+			obj.AddProperty("Action.Global.Resource", true);
+			if (!ATInstallation.HasFeature(ATInstallationFeatures.VoiceMail))
+			{
+				obj.AddProperty("Hidden", true);
+			}
+			return obj;
+		}
+
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			return null;
+		}
+	}
+}

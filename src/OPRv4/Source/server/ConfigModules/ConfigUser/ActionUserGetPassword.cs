@@ -1,0 +1,117 @@
+using System;
+
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Security;
+using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.Visualization;
+using CfgBase = CALBEREL.Atlas.Config.Base;
+
+
+namespace CALBEREL.Atlas.Visualization.Config.User
+{
+    /// <summary>
+    /// Config menu item
+    /// </summary>
+    [ATVisualActionLogging(LoggingEnabled = false)]
+    [ATVisualActionType(ActionType = ATVisualActionTypes.flgGetParams, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Basic)]
+    class ActionUserGetPassword : ATVisualAction
+    {
+        #region Constructor
+
+        /// <summary>
+        /// Default contructor
+        /// </summary>
+        internal ActionUserGetPassword()
+            : base()
+        {
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public override string ActionID
+        {
+            get
+            {
+                return "User.ActionIdGetPassword";
+            }
+        }
+
+        public override string DisplayName
+        {
+            get
+            {
+                return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Execute method for the actionObject 
+        /// </summary>
+        /// <param name="a_containerID">Guid of the calling container item.</param>
+        /// <param name="a_objectID">Guid of the calling item.</param>
+        /// <param name="a_param">Initial parameter object.</param>
+        /// <returns>Result object.</returns>
+        public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+        {
+            CFGUserGetPassword l_retVal = a_param as CFGUserGetPassword;
+
+            try
+            {
+                IATUserManager l_UserManager = CfgBase.User.UserManager;
+                ATGuid l_userGuid = ATGuid.EmptyGuid();
+
+                if (l_retVal.User.Equals("ClientIdentity"))
+                {
+                    l_userGuid = ATAuthenticationServices.ClientIdentity.UserGuid;
+                }
+                else if (l_retVal.User.Equals("TSPSystemAccess"))
+                {
+                    l_userGuid = ATServices.UserXSTSPSystemAccessGuid;
+                }
+                else
+                {
+                    throw new ArgumentException();
+                }
+
+                if (l_UserManager.UserExists(l_userGuid, ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.EmptyInclude))
+                {
+                    l_retVal.Password = l_UserManager.UserGetPassword(l_userGuid);
+                    l_retVal.PasswordHash = Convert.ToBase64String(l_UserManager.UserGetPasswordHash(l_userGuid, 0));
+                }
+            }
+            catch (ATSecurityException ex)
+            {
+                ATVisualParamObjectError l_errorObject = new ATVisualParamObjectError(ex.GetExceptionMessage());
+                return new ATVisualActionResultError(l_errorObject);
+            }
+            catch (System.Exception ex)
+            {
+                ATVisualParamObjectError l_errorObject = new ATVisualParamObjectError(ex.Message);
+                return new ATVisualActionResultError(l_errorObject);
+            }
+
+            return new ATVisualActionResultOk(l_retVal);
+        }
+
+        public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+        {
+            ATVisualActionInfo l_actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+            l_actionInfo.AddProperty("Hidden", true);
+            return l_actionInfo;
+        }
+
+        /// <summary>
+        /// Returns the parameter object 
+        /// </summary>
+        /// <param name="a_objectID">Guid ob the item for which to get the parameter.</param>
+        /// <returns>Initial parameter object.</returns>
+        public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+        {
+            return null;
+        }
+
+        #endregion
+    }
+}
