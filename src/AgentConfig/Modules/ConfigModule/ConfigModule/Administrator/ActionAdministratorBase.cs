@@ -1,12 +1,14 @@
 using System;
 using System.Linq;
 using CALBEREL.Atlas.Config;
-using CALBEREL.Atlas.Container;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Visualization;
 
 
 namespace CALBEREL.Atlas.Visualization.Config.Administrator
 {
+	using User = CALBEREL.Atlas.User;
+
 	internal abstract class ActionAdministratorBase : ATVisualAction
 	{
 		#region public functions

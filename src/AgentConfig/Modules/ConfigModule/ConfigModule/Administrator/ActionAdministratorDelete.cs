@@ -1,11 +1,13 @@
 using System;
 using CALBEREL.Atlas.Config;
-using CALBEREL.Atlas.Container;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Visualization;
 
 
 namespace CALBEREL.Atlas.Visualization.Config.Administrator
 {
+	using User = CALBEREL.Atlas.User;
+
 	[ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.AdministratorDelete, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Inherited)]
 	internal class ActionAdministratorDelete : ActionAdministratorBase
 	{

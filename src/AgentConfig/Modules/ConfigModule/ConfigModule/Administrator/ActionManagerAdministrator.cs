@@ -1,4 +1,5 @@
 using CALBEREL.Atlas.Config;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Visualization;
 
 

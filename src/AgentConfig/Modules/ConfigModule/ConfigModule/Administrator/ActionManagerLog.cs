@@ -1,5 +1,6 @@
 using System;
 using CALBEREL.Atlas.Config;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.EfDataModel;
 using CALBEREL.Atlas.Visualization;
 

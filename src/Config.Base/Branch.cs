@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.User;
+
+namespace CALBEREL.Atlas.Config.Base
+{
+    /// <summary>
+    /// Zugriff auf die Standorte (die Benutzerverwaltung stellt den Branch-Manager)
+    /// </summary>
+    public static class Branch
+    {
+        public static IATBranchManager BranchManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserManager) as IATBranchManager; }
+        }
+
+        /// <summary>
+        /// Alle Standorte, die der Client sehen darf
+        /// </summary>
+        public static IEnumerable<ATBranch> Branches
+        {
+            get
+            {
+                IATBranchManager manager = BranchManager;
+                return manager == null ? new List<ATBranch>() : manager.BranchQueryAll(false, false, ATConfigFile.ClientConfigShowInternalBranches);
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using CALBEREL.Atlas.Loader;
+
+namespace CALBEREL.Atlas.Config.Base
+{
+    /// <summary>
+    /// Zugriff auf das Präsenzmanagement-Modul
+    /// </summary>
+    public static class Presence
+    {
+        public static CALBEREL.Atlas.UserPresence.IAUPConfigManager AUPConfigManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "AUPConfigManager") as CALBEREL.Atlas.UserPresence.IAUPConfigManager; }
+        }
+    }
+}

@@ -1,0 +1,37 @@
+// Stand-in for the Atlas server: the per-user data that one of the server's modules keeps;
+// the module drops a user's data when it hears that the user is removed.
+using System;
+using System.Collections.Generic;
+
+namespace CALBEREL.Atlas
+{
+    public abstract class ATModuleUserData
+    {
+        private readonly Dictionary<Guid, object> m_userData = new Dictionary<Guid, object>();
+
+        public void SetUserData(Guid a_userGuid, object a_data)
+        {
+            lock (m_userData)
+            {
+                m_userData[a_userGuid] = a_data;
+            }
+        }
+
+        public object GetUserData(Guid a_userGuid)
+        {
+            lock (m_userData)
+            {
+                object data;
+                return m_userData.TryGetValue(a_userGuid, out data) ? data : null;
+            }
+        }
+
+        protected void RemoveUserData(Guid a_userGuid)
+        {
+            lock (m_userData)
+            {
+                m_userData.Remove(a_userGuid);
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Atlas server: the objects a directory query found.
+using System.Collections.Generic;
+
+namespace CALBEREL.Atlas.Directory
+{
+    public class ATDirectoryObjectDictionary : List<ATDirectoryObject>
+    {
+        public new IEnumerator<ATDirectoryObject> GetEnumerator()
+        {
+            return ((IEnumerable<ATDirectoryObject>)this).GetEnumerator();
+        }
+    }
+}

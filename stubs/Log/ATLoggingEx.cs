@@ -1,0 +1,46 @@
+// Stand-in for the Atlas server: writes a module's log lines to the trace listeners and keeps them.
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+
+namespace CALBEREL.Atlas.Log
+{
+    public class ATLoggingEx : IATLoggingEx
+    {
+        private static readonly List<string> s_entries = new List<string>();
+
+        public ATLoggingEx(string a_moduleId, string a_category)
+        {
+            ModuleId = a_moduleId;
+            Category = a_category;
+        }
+
+        public string ModuleId { get; private set; }
+
+        public string Category { get; private set; }
+
+        public static IList<string> Entries
+        {
+            get { lock (s_entries) { return s_entries.ToArray(); } }
+        }
+
+        public void LOG_ERROR(string a_text, Exception a_exception) => Write("ERROR", a_text, a_exception == null ? string.Empty : a_exception.ToString());
+
+        public void LOG_ERROR(string a_location, string a_text) => Write("ERROR", a_location, a_text);
+
+        public void LOG_WARNING(string a_location, string a_text) => Write("WARNING", a_location, a_text);
+
+        public void LOG_DEBUG(string a_location, string a_text) => Write("DEBUG", a_location, a_text);
+
+        private void Write(string a_level, string a_location, string a_text)
+        {
+            string line = string.Format("{0:O} {1} [{2}/{3}] {4}: {5}", DateTime.Now, a_level, ModuleId, Category, a_location, a_text);
+            lock (s_entries)
+            {
+                s_entries.Add(line);
+            }
+
+            Trace.WriteLine(line);
+        }
+    }
+}

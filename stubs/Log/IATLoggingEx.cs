@@ -1,0 +1,16 @@
+// Stand-in for the Atlas server: a module's logging object.
+using System;
+
+namespace CALBEREL.Atlas.Log
+{
+    public interface IATLoggingEx
+    {
+        void LOG_ERROR(string a_text, Exception a_exception);
+
+        void LOG_ERROR(string a_location, string a_text);
+
+        void LOG_WARNING(string a_location, string a_text);
+
+        void LOG_DEBUG(string a_location, string a_text);
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Atlas server: the call-center module's configuration manager that the configuration module notifies.
+using System;
+
+namespace CALBEREL.Atlas.TeamDesk
+{
+    public interface ICCConfigurationManager
+    {
+        void OnUserRemoved(Guid a_userGuid);
+    }
+}

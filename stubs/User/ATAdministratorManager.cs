@@ -1,0 +1,114 @@
+// Stand-in for the Atlas server: keeps the administrators in the directory; the built-in
+// super administrator exists from the start.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALBEREL.Atlas.Directory;
+using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Security;
+
+namespace CALBEREL.Atlas.User
+{
+    [ATHostObject(ATLoaderServices.ObjectNameAdministratorManager)]
+    public class ATAdministratorManager : IATAdministratorManager
+    {
+        public const string ObjectClass = "calberelAtlasAdministrator";
+
+        public static readonly ATGuid ContainerAdministratorsGuid = new ATGuid("00000000-0000-0000-0000-0000000002A0");
+
+        public static ATAdministratorManager Instance { get; } = new ATAdministratorManager();
+
+        private ATAdministratorManager()
+        {
+            ATDirectoryServices.CreateContainer(ContainerAdministratorsGuid, ATDirectoryServices.ContainerRootGuid, "Administrators");
+            Write(new ATAdministrator
+            {
+                ObjectGuid = ATAuthenticationServices.BuiltinAdministratorGuid,
+                AccountName = "Administrator",
+                LastName = "Administrator",
+                AdminRole = ATAdminRoleEnum.EnSuperadmin,
+            });
+        }
+
+        public ATAdministrator AdminGetNew()
+        {
+            return new ATAdministrator();
+        }
+
+        public void AdminCreateNew(ATAdministrator a_admin)
+        {
+            if (string.IsNullOrWhiteSpace(a_admin.AccountName))
+            {
+                throw new ArgumentException("An administrator needs an account name.");
+            }
+
+            if (AdminQueryAll().Any(a => string.Equals(a.AccountName, a_admin.AccountName, StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new ArgumentException(string.Format("The account name '{0}' is taken.", a_admin.AccountName));
+            }
+
+            if (a_admin.ObjectGuid == null || a_admin.ObjectGuid.IsEmptyGuid)
+            {
+                a_admin.ObjectGuid = ATGuid.NewGuid();
+            }
+
+            Write(a_admin);
+        }
+
+        public ATAdministrator AdminQuery(ATGuid a_guid, bool a_showInternalBranches)
+        {
+            ATAdministrator admin = AdminFind(a_guid);
+            if (admin == null)
+            {
+                throw new ATDirectoryUnknownObjectException(a_guid);
+            }
+
+            return admin;
+        }
+
+        public ATAdministrator AdminFind(ATGuid a_guid)
+        {
+            ATDirectoryObject entry = ATDirectoryServices.FindObject(a_guid);
+            return entry != null && entry.IsOfClass(ObjectClass) ? ((ATAdministrator)entry.Data).Clone() : null;
+        }
+
+        public List<ATAdministrator> AdminQueryAll()
+        {
+            return ATDirectoryServices.GetChildObjects(ContainerAdministratorsGuid, null, new[] { ObjectClass }, false)
+                .Select(o => ((ATAdministrator)o.Data).Clone()).ToList();
+        }
+
+        public void AdminUpdate(ATAdministrator a_admin)
+        {
+            AdminQuery(a_admin.ObjectGuid, true);
+            Write(a_admin);
+        }
+
+        public void AdminDelete(ATGuid a_guid)
+        {
+            if (a_guid.Equals(ATAuthenticationServices.BuiltinAdministratorGuid))
+            {
+                throw new ATSecurityException("The built-in administrator cannot be deleted.");
+            }
+
+            AdminQuery(a_guid, true);
+            ATDirectoryServices.DeleteObject(a_guid);
+        }
+
+        public int AdminGetCount()
+        {
+            return AdminQueryAll().Count;
+        }
+
+        private void Write(ATAdministrator a_admin)
+        {
+            var entry = new ATDirectoryObject(a_admin.ObjectGuid, ContainerAdministratorsGuid, ObjectClass)
+            {
+                Name = a_admin.AccountName,
+                Description = a_admin.Description,
+                Data = a_admin.Clone(),
+            };
+            ATDirectoryServices.WriteObject(entry);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Atlas server: the presence module's configuration manager that the configuration module notifies.
+using System;
+
+namespace CALBEREL.Atlas.UserPresence
+{
+    public interface IAUPConfigManager
+    {
+        void UserRemoved(ATGuid a_userGuid);
+    }
+}

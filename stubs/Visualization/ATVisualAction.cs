@@ -1,0 +1,22 @@
+// Stand-in for the Atlas server: a visual action that the admin client shows and runs.
+namespace CALBEREL.Atlas.Visualization
+{
+    public abstract class ATVisualAction : IATVisualAction
+    {
+        public abstract string ActionID { get; }
+
+        public abstract string DisplayName { get; }
+
+        public abstract IATVisualParamObject GetParameter(string a_containerID, string a_objectID);
+
+        public abstract IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param);
+
+        public abstract ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo);
+
+        /// <summary>The generic (name/value) form of the parameter; actions without one hand out none.</summary>
+        public virtual ATVisualParamGeneric GetGenericParameter(string a_containerID, string a_objectID)
+        {
+            return null;
+        }
+    }
+}

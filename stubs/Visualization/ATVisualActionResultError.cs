@@ -1,0 +1,20 @@
+// Stand-in for the Atlas server: a failed action result with its error object.
+using System;
+
+namespace CALBEREL.Atlas.Visualization
+{
+    [Serializable]
+    public class ATVisualActionResultError : IATVisualActionResult
+    {
+        public ATVisualActionResultError(IATVisualParamObject a_param)
+        {
+            Param = a_param;
+        }
+
+        public ATVisualServices.EnActionResult Result => ATVisualServices.EnActionResult.Error;
+
+        public IATVisualParamObject Param { get; set; }
+
+        public string Error => (Param as ATVisualParamObjectError)?.Message ?? Param?.ToString();
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for the Atlas server: a container node of the admin client's tree, holding its children.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace CALBEREL.Atlas.Visualization
+{
+    [Serializable]
+    public class ATVisualResourceContainer : ATVisualObject, IEnumerable<IATVisualObject>
+    {
+        private ATVisualResourceCollection m_resources = new ATVisualResourceCollection();
+
+        public ATVisualResourceContainer(string a_name, string a_description, string a_parentID, string a_id, string a_objectType, IATVisualActionManager a_actionManager)
+            : base(a_name, a_description, a_parentID, a_id, a_objectType, a_actionManager)
+        {
+        }
+
+        public ATVisualResourceContainer(string a_name, string a_description, string a_parentID, string a_id, string a_objectType, IATVisualActionManager a_actionManager, string a_icon)
+            : this(a_name, a_description, a_parentID, a_id, a_objectType, a_actionManager)
+        {
+            Icon = a_icon;
+        }
+
+        public string Icon { get; set; }
+
+        public IATVisualResourceCollection Children => m_resources;
+
+        public int Count => m_resources.Count;
+
+        public override bool IsContainer() => true;
+
+        public void AddChildResource(IATVisualObject a_resource)
+        {
+            m_resources.Add(a_resource);
+        }
+
+        public IATVisualResourceCollection GetResources()
+        {
+            return m_resources;
+        }
+
+        public void SetResources(IATVisualResourceCollection a_resources)
+        {
+            m_resources = new ATVisualResourceCollection(a_resources ?? Enumerable.Empty<IATVisualObject>());
+        }
+
+        public void RemoveResources()
+        {
+            m_resources.Clear();
+        }
+
+        public string GetObjectTypeOfFirstChild()
+        {
+            IATVisualObject first = m_resources.FirstOrDefault();
+            return first == null ? null : first.ObjectType;
+        }
+
+        public override ATVisualObject Clone()
+        {
+            var clone = (ATVisualResourceContainer)base.Clone();
+            clone.m_resources = new ATVisualResourceCollection(m_resources);
+            return clone;
+        }
+
+        public IEnumerator<IATVisualObject> GetEnumerator() => m_resources.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Atlas server: the children of a container.
+using System.Collections.Generic;
+
+namespace CALBEREL.Atlas.Visualization
+{
+    public interface IATVisualResourceCollection : IEnumerable<IATVisualObject>
+    {
+        int Count { get; }
+    }
+}
