@@ -39,6 +39,14 @@ namespace CALBEREL.Atlas.Config.Base
         }
 
         /// <summary>
+        /// Der angemeldete Administrator hat die Rolle Datenschutzbeauftragter
+        /// </summary>
+        public static bool HasRoleDataProtectionOfficer
+        {
+            get { return HasRole(ATAdminRoleEnum.EnAdminRoleDataProtectionOfficer); }
+        }
+
+        /// <summary>
         /// Prüft, ob der Benutzer ein nicht gesperrter Administrator ist (Berechtigung eines Action-Managers)
         /// </summary>
         public static bool IsAdmin(ATGuid a_userGuid, string a_module, bool a_isReadOnly)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.User;
 
@@ -12,6 +13,15 @@ namespace CALBEREL.Atlas.Config.Base
         public static IATBranchManager BranchManager
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserManager) as IATBranchManager; }
+        }
+
+        /// <summary>
+        /// Prüft, ob die GUID einen Standort bezeichnet (und nicht z. B. eine Konfigurationsgruppe)
+        /// </summary>
+        public static bool IsBranch(ATGuid a_guid)
+        {
+            IATBranchManager manager = BranchManager;
+            return manager != null && a_guid != null && manager.BranchQueryAll(false, false, true).Any(b => b.ObjectGuid.Equals(a_guid));
         }
 
         /// <summary>

@@ -98,6 +98,8 @@ namespace CALBEREL.Atlas.Config.Base
         public static string Ids_Connector_ActivationStartTime => "Start time";
         public static string Ids_Connector_Active => "Active";
         public static string Ids_Connector_Name(object a_connectorType) => string.Format("{0} connector", a_connectorType);
+        public static string Ids_ConnectorType_AD => "Active Directory";
+        public static string Ids_ConnectorType_TXT => "Text file";
         public static string Ids_NoConnectorTypesAvailable => "No connector types are available.";
         public static string Ids_WrongDtConnectorEndTime => "The end time is not a valid time.";
         public static string Ids_WrongDtConnectorStartTime => "The start time is not a valid time.";
@@ -332,7 +334,16 @@ namespace CALBEREL.Atlas.Config.Base
         public static string Ids_ActionStatsDataDeleteConfirm => "Do you really want to delete the statistics data?";
         public static string Ids_ActionStatsDataDeleteConfirmMultiple => "Do you really want to delete the selected statistics data?";
         public static string Ids_ActionStatsGeneralSettings_DataProtectionLevel => "Data protection level";
+        public static string Ids_ActionStatsGeneralSettings_DataProtectionLevel_Anonymized => "Anonymized";
+        public static string Ids_ActionStatsGeneralSettings_DataProtectionLevel_None => "Full (names of the persons)";
+        public static string Ids_ActionStatsGeneralSettings_DataProtectionLevel_Pseudonymized => "Pseudonymized";
         public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays => "Delete data after";
+        public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Days1825 => "5 years";
+        public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Days180 => "180 days";
+        public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Days30 => "30 days";
+        public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Days365 => "1 year";
+        public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Days730 => "2 years";
+        public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Days90 => "90 days";
         public static string Ids_ActionStatsGeneralSettings_DeleteAfterDays_Manual => "Manually";
         public static string Ids_ActionStatsGeneralSettings_DeleteTime => "Deletion time";
         public static string Ids_ActionStatsGeneralSettings_RecordingActivated => "Recording activated";

@@ -5,5 +5,11 @@ namespace CALBEREL.Atlas.Config
     public static class ATConfigFile
     {
         public static bool ClientConfigShowInternalBranches => ATAppSettings.GetBool("ATConfigFile.ClientConfigShowInternalBranches", false);
+
+        public static bool MobileControlConfigurationEnabled => ATAppSettings.GetBool("ATConfigFile.MobileControlConfigurationEnabled", false);
+
+        public static bool IsFederationActivated => ATAppSettings.GetBool("ATConfigFile.IsFederationActivated", false);
+
+        public static bool WebMeetingEnabled => ATAppSettings.GetBool("ATConfigFile.WebMeetingEnabled", true);
     }
 }

@@ -21,6 +21,16 @@ namespace CALBEREL.Atlas.Config
             }
         }
 
+        /// <summary>Who runs the installation, from the appSetting "ATInstallation.ControlMode" (on premises when it is missing).</summary>
+        public static ATInstallationControlMode ControlMode
+        {
+            get
+            {
+                ATInstallationControlMode mode;
+                return Enum.TryParse(ATAppSettings.Get("ATInstallation.ControlMode", null), true, out mode) ? mode : ATInstallationControlMode.OnPremises;
+            }
+        }
+
         public static bool HasFeature(ATInstallationFeatures a_feature)
         {
             return Features.Contains(a_feature);

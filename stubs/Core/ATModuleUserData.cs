@@ -26,6 +26,15 @@ namespace CALBEREL.Atlas
             }
         }
 
+        /// <summary>The users the module keeps data for.</summary>
+        public List<Guid> GetUserGuids()
+        {
+            lock (m_userData)
+            {
+                return new List<Guid>(m_userData.Keys);
+            }
+        }
+
         protected void RemoveUserData(Guid a_userGuid)
         {
             lock (m_userData)

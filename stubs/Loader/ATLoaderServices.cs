@@ -1,7 +1,9 @@
 // Stand-in for the Atlas server: the loader. It keeps the loaded modules and serves their
 // objects by name; the host's own objects (module id "Atlas") are the classes marked with
-// ATHostObjectAttribute.
+// ATHostObjectAttribute. The host's own modules ("Atlas", "DirectoryConnector") are in its
+// module list from the start and serve the host's objects.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -11,11 +13,17 @@ namespace CALBEREL.Atlas.Loader
     public static class ATLoaderServices
     {
         public const string ModuleIdAtlas = "Atlas";
+        public const string ModuleIdDirectoryConnector = "DirectoryConnector";
         public const string ObjectNameUserManager = "UserManager";
         public const string ObjectNameAdministratorManager = "AdministratorManager";
         public const string ObjectNameTeamDeskLicenseManager = "TeamDeskLicenseManager";
 
         private static readonly List<ATModuleInfo> s_modules = new List<ATModuleInfo>();
+        private static readonly LDAtlasModuleInfo[] s_hostModules =
+        {
+            new LDAtlasModuleInfo(ModuleIdAtlas, "Atlas Server", ATModuleState.RUNNING),
+            new LDAtlasModuleInfo(ModuleIdDirectoryConnector, "Directory Connector", ATModuleState.RUNNING),
+        };
         private static Dictionary<string, Type> s_hostObjects;
 
         /// <summary>Creates the module, adds it to the loader's list and initialises and starts it.</summary>
@@ -36,29 +44,46 @@ namespace CALBEREL.Atlas.Loader
             return module;
         }
 
-        public static IEnumerable<ATModuleInfo> GetModules()
+        /// <summary>The loader's module list: module id -> LDAtlasModuleInfo, the host's own modules included.</summary>
+        public static Hashtable GetModules()
         {
-            lock (s_modules)
+            var result = new Hashtable();
+            foreach (LDAtlasModuleInfo module in s_hostModules)
             {
-                return s_modules.ToList();
+                result[module.Id] = module;
             }
+
+            foreach (ATModuleInfo module in LoadedModules())
+            {
+                result[module.ModuleId] = new LDAtlasModuleInfo(module);
+            }
+
+            return result;
         }
 
         public static ATModuleState GetModuleState(string a_moduleId)
         {
-            ATModuleInfo module = GetModules().FirstOrDefault(m => m.ModuleId == a_moduleId);
+            LDAtlasModuleInfo module = a_moduleId == null ? null : GetModules()[a_moduleId] as LDAtlasModuleInfo;
             return module == null ? ATModuleState.STOPPED : module.State;
         }
 
         public static object GetObject(string a_moduleId, string a_objectName)
         {
-            if (a_moduleId == ModuleIdAtlas)
+            if (s_hostModules.Any(m => m.Id == a_moduleId))
             {
                 return GetHostObject(a_objectName);
             }
 
-            ATModuleInfo module = GetModules().FirstOrDefault(m => m.ModuleId == a_moduleId);
+            ATModuleInfo module = LoadedModules().FirstOrDefault(m => m.ModuleId == a_moduleId);
             return module == null ? null : module.GetObject(a_objectName);
+        }
+
+        private static List<ATModuleInfo> LoadedModules()
+        {
+            lock (s_modules)
+            {
+                return s_modules.ToList();
+            }
         }
 
         private static object GetHostObject(string a_objectName)

@@ -13,6 +13,7 @@ namespace CALBEREL.Atlas.Log
         {
             ModuleId = a_moduleId;
             Category = a_category;
+            ATLogServices.RegisterCategory(a_moduleId, a_category);
         }
 
         public string ModuleId { get; private set; }
@@ -30,7 +31,11 @@ namespace CALBEREL.Atlas.Log
 
         public void LOG_WARNING(string a_location, string a_text) => Write("WARNING", a_location, a_text);
 
+        public void LOG_WARNING(string a_location, Exception a_exception) => Write("WARNING", a_location, a_exception == null ? string.Empty : a_exception.ToString());
+
         public void LOG_DEBUG(string a_location, string a_text) => Write("DEBUG", a_location, a_text);
+
+        public void LOG_DEBUG(string a_location, Exception a_exception) => Write("DEBUG", a_location, a_exception == null ? string.Empty : a_exception.ToString());
 
         private void Write(string a_level, string a_location, string a_text)
         {

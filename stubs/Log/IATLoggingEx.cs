@@ -11,6 +11,10 @@ namespace CALBEREL.Atlas.Log
 
         void LOG_WARNING(string a_location, string a_text);
 
+        void LOG_WARNING(string a_location, Exception a_exception);
+
         void LOG_DEBUG(string a_location, string a_text);
+
+        void LOG_DEBUG(string a_location, Exception a_exception);
     }
 }

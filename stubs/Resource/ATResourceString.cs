@@ -16,6 +16,9 @@ namespace CALBEREL.Atlas.Resource
 
         public object[] Arguments { get; private set; }
 
+        /// <summary>The text with its arguments filled in.</summary>
+        public string Value => ToString();
+
         public override string ToString() => Arguments.Length == 0 ? Text : string.Format(Text, Arguments);
     }
 }

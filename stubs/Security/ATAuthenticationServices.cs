@@ -7,5 +7,32 @@ namespace CALBEREL.Atlas.Security
         public static readonly ATGuid BuiltinAdministratorGuid = new ATGuid("00000000-0000-0000-0000-000000000004");
 
         public static ATClientIdentity ClientIdentity { get; set; } = new ATClientIdentity(BuiltinAdministratorGuid, "Administrator");
+
+        /// <summary>The server's own identity, under which it works for itself.</summary>
+        public static readonly ATGuid SystemGuid = new ATGuid("00000000-0000-0000-0000-000000000001");
+
+        private static readonly System.Collections.Generic.Stack<ATClientIdentity> s_pushedIdentities = new System.Collections.Generic.Stack<ATClientIdentity>();
+
+        /// <summary>Works as the server itself until PopAuthenticationToken; the client identity is kept.</summary>
+        public static void PushSystemToken()
+        {
+            lock (s_pushedIdentities)
+            {
+                s_pushedIdentities.Push(ClientIdentity);
+                ClientIdentity = new ATClientIdentity(SystemGuid, "System");
+            }
+        }
+
+        /// <summary>Goes back to the identity that the last push kept.</summary>
+        public static void PopAuthenticationToken()
+        {
+            lock (s_pushedIdentities)
+            {
+                if (s_pushedIdentities.Count > 0)
+                {
+                    ClientIdentity = s_pushedIdentities.Pop();
+                }
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Atlas server: the call-center module's configuration manager; it keeps its per-user data in memory.
 using System;
+using System.Linq;
 using CALBEREL.Atlas.Loader;
 
 namespace CALBEREL.Atlas.TeamDesk
@@ -9,9 +10,45 @@ namespace CALBEREL.Atlas.TeamDesk
     {
         public static CCConfigurationManager Instance { get; } = new CCConfigurationManager();
 
+        // TeamDesk groups, keyed by their ID
+        private readonly System.Collections.Generic.Dictionary<Guid, CCContainer> m_containers = new System.Collections.Generic.Dictionary<Guid, CCContainer>();
+
         public void OnUserRemoved(Guid a_userGuid)
         {
             RemoveUserData(a_userGuid);
+            lock (m_containers)
+            {
+                foreach (CCContainer container in m_containers.Values)
+                {
+                    container.Users.RemoveAll(u => u.ID == a_userGuid);
+                }
+            }
+        }
+
+        /// <summary>The TeamDesk groups with their members, as copies.</summary>
+        public System.Collections.Generic.List<CCContainer> GetContainers2()
+        {
+            lock (m_containers)
+            {
+                return m_containers.Values.Select(c => c.Clone()).ToList();
+            }
+        }
+
+        /// <summary>Adds the group or replaces the one with the same ID (the call-center module's configuration does this).</summary>
+        public void SaveContainer(CCContainer a_container)
+        {
+            lock (m_containers)
+            {
+                m_containers[a_container.ID] = a_container.Clone();
+            }
+        }
+
+        public void DeleteContainer(Guid a_containerId)
+        {
+            lock (m_containers)
+            {
+                m_containers.Remove(a_containerId);
+            }
         }
     }
 }

@@ -6,5 +6,8 @@ namespace CALBEREL.Atlas.TeamDesk
     public interface ICCConfigurationManager
     {
         void OnUserRemoved(Guid a_userGuid);
+
+        /// <summary>The TeamDesk groups with their members.</summary>
+        System.Collections.Generic.List<CCContainer> GetContainers2();
     }
 }

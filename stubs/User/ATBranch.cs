@@ -3,11 +3,17 @@ using System;
 
 namespace CALBEREL.Atlas.User
 {
+    /// <summary>
+    /// A branch. Its Functions are the functions the branch blocks for all its config groups.
+    /// </summary>
     [Serializable]
     public class ATBranch : ATConfigGroup
     {
         public ATGuid GuidConfigGroupDefault { get; set; } = ATGuid.EmptyGuid();
 
         public bool IsInternal { get; set; }
+
+        /// <summary>When the licences were last handed out again (the user manager's LicenseReload), as text.</summary>
+        public string LicenseTimestamp { get; set; } = string.Empty;
     }
 }

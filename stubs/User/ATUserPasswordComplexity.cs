@@ -7,5 +7,11 @@ namespace CALBEREL.Atlas.User
         Low,
         Middle,
         High,
+
+        /// <summary>Letters (the level Low).</summary>
+        Letter = Low,
+
+        /// <summary>Upper and lower case letters and digits (the level High).</summary>
+        WithUpperAndLowerCaseLetterAndNumber = High,
     }
 }

@@ -5,7 +5,7 @@ using CALBEREL.Atlas.Loader;
 namespace CALBEREL.Atlas.UserPresence
 {
     [ATHostObject("AUPConfigManager")]
-    public class AUPConfigManager : ATModuleUserData, IAUPConfigManager
+    public partial class AUPConfigManager : ATModuleUserData, IAUPConfigManager
     {
         public static AUPConfigManager Instance { get; } = new AUPConfigManager();
 

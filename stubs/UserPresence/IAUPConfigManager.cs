@@ -3,7 +3,7 @@ using System;
 
 namespace CALBEREL.Atlas.UserPresence
 {
-    public interface IAUPConfigManager
+    public partial interface IAUPConfigManager
     {
         void UserRemoved(ATGuid a_userGuid);
     }

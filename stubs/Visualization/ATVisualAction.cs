@@ -9,7 +9,11 @@ namespace CALBEREL.Atlas.Visualization
 
         public abstract IATVisualParamObject GetParameter(string a_containerID, string a_objectID);
 
-        public abstract IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param);
+        /// <summary>Runs the action. An action that only hands out its parameter has nothing to run and says so.</summary>
+        public virtual IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+        {
+            return new ATVisualActionResultError(new ATVisualParamObjectError("The action " + ActionID + " only hands out its parameter; it has nothing to execute."));
+        }
 
         public abstract ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo);
 

@@ -21,6 +21,8 @@ namespace CALBEREL.Atlas.Visualization
 
         public string DisplayName { get; set; }
 
+        public string ToolTip { get; set; }
+
         public Dictionary<string, object> Properties { get; private set; }
 
         public void AddProperty(string a_name, object a_value)

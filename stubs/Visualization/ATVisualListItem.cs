@@ -25,6 +25,9 @@ namespace CALBEREL.Atlas.Visualization
 
         public object Tag { get; set; }
 
+        /// <summary>Further values the admin client shows beside the entry (e.g. "ObjectType").</summary>
+        public System.Collections.Generic.Dictionary<string, string> Properties { get; private set; } = new System.Collections.Generic.Dictionary<string, string>();
+
         public override string ToString() => Value;
     }
 }

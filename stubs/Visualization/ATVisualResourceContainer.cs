@@ -7,7 +7,7 @@ using System.Linq;
 namespace CALBEREL.Atlas.Visualization
 {
     [Serializable]
-    public class ATVisualResourceContainer : ATVisualObject, IEnumerable<IATVisualObject>
+    public class ATVisualResourceContainer : ATVisualObject, IEnumerable<IATVisualObject>, IATVisualResourceContainer
     {
         private ATVisualResourceCollection m_resources = new ATVisualResourceCollection();
 

@@ -57,6 +57,7 @@ namespace CALBEREL.Atlas.Visualization.Config
             this.AddNewAction(new ActionUserMoveMultiple());
             this.AddNewAction(new ActionUserFMCConfigurationMultiple());
             this.AddNewAction(new ActionUserResetMultiple());
+            this.AddNewAction(new ActionUserVoicemailPinResetMultiple());
             this.AddNewAction(new ActionBranchFMCConfiguration());
             this.AddNewAction(new ActionConfigGroupFMCConfiguration());
             this.AddNewAction(new ActionBranchUserReset());

@@ -3,7 +3,6 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
     using System;
     using CALBEREL.Atlas.Config.Base;
     using CALBEREL.Atlas.Visualization.Config;
-    using CALBEREL.Atlas.Visualization.Config.Base;
 
     /// <summary>
     /// Action manager for teams group container

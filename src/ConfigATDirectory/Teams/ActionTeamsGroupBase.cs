@@ -3,10 +3,10 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
     using System;
     using System.Linq;
     using CALBEREL.Atlas.Config.Base;
-    using CALBEREL.Atlas.Config.Base.Branch;
-    using CALBEREL.Atlas.Config.Base.ConfigGroup;
-    using CALBEREL.Atlas.Config.Base.Team;
-    using CALBEREL.Atlas.Config.Base.User;
+    using static CALBEREL.Atlas.Config.Base.Branch;
+    using static CALBEREL.Atlas.Config.Base.ConfigGroup;
+    using static CALBEREL.Atlas.Config.Base.Team;
+    using static CALBEREL.Atlas.Config.Base.User;
     using CALBEREL.Atlas.ContactList.Team;
     using CALBEREL.Atlas.Container;
     using CALBEREL.Atlas.User;

@@ -2,7 +2,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
 {
     using System;
     using CALBEREL.Atlas.Config.Base;
-    using CALBEREL.Atlas.Config.Base.Team;
+    using static CALBEREL.Atlas.Config.Base.Team;
     using CALBEREL.Atlas.ContactList.Team;
     using CALBEREL.Atlas.Security;
 

@@ -1,7 +1,7 @@
 namespace CALBEREL.Atlas.Visualization.Config.Teams
 {    
     using CALBEREL.Atlas.Config.Base;
-    using CALBEREL.Atlas.Config.Base.Team;
+    using static CALBEREL.Atlas.Config.Base.Team;
     using CALBEREL.Atlas.ContactList.Team;
 
     /// <summary>

@@ -7,6 +7,7 @@ using System.Security.AccessControl;
 
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     sealed class ActionManagerConnector : ATVisualActionManager
     {
         public static readonly ActionManagerConnector Instance = new ActionManagerConnector();

@@ -10,6 +10,7 @@ using CALBEREL.Atlas.Loader;
 
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     sealed class ActionManagerConnectorContainer : ATVisualActionManager
     {
         public static readonly ActionManagerConnectorContainer Instance = new ActionManagerConnectorContainer();

@@ -9,9 +9,6 @@ using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Config.Base;
 
-using CALBEREL.Atlas.ExtensionMethods.Int;
-using CALBEREL.Atlas.ExtensionMethods.IEnumerable;
-using CALBEREL.Atlas.ExtensionMethods.Object;
 using CALBEREL.Atlas.ExtensionMethods.String;
 
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup

@@ -6,9 +6,6 @@ using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Telephony.Config;
 
-using CALBEREL.Atlas.ExtensionMethods.Bool;
-using CALBEREL.Atlas.ExtensionMethods.Class;
-using CALBEREL.Atlas.ExtensionMethods.IEnumerable;
 using CALBEREL.Atlas.ExtensionMethods.String;
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {

@@ -2,7 +2,6 @@ namespace CALBEREL.Atlas.Config.ExtendedSearch
 {
     using CALBEREL.Atlas.Visualization.Config;
     using CALBEREL.Atlas.Visualization.Config.Telephony;
-    using CALBEREL.Atlas.DirectoryService.Util;
 
     internal class SearchFilterUsers : SearchFilterBase
     {

@@ -3,7 +3,6 @@ namespace CALBEREL.Atlas.Config.ExtendedSearch
     using System.Collections;
     using CALBEREL.Atlas.Visualization.Config;
     using CALBEREL.Atlas.Visualization.Config.Telephony;
-    using CALBEREL.Atlas.DirectoryService.Util;
 
     internal class SearchFilterVoicemailPINSecurity : SearchFilterBase
     {

@@ -5,7 +5,6 @@ namespace CALBEREL.Atlas.Config.ExtendedSearch
     using CALBEREL.Atlas.User;
     using CALBEREL.Atlas.Visualization.Config;
     using CALBEREL.Atlas.Visualization.Config.Telephony;
-    using CALBEREL.Atlas.DirectoryService.Util;
 
     internal class SearchFilterWithNoLine : SearchFilterBase
     {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config.Base;
-using CALBEREL.Atlas.Connection;
 using CALBEREL.Atlas.License;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.User;
@@ -11,13 +10,13 @@ using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Container;
 using System.Data;
 using System.ComponentModel;
-using CALBEREL.Atlas.Help;
 using CALBEREL.Atlas.VDir;
 using static CALBEREL.Atlas.License.ATLicenseServices;
-using CALBEREL.Atlas.Config.LogConfig;
 
 namespace CALBEREL.Atlas.Visualization.Config.License
 {
+	using Branch = CALBEREL.Atlas.Config.Base.Branch;
+	using ConfigGroup = CALBEREL.Atlas.Config.Base.ConfigGroup;
 	/// <summary>
 	/// liefert eine Dictionary mit den ConfigGroups/Branches, die Lizenzfehler haben
 	/// </summary>

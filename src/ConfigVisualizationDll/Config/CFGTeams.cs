@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using CALBEREL.Atlas.Connection;
 using CALBEREL.Atlas.ContactList.Team;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.ATContainer;
-using CALBEREL.Atlas.Visualization.ATServices;
 using CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.Teams

@@ -2,7 +2,6 @@ using System;
 
 using CALBEREL.Atlas.DirectoryConnector;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.VisualElements;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
 using Base = CALBEREL.Atlas.Config.Base;

@@ -1,7 +1,6 @@
 using System;
 
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.VisualElements;
 using CALBEREL.Atlas.Config.Base;
 using Base = CALBEREL.Atlas.Config.Base;
 

@@ -1,10 +1,8 @@
 namespace CALBEREL.Atlas.Config.ExtendedSearch
 {
-    using CALBEREL.Atlas.Runtime;
     using CALBEREL.Atlas.Telephony.Config;
     using CALBEREL.Atlas.Visualization.Config;
     using CALBEREL.Atlas.Visualization.Config.Telephony;
-    using CALBEREL.Atlas.DirectoryService.Util;
 
     internal class SearchFilterPasswordComplexity : SearchFilterBase
     {

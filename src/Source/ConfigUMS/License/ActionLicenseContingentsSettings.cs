@@ -14,6 +14,7 @@ using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.License
 {
+  using Branch = CALBEREL.Atlas.Config.Base.Branch;
   [ATVisualActionType(ActionType = ATVisualActionTypes.ActionMarker, IsContainerAction = true)]
   class ActionLicenseContingentsSettings : ATVisualAction
   {

@@ -7,6 +7,7 @@ using CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.License
 {
+  using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
   internal sealed class ActionManagerLicense : ATVisualActionManager
   {
     public static String ObjectName

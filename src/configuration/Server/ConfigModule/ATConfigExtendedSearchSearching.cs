@@ -5,7 +5,6 @@ using Config = CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Config.ExtendedSearch;
-using CALBEREL.Atlas.Hashtable;
 using CALBEREL.Atlas.Visualization.Config;
 
 namespace CALBEREL.Atlas.Config

@@ -25,6 +25,7 @@ using CALBEREL.Atlas.Net;
 
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
+    using Branch = CALBEREL.Atlas.Config.Base.Branch;
     public static class ConnectorService
     {
         public static System.Collections.Hashtable m_resources;

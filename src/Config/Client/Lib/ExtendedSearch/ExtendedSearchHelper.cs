@@ -12,7 +12,6 @@ using CALBEREL.Atlas.Telephony.Config.MXP;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
-using CALBEREL.Atlas.ATLog;
 
 namespace CALBEREL.Atlas.Config
 {

@@ -5,7 +5,6 @@ using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Log;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.PushNotifications.Client.Wcf.Contracts;
-using CALBEREL.Atlas.Connection;
 using CALBEREL.Atlas.PushNotifications;
 using System;
 using System.Collections;
@@ -17,6 +16,7 @@ using System.Collections.Generic;
 
 namespace CALBEREL.Atlas.Visualization.Config.Log
 {
+	using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
 	#region ActionChangeLogData
 
 	/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using CALBEREL.Atlas.Config;
 using Base = CALBEREL.Atlas.Config.Base;
+using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Visualization;
 
 

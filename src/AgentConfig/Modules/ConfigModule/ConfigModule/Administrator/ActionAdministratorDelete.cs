@@ -1,6 +1,7 @@
 using System;
 using CALBEREL.Atlas.Config;
 using Base = CALBEREL.Atlas.Config.Base;
+using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Visualization;
 
 

@@ -7,7 +7,6 @@ using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.User;
 using CALBEREL.Atlas.Security;
 using static CALBEREL.Atlas.Config.Base.ResX;
-using static CALBEREL.Atlas.Config.LogConfig.Generic;
 
 namespace CALBEREL.Atlas.Visualization.Config.Branch
 {
@@ -68,7 +67,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
             }
             catch (Exception e)
             {
-                LOG_ERROR("ActionBranchDuplicate.Execute", e);
+                Atlas.Config.LogConfig.Generic.LOG_ERROR("ActionBranchDuplicate.Execute", e);
                 return new ATVisualActionResultError(new ATVisualParamObjectError(e.Message));
             }
             return new ATVisualActionResultOk(branch);

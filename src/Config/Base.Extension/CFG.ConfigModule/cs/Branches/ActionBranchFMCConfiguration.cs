@@ -2,7 +2,6 @@ using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
-using static CALBEREL.Atlas.Config.ResX;
 using static CALBEREL.Atlas.Config.Base.ResX;
 
 namespace CALBEREL.Atlas.Visualization.Config.Branch

@@ -4,13 +4,10 @@ using System.Data;
 using System.Collections.Generic;
 
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Logging;
 using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Resource;
-using CALBEREL.Atlas.Translation;
 using CALBEREL.Atlas.Security;
-using CALBEREL.Atlas.Authorization;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
@@ -152,7 +149,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 		{
 			get
 			{
-				return CALBEREL.Atlas.Config.Base.ResX.Ids_ActionConfigGroupFMCConfiguration(CALBEREL.Atlas.Config.ResX.Ids_Config_AnyDeviceSoftphone);
+				return CALBEREL.Atlas.Config.Base.ResX.Ids_ActionConfigGroupFMCConfiguration(CALBEREL.Atlas.Config.Base.ResX.Ids_Config_AnyDeviceSoftphone);
 			}
 		}
 

@@ -3,6 +3,7 @@ using CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.Stats
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     /// <summary>
     /// ActionManager managing all actions on PersonalData container <see cref="ATContainerTreeView"/>.
     /// </summary>

@@ -6,13 +6,8 @@ using CALBEREL.Atlas.Visualization.Config;
 using LogConfig = CALBEREL.Atlas.Visualization.Config.Log;
 
 using CALBEREL.Atlas.Visualization.Config.ConfigGroup;
-using CALBEREL.Atlas.Config.Import;
 using CALBEREL.Atlas.Config.Base;
 using System.ServiceModel;
-using CALBEREL.Atlas.Graph;
-using CALBEREL.Atlas.IntegrationSrv.Contracts.Atlas;
-using CALBEREL.Atlas.Import;
-using CALBEREL.Atlas.Security.Base;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 

@@ -1,0 +1,27 @@
+using System;
+
+namespace CALBEREL.Atlas.Visualization.Config
+{
+	/// <summary>
+	/// Ein Treffer des Filters "UsersSearch": ein Benutzer mit dem Pfad seiner Konfigurationsgruppe
+	/// </summary>
+	[Serializable]
+	public class CFGExtendedSearchUsersSearchHit
+	{
+		public CFGExtendedSearchUsersSearchHit(string a_firstName, string a_objectId, string a_lastName, string a_configGroupPath)
+		{
+			FirstName = a_firstName;
+			ObjectId = a_objectId;
+			LastName = a_lastName;
+			ConfigGroupPath = a_configGroupPath;
+		}
+
+		public string FirstName { get; set; }
+
+		public string ObjectId { get; set; }
+
+		public string LastName { get; set; }
+
+		public string ConfigGroupPath { get; set; }
+	}
+}

@@ -1,0 +1,34 @@
+// Stand-in for the Atlas server: a single licence that the licence server has handed to a user or a line.
+using System;
+
+namespace CALBEREL.Atlas.License
+{
+    [Serializable]
+    public class ATUserLicenseListEntry
+    {
+        public ATUserLicenseListEntry(ATLicenseProduct a_product, string a_licenseOwner, string a_licenseOwnerDepartment, DateTime a_validUntil)
+        {
+            SingleLicenseGuid = ATGuid.NewGuid();
+            ProductGuid = a_product.ProductGuid;
+            Product = a_product.ProductName;
+            LicenseForUsers = a_product.LicenseForUsers;
+            LicenseOwner = a_licenseOwner;
+            LicenseOwnerDepartment = a_licenseOwnerDepartment;
+            ValidUntil = a_validUntil;
+        }
+
+        public ATGuid SingleLicenseGuid { get; private set; }
+
+        public ATGuid ProductGuid { get; private set; }
+
+        public string Product { get; private set; }
+
+        public bool LicenseForUsers { get; private set; }
+
+        public string LicenseOwner { get; private set; }
+
+        public string LicenseOwnerDepartment { get; private set; }
+
+        public DateTime ValidUntil { get; private set; }
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in for the Atlas server: the call-center module's licence manager. Every user the
+// call-center configuration holds is an agent and needs an agent licence; the licences come
+// from the installed package, which on the stand-in's server holds none.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALBEREL.Atlas.License;
+using CALBEREL.Atlas.Loader;
+
+namespace CALBEREL.Atlas.TeamDesk
+{
+    [ATHostObject(ATLoaderServices.ObjectNameTeamDeskLicenseManager)]
+    public class ATTeamDeskLicenseManager : IATTeamDeskLicenseManager
+    {
+        public static ATTeamDeskLicenseManager Instance { get; } = new ATTeamDeskLicenseManager();
+
+        private readonly object m_lock = new object();
+
+        /// <summary>The agents that hold an agent licence.</summary>
+        private HashSet<Guid> m_licensedAgents = new HashSet<Guid>();
+
+        private ATTeamDeskLicenseManager()
+        {
+        }
+
+        public void ReloadLicense()
+        {
+            int licenseCount = ATLicenseConfiguration.Instance.GetInstalledLicensePackage().GetLicenseCount(ATProductCode.CallCenterAgent);
+            lock (m_lock)
+            {
+                m_licensedAgents = new HashSet<Guid>(CCConfigurationManager.Instance.GetUserGuids().OrderBy(g => g).Take(licenseCount));
+            }
+        }
+
+        public Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCount()
+        {
+            List<Guid> agents = CCConfigurationManager.Instance.GetUserGuids();
+            lock (m_lock)
+            {
+                return new Dictionary<TeamDeskUserLicenseInfoEnum, int>
+                {
+                    { TeamDeskUserLicenseInfoEnum.CallCenterAgent, agents.Count(a => !m_licensedAgents.Contains(a)) },
+                    { TeamDeskUserLicenseInfoEnum.Collaboration, 0 },
+                    { TeamDeskUserLicenseInfoEnum.Visualization, 0 },
+                };
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Atlas server: the call-center module's licence manager.
+using System.Collections.Generic;
+
+namespace CALBEREL.Atlas.TeamDesk
+{
+    public interface IATTeamDeskLicenseManager
+    {
+        /// <summary>Hands the call-center licences out again from the installed licence package.</summary>
+        void ReloadLicense();
+
+        /// <summary>Per licence kind, the number of call-center users that need a licence and have none.</summary>
+        Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCount();
+    }
+}

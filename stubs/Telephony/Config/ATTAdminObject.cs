@@ -1,0 +1,8 @@
+// Stand-in for the Atlas server: the kinds of telephony objects an ATTAdmin session watches.
+namespace CALBEREL.Atlas.Telephony.Config
+{
+    public enum ATTAdminObject
+    {
+        PBXLine = 2,
+    }
+}

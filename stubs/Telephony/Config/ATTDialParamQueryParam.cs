@@ -1,0 +1,11 @@
+// Stand-in for the Atlas server: what a dial parameter query selects.
+namespace CALBEREL.Atlas.Telephony.Config
+{
+    public enum ATTDialParamQueryParam
+    {
+        /// <summary>every dial parameter set (the query text is not used)</summary>
+        All = 0,
+        /// <summary>the sets whose name holds the query text</summary>
+        ByName = 1,
+    }
+}

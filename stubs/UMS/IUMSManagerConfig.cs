@@ -1,0 +1,10 @@
+// Stand-in for the Atlas server: the UMS module's configuration managers.
+namespace CALBEREL.Atlas.UMS
+{
+    public interface IUMSManagerConfig
+    {
+        IUMSUserManager ManagerUMSUser { get; }
+
+        IUMSPhoneAccessManager ManagerPhoneAccess { get; }
+    }
+}

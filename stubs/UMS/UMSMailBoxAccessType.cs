@@ -1,0 +1,12 @@
+// Stand-in for the Atlas server: how the voicemail reaches the user's mailbox.
+namespace CALBEREL.Atlas.UMS
+{
+    public enum UMSMailBoxAccessType
+    {
+        None = 0,
+        Imap = 1,
+
+        /// <summary>Through Outlook (extended MAPI).</summary>
+        Outlook = 2,
+    }
+}

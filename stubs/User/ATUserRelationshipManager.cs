@@ -1,0 +1,33 @@
+// Stand-in for the Atlas server: keeps the relationships each user set (by the other user's GUID) in
+// memory; without them the defaults of the user's config group apply.
+using System;
+using System.Collections.Generic;
+using CALBEREL.Atlas.Loader;
+
+namespace CALBEREL.Atlas.User
+{
+    [ATHostObject("UserRelationshipManager")]
+    public class ATUserRelationshipManager : ATModuleUserData, IATUserRelationshipManager
+    {
+        public static ATUserRelationshipManager Instance { get; } = new ATUserRelationshipManager();
+
+        private ATUserRelationshipManager()
+        {
+        }
+
+        public void RelationshipUserResetToDefault(List<ATGuid> a_userGuids, Action<IEnumerable<ATGuid>> a_done)
+        {
+            var done = new List<ATGuid>();
+            foreach (ATGuid userGuid in a_userGuids ?? new List<ATGuid>())
+            {
+                if (ATUserManager.Instance.UserExists(userGuid))
+                {
+                    RemoveUserData(userGuid);
+                    done.Add(userGuid);
+                }
+            }
+
+            a_done?.Invoke(done);
+        }
+    }
+}
