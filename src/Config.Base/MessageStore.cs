@@ -11,5 +11,13 @@ namespace CALBEREL.Atlas.Config.Base
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "MessageStoreServices") as CALBEREL.Atlas.MessageStore.IMessageStoreServices; }
         }
+
+        /// <summary>
+        /// Die Einstellungen des E-Mail-Gateways (integrierter Mailserver, externer SMTP-Server)
+        /// </summary>
+        public static CALBEREL.Atlas.MessageStore.IMessageStoreSettingsManager MessageStoreSettingsManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "MessageStoreSettingsManager") as CALBEREL.Atlas.MessageStore.IMessageStoreSettingsManager; }
+        }
     }
 }

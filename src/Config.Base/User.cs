@@ -11,5 +11,13 @@ namespace CALBEREL.Atlas.Config.Base
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, ATLoaderServices.ObjectNameUserManager) as CALBEREL.Atlas.User.IATUserManager; }
         }
+
+        /// <summary>
+        /// Die Sprachen der Benutzer
+        /// </summary>
+        public static CALBEREL.Atlas.User.Language.IATUserLanguageManager UserLanguageManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UserLanguageManager") as CALBEREL.Atlas.User.Language.IATUserLanguageManager; }
+        }
     }
 }

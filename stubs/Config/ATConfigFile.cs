@@ -11,5 +11,7 @@ namespace CALBEREL.Atlas.Config
         public static bool IsFederationActivated => ATAppSettings.GetBool("ATConfigFile.IsFederationActivated", false);
 
         public static bool WebMeetingEnabled => ATAppSettings.GetBool("ATConfigFile.WebMeetingEnabled", true);
+
+        public static bool ConferencingServiceEnabled => ATAppSettings.GetBool("ATConfigFile.ConferencingServiceEnabled", true);
     }
 }

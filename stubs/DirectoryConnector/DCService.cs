@@ -22,6 +22,9 @@ namespace CALBEREL.Atlas.DirectoryConnector
         public const string StatusNeverRun = "Not run yet";
         public const string StatusRunning = "Running";
 
+        /// <summary>The property of a directory object that names the connector keeping it.</summary>
+        public const string PropertyConnectorGuid = "calberelAtlasConnectorGuid";
+
         private readonly List<DCConfigShuttle> m_installedTypes = new List<DCConfigShuttle>();
         private readonly Dictionary<ATGuid, string> m_status = new Dictionary<ATGuid, string>();
         private readonly IATLoggingEx m_log = new ATLoggingEx("DirectoryConnector", "DirectoryConnector.LogCategory.Service");
@@ -155,6 +158,19 @@ namespace CALBEREL.Atlas.DirectoryConnector
             {
                 m_status[a_connectorGuid] = status;
             }
+        }
+
+        /// <summary>
+        /// The connector that keeps the directory object: the object's property PropertyConnectorGuid names it;
+        /// null when no (existing) connector keeps the object.
+        /// </summary>
+        public DCObjectInfo GetObjectInfo(ATGuid a_objectGuid)
+        {
+            ATDirectoryObject entry = a_objectGuid == null ? null : ATDirectoryServices.FindObject(a_objectGuid);
+            ATDirectoryProperty property = entry == null ? null : entry.Properties[PropertyConnectorGuid];
+            string connector = property == null || property.Values.Count == 0 ? null : property.Values.ValueArray[0];
+            ATDirectoryObject connectorEntry = connector != null && ATGuid.IsValidGuid(connector) ? FindConnector(new ATGuid(connector)) : null;
+            return connectorEntry == null ? null : new DCObjectInfo(a_objectGuid, connectorEntry.ObjectGuid, connectorEntry.Name);
         }
 
         /// <summary>The source a connector reads, as its configuration names it.</summary>

@@ -18,17 +18,17 @@ namespace CALBEREL.Atlas.License
             ValidProductCountFromLicensePackage = ATProductCode.GetBranchCodes().ToDictionary(c => c, c => a_package.GetLicenseCount(c));
             m_contingents = a_contingent == null ? new Dictionary<ATGuid, Dictionary<int, int>>() : a_contingent.Contingents;
 
+            // every branch, also one without a configured contingent
             Info = new Dictionary<ATGuid, Dictionary<int, ATLicenseContingentInfoEntry>>();
-            foreach (KeyValuePair<ATGuid, Dictionary<int, int>> branch in m_contingents)
+            foreach (ATGuid branchGuid in ATUserManager.Instance.BranchQueryAll(false, false, true).Select(b => b.ObjectGuid))
             {
-                int userCount = ATDirectoryServices.FindObject(branch.Key) == null
-                    ? 0
-                    : ATDirectoryServices.GetChildObjects(branch.Key, null, new[] { ATUserManager.ObjectClass }, true).Count();
+                Dictionary<int, int> contingent = m_contingents.ContainsKey(branchGuid) ? m_contingents[branchGuid] : new Dictionary<int, int>();
+                int userCount = ATDirectoryServices.GetChildObjects(branchGuid, null, new[] { ATUserManager.ObjectClass }, true).Count();
 
                 var entries = new Dictionary<int, ATLicenseContingentInfoEntry>();
                 foreach (int code in ValidProductCountFromLicensePackage.Keys)
                 {
-                    int configured = branch.Value.ContainsKey(code) ? branch.Value[code] : 0;
+                    int configured = contingent.ContainsKey(code) ? contingent[code] : 0;
                     int real = Math.Min(configured, ValidProductCountFromLicensePackage[code]);
                     int used = code == ATProductCode.Collaboration ? Math.Min(real, userCount) : 0;
                     int waiting = code == ATProductCode.Collaboration ? userCount - used : 0;
@@ -36,7 +36,7 @@ namespace CALBEREL.Atlas.License
                         configured <= real ? ATLicenseContingentInfoProductState.OK : ATLicenseContingentInfoProductState.NOK_CONTINGENT_EXCEEDED));
                 }
 
-                Info.Add(branch.Key, entries);
+                Info.Add(branchGuid, entries);
             }
         }
 

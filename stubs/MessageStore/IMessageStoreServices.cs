@@ -15,5 +15,8 @@ namespace CALBEREL.Atlas.MessageStore
 
         /// <summary>Sends a test e-mail to the address through the gateway's current route.</summary>
         void SendTestEMail(string a_emailAddress);
+
+        /// <summary>Gives the user a mailbox in the integrated mail server.</summary>
+        void AddMessageStoreUser(CALBEREL.Atlas.User.ATUserSerial a_user);
     }
 }

@@ -21,6 +21,20 @@ namespace CALBEREL.Atlas.MessageStore
             RemoveUserData(a_userGuid);
         }
 
+        /// <summary>The user's mailbox: its e-mail address, else its account name at the sender domain.</summary>
+        public void AddMessageStoreUser(CALBEREL.Atlas.User.ATUserSerial a_user)
+        {
+            string address = a_user.Email;
+            if (string.IsNullOrWhiteSpace(address))
+            {
+                string sender = MessageStoreSettingsManager.Instance.MessageStoreSettings.InternalMailserverSenderEmail;
+                string domain = string.IsNullOrEmpty(sender) || sender.IndexOf('@') < 0 ? "localhost" : sender.Substring(sender.IndexOf('@') + 1);
+                address = (a_user.AccountName ?? a_user.ObjectGuid.ToString()).Trim() + "@" + domain;
+            }
+
+            SetUserData(a_user.ObjectGuid, address.Trim());
+        }
+
         #region e-mail gateway
 
         public void UpdateMailServerSettings()

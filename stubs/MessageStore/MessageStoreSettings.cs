@@ -31,6 +31,9 @@ namespace CALBEREL.Atlas.MessageStore
 
         #region integrated mail server
 
+        /// <summary>The integrated mail server is in use (users get mailboxes in it).</summary>
+        public bool CheckInternalMailserver { get; set; }
+
         public string InternalMailserverSenderEmail { get; set; } = string.Empty;
 
         public int InternalMailserverPortSmtp { get; set; } = 25;

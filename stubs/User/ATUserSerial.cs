@@ -96,6 +96,9 @@ namespace CALBEREL.Atlas.User
         /// <summary>A user the server keeps for its own use; lists for administrators leave it out.</summary>
         public bool InternalUser { get; set; }
 
+        /// <summary>The account is the user of a call-center queue, not a person.</summary>
+        public bool IsCallCenterUser { get; set; }
+
         public ATUserPasswordComplexity PasswordComplexity { get; set; }
 
         /// <summary>The time (UTC) of the last change; a save with an older one is refused.</summary>

@@ -11,6 +11,9 @@ namespace CALBEREL.Atlas.Visualization
 
         string ObjectType { get; }
 
+        /// <summary>The data the object carries for the client's list columns; null when it carries none.</summary>
+        object ObjectData { get; }
+
         bool IsContainer();
 
         object Visit(IATVisualVisitor a_visitor, object a_param);

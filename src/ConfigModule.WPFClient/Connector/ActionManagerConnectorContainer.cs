@@ -52,7 +52,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         {
             if (this.watcher != null)
             {
-                this.watcher.EnableRaisingEvents = false;
+                try { this.watcher.EnableRaisingEvents = false; } catch (ObjectDisposedException) { } // beim Beenden ist der Watcher evtl. schon finalisiert
                 this.watcher.Created -= new FileSystemEventHandler(watcher_Created);
                 this.watcher.Deleted -= new FileSystemEventHandler(watcher_Deleted);
                 this.watcher.Renamed -= new RenamedEventHandler(watcher_Renamed);

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Reflection.Emit;
 
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Container;
+using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 
@@ -14,6 +14,8 @@ using CALBEREL.Atlas.ExtensionMethods.String;
 
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {
+    using Config = CALBEREL.Atlas.Config;
+    using User = CALBEREL.Atlas.User;
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.VisualActionNew,
         ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.None,
         IsContainerAction = true)]

@@ -13,6 +13,7 @@ using CALBEREL.Atlas.ExtensionMethods.String;
 
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {
+    using Config = CALBEREL.Atlas.Config;
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.VisualActionRemoveMultiple,
         ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.None,
         IsContainerAction = true)]
@@ -56,6 +57,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
                 Task.Run(() => {
                     foreach (var g in guids)
                     {
+                        RunningAsyncOperations.Remove(g, RunningAsyncOperationTypes.DeleteConfigGroup);
                         ActionManagerConfigGroup.Instance.ExecuteAction(null, g.ToString(), null, "ConfigGroup.ActionDelete",
                             new ATVisualParamBoolean(false));
                     }

@@ -9,6 +9,8 @@ using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.ExtensionMethods.String;
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {
+    using Config = CALBEREL.Atlas.Config;
+    using User = CALBEREL.Atlas.User;
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.VisualActionProperties,
         ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.None)]
     internal class ActionConfigGroupProperties : ActionConfigGroupBase

@@ -5,6 +5,7 @@ using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {
+    using Config = CALBEREL.Atlas.Config;
     internal sealed class ActionManagerConfigGroup : ATVisualActionManager
     {
         private static readonly ActionManagerConfigGroup instance;

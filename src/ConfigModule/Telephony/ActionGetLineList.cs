@@ -8,7 +8,6 @@ using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 
-using CALBEREL.Atlas.ExtensionMethods.Object;
 
 namespace CALBEREL.Atlas.Visualization.Config.Telephony
 {

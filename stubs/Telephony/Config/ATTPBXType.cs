@@ -28,5 +28,8 @@ namespace CALBEREL.Atlas.Telephony.Config
 
         /// <summary>An Asterisk IP PBX of the Lauder line (Mobile Control).</summary>
         ipPBXAsteriskLauder,
+
+        /// <summary>The server's FreeSWITCH, on which conferences run.</summary>
+        FreeSwitch,
     }
 }

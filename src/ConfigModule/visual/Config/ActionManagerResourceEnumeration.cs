@@ -1,10 +1,7 @@
 using ATAdmin = CALBEREL.Atlas.Config.Base.Administrator;
-using ATConfigTelephony = CALBEREL.Atlas.Config.Telephony;
 using ATVis = CALBEREL.Atlas.Visualization;
 using ATVisConfigTelephony = CALBEREL.Atlas.Visualization.Config.Telephony;
 using ATVisConfigUser = CALBEREL.Atlas.Visualization.Config.User;
-using ATXMLCfgTelephony = CALBEREL.Atlas.Xml.Config.Telephony;
-using ATXMLCfgS15 = CALBEREL.Atlas.Xml.Config.S15;
 
 
 namespace CALBEREL.Atlas.Visualization.Config

@@ -1,5 +1,4 @@
 using System;
-using PCSec = CALBEREL.Atlas.Security.PasswordComplexity;
 using CFG = CALBEREL.Atlas.Config;
 using CFGBase = CALBEREL.Atlas.Config.Base;
 using ATS = CALBEREL.Atlas.Security;

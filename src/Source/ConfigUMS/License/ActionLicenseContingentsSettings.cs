@@ -189,7 +189,7 @@ namespace CALBEREL.Atlas.Visualization.Config.License
                   0,                        // UserWaitingForLicenseCount_n, not set for local default contingents
                   i.ProductCode,            // ProductCode_n
                   ATLicenseContingentInfoProductState.Valid // ProductState_n, always valid for default contingents because limited by license package information
-                }).ToArray()));
+                })).ToArray());
 
           // collect contingent counts from all branches
           Dictionary<int, int> productContingents = iATLicenseContingentInfo.GetProductContingentCountFromAllBranches();
@@ -208,7 +208,7 @@ namespace CALBEREL.Atlas.Visualization.Config.License
                   0,                        // UserWaitingForLicenseCount_n, not set for local default contingents
                   i.ProductCode,            // ProductCode_n
                   (i.ConfiguredLicenseCount <= validProducts[i.ProductCode] ? ATLicenseContingentInfoProductState.Valid : ATLicenseContingentInfoProductState.Invalid) // ProductState_n
-                }).ToArray()));
+                })).ToArray());
 
           var productStates = iATLicenseContingentInfo.GetBranchProductStates();
 
@@ -273,7 +273,7 @@ namespace CALBEREL.Atlas.Visualization.Config.License
                       i.UserWaitingForLicenseCount, // UserWaitingForLicenseCount_n
                       i.ProductCode,              // ProductCode_n
                       i.ProductState              // ProductState_n
-                    }).ToArray()));
+                    })).ToArray());
               }
             }
           }

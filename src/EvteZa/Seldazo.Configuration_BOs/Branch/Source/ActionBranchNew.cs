@@ -8,6 +8,7 @@ using System;
 
 namespace CALBEREL.Atlas.Visualization.Config.Branch
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     [ATVisualActionType(ActionType = ATVisualActionTypes.New, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Administrator, IsContainerAction = true)]
     internal class ActionBranchNew : ActionBranchBase
     {

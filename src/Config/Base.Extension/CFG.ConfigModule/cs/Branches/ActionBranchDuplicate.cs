@@ -10,6 +10,7 @@ using static CALBEREL.Atlas.Config.Base.ResX;
 
 namespace CALBEREL.Atlas.Visualization.Config.Branch
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     /// <summary>
     /// Das Aktionsobjekt welches für die Aktion Niederlassung duplizieren verwendet wird.
     /// </summary>
@@ -105,7 +106,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
             IATBranchManager branchMgr = null;
             if (( branchMgr =Atlas.Config.Base.Branch.BranchManager) != null)
             {
-                ATConfigGroup configGroup = branchMgr.BranchQuery(new ATGuid(a_objectID), false);
+                ATBranch configGroup = branchMgr.BranchQuery(new ATGuid(a_objectID), false);
                 InitParamFromBranch(configGroup, result, true);
             }
             return result;

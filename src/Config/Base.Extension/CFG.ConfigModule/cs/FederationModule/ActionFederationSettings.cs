@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Federation;
-using static CALBEREL.Atlas.Config.LogConfig.Generic;
+using static CALBEREL.Atlas.Config.LogConfig;
 
 namespace CALBEREL.Atlas.Visualization.Config.Federation
 {
@@ -77,7 +77,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Federation
             }
             catch (Exception e)
             {
-                LOG_ERROR("ActionFederationSettings.Execute", e);
+                Generic.LOG_ERROR("ActionFederationSettings.Execute", e);
                 return new ATVisualActionResultError(new ATVisualParamObjectError(e.Message));
             }
             return result;
@@ -124,7 +124,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Federation
             }
             catch (Exception e)
             {
-                LOG_ERROR("ActionFederationSettings.GetParameter", e);
+                Generic.LOG_ERROR("ActionFederationSettings.GetParameter", e);
                 return new ATVisualParamObjectError(e.Message);
             }
         }

@@ -1,7 +1,7 @@
 namespace CALBEREL.Atlas.Visualization.Config
 {
     using System;
-    using CALBEREL.Atlas.Config.Base.MessageStore;
+    using static CALBEREL.Atlas.Config.Base.MessageStore;
 
     /// <summary>
     /// Prueft ob der E-Mail Server mit den konfigurierten Ports gestartet werden kann

@@ -10,6 +10,8 @@ using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {
+	using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
+	using Branch = CALBEREL.Atlas.Config.Base.Branch;
 	/// <summary>
 	/// Action to delete a config group.
 	/// </summary>

@@ -8,6 +8,7 @@ using System;
 
 namespace CALBEREL.Atlas.Visualization.Config.Branch
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     [ATVisualActionLogging(LoggingEnabled = false)]
     [ATVisualActionType(ActionType = ATVisualActionTypes.Delete, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Administrator, IsContainerAction = false)]
     internal class ActionBranchDelete : ActionBranchBase

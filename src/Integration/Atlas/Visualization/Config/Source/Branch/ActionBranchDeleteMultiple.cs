@@ -45,6 +45,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
                 {
                     foreach (var g in branchGuids)
                     {
+                        RunningAsyncOperations.Remove(g, RunningAsyncOperationTypes.Delete);
                         ActionManagerContainer.Instance.ExecuteAction(null, g.ToString(), null, "Branch.ActionDelete", new ATVisualParamBoolean(false));
                     }
                 });

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 
 namespace CALBEREL.Atlas.Visualization.Config.Branch
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     [ATVisualActionType(ActionType = ATVisualActionTypes.Properties, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Administrator, IsContainerAction = false)]
     internal class ActionBranchProperties : ActionBranchBase
     {

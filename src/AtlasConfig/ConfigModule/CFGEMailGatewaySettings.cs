@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using CALBEREL.Atlas.MessageStore;
+
+namespace CALBEREL.Atlas.Visualization.Config
+{
+    /// <summary>
+    /// Einstellungen des E-Mail-Gateways (integrierter Mailserver, externer SMTP-Server, Testmail)
+    /// </summary>
+    [Serializable]
+    public class CFGEMailGatewaySettings : ATVisualParamObject
+    {
+        #region construction
+
+        /// <param name="a_externalMailServerTypes">Die Arten externer Mailserver (Schlüssel, Anzeigename)</param>
+        /// <param name="a_smtpEncryptionModes">Die Verschlüsselungsarten für SMTP (Modus, Anzeigename)</param>
+        /// <param name="a_smtpEncryptionModeDefault">Die vorgeschlagene Verschlüsselungsart</param>
+        /// <param name="a_senderIdDefault">Die Absenderadresse, wenn keine eingestellt ist</param>
+        public CFGEMailGatewaySettings(List<DictionaryEntry> a_externalMailServerTypes, List<DictionaryEntry> a_smtpEncryptionModes, MessageStoreCltDefines.SMTPEncryptionModes a_smtpEncryptionModeDefault, string a_senderIdDefault)
+        {
+            ExternalMailServerTypes = a_externalMailServerTypes ?? new List<DictionaryEntry>();
+            SMTPEncryptionModes = a_smtpEncryptionModes ?? new List<DictionaryEntry>();
+            SMTPEncryptionModeDefault = a_smtpEncryptionModeDefault;
+            SenderIdDefault = a_senderIdDefault;
+        }
+
+        #endregion construction
+
+        #region selection lists and defaults
+
+        public List<DictionaryEntry> ExternalMailServerTypes { get; private set; }
+
+        public List<DictionaryEntry> SMTPEncryptionModes { get; private set; }
+
+        public MessageStoreCltDefines.SMTPEncryptionModes SMTPEncryptionModeDefault { get; private set; }
+
+        public string SenderIdDefault { get; private set; }
+
+        #endregion selection lists and defaults
+
+        #region integrated mail server
+
+        /// <summary>
+        /// Der integrierte Mailserver versendet selbst (kein externer Server)
+        /// </summary>
+        public bool UseIntegratedMailServer
+        {
+            get { return !UseExternalMailServer; }
+            set { UseExternalMailServer = !value; }
+        }
+
+        public string SenderId { get; set; }
+
+        public string MeetingSenderEmail { get; set; }
+
+        public string MeetingSenderDisplayName { get; set; }
+
+        /// <summary>
+        /// Die erweiterten Einstellungen (Tabellen "ExtendedSettings" und "ExtendedSettingsInfo")
+        /// </summary>
+        public DataSet ExtendedSettings { get; set; }
+
+        #endregion integrated mail server
+
+        #region external mail server
+
+        public bool UseExternalMailServer { get; set; }
+
+        public string ExternalMailServerType { get; set; }
+
+        public string ExternalMailServerAddress { get; set; }
+
+        /// <summary>
+        /// Der SMTP-Port des externen Servers, leer für den Standardport
+        /// </summary>
+        public string ExternalMailServerPort { get; set; }
+
+        public bool UsesSMTPAuthentication { get; set; }
+
+        public string SMTPUserName { get; set; }
+
+        public string SMTPPassword { get; set; }
+
+        public bool UsesSMTPEncryption { get; set; }
+
+        public MessageStoreCltDefines.SMTPEncryptionModes SMTPEncryptionMode { get; set; }
+
+        #endregion external mail server
+
+        #region test e-mail
+
+        /// <summary>
+        /// Beim Ausführen eine Testmail an TestEmail_EmailAddress senden
+        /// </summary>
+        public bool TestEmail_Send { get; set; }
+
+        public string TestEmail_EmailAddress { get; set; }
+
+        #endregion test e-mail
+    }
+}

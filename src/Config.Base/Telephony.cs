@@ -1,0 +1,32 @@
+using System.Linq;
+using CALBEREL.Atlas.Telephony.Config;
+using CALBEREL.Atlas.Visualization.Config.Telephony;
+
+namespace CALBEREL.Atlas.Config.Base
+{
+    /// <summary>
+    /// Zugriff auf die Telefonie-Konfiguration des Servers
+    /// </summary>
+    public static class Telephony
+    {
+        /// <summary>
+        /// Der Konferenzdienst des Servers ist eingeschaltet
+        /// </summary>
+        public static bool ConferencingServiceEnabled
+        {
+            get { return ATConfigFile.ConferencingServiceEnabled; }
+        }
+
+        /// <summary>
+        /// Konferenzen laufen auf einem eingerichteten und aktiven FreeSWITCH
+        /// </summary>
+        public static bool ConferencingFreeswitchEnabled
+        {
+            get
+            {
+                IATTConfigManager manager = ConfigVisTelephonyServices.GetTelephonyConfigManager();
+                return manager != null && manager.PBXManager.Query(ATTPBXQueryParam.EnableAll, string.Empty).Cast<ATTPBXObjectSerial>().Any(p => p.PBXType == ATTPBXType.FreeSwitch);
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace CALBEREL.Atlas.Visualization.Config.Template {
+
+	/// <summary>
+	/// Namen der Vorlagenteile und Felder, die die Vorlagen-Aktionen nennen (zweiter Teil).
+	/// </summary>
+	public static partial class Literals {
+		public const string Presence = "Presence";
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for the Atlas server: the integration module; it keeps the users as it last heard of them in memory.
+using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.User;
+
+namespace CALBEREL.Atlas.Integration
+{
+    [ATHostObject("IntegrationManager")]
+    public class IntegrationManager : ATModuleUserData, IIntegrationManager
+    {
+        public static IntegrationManager Instance { get; } = new IntegrationManager();
+
+        private IntegrationManager()
+        {
+        }
+
+        public void UserChanged(ATUserSerial a_userOld, ATUserSerial a_userNew)
+        {
+            SetUserData(a_userNew.ObjectGuid, a_userNew.Clone());
+        }
+    }
+}
