@@ -13,7 +13,6 @@ using CALBEREL.Atlas.Visualization.Wcf.Contracts.Config;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
-using CALBEREL.Atlas.Environment;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.User.Language;
 using CALBEREL.Atlas.DirectoryConnector;
@@ -23,10 +22,8 @@ using CALBEREL.Atlas.Visualization.Config.Connector;
 using CALBEREL.Atlas.Visualization.Config.Branch;
 using ServerSettings = CALBEREL.Atlas.Visualization.Config.Server;
 using CALBEREL.Atlas.Telephony;
-using CALBEREL.Atlas.Visualization.Config.Messaging;
 using CALBEREL.Atlas.User;
 using System.Net.Mail;
-using CALBEREL.Atlas.Tracing;
  
 namespace CALBEREL.Atlas.Config 
 {

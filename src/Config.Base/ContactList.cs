@@ -11,5 +11,13 @@ namespace CALBEREL.Atlas.Config.Base
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "CLUserManager") as CALBEREL.Atlas.ContactList.IATCLUserManager; }
         }
+
+        /// <summary>
+        /// Die Vorlagenverwaltung des Kontaktlisten-Moduls
+        /// </summary>
+        public static CALBEREL.Atlas.ContactList.IATCLTemplateManager CLTemplateManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "CLTemplateManager") as CALBEREL.Atlas.ContactList.IATCLTemplateManager; }
+        }
     }
 }

@@ -24,5 +24,22 @@ namespace CALBEREL.Atlas.Config.Base
                 return "en";
             }
         }
+
+        /// <summary>
+        /// Die Sprachen des Servers (zweistelliger Code, Anzeigename)
+        /// </summary>
+        public static System.Collections.Generic.Dictionary<string, string> GetAvailableLanguages()
+        {
+            CALBEREL.Atlas.User.Language.IATUserLanguageManager manager = User.UserLanguageManager;
+            return manager == null ? new System.Collections.Generic.Dictionary<string, string>() : manager.GetSupportedLanguages();
+        }
+
+        /// <summary>
+        /// Die Sprachen des Servers (zweistelliger Code, Anzeigename), nach Anzeigename sortiert
+        /// </summary>
+        public static System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, string>> GetAvailableLanguagesSorted()
+        {
+            return System.Linq.Enumerable.ToList(System.Linq.Enumerable.OrderBy(GetAvailableLanguages(), l => l.Value, StringComparer.CurrentCultureIgnoreCase));
+        }
     }
 }

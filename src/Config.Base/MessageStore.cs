@@ -19,5 +19,13 @@ namespace CALBEREL.Atlas.Config.Base
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "MessageStoreSettingsManager") as CALBEREL.Atlas.MessageStore.IMessageStoreSettingsManager; }
         }
+
+        /// <summary>
+        /// Der Versand von E-Mails des Servers (z. B. eines neuen Kennworts)
+        /// </summary>
+        public static CALBEREL.Atlas.MessageStore.IMessageStoreMailSender MessageStoreMailSender
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "MessageStoreMailSender") as CALBEREL.Atlas.MessageStore.IMessageStoreMailSender; }
+        }
     }
 }

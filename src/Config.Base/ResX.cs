@@ -186,6 +186,8 @@ namespace CALBEREL.Atlas.Config.Base
         public static string Ids_ModuleName => "Configuration";
         public static string Ids_Name => "Name";
         public static string Ids_OrgRootContainerDisplayText => "Organization";
+        public static string Ids_ErrWrongConfirmation(object a_field, object a_confirmField) => string.Format("{0} and {1} do not match.", a_field, a_confirmField);
+        public static string Ids_ErrWrongParameter(object a_field, object a_otherField) => string.Format("Please enter {0} or {1}.", a_field, a_otherField);
 
         #endregion
 
@@ -393,9 +395,11 @@ namespace CALBEREL.Atlas.Config.Base
         public static string Ids_LanguageTemplateDescription => "Description";
         public static string Ids_LanguageTemplateName => "Name";
         public static string Ids_PasswordComplexityLevelHigh => "High";
+        public static string Ids_PasswordComplexityLevelLetter => "Low";
         public static string Ids_PasswordComplexityLevelLow => "Low";
         public static string Ids_PasswordComplexityLevelMiddle => "Medium";
         public static string Ids_PasswordComplexityLevelNone => "None";
+        public static string Ids_PasswordComplexityLevelWithUpperAndLowerCaseLetterAndNumber => "High";
         public static string Ids_PasswordComplexityTemplateComplexityHigh => "High";
         public static string Ids_PasswordComplexityTemplateComplexityLow => "Low";
         public static string Ids_PasswordComplexityTemplateComplexityMiddle => "Medium";
@@ -447,6 +451,8 @@ namespace CALBEREL.Atlas.Config.Base
         #region Template client
 
         public static string Ids_ChatBehaviour_GlobalChatIsAlwaysAvailable => "Global chat is always available";
+        public static string Ids_ChatBehaviour_GlobalChatIsAvailableWhenNotBusy => "Global chat is available when not busy";
+        public static string Ids_ChatBehaviour_GlobalChatIsNotAvailable => "Global chat is not available";
         public static string Ids_TemplateClientAddressbooksConnectToNotesDefaultContactsFolder => "Connect to the Notes default contacts folder";
         public static string Ids_TemplateClientAddressbooksConnectToOutlookDefaultContactsFolder => "Connect to the Outlook default contacts folder";
         public static string Ids_TemplateClientAddressbooksPrioritizeLocalAddressbooksHigherThanVDir => "Prefer local address books to the directory";
@@ -541,6 +547,120 @@ namespace CALBEREL.Atlas.Config.Base
         public static string Ids_TemplatePresenceSyncCalendarModeServer => "Synchronize calendar through the server";
         public static string Ids_TemplatePresenceSyncPrefetch => "Prefetch appointments (days)";
         public static string Ids_TemplatePresenceUseSubjectAsTeamInfo => "Use the appointment subject as team info";
+
+        #endregion
+
+        #region Tree
+
+        public static string Ids_Tree_Administrators => "Administrators";
+        public static string Ids_Tree_Administrators_Description => "The administrators of the server.";
+        public static string Ids_Tree_Administrators_Log => "Administrator log";
+        public static string Ids_Tree_Administrators_Log_Description => "The changes the administrators made.";
+        public static string Ids_Tree_AtlasServer => "Server settings";
+        public static string Ids_Tree_AtlasServer_Description => "The general settings of the server.";
+        public static string Ids_Tree_AtlasServer_EMailGateway => "E-mail gateway";
+        public static string Ids_Tree_AtlasServer_EMailGateway_Description => "The mail server with which the server sends its messages.";
+        public static string Ids_Tree_CallCenter_Description => "The call center.";
+        public static string Ids_Tree_CallCenter_Groups => "Call center groups";
+        public static string Ids_Tree_CallCenter_Groups_Description => "The groups of the call center.";
+        public static string Ids_Tree_CallCenter_Music => "Music on hold";
+        public static string Ids_Tree_CallCenter_Music_Description => "The music on hold of the call center.";
+        public static string Ids_Tree_ConfigurationRoot_Description => "The configuration of the server.";
+        public static string Ids_Tree_Connectors => "Connectors";
+        public static string Ids_Tree_Connectors_Description => "The directory connectors that import the users.";
+        public static string Ids_Tree_ExtendedSearch => "Extended search";
+        public static string Ids_Tree_ExtendedSearch_Description => "Searches all users by their settings.";
+        public static string Ids_Tree_Federation => "Federation";
+        public static string Ids_Tree_Federation_Description => "The federation with other servers.";
+        public static string Ids_Tree_Graph => "Microsoft Graph";
+        public static string Ids_Tree_Graph_Description => "The connection to Microsoft Graph.";
+        public static string Ids_Tree_Graph_Apps => "Graph apps";
+        public static string Ids_Tree_Graph_Apps_Description => "The apps registered with Microsoft Graph.";
+        public static string Ids_Tree_Graph_Settings => "Graph settings";
+        public static string Ids_Tree_Graph_Settings_Description => "The settings for Microsoft Graph.";
+        public static string Ids_Tree_Licenses => "Licenses";
+        public static string Ids_Tree_Licenses_Description => "The licenses of the server.";
+        public static string Ids_Tree_Licenses_LineInfo => "Line licenses";
+        public static string Ids_Tree_Licenses_LineInfo_Description => "The licenses the lines take.";
+        public static string Ids_Tree_Licenses_Packages => "License packages";
+        public static string Ids_Tree_Licenses_Packages_Description => "The installed license packages.";
+        public static string Ids_Tree_Licenses_UserInfo => "User licenses";
+        public static string Ids_Tree_Licenses_UserInfo_Description => "The licenses the users take.";
+        public static string Ids_Tree_Logging => "Log";
+        public static string Ids_Tree_Logging_Description => "The log of the server.";
+        public static string Ids_Tree_Logging_OtherContext => "Server modules";
+        public static string Ids_Tree_Logging_OtherContext_Description => "The logs of the other server modules.";
+        public static string Ids_Tree_Logging_PBX => "PBX logs";
+        public static string Ids_Tree_Logging_PBX_Description => "The logs of the PBXs.";
+        public static string Ids_Tree_OrganizationRoot => "Organization";
+        public static string Ids_Tree_OrganizationRoot_Description => "The branches with their configuration groups and users.";
+        public static string Ids_Tree_PasswordComplexity => "Password complexity";
+        public static string Ids_Tree_PasswordComplexity_Description => "The users that the password rules have locked.";
+        public static string Ids_Tree_ServerRoot => "Atlas Server";
+        public static string Ids_Tree_ServerRoot_Description => "The local Atlas server.";
+        public static string Ids_Tree_Stats => "Statistics";
+        public static string Ids_Tree_Stats_Description => "The statistics of the server.";
+        public static string Ids_Tree_Stats_Data => "Personal data";
+        public static string Ids_Tree_Stats_Data_Description => "The personal data the statistics hold about the users.";
+        public static string Ids_Tree_Stats_GeneralSettings => "General settings";
+        public static string Ids_Tree_Stats_GeneralSettings_Description => "The general settings of the statistics.";
+        public static string Ids_Tree_Stats_Groups => "Statistics groups";
+        public static string Ids_Tree_Stats_Groups_Description => "The groups the statistics evaluate.";
+        public static string Ids_Tree_Stats_License => "Statistics licenses";
+        public static string Ids_Tree_Stats_License_Description => "The licenses of the statistics.";
+        public static string Ids_Tree_Teams => "Teams";
+        public static string Ids_Tree_Teams_Description => "The teams of the contact list.";
+        public static string Ids_Tree_Teams_Groups => "Workgroups and monitoring groups";
+        public static string Ids_Tree_Teams_Groups_Description => "The workgroups and monitoring groups.";
+        public static string Ids_Tree_Telephony_Description => "The telephony (CTI) of the server.";
+        public static string Ids_Tree_Telephony_DialParameters => "Dialing parameters";
+        public static string Ids_Tree_Telephony_DialParameters_Description => "The dialing parameters of the PBXs and lines.";
+        public static string Ids_Tree_Telephony_Lines => "Lines";
+        public static string Ids_Tree_Telephony_Lines_Description => "The lines of the PBXs.";
+        public static string Ids_Tree_Telephony_MobileControlDevices => "Mobile Control devices";
+        public static string Ids_Tree_Telephony_MobileControlDevices_Description => "The devices registered with Mobile Control.";
+        public static string Ids_Tree_Telephony_PBX => "PBXs";
+        public static string Ids_Tree_Telephony_PBX_Description => "The PBXs of the telephony.";
+        public static string Ids_Tree_Telephony_PBX_Fixnet => "Fixed network";
+        public static string Ids_Tree_Telephony_PBX_Fixnet_Description => "The PBXs of the fixed network.";
+        public static string Ids_Tree_Telephony_PBX_FreeSwitch => "FreeSWITCH";
+        public static string Ids_Tree_Telephony_PBX_FreeSwitch_Description => "The FreeSWITCH PBXs and gateways.";
+        public static string Ids_Tree_Telephony_PBX_Mobile => "Mobile";
+        public static string Ids_Tree_Telephony_PBX_Mobile_Description => "The mobile PBXs (Mobile Control).";
+        public static string Ids_Tree_Telephony_Satellites => "Satellite servers";
+        public static string Ids_Tree_Telephony_Satellites_Description => "The satellite servers of the telephony.";
+        public static string Ids_Tree_Telephony_Settings => "Telephony settings";
+        public static string Ids_Tree_Telephony_Settings_Description => "The general settings of the telephony.";
+        public static string Ids_Tree_Templates => "Templates";
+        public static string Ids_Tree_Templates_Description => "The defaults for new templates.";
+        public static string Ids_Tree_UMS => "Unified messaging";
+        public static string Ids_Tree_UMS_Description => "Fax, SMS, voicemail and phone access.";
+        public static string Ids_Tree_UMS_Fax => "Fax";
+        public static string Ids_Tree_UMS_Fax_Description => "The fax settings.";
+        public static string Ids_Tree_UMS_Fax_Queue => "Fax queue";
+        public static string Ids_Tree_UMS_Fax_Queue_Description => "The faxes waiting to be sent.";
+        public static string Ids_Tree_UMS_General => "General settings";
+        public static string Ids_Tree_UMS_General_Description => "The general settings of unified messaging.";
+        public static string Ids_Tree_UMS_ISDNGateway => "ISDN gateway";
+        public static string Ids_Tree_UMS_ISDNGateway_Description => "The ISDN gateway of unified messaging.";
+        public static string Ids_Tree_UMS_PhoneAccess => "Phone access";
+        public static string Ids_Tree_UMS_PhoneAccess_Description => "The phone access to the mailboxes.";
+        public static string Ids_Tree_UMS_PhoneAccess_AutoAttendants => "Auto attendants";
+        public static string Ids_Tree_UMS_PhoneAccess_AutoAttendants_Description => "The auto attendants.";
+        public static string Ids_Tree_UMS_PhoneAccess_Common => "Phone access settings";
+        public static string Ids_Tree_UMS_PhoneAccess_Common_Description => "The settings of the phone access.";
+        public static string Ids_Tree_UMS_PhoneAccess_MessageWaiting => "Message waiting";
+        public static string Ids_Tree_UMS_PhoneAccess_MessageWaiting_Description => "The message waiting indication.";
+        public static string Ids_Tree_UMS_PhoneAccess_Workflows => "Workflows";
+        public static string Ids_Tree_UMS_PhoneAccess_Workflows_Description => "The call workflows.";
+        public static string Ids_Tree_UMS_SMS => "SMS";
+        public static string Ids_Tree_UMS_SMS_Description => "The SMS settings.";
+        public static string Ids_Tree_UMS_SMS_Gateways => "SMS gateways";
+        public static string Ids_Tree_UMS_SMS_Gateways_Description => "The gateways through which SMS are sent.";
+        public static string Ids_Tree_UMS_Services => "Services";
+        public static string Ids_Tree_UMS_Services_Description => "The services of unified messaging.";
+        public static string Ids_Tree_UMS_Trace => "Trace";
+        public static string Ids_Tree_UMS_Trace_Description => "The trace of unified messaging.";
 
         #endregion
 

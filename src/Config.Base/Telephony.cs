@@ -28,5 +28,18 @@ namespace CALBEREL.Atlas.Config.Base
                 return manager != null && manager.PBXManager.Query(ATTPBXQueryParam.EnableAll, string.Empty).Cast<ATTPBXObjectSerial>().Any(p => p.PBXType == ATTPBXType.FreeSwitch);
             }
         }
+
+        /// <summary>
+        /// Mindestens ein aktives FreeSWITCH-Gateway ist für Konferenzen freigegeben
+        /// </summary>
+        public static bool ConferencingConferencePermitted
+        {
+            get
+            {
+                IATTConfigManager manager = ConfigVisTelephonyServices.GetTelephonyConfigManager();
+                return manager != null && manager.PBXManager.Query(ATTPBXQueryParam.Code, ((int)ATTConfigObjectCode.PBX_FreeSwitch).ToString()).Cast<ATTPBXObjectSerial>()
+                    .Any(p => new ATTConfigPBX.FreeSwitchGateway(p).IsConferencePermitted);
+            }
+        }
     }
 }

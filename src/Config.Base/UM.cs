@@ -11,5 +11,29 @@ namespace CALBEREL.Atlas.Config.Base
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UMSUserManager") as CALBEREL.Atlas.UMS.IUMSUserManager; }
         }
+
+        /// <summary>
+        /// Die Vorlagenverwaltung des UM-Moduls
+        /// </summary>
+        public static CALBEREL.Atlas.UMS.Config.User.IUMSTemplateManager UMSTemplateManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UMSTemplateManager") as CALBEREL.Atlas.UMS.Config.User.IUMSTemplateManager; }
+        }
+
+        /// <summary>
+        /// Die Konfigurations-Manager des UM-Moduls
+        /// </summary>
+        public static CALBEREL.Atlas.UMS.IUMSManagerConfig UMSManagerConfig
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UMSManagerConfig") as CALBEREL.Atlas.UMS.IUMSManagerConfig; }
+        }
+
+        /// <summary>
+        /// Der Telefonzugang des UM-Moduls (PIN-Richtlinie der Voicemail)
+        /// </summary>
+        public static CALBEREL.Atlas.UMS.IUMSPhoneAccessManager UMSPhoneAccessManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UMSPhoneAccessManager") as CALBEREL.Atlas.UMS.IUMSPhoneAccessManager; }
+        }
     }
 }

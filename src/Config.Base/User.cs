@@ -19,5 +19,47 @@ namespace CALBEREL.Atlas.Config.Base
         {
             get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UserLanguageManager") as CALBEREL.Atlas.User.Language.IATUserLanguageManager; }
         }
+
+        /// <summary>
+        /// Die Beziehungsarten mit ihren Anzeigenamen, für eine Auswahlliste
+        /// </summary>
+        public static System.Collections.Generic.List<CALBEREL.Atlas.Visualization.ATVisualListItem> GetUserRelationshipTypes(System.Collections.Generic.List<CALBEREL.Atlas.User.ATUserRelationshipType> a_types)
+        {
+            CALBEREL.Atlas.User.IATUserManager manager = UserManager;
+            return manager == null ? new System.Collections.Generic.List<CALBEREL.Atlas.Visualization.ATVisualListItem>() : manager.GetUserRelationshipTypes(a_types);
+        }
+
+        /// <summary>
+        /// Die Beziehungsmodi mit ihren Anzeigenamen, für eine Auswahlliste
+        /// </summary>
+        public static System.Collections.Generic.List<CALBEREL.Atlas.Visualization.ATVisualListItem> GetUserRelationsshipModes(System.Collections.Generic.List<CALBEREL.Atlas.User.ATUserRelationshipMode> a_modes)
+        {
+            CALBEREL.Atlas.User.IATUserManager manager = UserManager;
+            return manager == null ? new System.Collections.Generic.List<CALBEREL.Atlas.Visualization.ATVisualListItem>() : manager.GetUserRelationshipModes(a_modes);
+        }
+
+        /// <summary>
+        /// Die Fotos der Benutzer
+        /// </summary>
+        public static CALBEREL.Atlas.User.IATUserPhotoManager UserPhotoManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UserPhotoManager") as CALBEREL.Atlas.User.IATUserPhotoManager; }
+        }
+
+        /// <summary>
+        /// Die Beziehungen der Benutzer in der Kontaktliste
+        /// </summary>
+        public static CALBEREL.Atlas.User.IATUserRelationshipManager UserRelationshipManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UserRelationshipManager") as CALBEREL.Atlas.User.IATUserRelationshipManager; }
+        }
+
+        /// <summary>
+        /// Die Arbeitsplätze der Benutzer (die Funktionen, die ihre Clients nutzen dürfen)
+        /// </summary>
+        public static CALBEREL.Atlas.User.IATWorkstationManager WorkstationManager
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "WorkstationManager") as CALBEREL.Atlas.User.IATWorkstationManager; }
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace CALBEREL.Atlas.Visualization.Config
             }
             else
             {
-                CFG.LogConfig.Generic.LOG_ERROR(Log.ATLogEventType.Error, "Factory.CreateParamObject_Properties",
+                CFG.LogConfig.Generic.LOG_ERROR(CALBEREL.Atlas.Log.ATLogEventType.Error, "Factory.CreateParamObject_Properties",
                     string.Format("Ungültiger Wert \"{0}\" für Parameter a_actionID.", a_actionID));
                 return null;
             }

@@ -13,5 +13,19 @@ namespace CALBEREL.Atlas.Config
         public static bool WebMeetingEnabled => ATAppSettings.GetBool("ATConfigFile.WebMeetingEnabled", true);
 
         public static bool ConferencingServiceEnabled => ATAppSettings.GetBool("ATConfigFile.ConferencingServiceEnabled", true);
+
+        public static bool MobileShowSoftphoneMobileInAdminUi => ATAppSettings.GetBool("ATConfigFile.MobileShowSoftphoneMobileInAdminUi", false);
+
+        public static bool SipSoftphoneConfigurationEnabled => ATAppSettings.GetBool("ATConfigFile.SipSoftphoneConfigurationEnabled", false);
+
+        /// <summary>How virtual lines are named (appSetting: a name of ATLineDisplayNames).</summary>
+        public static ATLineDisplayNames LineDisplayName
+        {
+            get
+            {
+                ATLineDisplayNames value;
+                return System.Enum.TryParse(ATAppSettings.Get("ATConfigFile.LineDisplayName", null), true, out value) ? value : ATLineDisplayNames.LineName;
+            }
+        }
     }
 }

@@ -37,6 +37,9 @@ namespace CALBEREL.Atlas
         /// <summary>The statistics module's web portal (analytics).</summary>
         public static string UrlAnalyticsDefault => ServerBaseUrl + "/analytics";
 
+        /// <summary>The dashboard the client shows when its template sets no URL.</summary>
+        public static string UrlDashboardDefault => ServerBaseUrl + "/dashboard";
+
         /// <summary>The XMPP domain when none is set: this machine's fully qualified name.</summary>
         public static string XmppDomainDefault => ATIPServices.GetLocalFQDN().ToLowerInvariant();
 

@@ -14,6 +14,9 @@ namespace CALBEREL.Atlas
 
         public static ATObjectFactory Instance { get; } = new ATObjectFactory();
 
+        /// <summary>The server's objects, which server-side sessions (e.g. ATTAdmin) are made on; the stand-in has one factory for all.</summary>
+        public ATObjectFactory ServerObjects => this;
+
         private ATObjectFactory()
         {
         }

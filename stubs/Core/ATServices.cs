@@ -18,5 +18,8 @@ namespace CALBEREL.Atlas
 
         /// <summary>The config group of the external users of federated servers.</summary>
         public static readonly ATGuid FederationExtDefaultGroupGuid = new ATGuid("00000000-0000-0000-0000-000000000222");
+
+        /// <summary>The container of the templates (the directory's templates container).</summary>
+        public static readonly ATGuid ContainerXSTemplateGuid = CALBEREL.Atlas.Directory.ATDirectoryServices.ContainerTemplateGuid;
     }
 }

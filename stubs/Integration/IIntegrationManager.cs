@@ -6,5 +6,8 @@ namespace CALBEREL.Atlas.Integration
     public interface IIntegrationManager
     {
         void UserChanged(ATUserSerial a_userOld, ATUserSerial a_userNew);
+
+        /// <summary>Whether the presence sync with Skype for Business is set up.</summary>
+        bool IsPresenceSyncSkypeEnabled();
     }
 }

@@ -17,5 +17,11 @@ namespace CALBEREL.Atlas.Integration
         {
             SetUserData(a_userNew.ObjectGuid, a_userNew.Clone());
         }
+
+        /// <summary>From the appSetting "IntegrationManager.PresenceSyncSkypeEnabled"; a plain installation has no Skype for Business.</summary>
+        public bool IsPresenceSyncSkypeEnabled()
+        {
+            return CALBEREL.Atlas.Config.ATAppSettings.GetBool("IntegrationManager.PresenceSyncSkypeEnabled", false);
+        }
     }
 }

@@ -9,6 +9,9 @@ namespace CALBEREL.Atlas.Log
 
         void LOG_ERROR(string a_location, string a_text);
 
+        /// <summary>An entry of the given kind.</summary>
+        void LOG_ERROR(ATLogEventType a_type, string a_location, string a_text);
+
         void LOG_WARNING(string a_location, string a_text);
 
         void LOG_WARNING(string a_location, Exception a_exception);

@@ -106,12 +106,15 @@ namespace CALBEREL.Atlas.Net
         {
             IPGlobalProperties properties = IPGlobalProperties.GetIPGlobalProperties();
             string hostName = string.IsNullOrEmpty(properties.HostName) ? Dns.GetHostName() : properties.HostName;
-            if (string.IsNullOrEmpty(properties.DomainName) || hostName.EndsWith("." + properties.DomainName, StringComparison.OrdinalIgnoreCase))
+            string domainName = properties.DomainName;
+
+            // Without a domain Linux reports "(none)".
+            if (string.IsNullOrEmpty(domainName) || domainName == "(none)" || hostName.EndsWith("." + domainName, StringComparison.OrdinalIgnoreCase))
             {
                 return hostName;
             }
 
-            return hostName + "." + properties.DomainName;
+            return hostName + "." + domainName;
         }
 
         /// <summary>The domain this machine belongs to (from its own IP settings), empty without one.</summary>

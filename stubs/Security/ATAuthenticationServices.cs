@@ -34,5 +34,29 @@ namespace CALBEREL.Atlas.Security
                 }
             }
         }
+
+        /// <summary>
+        /// The other login systems: the appSetting "ATAuthenticationServices.AuthentificationMethods" ("Type=Description"
+        /// pairs, separated by ';'); none in a plain installation.
+        /// </summary>
+        public static AuthentificationMethodCollection AuthentificationMethods
+        {
+            get
+            {
+                var methods = new AuthentificationMethodCollection();
+                string setting = CALBEREL.Atlas.Config.ATAppSettings.Get("ATAuthenticationServices.AuthentificationMethods", string.Empty);
+                foreach (string entry in setting.Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] parts = entry.Split(new[] { '=' }, 2);
+                    string type = parts[0].Trim();
+                    if (type.Length > 0 && !methods.Exists(m => m.SystemType == type))
+                    {
+                        methods.Add(new ATAuthentificationMethod(type, parts.Length > 1 ? parts[1].Trim() : type));
+                    }
+                }
+
+                return methods;
+            }
+        }
     }
 }

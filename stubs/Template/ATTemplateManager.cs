@@ -100,6 +100,17 @@ namespace CALBEREL.Atlas.Template
 
         private static void Write(ATTemplate a_template, object a_data)
         {
+            if (a_template.Guid == null || a_template.Guid.IsEmptyGuid)
+            {
+                throw new ATException("A template needs a GUID.");
+            }
+
+            ATDirectoryObject existing = ATDirectoryServices.FindObject(a_template.Guid);
+            if (existing != null && !existing.IsOfClass(ObjectClassTemplate))
+            {
+                throw new ATException("The object " + a_template.Guid + " is not a template.");
+            }
+
             ATGuid container = a_template.GuidTemplateContainer ?? ATGuid.EmptyGuid();
             ATGuid parent = !container.IsEmptyGuid && ATDirectoryServices.ObjectExists(container) ? container : ATDirectoryServices.ContainerTemplateGuid;
 

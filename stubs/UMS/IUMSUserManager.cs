@@ -27,6 +27,12 @@ namespace CALBEREL.Atlas.UMS
 
         UMSUserConfigVoiceMailSerial QueryVoiceMail(ATGuid a_userGuid);
 
+        /// <summary>
+        /// The users whose voicemail PIN breaks the PIN policy of the phone access: "*" (or nothing) for any
+        /// breach, else the name of one PINPolicyResult (e.g. "TooShort").
+        /// </summary>
+        List<ATGuid> GetVoicemailUsersViolatePINPolicy(string a_filter);
+
         /// <summary>Saves the settings of an existing user; a_notify tells the user's clients.</summary>
         void Modify(UMSUserConfigFaxSerial a_config, bool a_notify);
 

@@ -100,6 +100,41 @@ namespace CALBEREL.Atlas.UMS
             }
         }
 
+        public List<ATGuid> GetVoicemailUsersViolatePINPolicy(string a_filter)
+        {
+            string filter = (a_filter ?? string.Empty).Trim();
+            PINPolicyResult wanted = PINPolicyResult.Ok;
+            if (filter.Length > 0 && filter != "*" && (!Enum.TryParse(filter, true, out wanted) || wanted == PINPolicyResult.Ok))
+            {
+                throw new UMSException(string.Format("'{0}' is no category of the PIN policy.", a_filter));
+            }
+
+            var result = new List<ATGuid>();
+            foreach (ATUserSerial user in ATUserManager.Instance.UserGetAll(ATUserIncludeFlag.Basic))
+            {
+                string pin;
+                lock (this)
+                {
+                    UMSUserData data = GetData(user.ObjectGuid, false);
+                    pin = data == null ? null : data.VoiceMailPin;
+                }
+
+                if (pin == null)
+                {
+                    continue;
+                }
+
+                string text = string.Empty;
+                PINPolicyResult check = UMSPhoneAccessManager.Instance.CheckPINPolicy(pin, user.ObjectGuid, ref text);
+                if (check != PINPolicyResult.Ok && (wanted == PINPolicyResult.Ok || check == wanted))
+                {
+                    result.Add(new ATGuid(user.ObjectGuid));
+                }
+            }
+
+            return result;
+        }
+
         public void Modify(UMSUserConfigFaxSerial a_config, bool a_notify)
         {
             lock (this)

@@ -95,6 +95,27 @@ namespace CALBEREL.Atlas.User
             ATDirectoryServices.DeleteObject(a_guid);
         }
 
+        /// <summary>
+        /// Counts the config groups of the administrator's branches (all visible branches for a super administrator
+        /// or an administrator without listed branches).
+        /// </summary>
+        public bool AdminHasSeveralConfigGroups(ATGuid a_adminGuid)
+        {
+            ATAdministrator admin = AdminFind(a_adminGuid);
+            if (admin == null)
+            {
+                return false;
+            }
+
+            IEnumerable<ATBranch> branches = ATUserManager.Instance.BranchQueryAll(false, false, false);
+            if ((admin.AdminRole & ATAdminRoleEnum.EnSuperadmin) != ATAdminRoleEnum.EnSuperadmin && admin.ListBranches.Count > 0)
+            {
+                branches = branches.Where(b => admin.ListBranches.Contains(b.ObjectGuid));
+            }
+
+            return branches.Sum(b => ATUserManager.Instance.ConfigGroupQueryAll(b.ObjectGuid, false, false, false).Count) > 1;
+        }
+
         public int AdminGetCount()
         {
             return AdminQueryAll().Count;

@@ -18,7 +18,7 @@ namespace CALBEREL.Atlas.User
         }
 
         /// <summary>
-        /// The users below one of the branches (null or none given: all branches) whose account name, first name,
+        /// The users below one of the branches (null or none given: all branches, not the built-in users) whose account name, first name,
         /// last name, "first last", "last, first" or e-mail address begins with the search text ('*' stands for any
         /// text; an empty text or "*" finds every user).
         /// </summary>
@@ -27,7 +27,7 @@ namespace CALBEREL.Atlas.User
             List<ATGuid> branches = a_branches == null ? new List<ATGuid>() : a_branches.Where(b => b != null).ToList();
             Regex pattern = SearchPattern(a_searchText);
             return new ArrayList(AllUsers()
-                .Where(u => branches.Count == 0 || branches.Any(b => IsBelow(u.ParentObjectGuid, b)))
+                .Where(u => branches.Count == 0 ? IsBelow(u.ParentObjectGuid, ContainerBranchesGuid) : branches.Any(b => IsBelow(u.ParentObjectGuid, b)))
                 .Where(u => pattern == null || SearchFields(u).Any(f => pattern.IsMatch(f)))
                 .ToList());
         }
@@ -52,6 +52,12 @@ namespace CALBEREL.Atlas.User
         public string UserGetName(ATGuid a_userGuid, bool a_lastNameFirst, bool a_withAccountName)
         {
             return UserGetName(UserGet(a_userGuid, ATUserIncludeFlag.Basic, true, ATUserIncludeFlag.None), a_lastNameFirst, a_withAccountName);
+        }
+
+        /// <summary>The user's password meets the complexity that the user's config group requires.</summary>
+        public bool IsComplexityEnough(ATGuid a_userGuid)
+        {
+            return GetPasswordComplexity(a_userGuid) >= GetRequiredPasswordComplexity(a_userGuid);
         }
 
         private static IEnumerable<ATUserSerial> AllUsers()

@@ -56,6 +56,11 @@ namespace CALBEREL.Atlas.User
 
         public ATConfigGroup ConfigGroupQueryByTemplate(ATGuid a_templateGuid)
         {
+            if (a_templateGuid == null || a_templateGuid.IsEmptyGuid)
+            {
+                return null;
+            }
+
             ATDirectoryObject entry = ATDirectoryServices.GetChildObjects(ContainerBranchesGuid, null, null, true)
                 .FirstOrDefault(o => o.Data is ATConfigGroup && !(o.Data is ATBranch) && ((ATConfigGroup)o.Data).TemplateGuids.Contains(a_templateGuid));
 

@@ -336,7 +336,7 @@ namespace CALBEREL.Atlas.User
 
         private static DateTime Truncate(DateTime a_time)
         {
-            return new DateTime(a_time.Ticks - a_time.Ticks % TimeSpan.TicksPerSecond, DateTimeKind.Utc);
+            return new DateTime(a_time.Ticks - a_time.Ticks % TimeSpan.TicksPerMillisecond, DateTimeKind.Utc);
         }
 
         private static ATDirectoryObject FindUserEntry(ATGuid a_guid)
@@ -459,6 +459,7 @@ namespace CALBEREL.Atlas.User
                     PasswordComplexity = ATPasswordGenerator.GetComplexity(password),
                     LoginMode = (int)builtin.LoginMode,
                     AllowDelete = false,
+                    InternalUser = true,
                     ModifyTimeStamp = Now,
                 });
             }

@@ -35,6 +35,9 @@ namespace CALBEREL.Atlas.User
         /// <summary>The users with the given GUIDs (ATUserSerial); unknown GUIDs are left out.</summary>
         System.Collections.ArrayList UserGetByUserGuids(System.Collections.ArrayList a_userGuids);
 
+        /// <summary>The user's password meets the complexity that the user's config group requires.</summary>
+        bool IsComplexityEnough(ATGuid a_userGuid);
+
         /// <summary>The relationship types with their display names, for a selection list.</summary>
         System.Collections.Generic.List<CALBEREL.Atlas.Visualization.ATVisualListItem> GetUserRelationshipTypes(System.Collections.Generic.List<ATUserRelationshipType> a_types);
 

@@ -13,7 +13,16 @@ namespace CALBEREL.Atlas.Visualization
 
         public ATVisualServices.EnActionResult Result => ATVisualServices.EnActionResult.Error;
 
+        /// <summary>The error with the time stamp the object has now.</summary>
+        public ATVisualActionResultError(IATVisualParamObject a_param, DateTime a_modifyTimeStamp)
+            : this(a_param)
+        {
+            ModifyTimeStamp = a_modifyTimeStamp;
+        }
+
         public IATVisualParamObject Param { get; set; }
+
+        public DateTime ModifyTimeStamp { get; set; }
 
         public string Error => (Param as ATVisualParamObjectError)?.Message ?? Param?.ToString();
     }

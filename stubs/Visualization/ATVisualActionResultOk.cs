@@ -18,5 +18,7 @@ namespace CALBEREL.Atlas.Visualization
         public ATVisualServices.EnActionResult Result => ATVisualServices.EnActionResult.OK;
 
         public IATVisualParamObject Param { get; set; }
+
+        public DateTime ModifyTimeStamp { get; set; }
     }
 }

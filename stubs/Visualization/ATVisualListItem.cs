@@ -26,7 +26,7 @@ namespace CALBEREL.Atlas.Visualization
         public object Tag { get; set; }
 
         /// <summary>Further values the admin client shows beside the entry (e.g. "ObjectType").</summary>
-        public System.Collections.Generic.Dictionary<string, string> Properties { get; private set; } = new System.Collections.Generic.Dictionary<string, string>();
+        public System.Collections.Generic.Dictionary<string, string> Properties { get; set; } = new System.Collections.Generic.Dictionary<string, string>();
 
         public override string ToString() => Value;
     }

@@ -22,6 +22,20 @@ namespace CALBEREL.Atlas.Visualization
 
         public Dictionary<string, object> Values { get; set; } = new Dictionary<string, object>();
 
+        /// <summary>The client changed values of the object.</summary>
+        public bool ValuesChanged { get; set; } = true;
+
+        public bool ContainsParam(string a_name)
+        {
+            return a_name != null && Values.ContainsKey(a_name);
+        }
+
+        /// <summary>The value of the field; null when the object has no such field.</summary>
+        public object GetParamValue(string a_name)
+        {
+            return this[a_name];
+        }
+
         public object this[string a_name]
         {
             get

@@ -11,7 +11,16 @@ namespace CALBEREL.Atlas.Visualization
             Message = a_message;
         }
 
+        /// <summary>The error and the page/field of the dialog it belongs to.</summary>
+        public ATVisualParamObjectError(string a_message, int a_errorCode)
+            : this(a_message)
+        {
+            ErrorCode = a_errorCode;
+        }
+
         public string Message { get; set; }
+
+        public int ErrorCode { get; set; }
 
         public override string ToString() => Message;
     }

@@ -6,6 +6,12 @@ namespace CALBEREL.Atlas.Visualization
     [Serializable]
     public class ATVisualParameterInfo
     {
+        /// <summary>A field without a display name of its own.</summary>
+        public ATVisualParameterInfo(string a_name)
+            : this(a_name, string.Empty, false, string.Empty)
+        {
+        }
+
         public ATVisualParameterInfo(string a_name, string a_displayName)
             : this(a_name, a_displayName, false, string.Empty)
         {

@@ -15,5 +15,13 @@ namespace CALBEREL.Atlas.Visualization
             : base(a_resources)
         {
         }
+
+        public void MoveTo(IATVisualObject a_resource, int a_index)
+        {
+            if (a_resource != null && Remove(a_resource))
+            {
+                Insert(System.Math.Max(0, System.Math.Min(a_index, Count)), a_resource);
+            }
+        }
     }
 }

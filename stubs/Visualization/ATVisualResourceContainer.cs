@@ -50,6 +50,40 @@ namespace CALBEREL.Atlas.Visualization
             m_resources.Clear();
         }
 
+        /// <summary>Removes the children of the object types.</summary>
+        public void RemoveResources(string[] a_objectTypes)
+        {
+            if (a_objectTypes != null)
+            {
+                m_resources.RemoveAll(r => r != null && a_objectTypes.Contains(r.ObjectType));
+            }
+        }
+
+        /// <summary>Adds the resources to the children (a_append), or puts them in place of the children.</summary>
+        public void SetResources(IATVisualObject[] a_resources, bool a_append)
+        {
+            if (!a_append)
+            {
+                m_resources.Clear();
+            }
+
+            if (a_resources != null)
+            {
+                m_resources.AddRange(a_resources);
+            }
+        }
+
+        public void SetObjectType(string a_objectType)
+        {
+            ObjectType = a_objectType;
+        }
+
+        /// <summary>Takes the collection itself as the children.</summary>
+        protected void UseResources(ATVisualResourceCollection a_resources)
+        {
+            m_resources = a_resources ?? new ATVisualResourceCollection();
+        }
+
         public string GetObjectTypeOfFirstChild()
         {
             IATVisualObject first = m_resources.FirstOrDefault();

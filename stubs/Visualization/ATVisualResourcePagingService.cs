@@ -53,6 +53,19 @@ namespace CALBEREL.Atlas.Visualization
             }
         }
 
+        /// <summary>The whole listing kept under the ID, null when there is none.</summary>
+        public ATVisualTransportContainer this[string a_pagingID]
+        {
+            get
+            {
+                lock (m_listings)
+                {
+                    ATVisualTransportContainer listing;
+                    return a_pagingID != null && m_listings.TryGetValue(a_pagingID, out listing) ? listing : null;
+                }
+            }
+        }
+
         public ATVisualTransportContainer this[string a_pagingID, int a_page, int a_pageSize]
         {
             get { return this[a_pagingID, a_page, a_pageSize, null]; }

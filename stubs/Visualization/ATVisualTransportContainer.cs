@@ -4,48 +4,30 @@ using System;
 namespace CALBEREL.Atlas.Visualization
 {
     [Serializable]
-    public class ATVisualTransportContainer : IATVisualResourceContainer
+    public class ATVisualTransportContainer : ATVisualResourceContainer
     {
-        private readonly ATVisualResourceCollection m_resources;
-
         public ATVisualTransportContainer()
             : this((ATVisualResourceCollection)null)
         {
         }
 
         public ATVisualTransportContainer(ATVisualResourceCollection a_resources)
+            : base(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, null)
         {
-            m_resources = a_resources ?? new ATVisualResourceCollection();
+            UseResources(a_resources);
         }
 
         /// <summary>A listing of the one resource.</summary>
         public ATVisualTransportContainer(IATVisualObject a_resource)
-            : this(new ATVisualResourceCollection())
+            : this((ATVisualResourceCollection)null)
         {
             if (a_resource != null)
             {
-                m_resources.Add(a_resource);
+                AddChildResource(a_resource);
             }
-        }
-
-        public int Count => m_resources.Count;
-
-        public IATVisualResourceCollection GetResources()
-        {
-            return m_resources;
         }
 
         /// <summary>With a paged listing: the number of pages the whole listing fills.</summary>
         public int AvailablePages { get; set; }
-
-        public void AddChildResource(IATVisualObject a_resource)
-        {
-            m_resources.Add(a_resource);
-        }
-
-        public System.Collections.Generic.IEnumerator<IATVisualObject> GetEnumerator()
-        {
-            return m_resources.GetEnumerator();
-        }
     }
 }

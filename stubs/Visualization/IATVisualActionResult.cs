@@ -6,5 +6,8 @@ namespace CALBEREL.Atlas.Visualization
         ATVisualServices.EnActionResult Result { get; }
 
         IATVisualParamObject Param { get; }
+
+        /// <summary>The time stamp of the object after the action (DateTime.MinValue when the action tells none).</summary>
+        System.DateTime ModifyTimeStamp { get; set; }
     }
 }

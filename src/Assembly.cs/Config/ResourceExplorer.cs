@@ -14,26 +14,20 @@ using CALBEREL.Atlas.ContactList;
 using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Log;
 using CALBEREL.Atlas.Security;
-using CALBEREL.Atlas.Service;
 using CALBEREL.Atlas.Stats;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization.Config.Connector;
-using CALBEREL.Atlas.Visualization.Config.IM;
 using CALBEREL.Atlas.Visualization.Config.Log;
 using CALBEREL.Atlas.Visualization.Config.Teams;
-using CALBEREL.Atlas.Visualization.Config.UCI;
 using CALBEREL.Atlas.Visualization.Config.UMS;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts;
 using CALBEREL.Atlas.Visualization.Config.Stats;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.Federation;
-using CALBEREL.Atlas.Visualization.Config.MobileControl;
-using CALBEREL.Atlas.Visualization.Config.Integration;
 using CALBEREL.Atlas.Resource;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Container.Defines;
-using CALBEREL.Atlas.Directory.Defines;
 
 namespace CALBEREL.Atlas.Config
 {

@@ -3,7 +3,6 @@ using CALBEREL.Atlas.ExtensionMethods.String;
 using CALBEREL.Atlas.License;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.ClientConfig;
 using CALBEREL.Atlas.Visualization.Config.User;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts.Config;

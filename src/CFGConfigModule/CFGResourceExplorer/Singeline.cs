@@ -3,7 +3,6 @@ using CALBEREL.Atlas.EfDataModel;
 using CALBEREL.Atlas.License;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Portal;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts.Config;

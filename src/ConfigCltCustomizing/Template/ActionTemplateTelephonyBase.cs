@@ -11,6 +11,7 @@ using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Settings;
 using CALBEREL.Atlas.StunTurn;
 using CALBEREL.Atlas.Telephony.Config;
+using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template

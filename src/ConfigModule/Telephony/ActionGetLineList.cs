@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.Data;
 
 using CALBEREL.Atlas;
+using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
@@ -11,6 +12,7 @@ using CALBEREL.Atlas.Visualization.Config;
 
 namespace CALBEREL.Atlas.Visualization.Config.Telephony
 {
+    using Config = CALBEREL.Atlas.Config;
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.VisualActionShow, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.None)]
     internal class ActionGetLineList : ActionBase
     {

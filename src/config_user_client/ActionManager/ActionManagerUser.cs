@@ -50,6 +50,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
             AddNewAction(new ActionUserGetPhoto());
             AddNewAction(new ActionUserSetPhoto());
             AddNewAction(new ActionUserPasswordReset());
+            AddNewAction(new ActionUserVoicemailPinReset());
         }
 
         public override string Name

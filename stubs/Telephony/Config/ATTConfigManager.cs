@@ -9,9 +9,16 @@ namespace CALBEREL.Atlas.Telephony.Config
         {
         }
 
+        /// <summary>A handle on the telephony configuration; every handle hands out the same managers.</summary>
+        public ATTConfigManager(bool a_attach)
+        {
+        }
+
         public IATTPBXManager PBXManager => ATTPBXManager.Instance;
 
         public IATTPBXLineManager PBXLineManager => ATTPBXLineManager.Instance;
+
+        public IATTVirtualLineManager VirtualLineManager => ATTVirtualLineManager.Instance;
 
         public IATTDialParamManager DialParamManager => ATTDialParamManager.Instance;
     }

@@ -42,14 +42,79 @@ namespace CALBEREL.Atlas.Telephony.Config
                 .Select(o => ((ATTDialParamObjectSerial)o.Data).Clone())
                 .OrderBy(d => d.Name, StringComparer.CurrentCultureIgnoreCase))
             {
-                if (a_queryParam == ATTDialParamQueryParam.All
-                    || (dialParam.Name ?? string.Empty).IndexOf(a_query ?? string.Empty, StringComparison.CurrentCultureIgnoreCase) >= 0)
+                bool selected;
+                switch (a_queryParam)
+                {
+                    case ATTDialParamQueryParam.All:
+                        selected = true;
+                        break;
+                    case ATTDialParamQueryParam.GetDefaultDial:
+                        selected = dialParam.Guid == DefaultDialParamGuid;
+                        break;
+                    case ATTDialParamQueryParam.DIAL_PARAM_AREACODE:
+                        selected = (dialParam.AreaCode ?? string.Empty).StartsWith(a_query ?? string.Empty, StringComparison.Ordinal);
+                        break;
+                    default:
+                        selected = (dialParam.Name ?? string.Empty).IndexOf(a_query ?? string.Empty, StringComparison.CurrentCultureIgnoreCase) >= 0;
+                        break;
+                }
+
+                if (selected)
                 {
                     result.Add(dialParam);
                 }
             }
 
             return result;
+        }
+
+        public ATTDialParamObjectSerial GetNew()
+        {
+            return new ATTDialParamObjectSerial();
+        }
+
+        public void Create(ref ATTDialParamObjectSerial a_dialParam)
+        {
+            if (a_dialParam == null)
+            {
+                throw new ArgumentNullException("a_dialParam");
+            }
+
+            if (a_dialParam.Guid == null || a_dialParam.Guid.IsEmptyGuid)
+            {
+                a_dialParam.Guid = ATGuid.NewGuid();
+            }
+
+            Write(a_dialParam);
+        }
+
+        public void Modify(ref ATTDialParamObjectSerial a_dialParam)
+        {
+            if (a_dialParam == null || a_dialParam.Guid == null || !ATDirectoryServices.ObjectExists(a_dialParam.Guid))
+            {
+                throw new ArgumentException("The dial parameter set does not exist.", "a_dialParam");
+            }
+
+            Write(a_dialParam);
+        }
+
+        public void Delete(ATGuid a_dialParamGuid)
+        {
+            ATDirectoryObject entry = ATDirectoryServices.FindObject(a_dialParamGuid);
+            if (entry != null && entry.IsOfClass(ObjectClass) && a_dialParamGuid != DefaultDialParamGuid)
+            {
+                ATDirectoryServices.DeleteObject(a_dialParamGuid);
+            }
+        }
+
+        private static void Write(ATTDialParamObjectSerial a_dialParam)
+        {
+            ATDirectoryServices.WriteObject(new ATDirectoryObject(a_dialParam.Guid, ContainerDialParamGuid, ObjectClass)
+            {
+                Name = a_dialParam.Name,
+                Description = a_dialParam.Description,
+                Data = a_dialParam.Clone(),
+            });
         }
     }
 }

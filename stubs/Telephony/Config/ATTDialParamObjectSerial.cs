@@ -17,6 +17,19 @@ namespace CALBEREL.Atlas.Telephony.Config
 
         public string Description { get; set; }
 
+        public string CountryCode { get; set; }
+
+        public string AreaCode { get; set; }
+
+        /// <summary>The PBX's own number (without the extensions).</summary>
+        public string HomeNumber { get; set; }
+
+        /// <summary>The length of the internal numbers.</summary>
+        public int InternalCnoLength { get; set; }
+
+        /// <summary>The trunk access code (the digit that gets an outside line).</summary>
+        public string TrkAccessCode { get; set; }
+
         public ATTDialParamObjectSerial Clone()
         {
             return (ATTDialParamObjectSerial)MemberwiseClone();

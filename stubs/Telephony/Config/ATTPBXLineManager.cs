@@ -23,6 +23,11 @@ namespace CALBEREL.Atlas.Telephony.Config
             }
         }
 
+        public ArrayList Query(ATTPBXLineQueryParam a_queryParam, string a_query)
+        {
+            return QueryPBX(ATGuid.EmptyGuid(), a_queryParam, a_query);
+        }
+
         public ArrayList QueryPBX(ATGuid a_pbxGuid, ATTPBXLineQueryParam a_queryParam, string a_query)
         {
             string query = (a_query ?? string.Empty).Trim();
@@ -44,6 +49,12 @@ namespace CALBEREL.Atlas.Telephony.Config
                     case ATTPBXLineQueryParam.LINE_BY_ADDRESS:
                         selected = address.StartsWith(query, StringComparison.OrdinalIgnoreCase);
                         break;
+                    case ATTPBXLineQueryParam.GetLinesFromPBX:
+                        selected = line.Guid.Equals(query) || line.PBXGuid.Equals(query);
+                        break;
+                    case ATTPBXLineQueryParam.ExactOrAny:
+                        selected = query.Length > 0 && (BeginsWith(name, query) || BeginsWith(address, query));
+                        break;
                     case ATTPBXLineQueryParam.LINE_BY_FULLTEXT:
                         selected = name.IndexOf(query, StringComparison.CurrentCultureIgnoreCase) >= 0
                             || address.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0;
@@ -60,6 +71,13 @@ namespace CALBEREL.Atlas.Telephony.Config
             }
 
             return result;
+        }
+
+        /// <summary>The text is the query or begins with it; '*' in the query stands for any text.</summary>
+        private static bool BeginsWith(string a_text, string a_query)
+        {
+            string pattern = "^" + string.Join(".*", a_query.Split('*').Select(System.Text.RegularExpressions.Regex.Escape));
+            return System.Text.RegularExpressions.Regex.IsMatch(a_text, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.CultureInvariant);
         }
     }
 }

@@ -14,5 +14,11 @@ namespace CALBEREL.Atlas.Telephony.Config
 
         /// <summary>The lines whose name or line address holds the query text.</summary>
         LINE_BY_FULLTEXT,
+
+        /// <summary>The line with the GUID, or the lines of the PBX with the GUID (the GUID is the query text).</summary>
+        GetLinesFromPBX,
+
+        /// <summary>The lines whose name or line address is the query text or begins with it ('*' stands for any text).</summary>
+        ExactOrAny,
     }
 }

@@ -36,6 +36,17 @@ namespace CALBEREL.Atlas.Telephony.Config
                     case ATTPBXQueryParam.EnableAll:
                         selected = pbx.Enabled;
                         break;
+                    case ATTPBXQueryParam.Code:
+                        selected = ((int)pbx.Code).ToString() == (a_query ?? string.Empty).Trim();
+                        break;
+                    case ATTPBXQueryParam.PBXGatewaysSyncEnabled:
+                        int feature;
+                        selected = pbx.Enabled && pbx.PBXType == ATTPBXType.FreeSwitch
+                            && int.TryParse(a_query, out feature) && CALBEREL.Atlas.Config.ATInstallation.HasFeature((CALBEREL.Atlas.Config.ATInstallationFeatures)feature);
+                        break;
+                    case ATTPBXQueryParam.PBX_BY_TYPE:
+                        selected = ((int)pbx.PBXType).ToString() == (a_query ?? string.Empty).Trim();
+                        break;
                     case ATTPBXQueryParam.Name:
                         selected = (pbx.Name ?? string.Empty).IndexOf(a_query ?? string.Empty, StringComparison.CurrentCultureIgnoreCase) >= 0;
                         break;
@@ -51,6 +62,87 @@ namespace CALBEREL.Atlas.Telephony.Config
             }
 
             return result;
+        }
+
+        public Hashtable PBXTypeList(ref ArrayList a_pbxFileList)
+        {
+            var result = new Hashtable();
+            a_pbxFileList = a_pbxFileList ?? new ArrayList();
+            foreach (ATTPBXType type in Enum.GetValues(typeof(ATTPBXType)))
+            {
+                if (type == ATTPBXType.Unknown || type == ATTPBXType.ATTMessageBank)
+                {
+                    continue;
+                }
+
+                result[type] = type.ToString();
+                a_pbxFileList.Add(type + ".xml");
+            }
+
+            return result;
+        }
+
+        public ATTPBXConfig PBXTypeToPBXConfig(ATTPBXType a_pbxType)
+        {
+            switch (a_pbxType)
+            {
+                case ATTPBXType.OpenScape4000:
+                case ATTPBXType.OpenStage:
+                case ATTPBXType.Gateway_Atlas:
+                    return ATTPBXConfig.DEFAULT_USERPWD;
+                case ATTPBXType.ipPBXAster:
+                case ATTPBXType.ipPBXAsteriskLauder:
+                case ATTPBXType.FreeSwitch:
+                case ATTPBXType.CtsFreeSwitch:
+                case ATTPBXType.CtsFreeSwitchMxp:
+                case ATTPBXType.CtsFreeSwitchGateway:
+                    return ATTPBXConfig.GENSIPTelephony;
+                case ATTPBXType.AvayaDMCC:
+                    return ATTPBXConfig.AVAYA_DMCC;
+                case ATTPBXType.BroadWorksDLAN:
+                    return ATTPBXConfig.BROADWORKS_DLAN;
+                case ATTPBXType.Cisco:
+                    return ATTPBXConfig.CISCO;
+                case ATTPBXType.TelesC5:
+                    return ATTPBXConfig.TELES_C5;
+                default:
+                    return ATTPBXConfig.DEFAULT;
+            }
+        }
+
+        public ATTPBXObjectSerial GetNew()
+        {
+            return new ATTPBXObjectSerial { DialParamGuid = ATTDialParamManager.DefaultDialParamGuid };
+        }
+
+        public void Create(ref ATTPBXObjectSerial a_pbx)
+        {
+            if (a_pbx == null)
+            {
+                throw new ArgumentNullException("a_pbx");
+            }
+
+            if (a_pbx.Guid == null || a_pbx.Guid.IsEmptyGuid)
+            {
+                a_pbx.Guid = ATGuid.NewGuid();
+            }
+
+            a_pbx.ModifyTimeStamp = DateTime.Now;
+            ATDirectoryServices.WriteObject(new ATDirectoryObject(a_pbx.Guid, ContainerPBXGuid, ObjectClass)
+            {
+                Name = a_pbx.Name,
+                Description = a_pbx.Description,
+                Data = a_pbx.Clone(),
+            });
+        }
+
+        public void Delete(ATGuid a_pbxGuid)
+        {
+            ATDirectoryObject entry = ATDirectoryServices.FindObject(a_pbxGuid);
+            if (entry != null && entry.IsOfClass(ObjectClass))
+            {
+                ATDirectoryServices.DeleteObject(a_pbxGuid);
+            }
         }
     }
 }

@@ -12,5 +12,14 @@ namespace CALBEREL.Atlas.Telephony.Config
 
         /// <summary>The PBXs whose name holds the query text.</summary>
         Name,
+
+        /// <summary>The PBXs whose configuration object code (ATTConfigObjectCode, as a number) is the query text.</summary>
+        Code,
+
+        /// <summary>The enabled FreeSWITCH gateways, when the installation has the feature (its number is the query text).</summary>
+        PBXGatewaysSyncEnabled,
+
+        /// <summary>The PBXs of the type (its number is the query text).</summary>
+        PBX_BY_TYPE,
     }
 }

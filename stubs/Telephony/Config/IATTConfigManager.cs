@@ -7,6 +7,8 @@ namespace CALBEREL.Atlas.Telephony.Config
 
         IATTPBXLineManager PBXLineManager { get; }
 
+        IATTVirtualLineManager VirtualLineManager { get; }
+
         IATTDialParamManager DialParamManager { get; }
     }
 }

@@ -7,5 +7,8 @@ namespace CALBEREL.Atlas.Telephony.Config
     {
         /// <summary>The lines (ATTPBXLineObjectSerial) of the PBX (all PBXs for the empty GUID) the query selects, by name.</summary>
         ArrayList QueryPBX(ATGuid a_pbxGuid, ATTPBXLineQueryParam a_queryParam, string a_query);
+
+        /// <summary>The lines (ATTPBXLineObjectSerial) of all PBXs the query selects, by name.</summary>
+        ArrayList Query(ATTPBXLineQueryParam a_queryParam, string a_query);
     }
 }

@@ -75,6 +75,12 @@ namespace CALBEREL.Atlas.User.Language
 
         public string GetUserLanguage(ATGuid a_userGuid)
         {
+            // an administrator who is no user (the built-in super administrator) speaks the server's default language
+            if (!ATUserManager.Instance.UserExists(a_userGuid))
+            {
+                return GetLanguageTemplate(ATGuid.EmptyGuid()).Language;
+            }
+
             ATUserSerial user = ATUserManager.Instance.UserGet(a_userGuid, ATUserIncludeFlag.Basic, true, ATUserIncludeFlag.None);
             if (!string.IsNullOrWhiteSpace(user.Language))
             {

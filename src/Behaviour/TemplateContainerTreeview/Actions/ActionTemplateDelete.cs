@@ -1,11 +1,14 @@
 using System;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.ATUtility;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
+    using Template = CALBEREL.Atlas.Template;
+
     /// <summary>
     /// Delete Template
     /// </summary>

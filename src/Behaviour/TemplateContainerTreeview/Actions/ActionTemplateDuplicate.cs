@@ -1,9 +1,13 @@
 using System;
+using CALBEREL.Atlas.Config.Base;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
+    using Template = CALBEREL.Atlas.Template;
+
     /// <summary>
     /// Action to duplicate template
     /// </summary>

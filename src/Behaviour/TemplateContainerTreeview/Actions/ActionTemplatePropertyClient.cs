@@ -3,6 +3,7 @@ using CALBEREL.Atlas.ATUtility;
 using CALBEREL.Atlas.ClientConfig;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Settings;
 using CALBEREL.Atlas.Visualization;

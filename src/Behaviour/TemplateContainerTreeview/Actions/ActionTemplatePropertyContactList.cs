@@ -5,6 +5,7 @@ using CALBEREL.Atlas.ATUtility;
 using CALBEREL.Atlas.ContactList;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.Visualization;
@@ -91,7 +92,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
             if (tM != null)
             {
                 //Check for existing template
-                if (objectID.Equals(ATGuid.EmptyGuid()))
+                if (objectID.Equals(ATGuid.EmptyGuid().ToString()))
                 {
                     isNewTemplate = true;
                     contactListTemplate = tM.TemplateNew();

@@ -1,6 +1,7 @@
 using System;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.User.Language;

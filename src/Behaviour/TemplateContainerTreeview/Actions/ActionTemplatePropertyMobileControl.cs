@@ -1,10 +1,9 @@
 using System;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
-using CALBEREL.Atlas.Global;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.AtlasClientBase;
 using CALBEREL.Atlas.Settings;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.User;

@@ -1,5 +1,8 @@
 using System;
 using CALBEREL.Atlas.ATUtility;
+using CALBEREL.Atlas.Config;
+using CALBEREL.Atlas.Config.Base;
+using Base = CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.UserPresence;
 using CALBEREL.Atlas.Visualization;

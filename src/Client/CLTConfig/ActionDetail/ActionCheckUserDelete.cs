@@ -5,9 +5,11 @@ using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
+using Base = CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
+    using Stats = CALBEREL.Atlas.Stats;
     [ATVisualActionLoggingAttribute(LoggingEnabled = false)]
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.TypeRequest, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.ReadLevel)]
     internal class ActionUserCheckDelete : ATVisualAction

@@ -7,6 +7,7 @@ using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
+using Base = CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.User
 {

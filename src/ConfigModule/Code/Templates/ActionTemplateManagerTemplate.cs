@@ -1,5 +1,4 @@
 using CALBEREL.Atlas.Visualization.Config.Template;
-using Microsoft.Practices.Unity;
 using Base = CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template

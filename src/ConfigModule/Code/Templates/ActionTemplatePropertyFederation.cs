@@ -1,6 +1,6 @@
 using System;
 
-using CALBEREL.Atlas.Config.LogConfig;
+using static CALBEREL.Atlas.Config.LogConfig;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Visualization;
 using Base = CALBEREL.Atlas.Config.Base;

@@ -29,6 +29,11 @@ namespace CALBEREL.Atlas.Visualization.Config
             get { return ResultParm; }
         }
 
+        /// <summary>
+        /// Eine Liste trägt keinen Zeitstempel
+        /// </summary>
+        public DateTime ModifyTimeStamp { get; set; }
+
         public CFGResourceListResultParm ResultParm { get; private set; }
 
         /// <summary>

@@ -26,6 +26,7 @@ using CALBEREL.Atlas.Resource;
 
 namespace CALBEREL.Atlas.Visualization.Config
 {
+    using Config = CALBEREL.Atlas.Config;
 
     /// <summary>       
     /// Factory user.
@@ -477,7 +478,7 @@ namespace CALBEREL.Atlas.Visualization.Config
                     break;
 
                 default:
-                    throw new NotImplementedException(a_actionID);
+                    throw new NotSupportedException(a_actionID);
             }
 
             serial.ModifyTimeStamp = a_visObj.ModifyTimeStamp;
@@ -1330,7 +1331,7 @@ namespace CALBEREL.Atlas.Visualization.Config
 
                     return;
             }
-            throw new NotImplementedException(a_actionID);
+            throw new NotSupportedException(a_actionID);
         }
 
         private static void InitParamObjectUMS(string a_userID, string a_containerID, CFGUser a_cfgUser)
@@ -1414,7 +1415,7 @@ namespace CALBEREL.Atlas.Visualization.Config
                     {
                         a_cfgUser.CfgUserMailBoxUserName = voiceMailSerializer.MailBoxAccessUserName;
                     }
-                    a_cfgUser.CfgMailBoxAccessType = voiceMailSerializer.MailBoxAccessType;
+                    a_cfgUser.CfgMailBoxAccessType = (CFGUser.emAccessType)voiceMailSerializer.MailBoxAccessType;
                 }
             }
             a_cfgUser.UMSUserConfigFaxAvailable = UMSFaxEnabled;

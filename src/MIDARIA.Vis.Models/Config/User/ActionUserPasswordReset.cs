@@ -8,6 +8,7 @@ using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 using System;
 using System.Collections.Generic;
+using Base = CALBEREL.Atlas.Config.Base;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
 	[ATVisualActionType(ActionType = ATVisualActionTypes.PasswordReset, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Default)]

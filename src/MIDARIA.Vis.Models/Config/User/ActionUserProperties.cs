@@ -14,6 +14,7 @@ using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using System;
 using System.Linq;
+using Base = CALBEREL.Atlas.Config.Base;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
 	[ATVisualActionType(ActionType = ATVisualActionTypes.Properties, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Default)]

@@ -5,6 +5,7 @@ using CALBEREL.Atlas.Visualization.Config;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Base = CALBEREL.Atlas.Config.Base;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
 	[ATVisualActionType(ActionType = ATVisualActionTypes.PinReset, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Default, IsContainerAction = true)]

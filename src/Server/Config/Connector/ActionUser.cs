@@ -4,7 +4,7 @@ using System.Linq;
 using CALBEREL.Atlas.ClientConfig;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
-using CALBEREL.Atlas.Config.LogConfig;
+using static CALBEREL.Atlas.Config.LogConfig;
 using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.User;
@@ -13,6 +13,7 @@ using CALBEREL.Atlas.Visualization.Config;
 
 namespace CALBEREL.Atlas.Visualization.Config.User
 {           
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     //************************************************************************
     #region ActionUserReset
     internal abstract class ActionUserResetBase :

@@ -1,9 +1,7 @@
 using System;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Data;
-using CALBEREL.Atlas.Diagnostics;
 using CALBEREL.Atlas.Security;
-using CALBEREL.Atlas.Error;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
@@ -18,15 +16,12 @@ using Configuration = CALBEREL.Atlas.Visualization.Config;
 using System.Resources;
 
 using CALBEREL.Atlas.Config.Base;
-using CALBEREL.Atlas.Config.Import;
-using CALBEREL.Atlas.Config.Base.ConfigAssistent;
 using CALBEREL.Atlas.Visualization.Config.Stats;
 using CALBEREL.Atlas.Visualization.Config.Teams;
 using CALBEREL.Atlas.Visualization.Config.Template;
 using CALBEREL.Atlas.Visualization.Config.User;
 using Microsoft.Practices.Unity;
 using CALBEREL.Atlas.Telephony.Config;
-using CALBEREL.Atlas.Visualization.Config.Communicator;
 using System.Runtime.Remoting.Contexts;
 using CALBEREL.Atlas.Visualization.Config.UMS;
 using CALBEREL.Atlas.Visualization.Config.Server;

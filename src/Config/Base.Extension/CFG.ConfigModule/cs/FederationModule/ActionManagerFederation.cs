@@ -2,6 +2,7 @@ using CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.Federation
 {
+    using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
     /// <summary>
     /// Die Klasse hält alle Clientseitigen Actions vom Federation-Modul
     /// </summary>

@@ -2,7 +2,6 @@ using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using static CALBEREL.Atlas.Config.LogConfig.Generic;
 using ATVisu = CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template
@@ -107,7 +106,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
             }
             catch (ATException exp)
             {
-                LOG_ERROR("ActionTemplatePropertyPasswordComplexity.Execute", exp);
+                Atlas.Config.LogConfig.Generic.LOG_ERROR("ActionTemplatePropertyPasswordComplexity.Execute", exp);
                 return new ATVisualActionResultError(new ATVisualParamObjectError(exp.Message));
             }
         }

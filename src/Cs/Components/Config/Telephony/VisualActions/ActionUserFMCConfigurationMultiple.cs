@@ -27,7 +27,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
     public override string DisplayName
     // -------------------------------- 
     {
-      get { return (ResX.Ids_MenuActionUserFMCConfigurationResources(CALBEREL.Atlas.Config.ResX.Ids_Config_AnyDeviceSoftphone)); }
+      get { return (ResX.Ids_MenuActionUserFMCConfigurationResources(CALBEREL.Atlas.Config.Base.ResX.Ids_Config_AnyDeviceSoftphone)); }
     }
 
     public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)

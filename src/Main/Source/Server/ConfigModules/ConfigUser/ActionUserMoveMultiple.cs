@@ -1,8 +1,6 @@
 using System;
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Administrator;
 using CALBEREL.Atlas.Config.Base;
-using CALBEREL.Atlas.Contact;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;

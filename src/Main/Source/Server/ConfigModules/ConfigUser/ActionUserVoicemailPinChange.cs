@@ -1,6 +1,5 @@
 using System;
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.ATExceptions;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.UMS;

@@ -4,14 +4,13 @@ using System.Collections.Specialized;
 using System.Linq;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.GraphAppPool;
-using CALBEREL.Atlas.ObjectPoolMgr;
-using CALBEREL.Atlas.Security.ATAuthenticationServices;
+using static CALBEREL.Atlas.Security.ATAuthenticationServices;
 using CALBEREL.Atlas.UserPresence;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config.Graph;
 using System.Collections.Generic;
-using Microsoft.Practices.Unity;
 namespace CALBEREL.Atlas.Visualization.Config.Template {
+	using Config = CALBEREL.Atlas.Config;
 
 	public static partial class Literals {
 		public const string deleteUserCreatedProfiles = "DeleteUserCreatedProfiles";

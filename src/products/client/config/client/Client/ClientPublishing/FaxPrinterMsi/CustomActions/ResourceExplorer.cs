@@ -9,23 +9,15 @@ using System.Text.RegularExpressions;
 
 using CALBEREL.Atlas.AD;
 using CALBEREL.Atlas.Data;
-using CALBEREL.Atlas.Config.Server;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.UMS;
 using CALBEREL.Atlas.MessageStore;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.DirectoryConnector;
-using CALBEREL.Atlas.Config.ADEx;
-using CALBEREL.Atlas.Exceptions;
-using CALBEREL.Atlas.Users.Server;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts;
-using CALBEREL.Atlas.Visualization.Base;
 using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.Server;
-using CALBEREL.Atlas.Visualization.Config.Logics;
-using CALBEREL.Atlas.Visualization.Shared.Logics;
-using CALBEREL.Atlas.Visualization.Owin;
 
 
 namespace CALBEREL.Atlas.Config

@@ -1,0 +1,21 @@
+using System;
+
+namespace CALBEREL.Atlas.Visualization.Config.FileSystem
+{
+    /// <summary>
+    /// Ein Unterverzeichnis (oder Laufwerk) im Verzeichnis-Browser
+    /// </summary>
+    [Serializable]
+    public class CFGFileSystemDirectory_DirectoryItem
+    {
+        public CFGFileSystemDirectory_DirectoryItem(string a_name, string a_path)
+        {
+            Name = a_name;
+            Path = a_path;
+        }
+
+        public string Name { get; set; }
+
+        public string Path { get; set; }
+    }
+}

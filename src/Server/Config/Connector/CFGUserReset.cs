@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+
+namespace CALBEREL.Atlas.Visualization.Config.User
+{
+    /// <summary>
+    /// Parameter zum Zurücksetzen von Benutzern: welche Daten der Benutzer zurückgesetzt werden
+    /// </summary>
+    [Serializable]
+    public class CFGUserReset : ATVisualParamObject
+    {
+        #region Benutzer
+
+        public List<CFGBaseDirectoryObject> Users { get; set; } = new List<CFGBaseDirectoryObject>();
+
+        /// <summary>
+        /// Es gibt Benutzer, die zurückgesetzt werden können
+        /// </summary>
+        public bool UsersExist { get; set; }
+
+        #endregion
+
+        #region Was zurückgesetzt wird
+
+        public bool ContactList_Reload { get; set; }
+
+        public bool ContactList_Repair { get; set; }
+
+        public bool Security_Password { get; set; }
+
+        public bool Security_Relationships { get; set; }
+
+        public bool Security_VoicemailPin { get; set; }
+
+        public bool Settings_ConnectClient { get; set; }
+
+        public bool Settings_Presence { get; set; }
+
+        #endregion
+    }
+}
