@@ -785,7 +785,7 @@ namespace CALBEREL.Atlas.Config.Base
         public static string Ids_UserRelationshipRoleAssistant => "Assistant";
         public static string Ids_UserRelationshipRoleVip => "VIP";
         public static string Ids_UserXmppAddress => "XMPP address";
-        public static string Ids_VLinesName => "Line";
+        public static string Ids_VLinesName => "Name";
         public static string Ids_VoicemailPinConfirm => "Confirm voicemail PIN";
         public static string Ids_WinAccountName => "Windows account";
 

@@ -10,6 +10,20 @@ namespace CALBEREL.Atlas.Config.Base
     public static class Telephony
     {
         /// <summary>
+        /// Die GUID des FreeSWITCH des Servers, die leere GUID, wenn keiner eingerichtet ist
+        /// </summary>
+        public static ATGuid FreeSwitchGuid
+        {
+            get
+            {
+                IATTConfigManager manager = ConfigVisTelephonyServices.GetTelephonyConfigManager();
+                ATTPBXObjectSerial freeSwitch = manager == null ? null : manager.PBXManager.Query(ATTPBXQueryParam.All, string.Empty).Cast<ATTPBXObjectSerial>()
+                    .FirstOrDefault(p => new CFGPBXDataType(p.PBXType).IsFreeSwitch);
+                return freeSwitch == null ? ATGuid.EmptyGuid() : freeSwitch.Guid;
+            }
+        }
+
+        /// <summary>
         /// Der Konferenzdienst des Servers ist eingeschaltet
         /// </summary>
         public static bool ConferencingServiceEnabled

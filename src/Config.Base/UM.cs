@@ -29,6 +29,26 @@ namespace CALBEREL.Atlas.Config.Base
         }
 
         /// <summary>
+        /// Die Client-Einstellungen des UM-Moduls für den angemeldeten Benutzer (Fax-Deckblätter)
+        /// </summary>
+        public static CALBEREL.Atlas.UMS.IUMSClientUserConfig UMSClientUserConfig
+        {
+            get { return ATLoaderServices.GetObject(ATLoaderServices.ModuleIdAtlas, "UMSClientUserConfig") as CALBEREL.Atlas.UMS.IUMSClientUserConfig; }
+        }
+
+        /// <summary>
+        /// Die Einstellungen des ISDN-Gateways des UM-Moduls, null wenn das UM-Modul fehlt
+        /// </summary>
+        public static CALBEREL.Atlas.UMS.IUMSISDNGatewayManager UMSISDNGatewayManager
+        {
+            get
+            {
+                CALBEREL.Atlas.UMS.IUMSManagerConfig manager = UMSManagerConfig;
+                return manager == null ? null : manager.ManagerISDNGateway;
+            }
+        }
+
+        /// <summary>
         /// Der Telefonzugang des UM-Moduls (PIN-Richtlinie der Voicemail)
         /// </summary>
         public static CALBEREL.Atlas.UMS.IUMSPhoneAccessManager UMSPhoneAccessManager

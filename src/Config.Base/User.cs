@@ -13,6 +13,27 @@ namespace CALBEREL.Atlas.Config.Base
         }
 
         /// <summary>
+        /// Der Container, in dem neue Benutzer unter dem Elternobjekt angelegt werden: bei einem Standort
+        /// seine Standard-Konfigurationsgruppe, sonst das Elternobjekt selbst
+        /// </summary>
+        public static ATGuid GetUserContainerId(ATGuid a_parentId)
+        {
+            CALBEREL.Atlas.User.IATBranchManager branchManager = Branch.BranchManager;
+            if (branchManager != null && a_parentId != null)
+            {
+                foreach (CALBEREL.Atlas.User.ATBranch branch in branchManager.BranchQueryAll(false, false, true))
+                {
+                    if (branch.ObjectGuid.Equals(a_parentId))
+                    {
+                        return branch.GuidConfigGroupDefault;
+                    }
+                }
+            }
+
+            return a_parentId;
+        }
+
+        /// <summary>
         /// Die Sprachen der Benutzer
         /// </summary>
         public static CALBEREL.Atlas.User.Language.IATUserLanguageManager UserLanguageManager

@@ -13,5 +13,9 @@ namespace CALBEREL.Atlas.AD
         DomainLocalRemote = 3,
         /// <summary>a named domain controller</summary>
         DomainRemote = 4,
+        /// <summary>by LDAP, the path as given</summary>
+        LDAP = 5,
+        /// <summary>by the global catalog, the path as given</summary>
+        GC = 6,
     }
 }

@@ -40,6 +40,43 @@ namespace CALBEREL.Atlas.AD
             return colon >= 0 && int.TryParse(server.Substring(colon + 1), out port) && port > 0 && port <= 65535 ? port : 0;
         }
 
+        /// <summary>
+        /// The root of the directory for the access type. The stand-in's server belongs to no Active
+        /// Directory domain, so there is no root to bind to.
+        /// </summary>
+        public static System.DirectoryServices.DirectoryEntry CreateRoot(ATADAccessTypes a_accessType, string a_binding, string a_userName, string a_password)
+        {
+            throw new InvalidOperationException(string.Format("The server belongs to no Active Directory domain ({0}{1}).", a_accessType, string.IsNullOrEmpty(a_binding) ? string.Empty : ", " + a_binding));
+        }
+
+        /// <summary>The path as an ADsPath: "LDAP://" put before a bare DN, the scheme written in capitals.</summary>
+        public static string FormatPath(string a_path)
+        {
+            if (string.IsNullOrWhiteSpace(a_path))
+            {
+                return a_path;
+            }
+
+            string path = a_path.Trim();
+            int scheme = path.IndexOf("://", StringComparison.Ordinal);
+            return scheme < 0 ? "LDAP://" + path : path.Substring(0, scheme).ToUpperInvariant() + path.Substring(scheme);
+        }
+
+        /// <summary>
+        /// The objects below the base that the LDAP filter finds (at most a_maxCount, waiting at most
+        /// a_timeoutSeconds). The stand-in's server belongs to no domain: the search finds nothing.
+        /// </summary>
+        public static System.Collections.Generic.List<ATADMember> GetMembersBySearch(string a_searchBase, string a_filter, System.DirectoryServices.SearchScope a_scope, int a_timeoutSeconds, int a_maxCount, string a_userName, string a_password)
+        {
+            return new System.Collections.Generic.List<ATADMember>();
+        }
+
+        /// <summary>The members of the security group (at most a_maxCount). The stand-in's server belongs to no domain: the group has none.</summary>
+        public static System.Collections.Generic.List<ATADMember> GetMembersBySecurityGroup(string a_securityGroup, int a_timeoutSeconds, int a_maxCount, string a_userName, string a_password)
+        {
+            return new System.Collections.Generic.List<ATADMember>();
+        }
+
         /// <summary>"server:port" of "LDAP://server:port/DN"; empty for "LDAP://DN".</summary>
         private static string GetServerPart(string a_path)
         {

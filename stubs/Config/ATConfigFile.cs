@@ -10,6 +10,15 @@ namespace CALBEREL.Atlas.Config
 
         public static bool IsFederationActivated => ATAppSettings.GetBool("ATConfigFile.IsFederationActivated", false);
 
+        /// <summary>The admin client lists the internal teams (of the server's own modules) too.</summary>
+        public static bool ClientConfigShowInternalTeams => ATAppSettings.GetBool("ATConfigFile.ClientConfigShowInternalTeams", false);
+
+        /// <summary>The configuration offers the Microsoft Graph apps and settings.</summary>
+        public static bool GraphConfigurationEnabled => ATAppSettings.GetBool("ATConfigFile.GraphConfigurationEnabled", false);
+
+        /// <summary>The most entries the administrator log lists.</summary>
+        public static int AdministratorLogMaxQueryHits => ATAppSettings.GetInt("ATConfigFile.AdministratorLogMaxQueryHits", 1000);
+
         public static bool WebMeetingEnabled => ATAppSettings.GetBool("ATConfigFile.WebMeetingEnabled", true);
 
         public static bool ConferencingServiceEnabled => ATAppSettings.GetBool("ATConfigFile.ConferencingServiceEnabled", true);

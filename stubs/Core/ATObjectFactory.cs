@@ -1,10 +1,11 @@
 // Stand-in for the Atlas server: the object factory. It hands out the host's service objects by
-// interface: the class of the stand-in that implements the interface and holds its object in a
-// static Instance.
+// interface: an object that a module registered in the server's object configuration, else the
+// class of the stand-in that implements the interface and holds its object in a static Instance.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Microsoft.Practices.Unity;
 
 namespace CALBEREL.Atlas
 {
@@ -21,11 +22,22 @@ namespace CALBEREL.Atlas
         {
         }
 
+        /// <summary>The objects that modules register for the server's side (e.g. their WCF contracts).</summary>
+        public IUnityContainer ServerObjectConfiguration { get; } = new UnityContainer();
+
+        /// <summary>The objects that modules register for the clients' side.</summary>
+        public IUnityContainer ClientObjectConfiguration { get; } = new UnityContainer();
+
         /// <summary>The host's object for the interface; Interface is null when the host has none.</summary>
         public ATObjectFactoryResult<T> Resolve<T>(bool checkLeakNotRequired) where T : class
         {
             lock (m_resolved)
             {
+                if (ServerObjectConfiguration.IsRegistered<T>())
+                {
+                    return new ATObjectFactoryResult<T>(ServerObjectConfiguration.Resolve<T>());
+                }
+
                 object instance;
                 if (!m_resolved.TryGetValue(typeof(T), out instance))
                 {

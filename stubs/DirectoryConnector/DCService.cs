@@ -160,6 +160,32 @@ namespace CALBEREL.Atlas.DirectoryConnector
             }
         }
 
+        public ATGuid InsertDefaultConnectorConfig(string a_connectorType)
+        {
+            DCConfigShuttle type = m_installedTypes.FirstOrDefault(t => string.Equals(t.Typ, a_connectorType, StringComparison.OrdinalIgnoreCase));
+            if (type == null)
+            {
+                return ATGuid.EmptyGuid();
+            }
+
+            DCConfigShuttle config = Copy(type);
+            config.PreliminaryGuid = ATGuid.EmptyGuid();
+            if (string.IsNullOrWhiteSpace(config.DisplayName))
+            {
+                config.DisplayName = config.DisplayNameTyp;
+            }
+
+            InsertConnectorConfigS(config);
+            return config.Guid;
+        }
+
+        /// <summary>The stand-in reaches no Active Directory and no file share: a run finds no user to import.</summary>
+        public int GetNoOfImportableUsers(ATGuid a_connectorGuid)
+        {
+            ReadConnectorConfigShuttle(a_connectorGuid);
+            return 0;
+        }
+
         /// <summary>
         /// The connector that keeps the directory object: the object's property PropertyConnectorGuid names it;
         /// null when no (existing) connector keeps the object.

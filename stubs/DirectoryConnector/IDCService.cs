@@ -1,8 +1,9 @@
 // Stand-in for the Atlas server: the directory connector module's service: the installed
-// connector types, the configured connectors and their runs.
+// connector types, the configured connectors and their runs (deleting and running a connector
+// come from IConnectorService).
 namespace CALBEREL.Atlas.DirectoryConnector
 {
-    public interface IDCService
+    public interface IDCService : IConnectorService
     {
         /// <summary>One entry per installed connector type (empty GUID) and per configured connector;
         /// a_withStatus fills in the state of each connector's last run.</summary>
@@ -16,11 +17,5 @@ namespace CALBEREL.Atlas.DirectoryConnector
         void InsertConnectorConfigS(DCConfigShuttle a_config);
 
         void UpdateConnectorConfigS(DCConfigShuttle a_config);
-
-        /// <summary>Deletes the connector; the error text, empty on success.</summary>
-        string DeleteConnectorConfig(ATGuid a_connectorGuid);
-
-        /// <summary>Runs the connector now; a_fullSynchronisation takes every source object, not only the changed ones.</summary>
-        void RunOnce(ATGuid a_connectorGuid, bool a_fullSynchronisation);
     }
 }

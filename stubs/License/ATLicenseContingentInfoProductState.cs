@@ -4,6 +4,7 @@ namespace CALBEREL.Atlas.License
     public enum ATLicenseContingentInfoProductState
     {
         OK = 0,
+        COMPLETE = OK,
         Valid = OK,
         NOK_CONTINGENT_EXCEEDED = 1,
         Invalid = NOK_CONTINGENT_EXCEEDED,

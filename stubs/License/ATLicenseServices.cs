@@ -21,6 +21,11 @@ namespace CALBEREL.Atlas.License
             return ATLicenseContingentConfiguration.Instance;
         }
 
+        public static IATLicenseUserConfiguration GetLicenseUserConfiguration()
+        {
+            return ATLicenseUserConfiguration.Instance;
+        }
+
         /// <summary>The products licensed per user (ATProductLicenseInfo).</summary>
         public static ArrayList GetUserLicenseProductInfos()
         {

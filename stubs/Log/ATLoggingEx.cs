@@ -39,6 +39,12 @@ namespace CALBEREL.Atlas.Log
 
         public void LOG_DEBUG(string a_location, Exception a_exception) => Write("DEBUG", a_location, a_exception == null ? string.Empty : a_exception.ToString());
 
+        public bool IsLogEnabled(ATLogLevel a_level)
+        {
+            ATLogHandlerInfo handler = ATLogManager.Instance.GetHandlerInfo(ModuleId, Category);
+            return a_level != ATLogLevel.OFF && handler != null && handler.LogLevel >= (int)a_level;
+        }
+
         private void Write(string a_level, string a_location, string a_text)
         {
             string line = string.Format("{0:O} {1} [{2}/{3}] {4}: {5}", DateTime.Now, a_level, ModuleId, Category, a_location, a_text);

@@ -19,5 +19,8 @@ namespace CALBEREL.Atlas.Log
         void LOG_DEBUG(string a_location, string a_text);
 
         void LOG_DEBUG(string a_location, Exception a_exception);
+
+        /// <summary>The category logs at the level (its handler's level reaches it).</summary>
+        bool IsLogEnabled(ATLogLevel a_level);
     }
 }

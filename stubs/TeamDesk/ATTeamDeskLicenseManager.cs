@@ -32,6 +32,29 @@ namespace CALBEREL.Atlas.TeamDesk
             }
         }
 
+        /// <summary>Each member of the group needs the group's licences; only the licensed agents hold them.</summary>
+        public Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCountOfContainer(Guid a_containerId)
+        {
+            CCContainer container = CCConfigurationManager.Instance.GetContainers2().FirstOrDefault(c => c.ID == a_containerId);
+            if (container == null)
+            {
+                return null;
+            }
+
+            int missing;
+            lock (m_lock)
+            {
+                missing = container.Users.Count(u => !m_licensedAgents.Contains(u.ID));
+            }
+
+            return new Dictionary<TeamDeskUserLicenseInfoEnum, int>
+            {
+                { TeamDeskUserLicenseInfoEnum.Monitoring, missing },
+                { TeamDeskUserLicenseInfoEnum.Recipients, missing },
+                { TeamDeskUserLicenseInfoEnum.Recording, missing },
+            };
+        }
+
         public Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCount()
         {
             List<Guid> agents = CCConfigurationManager.Instance.GetUserGuids();

@@ -34,6 +34,23 @@ namespace CALBEREL.Atlas.TeamDesk
             }
         }
 
+        public System.Collections.Generic.List<CCConfigurationContainerBase> GetContainers()
+        {
+            return GetContainers2()
+                .OrderBy(c => c.Name, StringComparer.CurrentCultureIgnoreCase)
+                .Select(c => new CCConfigurationContainerBase
+                {
+                    ID = c.ID,
+                    Name = c.Name,
+                    Description = c.Description,
+                    DataProtectionLevel = c.DataProtectionLevel,
+                    IsActiveCallCenter = c.IsActiveCallCenter,
+                    IsActiveAnalytics = c.IsActiveAnalytics,
+                    IsDirectCallsEnabled = c.IsDirectCallsEnabled,
+                })
+                .ToList();
+        }
+
         /// <summary>Adds the group or replaces the one with the same ID (the call-center module's configuration does this).</summary>
         public void SaveContainer(CCContainer a_container)
         {

@@ -12,6 +12,17 @@ namespace CALBEREL.Atlas.TeamDesk
 
         public string Name { get; set; }
 
+        public string Description { get; set; }
+
+        /// <summary>How strictly the group's data is protected (0 = no restriction).</summary>
+        public int DataProtectionLevel { get; set; }
+
+        public bool IsActiveCallCenter { get; set; } = true;
+
+        public bool IsActiveAnalytics { get; set; }
+
+        public bool IsDirectCallsEnabled { get; set; }
+
         public List<CCContainerUser> Users { get; set; } = new List<CCContainerUser>();
 
         public CCContainer Clone()

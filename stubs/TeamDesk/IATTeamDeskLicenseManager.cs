@@ -1,4 +1,5 @@
 // Stand-in for the Atlas server: the call-center module's licence manager.
+using System;
 using System.Collections.Generic;
 
 namespace CALBEREL.Atlas.TeamDesk
@@ -10,5 +11,8 @@ namespace CALBEREL.Atlas.TeamDesk
 
         /// <summary>Per licence kind, the number of call-center users that need a licence and have none.</summary>
         Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCount();
+
+        /// <summary>Per licence kind (monitoring, recipients, recording), the number of the group's members that need a licence and have none; null when there is no such group.</summary>
+        Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCountOfContainer(Guid a_containerId);
     }
 }

@@ -9,5 +9,8 @@ namespace CALBEREL.Atlas.TeamDesk
 
         /// <summary>The TeamDesk groups with their members.</summary>
         System.Collections.Generic.List<CCContainer> GetContainers2();
+
+        /// <summary>The TeamDesk groups as the configuration lists them.</summary>
+        System.Collections.Generic.List<CCConfigurationContainerBase> GetContainers();
     }
 }

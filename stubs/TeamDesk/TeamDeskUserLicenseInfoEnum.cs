@@ -6,5 +6,8 @@ namespace CALBEREL.Atlas.TeamDesk
         CallCenterAgent = 0,
         Collaboration,
         Visualization,
+        Monitoring,
+        Recipients,
+        Recording,
     }
 }

@@ -6,5 +6,11 @@ namespace CALBEREL.Atlas.UMS
         IUMSUserManager ManagerUMSUser { get; }
 
         IUMSPhoneAccessManager ManagerPhoneAccess { get; }
+
+        IUMSWorkflowManager ManagerWorkflow { get; }
+
+        IUMSISDNGatewayManager ManagerISDNGateway { get; }
+
+        IUMSServicesManager ManagerServices { get; }
     }
 }

@@ -17,6 +17,9 @@ namespace CALBEREL.Atlas.UMS
 
         void ChangeVoiceMailPIN(ATGuid a_userGuid, string a_pin);
 
+        /// <summary>The user's message storage and chat settings.</summary>
+        void QueryUserSettings(ATGuid a_userGuid, ref int a_syncType, ref string a_storageType, ref int a_chatAllowCall, ref string a_storageTypeParam);
+
         /// <summary>Removes the voicemail PINs of the users; a_done gets the users whose PIN was removed.</summary>
         void DeleteVoiceMailPIN(List<ATGuid> a_userGuids, Action<IEnumerable<ATGuid>> a_done);
 

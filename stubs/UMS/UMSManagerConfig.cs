@@ -15,5 +15,11 @@ namespace CALBEREL.Atlas.UMS
         public IUMSUserManager ManagerUMSUser => UMSUserManager.Instance;
 
         public IUMSPhoneAccessManager ManagerPhoneAccess => UMSPhoneAccessManager.Instance;
+
+        public IUMSWorkflowManager ManagerWorkflow => UMSWorkflowManager.Instance;
+
+        public IUMSISDNGatewayManager ManagerISDNGateway => UMSISDNGatewayManager.Instance;
+
+        public IUMSServicesManager ManagerServices => UMSServicesManager.Instance;
     }
 }

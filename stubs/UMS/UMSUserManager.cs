@@ -10,7 +10,22 @@ namespace CALBEREL.Atlas.UMS
     [ATHostObject("UMSUserManager")]
     public class UMSUserManager : ATModuleUserData, IUMSUserManager
     {
+        /// <summary>The storage type of the server's own message store.</summary>
+        public const string StorageTypeMessageStore = "MessageStore";
+
         public static UMSUserManager Instance { get; } = new UMSUserManager();
+
+        public void QueryUserSettings(ATGuid a_userGuid, ref int a_syncType, ref string a_storageType, ref int a_chatAllowCall, ref string a_storageTypeParam)
+        {
+            lock (this)
+            {
+                UMSUserData data = GetData(a_userGuid, false) ?? new UMSUserData();
+                a_syncType = data.SyncType;
+                a_storageType = data.StorageType;
+                a_chatAllowCall = data.ChatAllowCall;
+                a_storageTypeParam = data.StorageTypeParam;
+            }
+        }
 
         public void UserRemoved(ATGuid a_userGuid)
         {

@@ -6,5 +6,8 @@ namespace CALBEREL.Atlas.User
     {
         /// <summary>The super administrator.</summary>
         public const ATAdminRoleEnum AdminRoleSuperAdmin = ATAdminRoleEnum.EnSuperadmin;
+
+        /// <summary>The system administrator: the super administrator.</summary>
+        public const ATAdminRoleEnum SYSADMIN = ATAdminRoleEnum.EnSuperadmin;
     }
 }

@@ -25,6 +25,16 @@ namespace CALBEREL.Atlas.User
                 .ToList();
         }
 
+        public List<System.Tuple<ATBranch, List<ATConfigGroup>>> BranchGetTree(ATAdministrator a_administrator, bool a_showInternalBranches)
+        {
+            bool allBranches = a_administrator != null && (a_administrator.AdminRole & ATAdminRoleEnum.EnSuperadmin) == ATAdminRoleEnum.EnSuperadmin;
+            return BranchQueryAll(true, true, a_showInternalBranches)
+                .Where(b => allBranches || (a_administrator != null && a_administrator.ListBranches.Contains(b.ObjectGuid)))
+                .OrderBy(b => b.Name, System.StringComparer.CurrentCultureIgnoreCase)
+                .Select(b => System.Tuple.Create(b, ConfigGroupQueryAll(b.ObjectGuid, false, true, false).OrderBy(g => g.Name, System.StringComparer.CurrentCultureIgnoreCase).ToList()))
+                .ToList();
+        }
+
         public ATBranch BranchQuery(ATGuid a_branchGuid, bool a_includeUserCount)
         {
             ATDirectoryObject entry = ATDirectoryServices.FindObject(a_branchGuid);

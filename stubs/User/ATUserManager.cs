@@ -204,6 +204,11 @@ namespace CALBEREL.Atlas.User
             ChangeUser(a_userGuid, u => u.ParentObjectGuid = parentGuid);
         }
 
+        public string UserGetName(ATGuid a_userGuid)
+        {
+            return UserGetName(a_userGuid, true);
+        }
+
         /// <summary>The name of the user (see UserGetName(ATUserSerial, ...)); empty when the user does not exist.</summary>
         public string UserGetName(ATGuid a_guid, bool a_lastNameFirst)
         {

@@ -7,6 +7,9 @@ namespace CALBEREL.Atlas.User
     {
         List<ATBranch> BranchQueryAll(bool a_includeConfigGroups, bool a_includeUserCount, bool a_showInternalBranches);
 
+        /// <summary>The branches the administrator may see (a super administrator all, else those of its list), each with its config groups, by name.</summary>
+        List<System.Tuple<ATBranch, List<ATConfigGroup>>> BranchGetTree(ATAdministrator a_administrator, bool a_showInternalBranches);
+
         ATBranch BranchQuery(ATGuid a_branchGuid, bool a_includeUserCount);
 
         ATConfigGroup ConfigGroupQuery(ATGuid a_configGroupGuid, bool a_includeSettings, bool a_includeUserCount, bool a_throwIfMissing);

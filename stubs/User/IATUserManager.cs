@@ -65,6 +65,9 @@ namespace CALBEREL.Atlas.User
         /// <summary>The name of the user; empty when the user does not exist.</summary>
         string UserGetName(ATGuid a_guid, bool a_lastNameFirst);
 
+        /// <summary>The name of the user, last name first; empty when the user does not exist.</summary>
+        string UserGetName(ATGuid a_userGuid);
+
         void UserSetInterlock(ATGuid a_guid, string a_description);
 
         void UserResetInterlock(ATGuid a_guid);

@@ -11,10 +11,11 @@ namespace CALBEREL.Atlas.Visualization
         {
         }
 
-        public ATVisualResource(string a_name, string a_description, string a_parentID, string a_id, string a_objectType, IATVisualActionManager a_actionManager, object a_objectData)
-            : this(a_name, a_description, a_parentID, a_id, a_objectType, a_actionManager)
+        /// <summary>A resource with its object data (contractType: the object type; additionalActionParam: the data its actions get).</summary>
+        public ATVisualResource(string a_name, string a_description, string a_parentID, string a_id, string contractType, IATVisualActionManager actionManager, object additionalActionParam)
+            : this(a_name, a_description, a_parentID, a_id, contractType, actionManager)
         {
-            ObjectData = a_objectData;
+            ObjectData = additionalActionParam;
         }
 
         public override bool IsContainer() => false;

@@ -9,6 +9,8 @@ namespace CALBEREL.Atlas.Visualization
 
         string Name { get; }
 
+        string Description { get; }
+
         string ObjectType { get; }
 
         /// <summary>The data the object carries for the client's list columns; null when it carries none.</summary>

@@ -19,7 +19,6 @@ using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization.Config.Connector;
 using CALBEREL.Atlas.Visualization.Config.Log;
 using CALBEREL.Atlas.Visualization.Config.Teams;
-using CALBEREL.Atlas.Visualization.Config.UMS;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts;
 using CALBEREL.Atlas.Visualization.Config.Stats;
 using CALBEREL.Atlas.Visualization.Config.Telephony;

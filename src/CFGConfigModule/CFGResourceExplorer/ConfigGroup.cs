@@ -72,7 +72,7 @@ namespace CALBEREL.Atlas.Config
 
 					var listUserGroupEntries = userManager.UserGetByBranches(new List<Atlas.ATGuid>() { retEntry.ObjectGuid }, searchString, User.ATUserIncludeFlag.Minimum);
 
-					foreach (var entry in listUserGroupEntries)
+					foreach (User.ATUserSerial entry in listUserGroupEntries)
 					{
 						var guidContainer = entry.ObjectGuid.ToString();
 						var retResource = new ATVisualResource(

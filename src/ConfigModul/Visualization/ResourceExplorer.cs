@@ -11,7 +11,6 @@ using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Connector;
 using CALBEREL.Atlas.Visualization.Config.Log;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
-using CALBEREL.Atlas.Visualization.Config.UMS;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts.Config;
 

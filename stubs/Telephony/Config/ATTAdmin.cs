@@ -11,6 +11,9 @@ namespace CALBEREL.Atlas.Telephony.Config
     {
         // watched objects: what is watched of each
         private readonly Dictionary<ATGuid, ATTAdminObjectWatch> m_watches = new Dictionary<ATGuid, ATTAdminObjectWatch>();
+
+        // the states of the watched PBXs, as the last UpdateWatchedObjects found them
+        private readonly Dictionary<ATGuid, ATTAdminObjectState> m_states = new Dictionary<ATGuid, ATTAdminObjectState>();
         private bool m_disposed;
 
         public ATTAdmin(ATObjectFactory a_serverObjects)
@@ -25,6 +28,7 @@ namespace CALBEREL.Atlas.Telephony.Config
         {
             CheckDisposed();
             m_watches.Clear();
+            m_states.Clear();
         }
 
         /// <summary>Watches the objects of the kind for a_watch; a_watchOff takes watches off again.</summary>
@@ -62,9 +66,52 @@ namespace CALBEREL.Atlas.Telephony.Config
                 .ToArray();
         }
 
+        /// <summary>
+        /// Reads the state of the watched PBXs among the objects again. The stand-in's telephony server
+        /// reaches no PBX: a switched-on PBX is down, a switched-off one disabled.
+        /// </summary>
+        public void UpdateWatchedObjects(ATGuidCollection a_objects)
+        {
+            CheckDisposed();
+            foreach (ATGuid guid in a_objects ?? new ATGuidCollection())
+            {
+                ATTAdminObjectWatch watch;
+                if (guid == null || !m_watches.TryGetValue(guid, out watch) || (watch & ATTAdminObjectWatch.PBX_WATCH) == 0)
+                {
+                    continue;
+                }
+
+                ATDirectoryObject entry = ATDirectoryServices.FindObject(guid);
+                var pbx = entry == null ? null : entry.Data as ATTPBXObjectSerial;
+                if (pbx == null)
+                {
+                    m_states.Remove(guid);
+                    continue;
+                }
+
+                m_states[new ATGuid(guid)] = pbx.Enabled
+                    ? new ATTAdminObjectState(new ATGuid(guid), pbx.Name, ATTPBXState.DOWN, string.Format("The telephony server has no link to the PBX{0}.", string.IsNullOrEmpty(pbx.HostIPAddress) ? string.Empty : " at " + pbx.HostIPAddress + (pbx.Port > 0 ? ":" + pbx.Port : string.Empty)))
+                    : new ATTAdminObjectState(new ATGuid(guid), pbx.Name, ATTPBXState.DISABLED, "The PBX is switched off.");
+            }
+        }
+
+        /// <summary>The state of the watched PBX as the last UpdateWatchedObjects found it.</summary>
+        public ATTAdminObjectState GetObjectState(ATGuid a_objectGuid)
+        {
+            CheckDisposed();
+            ATTAdminObjectState state;
+            if (a_objectGuid == null || !m_states.TryGetValue(a_objectGuid, out state))
+            {
+                throw new InvalidOperationException(string.Format("The PBX '{0}' is not watched.", a_objectGuid));
+            }
+
+            return state;
+        }
+
         public void Dispose()
         {
             m_watches.Clear();
+            m_states.Clear();
             m_disposed = true;
         }
 
@@ -74,6 +121,8 @@ namespace CALBEREL.Atlas.Telephony.Config
             {
                 case ATTAdminObject.PBXLine:
                     return a_entry.IsOfClass(ATTPBXLineManager.ObjectClass);
+                case ATTAdminObject.PBX_ADMIN_OBJECT:
+                    return a_entry.IsOfClass(ATTPBXManager.ObjectClass);
                 default:
                     return false;
             }

@@ -3,6 +3,8 @@ namespace CALBEREL.Atlas.Telephony.Config
 {
     public enum ATTAdminObject
     {
+        PBX_ADMIN_OBJECT = 1,
+
         PBXLine = 2,
     }
 }

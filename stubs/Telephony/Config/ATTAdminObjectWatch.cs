@@ -8,6 +8,12 @@ namespace CALBEREL.Atlas.Telephony.Config
     {
         NONE = 0,
 
+        /// <summary>The state of a PBX's link.</summary>
+        PBX_WATCH = 0x1,
+
+        /// <summary>Whether the PBX's link comes up without errors (the "happy flow" of its setup).</summary>
+        HAPPYFLOW_WATCH = 0x2,
+
         /// <summary>Which users' virtual lines use a PBX line.</summary>
         PBXLineUsage = 0x10,
     }

@@ -127,6 +127,7 @@ namespace CALBEREL.Atlas.Telephony.Config
                 a_pbx.Guid = ATGuid.NewGuid();
             }
 
+            Validate(a_pbx);
             a_pbx.ModifyTimeStamp = DateTime.Now;
             ATDirectoryServices.WriteObject(new ATDirectoryObject(a_pbx.Guid, ContainerPBXGuid, ObjectClass)
             {
@@ -134,6 +135,49 @@ namespace CALBEREL.Atlas.Telephony.Config
                 Description = a_pbx.Description,
                 Data = a_pbx.Clone(),
             });
+        }
+
+        /// <summary>A switched-on PBX needs the address its type is reached by.</summary>
+        private void Validate(ATTPBXObjectSerial a_pbx)
+        {
+            if (string.IsNullOrWhiteSpace(a_pbx.Name))
+            {
+                throw new ATTConfigException("The PBX needs a name.");
+            }
+
+            if (!a_pbx.Enabled)
+            {
+                return;
+            }
+
+            string value;
+            switch (PBXTypeToPBXConfig(a_pbx.PBXType))
+            {
+                case ATTPBXConfig.GENSIPTelephony:
+                    if (string.IsNullOrWhiteSpace(a_pbx.HostIPAddress))
+                    {
+                        throw new ATTConfigException("The PBX needs a <SIP URI>.");
+                    }
+
+                    break;
+                case ATTPBXConfig.CISCO:
+                case ATTPBXConfig.TELES_C5:
+                    if (!a_pbx.VarConfig.TryGetValue("SIPProxyHost", out value) || string.IsNullOrWhiteSpace(value))
+                    {
+                        throw new ATTConfigException("The PBX needs the <Host> of its SIP proxy.");
+                    }
+
+                    break;
+                case ATTPBXConfig.BROADWORKS_DLAN:
+                    break;
+                default:
+                    if (string.IsNullOrWhiteSpace(a_pbx.HostIPAddress))
+                    {
+                        throw new ATTConfigException("The PBX needs a <Host>.");
+                    }
+
+                    break;
+            }
         }
 
         public void Delete(ATGuid a_pbxGuid)

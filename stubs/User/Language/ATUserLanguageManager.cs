@@ -18,6 +18,12 @@ namespace CALBEREL.Atlas.User.Language
 
         public static ATUserLanguageManager Instance { get; } = new ATUserLanguageManager();
 
+        private readonly object m_lock = new object();
+        private string m_defaultLanguage = string.Empty;
+
+        // the languages of the administrators who are no users
+        private readonly Dictionary<ATGuid, string> m_adminLanguages = new Dictionary<ATGuid, string>();
+
         private ATUserLanguageManager()
         {
         }
@@ -73,11 +79,65 @@ namespace CALBEREL.Atlas.User.Language
                 a_template);
         }
 
+        public string GetDefaultLanguage()
+        {
+            lock (m_lock)
+            {
+                return m_defaultLanguage;
+            }
+        }
+
+        public void SetDefaultLanguage(string a_language)
+        {
+            string language = CheckLanguage(a_language);
+            lock (m_lock)
+            {
+                m_defaultLanguage = language;
+            }
+        }
+
+        public void ChangeUserLanguage(ATGuid a_userGuid, string a_language)
+        {
+            string language = CheckLanguage(a_language);
+            if (ATUserManager.Instance.UserExists(a_userGuid))
+            {
+                ATUserSerial user = ATUserManager.Instance.UserGet(a_userGuid, ATUserIncludeFlag.Basic, true, ATUserIncludeFlag.None);
+                user.Language = language;
+                ATUserManager.Instance.UserSave(user, ATUserSaveFlag.None);
+                return;
+            }
+
+            lock (m_lock)
+            {
+                m_adminLanguages[new ATGuid(a_userGuid)] = language;
+            }
+        }
+
+        private string CheckLanguage(string a_language)
+        {
+            string language = (a_language ?? string.Empty).Trim().ToLowerInvariant();
+            if (!GetSupportedLanguages().ContainsKey(language))
+            {
+                throw new ATException("The language '" + a_language + "' is not supported.");
+            }
+
+            return language;
+        }
+
         public string GetUserLanguage(ATGuid a_userGuid)
         {
-            // an administrator who is no user (the built-in super administrator) speaks the server's default language
+            // an administrator who is no user (the built-in super administrator) speaks the language set for it, else the server's default language
             if (!ATUserManager.Instance.UserExists(a_userGuid))
             {
+                lock (m_lock)
+                {
+                    string adminLanguage;
+                    if (a_userGuid != null && m_adminLanguages.TryGetValue(a_userGuid, out adminLanguage))
+                    {
+                        return adminLanguage;
+                    }
+                }
+
                 return GetLanguageTemplate(ATGuid.EmptyGuid()).Language;
             }
 

@@ -15,5 +15,13 @@ namespace CALBEREL.Atlas.User.Language
 
         /// <summary>The two-letter code of the user's language: the user's own, else that of its config group.</summary>
         string GetUserLanguage(ATGuid a_userGuid);
+
+        /// <summary>The users' default language; empty while none is set.</summary>
+        string GetDefaultLanguage();
+
+        void SetDefaultLanguage(string a_language);
+
+        /// <summary>Sets the language of the user (or of the administrator who is no user).</summary>
+        void ChangeUserLanguage(ATGuid a_userGuid, string a_language);
     }
 }

@@ -478,7 +478,7 @@ namespace CALBEREL.Atlas.Visualization.Config
                     break;
 
                 default:
-                    throw new NotSupportedException(a_actionID);
+                    throw new NotImplementedException(a_actionID);
             }
 
             serial.ModifyTimeStamp = a_visObj.ModifyTimeStamp;
@@ -1331,7 +1331,7 @@ namespace CALBEREL.Atlas.Visualization.Config
 
                     return;
             }
-            throw new NotSupportedException(a_actionID);
+            throw new NotImplementedException(a_actionID);
         }
 
         private static void InitParamObjectUMS(string a_userID, string a_containerID, CFGUser a_cfgUser)

@@ -8,7 +8,6 @@ using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Connector;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Wcf.Contracts.Config;
-using CALBEREL.Atlas.Visualization.UMS.Config;
 using CALBEREL.Atlas.Visualization.Config.Log;
 using LogConfig = CALBEREL.Atlas.Visualization.Config.Log;
 
@@ -23,7 +22,6 @@ using CALBEREL.Atlas.Visualization.Config.User;
 using Microsoft.Practices.Unity;
 using CALBEREL.Atlas.Telephony.Config;
 using System.Runtime.Remoting.Contexts;
-using CALBEREL.Atlas.Visualization.Config.UMS;
 using CALBEREL.Atlas.Visualization.Config.Server;
 using CALBEREL.Atlas.Visualization.Config.Administrator;
 using CALBEREL.Atlas.Visualization.Config.Graph;

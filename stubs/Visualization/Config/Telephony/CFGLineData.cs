@@ -29,5 +29,8 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
         public string UsedBy { get; private set; }
 
         public string ConsoleIdentification { get; private set; }
+
+        /// <summary>The line's state, filled in by ConfigVisTelephonyServices.UpdateLineState; null before.</summary>
+        public object StateInfo { get; set; }
     }
 }

@@ -21,7 +21,6 @@ using CALBEREL.Atlas.Visualization.Config.User;
 using CALBEREL.Atlas.Visualization.Config.Connector;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.Log;
-using CALBEREL.Atlas.Visualization.Config.UMS;
 
 using CALBEREL.Atlas.EfDataModel;
 using CALBEREL.Atlas.Data;
@@ -716,7 +715,7 @@ namespace CALBEREL.Atlas.Config
                 }
                 else
                 {
-                    readPermissions = (Directory.Exists(path) || File.Exists(path));
+                    readPermissions = (System.IO.Directory.Exists(path) || File.Exists(path));
                 }
 
                 LogDebug("ResourceExplorer.CheckReadPermissions",

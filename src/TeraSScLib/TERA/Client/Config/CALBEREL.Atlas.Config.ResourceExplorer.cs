@@ -8,7 +8,6 @@ using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.License;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
-using CALBEREL.Atlas.Visualization.Config.UMS;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -513,7 +513,7 @@ namespace CALBEREL.Atlas.Config
 
                             if ((branches = branchManager.BranchQueryAll(true, false, ATConfigFile.ClientConfigShowInternalBranches)) != null)
                             {
-                                ATAdministrator currentAdmin = Administrator.CurrentAdministrator;
+                                ATAdministrator currentAdmin = Base.Administrator.CurrentAdministrator;
 
                                 foreach (ATBranch branch in branches.OrderBy(b => b.Name))
                                 {

@@ -19,6 +19,30 @@ namespace CALBEREL.Atlas.Visualization.Config.Administrator
 
 		#endregion constants
 
+		#region constructor/destructor
+
+		public CFGAdministrator()
+		{
+		}
+
+		/// <summary>
+		/// Daten eines Administrators für die Liste der Administratoren
+		/// </summary>
+		public CFGAdministrator(string a_id, string a_accountname, string a_description, string a_eMail, string a_firstname, string a_lastname, bool a_isDefaultAdmin, bool a_locked, bool a_roleSuperadmin)
+		{
+			Id = a_id;
+			Accountname = a_accountname;
+			Description = a_description;
+			EMail = a_eMail;
+			Firstname = a_firstname;
+			Lastname = a_lastname;
+			IsDefaultAdmin = a_isDefaultAdmin;
+			Locked = a_locked;
+			RoleSuperadmin = a_roleSuperadmin;
+		}
+
+		#endregion constructor/destructor
+
 		#region public attributes
 
 		public string Id { get; set; }

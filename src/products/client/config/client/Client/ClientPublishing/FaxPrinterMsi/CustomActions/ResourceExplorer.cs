@@ -337,7 +337,7 @@ namespace CALBEREL.Atlas.Config
                             .Value.TrimEnd(','));
                         break;
                     case "File":
-                        if (Directory.Exists(path))
+                        if (System.IO.Directory.Exists(path))
                         {
                             folders.Insert(0, "Folder:" + path);
                         }
