@@ -39,7 +39,7 @@ namespace ConfigHost
 
                 try
                 {
-                    Run(Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value).ToArray());
+                    Run(Regex.Matches(line, "(?:[^\\s\"]+|\"[^\"]*\")+").Cast<Match>().Select(m => m.Value.Replace("\"", string.Empty)).ToArray());
                 }
                 catch (Exception e)
                 {

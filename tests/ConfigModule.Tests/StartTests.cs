@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Linq;
+using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Visualization.Config;
+using Xunit;
+
+namespace ConfigModule.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void ModuleStartsAndHandsOutEachManagerByItsName()
+        {
+            Assert.Equal(ATModuleState.RUNNING, ModuleHost.Module.State);
+            foreach (string name in new[]
+            {
+                "ActionManager.Administrator", "ActionManager.AdministratorLog", "ActionManager.Administrator.Container", "ActionManager.AtlasServer",
+                "ActionManager.ConfigGroup", "ActionManager.Connector", "ActionManager.ConnectorContainer", "ActionManager.Container",
+                "ActionManager.ExtendedSearch", "ActionManager.Generic", "ActionManager.GraphApp", "ActionManager.GraphApp.Container",
+                "ActionManager.GraphSettings.Container", "ActionManager.License", "ActionManager.Log", "ActionManager.LogModule",
+                "ActionManager.PasswordComplexity", "ActionManager.StatsData", "ActionManager.StatsData.Container", "ActionManager.StatsGeneralSettings.Container",
+                "ActionManager.StatsGroup", "ActionManager.StatsGroup.Container", "ActionManager.StatsLicense", "ActionManager.TeamsGroup",
+                "ActionManager.TeamsGroup.Container", "ActionManager.Template", "ActionManager.User", "ActionManager.RecourceEnumeration",
+                "ActionManager.Federation", "ActionManager.TelConfig.ActionManagerVirtualLine",
+            })
+            {
+                Assert.True(ModuleHost.Module.GetObject(name) is IATVisualActionManager, name);
+            }
+
+            Assert.IsAssignableFrom<ICFGResourceExplorer>(ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer"));
+        }
+
+        [Fact]
+        public void SuperAdministratorsTreeHoldsTheContainersOfEachPart()
+        {
+            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
+            var types = new List<string>();
+            Collect((IATVisualObject)explorer.GetContextList(true, ATVisualResourceTypes.Container, false), types);
+
+            foreach (string type in new[]
+            {
+                "ContainerOrganizationRoot.ObjectType", "Template.Container", "ExtendedSearch.ObjectType", "Administrator.Container", "Administrator.Log.Container",
+                "AtlasServer.Settings.ObjectType", "AtlasServer.EMailGateway.ObjectType", "PasswordComplexity.ObjectType", "Federation.ObjectType",
+                "Licenses.Container.LicensePackage", "Container.Connectors", "Stats.Group.Container.ObjectType", "Stats.Data.Container.ObjectType",
+                "Teams.Group.Container.ObjectType", "Graph.App.Container.ObjectType", "Graph.Settings.Container.ObjectType", "ContainerLog.ObjectType", "Log.Module",
+            })
+            {
+                Assert.Contains(type, types);
+            }
+        }
+
+        private static void Collect(IATVisualObject a_node, List<string> a_types)
+        {
+            foreach (IATVisualObject child in a_node is ATVisualResourceContainer container ? container.GetResources() : Enumerable.Empty<IATVisualObject>())
+            {
+                a_types.Add(child.ObjectType);
+                Collect(child, a_types);
+            }
+        }
+    }
+}
