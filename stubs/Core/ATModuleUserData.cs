@@ -35,6 +35,22 @@ namespace CALBEREL.Atlas
             }
         }
 
+        /// <summary>Drops the data of the given users that exist, and reports them as done.</summary>
+        protected void ResetUsersToDefault(List<ATGuid> a_userGuids, Action<IEnumerable<ATGuid>> a_done)
+        {
+            var done = new List<ATGuid>();
+            foreach (ATGuid userGuid in a_userGuids ?? new List<ATGuid>())
+            {
+                if (User.ATUserManager.Instance.UserExists(userGuid))
+                {
+                    RemoveUserData(userGuid);
+                    done.Add(userGuid);
+                }
+            }
+
+            a_done?.Invoke(done);
+        }
+
         protected void RemoveUserData(Guid a_userGuid)
         {
             lock (m_userData)

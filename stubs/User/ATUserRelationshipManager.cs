@@ -17,17 +17,7 @@ namespace CALBEREL.Atlas.User
 
         public void RelationshipUserResetToDefault(List<ATGuid> a_userGuids, Action<IEnumerable<ATGuid>> a_done)
         {
-            var done = new List<ATGuid>();
-            foreach (ATGuid userGuid in a_userGuids ?? new List<ATGuid>())
-            {
-                if (ATUserManager.Instance.UserExists(userGuid))
-                {
-                    RemoveUserData(userGuid);
-                    done.Add(userGuid);
-                }
-            }
-
-            a_done?.Invoke(done);
+            ResetUsersToDefault(a_userGuids, a_done);
         }
     }
 }

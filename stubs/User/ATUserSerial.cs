@@ -31,7 +31,8 @@ namespace CALBEREL.Atlas.User
 
         public string Company { get; set; }
 
-        public string Department { get; set; }
+        /// <summary>Empty when the user has none, as the directory hands it out.</summary>
+        public string Department { get; set; } = string.Empty;
 
         public string Position { get; set; }
 

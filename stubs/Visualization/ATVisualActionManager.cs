@@ -86,10 +86,26 @@ namespace CALBEREL.Atlas.Visualization
                 return new ATVisualActionResultError(new ATVisualParamObjectError(e.Message));
             }
 
+            // a deleted object is named in the log while it still exists (a missing one: the action says so itself)
+            EfAdminLogEntry entry = null;
+            bool prepared = false;
+            ATVisualActionTypes? actionType = action.GetType().GetCustomAttribute<ATVisualActionTypeAttribute>(true)?.ActionType;
+            if (actionType == ATVisualActionTypes.Delete || actionType == ATVisualActionTypes.AdministratorDelete)
+            {
+                try
+                {
+                    entry = PrepareLog(action, a_containerID, a_objectID, a_objectType, a_param, null, ATVisualActionPrepareLoggingModes.BeforeExecute);
+                    prepared = true;
+                }
+                catch (Exception)
+                {
+                }
+            }
+
             IATVisualActionResult result = action.Execute(a_containerID, a_objectID, a_param);
             if (result != null && result.Result == ATVisualServices.EnActionResult.OK)
             {
-                WriteLog(action, a_containerID, a_objectID, a_objectType, a_param, result);
+                WriteLog(prepared ? entry : PrepareLog(action, a_containerID, a_objectID, a_objectType, a_param, result, ATVisualActionPrepareLoggingModes.AfterExecute));
             }
 
             return result;
@@ -138,7 +154,8 @@ namespace CALBEREL.Atlas.Visualization
             }
         }
 
-        private void WriteLog(ATVisualAction a_action, string a_containerID, string a_objectID, string a_objectType, IATVisualParamObject a_param, IATVisualActionResult a_result)
+        /// <summary>The administrator log entry of the action; null when the action is not logged.</summary>
+        private EfAdminLogEntry PrepareLog(ATVisualAction a_action, string a_containerID, string a_objectID, string a_objectType, IATVisualParamObject a_param, IATVisualActionResult a_result, ATVisualActionPrepareLoggingModes a_mode)
         {
             var managerLogging = GetType().GetCustomAttribute<ATVisualActionLoggingAttribute>(true);
             var actionLogging = a_action.GetType().GetCustomAttribute<ATVisualActionLoggingAttribute>(true);
@@ -146,7 +163,7 @@ namespace CALBEREL.Atlas.Visualization
             LoggingEnabled?.Invoke(ModuleId, Name, a_action.ActionID, a_param, ref enabled);
             if (!enabled)
             {
-                return;
+                return null;
             }
 
             var type = a_action.GetType().GetCustomAttribute<ATVisualActionTypeAttribute>(true);
@@ -156,24 +173,34 @@ namespace CALBEREL.Atlas.Visualization
             bool hasChanged = true;
             bool roleSuperadmin = false;
             PrepareLogging?.Invoke(ModuleId, Name, a_containerID, a_objectID, a_objectType, a_action.ActionID, type != null && type.IsContainerAction,
-                ATVisualActionPrepareLoggingModes.AfterExecute, a_param, a_result, ref changedObject, ref changedObjectContainer, ref description, ref hasChanged, ref roleSuperadmin);
+                a_mode, a_param, a_result, ref changedObject, ref changedObjectContainer, ref description, ref hasChanged, ref roleSuperadmin);
             if (!hasChanged)
+            {
+                return null;
+            }
+
+            return new EfAdminLogEntry
+            {
+                Id = Guid.NewGuid(),
+                Admin = ATAuthenticationServices.ClientIdentity.Fullname,
+                ChangedObject = changedObject,
+                ChangedObjectContainer = changedObjectContainer,
+                Description = description,
+                RoleSuperadmin = roleSuperadmin,
+            };
+        }
+
+        private static void WriteLog(EfAdminLogEntry a_entry)
+        {
+            if (a_entry == null)
             {
                 return;
             }
 
             using (EfDbContext context = EfDbContext.Create(Data.ATDataServices.GetDBConnection(Data.ATDataServices.DB_CONNECTION_NAME_MAIN), true))
             {
-                context.DsAdminLogEntries.Add(new EfAdminLogEntry
-                {
-                    Id = Guid.NewGuid(),
-                    Admin = ATAuthenticationServices.ClientIdentity.Fullname,
-                    ChangedObject = changedObject,
-                    ChangedObjectContainer = changedObjectContainer,
-                    Created = DateTime.Now,
-                    Description = description,
-                    RoleSuperadmin = roleSuperadmin,
-                });
+                a_entry.Created = DateTime.Now;
+                context.DsAdminLogEntries.Add(a_entry);
                 context.SaveChanges();
             }
         }
