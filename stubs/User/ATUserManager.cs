@@ -438,12 +438,15 @@ namespace CALBEREL.Atlas.User
                 GuidBranch = ATServices.InternalBranchGuid,
                 Name = "Internal",
                 IsInternal = true,
+                GuidConfigGroupDefault = new ATGuid("00000000-0000-0000-0000-000000000223"),
             };
             ATDirectoryServices.WriteObject(new ATDirectoryObject(internalBranch.ObjectGuid, internalBranch.ParentObjectGuid, ObjectClassBranch) { Name = internalBranch.Name, Data = internalBranch });
 
-            foreach (var group in new[] { new { Guid = ATServices.WebMeetingDefaultGroupGuid, Name = "WebMeeting" }, new { Guid = ATServices.FederationExtDefaultGroupGuid, Name = "FederationExt" } })
+            // the built-in users live in the internal branch's default config group
+            foreach (var group in new[] { new { Guid = internalBranch.GuidConfigGroupDefault, Name = "Default" }, new { Guid = ATServices.WebMeetingDefaultGroupGuid, Name = "WebMeeting" }, new { Guid = ATServices.FederationExtDefaultGroupGuid, Name = "FederationExt" } })
             {
                 var configGroup = new ATConfigGroup { ObjectGuid = group.Guid, ParentObjectGuid = internalBranch.ObjectGuid, GuidBranch = internalBranch.ObjectGuid, Name = group.Name };
+                configGroup.Type = group.Guid.Equals(internalBranch.GuidConfigGroupDefault) ? ATConfigGroup.TypeDefault : configGroup.Type;
                 ATDirectoryServices.WriteObject(new ATDirectoryObject(configGroup.ObjectGuid, configGroup.ParentObjectGuid, ObjectClassConfigGroup) { Name = configGroup.Name, Data = configGroup });
             }
 
@@ -457,7 +460,7 @@ namespace CALBEREL.Atlas.User
                 WriteUser(new ATUserSerial
                 {
                     ObjectGuid = builtin.Guid,
-                    ParentObjectGuid = ATDirectoryServices.ContainerBuiltinGuid,
+                    ParentObjectGuid = internalBranch.GuidConfigGroupDefault,
                     AccountName = builtin.Account,
                     LastName = builtin.Name,
                     Password = password,

@@ -105,7 +105,14 @@ namespace CALBEREL.Atlas.Visualization
             IATVisualActionResult result = action.Execute(a_containerID, a_objectID, a_param);
             if (result != null && result.Result == ATVisualServices.EnActionResult.OK)
             {
-                WriteLog(prepared ? entry : PrepareLog(action, a_containerID, a_objectID, a_objectType, a_param, result, ATVisualActionPrepareLoggingModes.AfterExecute));
+                // the log does not undo or hide a done action (the module runs actions without a container, e.g. the background deletes)
+                try
+                {
+                    WriteLog(prepared ? entry : PrepareLog(action, a_containerID, a_objectID, a_objectType, a_param, result, ATVisualActionPrepareLoggingModes.AfterExecute));
+                }
+                catch (Exception)
+                {
+                }
             }
 
             return result;

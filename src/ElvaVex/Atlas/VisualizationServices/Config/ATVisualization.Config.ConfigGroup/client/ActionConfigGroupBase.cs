@@ -93,7 +93,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 		/// </summary>
 		protected void InitConfigGroupFromParam(ATConfigGroup configGroup, CFGConfigGroup param)
 		{
-			var functions = new[] { "Announcement", "Client", "Collaboration", "ContactList", "Fax", "InstantMessaging", "Language", "MobileControl", "PasswordComplexity", "Presence", "Sms", "Telephony", "Voicemail" }.Select(
+			var functions = new[] { "Announcement", "Client", "Collaboration", "ContactList", "Fax", "InstantMessaging", "Language", "MobileControl", "PasswordComplexity", "Presence", "Sms", "Telephony", "Voicemail", "Federation" }.Select(
 				f => new
 				{
 					Key = f,

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Visualization.Config;
+using CALBEREL.Atlas.Visualization.Config.Administrator;
+using Xunit;
+
+namespace ConfigModule.Tests
+{
+    public class AdministratorTests
+    {
+        private const string Container = "00000000-0000-0000-0000-0000000002A0";
+        private const string LogContainer = "00000000-0000-0000-0001-0000000002A0";
+        private const string BuiltIn = "00000000-0000-0000-0000-000000000004";
+        private const string ContainerManager = "ActionManager.Administrator.Container";
+        private const string AdminManager = "ActionManager.Administrator";
+
+        [Fact]
+        public void NewAdministratorIsListedAndReadBackByItsProperties()
+        {
+            string account = Account();
+
+            string id = NewAdmin(account, a => { a.Firstname = "Ada"; a.EMail = account + "@example.invalid"; a.RoleConfigVoicemail = true; });
+
+            CFGAdministrator read = Properties(id);
+            Assert.Equal(account, read.Accountname);
+            Assert.Equal("Last" + account, read.Lastname);
+            Assert.Equal(account + "@example.invalid", read.EMail);
+            Assert.True(read.RoleConfigVoicemail);
+            Assert.False(read.RoleSuperadmin);
+            Assert.False(read.IsDefaultAdmin);
+            Assert.Equal("Last" + account + ", Ada", Listed().Single(r => r.ID == id).Name);
+        }
+
+        [Fact]
+        public void ChangedPropertiesAreReadBack()
+        {
+            string id = NewAdmin(Account());
+            CFGAdministrator admin = Properties(id);
+            admin.Description = "changed";
+            admin.Locked = true;
+            admin.LockDescription = "on leave";
+            admin.RoleSuperadmin = true;
+
+            ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin));
+
+            CFGAdministrator read = Properties(id);
+            Assert.Equal("changed", read.Description);
+            Assert.True(read.Locked);
+            Assert.Equal("on leave", read.LockDescription);
+            Assert.True(read.RoleSuperadmin);
+            Assert.True(((CFGAdministrator)((ATVisualObject)Listed().Single(r => r.ID == id)).ObjectData).Locked);
+        }
+
+        [Fact]
+        public void DeletedAdministratorIsGoneFromTheListing()
+        {
+            string id = NewAdmin(Account());
+
+            ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, id, null));
+
+            Assert.DoesNotContain(Listed(), r => r.ID == id);
+            Assert.Contains(id, ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, id, null)));
+        }
+
+        [Fact]
+        public void DeleteMultipleRemovesTheSelectedAdministratorsButNotTheBuiltInOne()
+        {
+            string first = NewAdmin(Account()), second = NewAdmin(Account()), kept = NewAdmin(Account());
+
+            ModuleHost.Ok(ModuleHost.Run(ContainerManager, "Administrator.Container", "Administrator.Container.ActionIdDeleteMultiple", Container, Container,
+                new ATVisualParamObjectMultiSelect(new[] { first, BuiltIn, second })));
+
+            List<string> listed = Listed().Select(r => r.ID).ToList();
+            Assert.DoesNotContain(first, listed);
+            Assert.DoesNotContain(second, listed);
+            Assert.Contains(kept, listed);
+            Assert.Contains(BuiltIn, listed);
+        }
+
+        [Fact]
+        public void DeletionWritesALogEntryThatItsDetailsShow()
+        {
+            string account = Account();
+            string id = NewAdmin(account);
+
+            ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, id, null));
+
+            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
+            var log = (ATVisualResourceContainer)explorer.GetContextList(LogContainer, "Administrator.Log.Container", false, ATVisualResourceTypes.Resource, true);
+            ATVisualObject entry = log.GetResources().Cast<ATVisualObject>().Single(e => ((CFGAdministratorLog)e.ObjectData).ChangedObject == "Last" + account);
+            var details = ModuleHost.Parameter<CFGAdministratorLog>("ActionManager.AdministratorLog", "Administrator.Log.ActionIdDetails", LogContainer, entry.ID);
+            Assert.Equal("Last" + account, details.ChangedObject);
+            Assert.Equal(((CFGAdministratorLog)entry.ObjectData).Admin, details.Admin);
+            Assert.Equal(((CFGAdministratorLog)entry.ObjectData).Created, details.Created);
+            Assert.False(string.IsNullOrEmpty(details.Admin));
+            Assert.Contains("Administrators", details.ChangedObjectContainer);
+            Assert.True(details.RoleSuperadmin);
+        }
+
+        [Fact]
+        public void BuiltInAdministratorIsNeitherDeletedNorOfferedForDeletion()
+        {
+            ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, BuiltIn, null));
+
+            Assert.Contains(Listed(), r => r.ID == BuiltIn);
+            Assert.True(Properties(BuiltIn).IsDefaultAdmin);
+            Assert.True(IsDeleteHidden(BuiltIn));
+            Assert.False(IsDeleteHidden(NewAdmin(Account())));
+        }
+
+        [Fact]
+        public void LockWithoutDescriptionAndTakenAccountNameAreRefused()
+        {
+            string account = Account();
+            string id = NewAdmin(account);
+            CFGAdministrator admin = Properties(id);
+            admin.Locked = true;
+            admin.LockDescription = " ";
+            ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin));
+            Assert.False(Properties(id).Locked);
+
+            CFGAdministrator locked = NewParam(Account());
+            locked.Locked = true;
+            ModuleHost.Error(ModuleHost.Run(ContainerManager, "Administrator.Container", "Administrator.Container.ActionIdNew", Container, ATGuid.EmptyGuid().ToString(), locked));
+            Assert.DoesNotContain(Listed(), r => ((CFGAdministrator)((ATVisualObject)r).ObjectData).Accountname == locked.Accountname);
+
+            Assert.Contains(account, ModuleHost.Error(ModuleHost.Run(ContainerManager, "Administrator.Container", "Administrator.Container.ActionIdNew", Container, ATGuid.EmptyGuid().ToString(), NewParam(account))));
+            Assert.Single(Listed(), r => ((CFGAdministrator)((ATVisualObject)r).ObjectData).Accountname == account);
+        }
+
+        #region helpers
+
+        private static string Account() => "AdminTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static CFGAdministrator NewParam(string a_account)
+        {
+            CFGAdministrator admin = ModuleHost.Parameter<CFGAdministrator>(ContainerManager, "Administrator.Container.ActionIdNew", Container, ATGuid.EmptyGuid().ToString());
+            admin.Accountname = a_account;
+            admin.Lastname = "Last" + a_account;
+            admin.Password = "Secret-" + a_account;
+            return admin;
+        }
+
+        private static string NewAdmin(string a_account, Action<CFGAdministrator> a_set = null)
+        {
+            CFGAdministrator admin = NewParam(a_account);
+            a_set?.Invoke(admin);
+            return ((CFGAdministrator)ModuleHost.Ok(ModuleHost.Run(ContainerManager, "Administrator.Container", "Administrator.Container.ActionIdNew", Container, ATGuid.EmptyGuid().ToString(), admin)).Param).Id;
+        }
+
+        private static CFGAdministrator Properties(string a_id)
+        {
+            return ModuleHost.Parameter<CFGAdministrator>(AdminManager, "Administrator.ActionIdProperties", Container, a_id);
+        }
+
+        private static List<IATVisualObject> Listed()
+        {
+            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
+            return ((ATVisualResourceContainer)explorer.GetContextList(Container, "Administrator.Container", false, ATVisualResourceTypes.Resource, true)).GetResources().Cast<IATVisualObject>().ToList();
+        }
+
+        private static bool IsDeleteHidden(string a_id)
+        {
+            ATVisualActionInfo info = ModuleHost.Manager(AdminManager).GetActionInfos(a_id, "Administrator", null).Single(i => i.ActionID == "Administrator.ActionIdDelete");
+            return Equals(info.GetProperty(ATVisualActionInfo.SYS_VISUAL_ACTION_PROPERTY_HIDDEN), true);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,446 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using CALBEREL.Atlas;
+using CALBEREL.Atlas.Directory;
+using CALBEREL.Atlas.License;
+using CALBEREL.Atlas.MessageStore;
+using CALBEREL.Atlas.Telephony.Config;
+using CALBEREL.Atlas.UserPresence;
+using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Visualization.Config;
+using CALBEREL.Atlas.Visualization.Config.Administrator;
+using CALBEREL.Atlas.Visualization.Config.Branch;
+using CALBEREL.Atlas.Visualization.Config.Server;
+using CALBEREL.Atlas.Visualization.Config.Telephony;
+using CALBEREL.Atlas.Visualization.Config.User;
+using Xunit;
+using ResX = CALBEREL.Atlas.Config.Base.ResX;
+
+namespace ConfigModule.Tests
+{
+    public class ServerTests
+    {
+        private const string Server = "ActionManager.AtlasServer";
+        private const string Container = "ActionManager.Container";
+        private const string Root = "ContainerOrganizationRoot.ObjectType";
+        private const string PBXs = "ActionManager.TelConfig.PBXContainerFixnet";
+        private const string Generic = "ActionManager.Generic";
+        private const string Listings = "ActionManager.RecourceEnumeration";
+        private const string Information = "AtlasServer.Settings.ActionServerInformation";
+        private const string Settings = "AtlasServer.Settings.ActionServerSettings";
+        private const string Gateway = "AtlasServer.EMailGateway.ActionEMailGatewaySettings";
+        private static readonly string Empty = ATGuid.EmptyGuid().ToString();
+
+        [Fact]
+        public void ServerInformationShowsThisServersSystemIdAndTheMissingLicence()
+        {
+            var info = Info();
+            Assert.Equal(ATLicenseConfiguration.Instance.GetInstalledLicensePackage().SystemId, info.ComputerIdentifier);
+            Assert.Contains(info.HealthManagerWarnings, w => w.Contains("icense"));
+
+            // a super administrator with an e-mail address can have a forgotten password reset
+            const string admins = "ActionManager.Administrator.Container";
+            var admin = ModuleHost.Parameter<CFGAdministrator>(admins, "Administrator.Container.ActionIdNew", Empty, Empty);
+            admin.Accountname = NewName();
+            admin.EMail = admin.Accountname + "@example.test";
+            admin.RoleSuperadmin = true;
+            admin.Password = "Start123!";
+            ModuleHost.Ok(ModuleHost.Run(admins, "Administrator.Container", "Administrator.Container.ActionIdNew", Empty, Empty, admin));
+            Assert.True(Info().SuperadminWithEMailExists);
+        }
+
+        [Fact]
+        public void ServerSettingsSavedAreReadBackWithoutTheProxyPassword()
+        {
+            var param = ReadSettings();
+            string host = NewName().ToLowerInvariant() + ".example.test";
+            param.AllowAutoLogon = !param.AllowAutoLogon;
+            param.ProxyEnabled = true;
+            param.ProxyBinding = host + ":8080";
+            param.ProxyAuthentication = true;
+            param.ProxyAuthenticationModeUsernamePassword = true;
+            param.ProxyAuthenticationUsername = "proxyuser";
+            param.ProxyAuthenticationPassword = "secret";
+            param.UrlDocumentation = "https://" + host + "/docs";
+            param.UrlMobile = string.Empty;
+            var saved = (CFGAtlasServerSettings)ModuleHost.Ok(RunSettings(param)).Param;
+            Assert.Equal(saved.UrlMobileDefault, saved.UrlMobile);
+
+            var read = ReadSettings();
+            Assert.Equal(param.AllowAutoLogon, read.AllowAutoLogon);
+            Assert.Equal(new object[] { true, host, 8080, true, ATProxyAuthenticationMode.UsernamePassword, "proxyuser" },
+                new object[] { read.ProxyEnabled, read.ProxyHost, read.ProxyPort, read.ProxyAuthentication, read.ProxyAuthenticationMode, read.ProxyAuthenticationUsername });
+            Assert.Equal("***************", read.ProxyAuthenticationPassword);
+            Assert.Equal("https://" + host + "/docs", read.UrlDocumentation);
+        }
+
+        [Fact]
+        public void ServerSettingsRefuseBadBindingsAndAProxyWithoutUser()
+        {
+            string before = ReadSettings().UrlDocumentation;
+            Assert.Equal(ResX.Ids_ActionServerSettingsProxyErrorBinding, SaveSettings(p => { p.ProxyEnabled = true; p.ProxyHost = "proxy.example.test"; p.ProxyPort = 0; }));
+            Assert.Equal(ResX.Ids_ActionServerSettingsProxyErrorUsername, SaveSettings(p =>
+            {
+                p.ProxyEnabled = p.ProxyAuthentication = p.ProxyAuthenticationModeUsernamePassword = true;
+                p.ProxyBinding = "proxy.example.test:8080";
+                p.ProxyAuthenticationUsername = " ";
+            }));
+            Assert.Equal(ResX.Ids_ActionServerSettingsPublishedServerErrorBinding, SaveSettings(p => { p.PublishServer = true; p.PublishedServerHost = "bad host"; p.PublishedServerPort = 443; }));
+            Assert.Equal(before, ReadSettings().UrlDocumentation);
+        }
+
+        [Fact]
+        public void XmppDomainIsNotChangedWhileAnotherChangeIsUnderWay()
+        {
+            string domain = NewName().ToLowerInvariant() + ".example.test";
+            CALBEREL.Atlas.Federation.FederationSettingsManager.Instance.StartChangingDomain();
+            try
+            {
+                Assert.NotEmpty(SaveSettings(p => p.XmppDomain = domain));
+            }
+            finally
+            {
+                CALBEREL.Atlas.Federation.FederationSettingsManager.Instance.FinishChangingDomain();
+            }
+
+            Assert.NotEqual(domain, ReadSettings().XmppDomain);
+
+            // a change of its own releases the domain again: the next change goes through
+            Assert.Null(SaveSettings(p => p.XmppDomain = domain));
+            Assert.Null(SaveSettings(p => p.XmppDomain = "x" + domain));
+            Assert.Equal("x" + domain, ReadSettings().XmppDomain);
+        }
+
+        [Fact]
+        public void EMailGatewaySettingsSavedAreReadBack()
+        {
+            var param = ReadGateway();
+            string host = NewName().ToLowerInvariant() + ".example.test";
+            param.UseExternalMailServer = true;
+            param.ExternalMailServerAddress = host;
+            param.ExternalMailServerPort = "587";
+            param.UsesSMTPAuthentication = true;
+            param.SMTPUserName = "mailer";
+            param.SMTPPassword = "mailpw";
+            param.UsesSMTPEncryption = false;
+            param.SenderId = "atlas@" + host;
+            param.MeetingSenderDisplayName = "Meetings";
+            ModuleHost.Ok(RunGateway(param));
+
+            var read = ReadGateway();
+            Assert.Equal(new object[] { true, host, "587", true, "mailer", "mailpw", "atlas@" + host, "Meetings" },
+                new object[] { read.UseExternalMailServer, read.ExternalMailServerAddress, read.ExternalMailServerPort, read.UsesSMTPAuthentication, read.SMTPUserName, read.SMTPPassword, read.SenderId, read.MeetingSenderDisplayName });
+            Assert.False(read.UsesSMTPEncryption);
+            Assert.Equal(MessageStoreCltDefines.SMTPEncryptionModes.Enabled, read.SMTPEncryptionMode);
+
+            // the integrated server: the external server's settings stay as they were; the test e-mail goes out
+            read.UseIntegratedMailServer = true;
+            read.ExternalMailServerAddress = "other.example.test";
+            read.TestEmail_Send = true;
+            read.TestEmail_EmailAddress = "admin@" + host;
+            ModuleHost.Ok(RunGateway(read));
+            read = ReadGateway();
+            Assert.False(read.UseExternalMailServer);
+            Assert.Equal(host, read.ExternalMailServerAddress);
+        }
+
+        [Fact]
+        public void EMailGatewayRefusesBadValuesAndKeepsTheStoredOnes()
+        {
+            var param = ReadGateway();
+            param.MeetingSenderDisplayName = NewName();
+            ModuleHost.Ok(RunGateway(param));
+
+            Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => { p.UseExternalMailServer = true; p.ExternalMailServerAddress = "smtp.example.test"; p.ExternalMailServerPort = "abc"; })));
+            Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => { p.UseExternalMailServer = true; p.ExternalMailServerAddress = " "; })));
+            Assert.Contains("no-address", ModuleHost.Error(ChangeGateway(p => p.SenderId = "no-address")));
+            Assert.Contains("no-address", ModuleHost.Error(ChangeGateway(p => { p.TestEmail_Send = true; p.TestEmail_EmailAddress = "no-address"; })));
+            Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => ExtendedRow(p, "InternalImapPort")[5] = ExtendedRow(p, "InternalSmtpPort")[5])));
+
+            Assert.Equal(param.MeetingSenderDisplayName, ReadGateway().MeetingSenderDisplayName);
+        }
+
+        [Fact]
+        public void EMailGatewayRunningReportsAPortTakenByAnotherProgram()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int taken = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                ModuleHost.Ok(ChangeGateway(p => { ExtendedRow(p, "InternalSmtpPort")[5] = taken.ToString(); ExtendedRow(p, "InternalImapPort")[5] = FreePort().ToString(); }));
+                Assert.Contains(taken.ToString(), Running());
+                Assert.Contains(Info().HealthManagerWarnings, w => w.StartsWith("E-mail gateway:") && w.Contains(taken.ToString()));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+
+            Assert.Equal("OK", Running());
+        }
+
+        [Fact]
+        public void LockUserListLocksTheListedUsersOnly()
+        {
+            (string branch, string group) = NewBranch();
+            string first = NewUser(branch, group, NewName()), second = NewUser(branch, group, NewName()), other = NewUser(branch, group, NewName());
+            var param = new CFGPasswordComplexityLockUserList { UserGuids = new List<string> { first, second } };
+            ModuleHost.Ok(LockUsers(param));
+
+            foreach (string user in new[] { first, second })
+            {
+                CFGUser read = UserProperties(user);
+                Assert.True(read.Interlock);
+                Assert.Equal(ResX.Ids_PasswordComplexityLockUser, read.InterlockDescr);
+            }
+
+            Assert.False(UserProperties(other).Interlock);
+            param.UserGuids = new List<string> { ATGuid.NewGuid().ToString() };
+            ModuleHost.Error(LockUsers(param));
+        }
+
+        [Fact]
+        public void AppointmentStatusListHoldsTheActiveStatesInTheAdministratorsLanguage()
+        {
+            var list = ModuleHost.Parameter<CFGAppointmentStatusList>(Generic, "Generic.ActionIdGetAppointmentStatusList", Empty, Empty).AppointmentStatusList;
+            bool german = CALBEREL.Atlas.Config.Base.User.UserLanguageManager.GetUserLanguage(CALBEREL.Atlas.Security.ATAuthenticationServices.ClientIdentity.UserGuid).StartsWith("de");
+            Assert.Equal(8, list.Count);
+            Assert.Equal(german ? "Verfügbar" : "Available", list[AUPConfigManager.StatusAvailableGuid]);
+            Assert.Equal(german ? "Abwesend" : "Away", list[AUPConfigManager.StatusAwayGuid]);
+        }
+
+        [Fact]
+        public void IPAddressInfoTellsThisMachinesNamesAndAddressesFromOthers()
+        {
+            List<string> addresses = NetworkInterface.GetAllNetworkInterfaces()
+                .Where(a => a.OperationalStatus == OperationalStatus.Up && a.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                .SelectMany(a => a.GetIPProperties().UnicastAddresses.Select(u => u.Address))
+                .Where(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a)).Select(a => a.ToString()).ToList();
+            foreach (string local in new[] { Dns.GetHostName(), "localhost", "127.0.0.1" }.Concat(addresses))
+            {
+                Assert.True(IPInfo(local).IsLocalHost, local);
+            }
+
+            foreach (string foreign in new[] { "198.51.100.7", "atlas.example.test", string.Empty })
+            {
+                Assert.False(IPInfo(foreign).IsLocalHost, foreign);
+            }
+
+        }
+
+        [Fact]
+        public void PBXListHoldsTheNoPBXRowAndTheEnabledPBXsItMayShow()
+        {
+            string enabled = NewPBX(ATTPBXType.FreeSwitch, false), inactive = NewPBX(ATTPBXType.FreeSwitch, true);
+            string aster = NewPBX(ATTPBXType.ipPBXAster, false), lauder = NewPBX(ATTPBXType.ipPBXAsteriskLauder, false);
+            DataTable table = List("Generic.ActionIdGetPBXList", null).Tables[0];
+
+            Assert.Equal(new object[] { Empty, ResX.Ids_FilterNoForPBX }, new[] { table.Rows[0]["ObjectID"], table.Rows[0]["Name"] });
+            List<string> names = table.Rows.Cast<DataRow>().Select(r => (string)r["Name"]).ToList();
+            Assert.Contains(enabled, names);
+            Assert.Contains(lauder, names);
+            Assert.DoesNotContain(inactive, names);
+            Assert.DoesNotContain(aster, names);
+        }
+
+        [Fact]
+        public void LineListShowsTheFilteredLinesOfThePBXPageByPage()
+        {
+            string pbxName = NewPBX(ATTPBXType.FreeSwitch, false);
+            ATGuid pbx = PBXGuid(pbxName);
+            string prefix = NewName();
+            NewLine(pbx, prefix + "_b", "2002");
+            NewLine(pbx, prefix + "_a", "2001");
+            NewLine(pbx, NewName(), "2003");
+            NewLine(PBXGuid(NewPBX(ATTPBXType.FreeSwitch, false)), prefix + "_c", "2004");
+
+            var request = LineRequest(1, ("Filter.Line.PBX", pbx.ToString()), ("Filter.Line.Name", prefix));
+            var result = (CFGResourceListResult)ModuleHost.Ok(ModuleHost.Run(Listings, "Generic", "Generic.ActionIdGetLineList", Empty, Empty, request));
+            Assert.Equal(2, result.AvailablePages);
+            DataRow row = result.ResultParm.ResultData.Tables[0].Rows.Cast<DataRow>().Single();
+            Assert.Equal(new object[] { prefix + "_a", "2001", pbxName }, new[] { row[ResX.Ids_SelDlgLineName], row[ResX.Ids_SelDlgLineCallNumber], row[ResX.Ids_SelDlgLinePBX] });
+
+            request.Page = 2;
+            Assert.Equal(new[] { prefix + "_b" }, LineNames(request));
+        }
+
+        [Fact]
+        public void LineListIsKeptForTheSessionUntilRefreshedAndLeavesOutOktellLines()
+        {
+            string prefix = NewName();
+            ATGuid pbx = PBXGuid(NewPBX(ATTPBXType.FreeSwitch, false));
+            NewLine(pbx, prefix + "_a", "3001");
+            NewLine(PBXGuid(NewPBX(ATTPBXType.OktellIPTapi, false)), prefix + "_oktell", "3002");
+            var request = LineRequest(0, ("Filter.Line.Fulltext", prefix));
+            Assert.Equal(new[] { prefix + "_a" }, LineNames(request));
+
+            NewLine(pbx, prefix + "_b", "3003");
+            Assert.Equal(new[] { prefix + "_a" }, LineNames(request));
+            request.ForceRefresh = true;
+            Assert.Equal(new[] { prefix + "_a", prefix + "_b" }, LineNames(request));
+        }
+
+        [Fact]
+        public void UserGroupListFindsUsersAndBranchesBySearchText()
+        {
+            string token = NewName();
+            (string branch, string group) = NewBranch(token);
+            string found = NewUser(branch, group, token + "_user");
+            NewUser(branch, group, "Other_" + token);
+            string locked = NewUser(branch, group, token + "_locked");
+            ModuleHost.Ok(ModuleHost.Run("ActionManager.User", "User.ObjectType", "User.ActionLockAccount", group, locked, null));
+
+            DataTable users = UserGroups(token + "*", "User.ObjectType").Tables[0];
+            Assert.Equal(new[] { found, locked }.OrderBy(g => g), users.Rows.Cast<DataRow>().Select(r => (string)r["ObjectID"]).OrderBy(g => g));
+            DataRow row = users.Select("ObjectID = '" + locked + "'").Single();
+            Assert.Equal(new object[] { "User.ObjectType", token + "_locked, Anna", true }, new[] { row["ObjectType"], row["Name"], row["AccountLocked"] });
+
+            DataTable withGroups = UserGroups(token, "User.ObjectType", "ConfigGroup.ObjectType").Tables[0];
+            Assert.Equal("Branch.ObjectType", withGroups.Select("ObjectID = '" + group + "'").Single()["ObjectType"]);
+            Assert.Empty(UserGroups(string.Empty, "User.ObjectType").Tables[0].Rows.Cast<DataRow>());
+        }
+
+        [Fact]
+        public void ListingsRefuseAParameterOfTheWrongType()
+        {
+            foreach (string action in new[] { "Generic.ActionIdGetUserGroupList", "Generic.ActionIdGetLineList" })
+            {
+                Assert.Equal(ResX.Ids_ErrActionWrongObjectType, ModuleHost.Error(ModuleHost.Run(Listings, "Generic", action, Empty, Empty, new ATVisualParamString("x"))));
+            }
+
+            Assert.Equal(ResX.Ids_ErrActionWrongObjectType, ModuleHost.Error(LockUsers(null)));
+        }
+
+        private static string NewName() => "ServerTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>Saves the server settings changed by a_change; null when saved, else the error.</summary>
+        private static string SaveSettings(Action<CFGAtlasServerSettings> a_change)
+        {
+            var param = ReadSettings();
+            a_change(param);
+            IATVisualActionResult result = RunSettings(param);
+            return result.Result == ATVisualServices.EnActionResult.OK ? null : ModuleHost.Error(result);
+        }
+
+        private static IATVisualActionResult RunSettings(CFGAtlasServerSettings a_param) => ModuleHost.Run(Server, "AtlasServer.Settings.ObjectType", Settings, Empty, Empty, a_param);
+
+        private static CFGAtlasServerSettings ReadSettings() => ModuleHost.Parameter<CFGAtlasServerSettings>(Server, Settings, Empty, Empty);
+
+        private static CFGEMailGatewaySettings ReadGateway() => ModuleHost.Parameter<CFGEMailGatewaySettings>(Server, Gateway, Empty, Empty);
+
+        private static CFGAtlasServerInformation Info() => ModuleHost.Parameter<CFGAtlasServerInformation>(Server, Information, Empty, Empty);
+
+        private static IATVisualActionResult RunGateway(CFGEMailGatewaySettings a_param) => ModuleHost.Run(Server, "AtlasServer.EMailGateway.ObjectType", Gateway, Empty, Empty, a_param);
+
+        private static IATVisualActionResult ChangeGateway(Action<CFGEMailGatewaySettings> a_change)
+        {
+            var param = ReadGateway();
+            a_change(param);
+            return RunGateway(param);
+        }
+
+        private static DataRow ExtendedRow(CFGEMailGatewaySettings a_param, string a_name) =>
+            a_param.ExtendedSettings.Tables["ExtendedSettings"].Rows.Cast<DataRow>().Single(r => (string)r[4] == a_name);
+
+        private static string Running() => ((ATVisualParamString)ModuleHost.Ok(ModuleHost.Run(Server, "AtlasServer.EMailGateway.ObjectType", "AtlasServer.EMailGateway.ActionEMailGatewayRunning", Empty, Empty, null)).Param).Value;
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static CFGIPAddressInfo IPInfo(string a_host) => ModuleHost.Parameter<CFGIPAddressInfo>(Generic, "Generic.ActionIdGetIPAddressInfo", Empty, a_host);
+
+        private static (string Branch, string Group) NewBranch(string a_name = null)
+        {
+            var param = ModuleHost.Parameter<CFGBranch>(Container, "ContainerOrganizationRoot.ActionIdBranchNew", Empty, Empty);
+            param.Name = a_name ?? NewName();
+            string branch = ((CFGBranch)ModuleHost.Ok(ModuleHost.Run(Container, Root, "ContainerOrganizationRoot.ActionIdBranchNew", Empty, Empty, param)).Param).Id;
+            return (branch, ((ATVisualParamString)ModuleHost.Ok(ModuleHost.Run(Container, Root, "ConfigGroup.ActionIdGetFromPath", Empty, param.Name, null)).Param).Value);
+        }
+
+        private static string NewUser(string a_branch, string a_group, string a_lastName)
+        {
+            CFGUser param = ModuleHost.Parameter<CFGUser>(Container, "User.ActionNew", a_branch, a_group);
+            param.FirstName = "Anna";
+            param.LastName = a_lastName;
+            param.AccountName = NewName();
+            param.Password = param.PasswordConfirm = "Start123";
+            return ((ATVisualParamGuid)ModuleHost.Ok(ModuleHost.Run(Container, "Branch.ObjectType", "User.ActionNew", a_branch, a_group, param)).Param).Value.ToString();
+        }
+
+        private static IATVisualActionResult LockUsers(IATVisualParamObject a_param) =>
+            ModuleHost.Run("ActionManager.PasswordComplexity", "AtlasServer.PasswordComplexity", "PasswordComplexity.ActionIdLockUserList", Empty, Empty, a_param);
+
+        private static CFGUser UserProperties(string a_user) => ModuleHost.Parameter<CFGUser>("ActionManager.User", "User.ActionProperties", Empty, a_user);
+
+        private static string NewPBX(ATTPBXType a_type, bool a_inactive)
+        {
+            var param = ModuleHost.Parameter<CFGPBXParam>(PBXs, "PBX.ActionIdNew", Empty, Empty);
+            param.Name = NewName();
+            param.PbxType = (int)a_type;
+            param.Inactive = a_inactive;
+            param.HostIPAddress = "127.0.0.1";
+            param.HostSIPURI = "sip:pbx@127.0.0.1";
+            ModuleHost.Ok(ModuleHost.Run(PBXs, "PBX.Container", "PBX.ActionIdNew", Empty, Empty, param));
+            return param.Name;
+        }
+
+        private static ATGuid PBXGuid(string a_name) =>
+            ((ATTPBXObjectSerial)ATDirectoryServices.GetChildObjects(ATTPBXManager.ContainerPBXGuid, null, new[] { ATTPBXManager.ObjectClass }, false).Single(o => o.Name == a_name).Data).Guid;
+
+        /// <summary>A line as the PBX's line synchronisation leaves it (no action creates lines).</summary>
+        private static void NewLine(ATGuid a_pbx, string a_name, string a_address)
+        {
+            var line = new ATTPBXLineObjectSerial { Guid = ATGuid.NewGuid(), PBXGuid = a_pbx, Name = a_name, LineAddress = a_address };
+            ATDirectoryServices.WriteObject(new ATDirectoryObject(line.Guid, ATTPBXLineManager.ContainerPBXLineGuid, ATTPBXLineManager.ObjectClass) { Name = line.Name, Data = line });
+        }
+
+        private static CFGResourceListRequestParm LineRequest(int a_pageSize, params (string Name, string Value)[] a_filters)
+        {
+            var request = new CFGResourceListRequestParm { Page = 1, PagingInformation = Paging(a_pageSize) };
+            foreach ((string name, string value) in a_filters)
+            {
+                request.AddObjectFilter(new CFGResourceListRequestParm.FilterData(name, value));
+            }
+
+            return request;
+        }
+
+        private static ATVisualPagingInformation Paging(int a_pageSize)
+        {
+            var paging = new ATVisualPagingInformation { ClientSessionId = NewName(), PageSize = a_pageSize };
+            paging.PagingSortingInfo.Add(new ATVisualPagingColumnSortingInfo { ColumnName = "Name", Ascending = true });
+            return paging;
+        }
+
+        private static string[] LineNames(CFGResourceListRequestParm a_request) =>
+            List("Generic.ActionIdGetLineList", a_request).Tables[0].Rows.Cast<DataRow>().Select(r => (string)r[ResX.Ids_SelDlgLineName]).ToArray();
+
+        private static DataSet UserGroups(string a_search, params string[] a_types)
+        {
+            var request = new CFGResourceListRequestParm { Page = 1, PagingInformation = Paging(0), ForceRefresh = true };
+            request.AddObjectFilter(new CFGResourceListRequestParm.FilterData("Searchtext", a_search));
+            foreach (string type in a_types)
+            {
+                request.ObjectTypes[type] = type;
+            }
+
+            return List("Generic.ActionIdGetUserGroupList", request);
+        }
+
+        private static DataSet List(string a_actionId, CFGResourceListRequestParm a_request) =>
+            ((CFGResourceListResult)ModuleHost.Ok(ModuleHost.Run(Listings, "Generic", a_actionId, Empty, Empty, a_request))).ResultParm.ResultData;
+
+    }
+}
