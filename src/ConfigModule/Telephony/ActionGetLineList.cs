@@ -16,7 +16,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.VisualActionShow, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.None)]
     internal class ActionGetLineList : ActionBase
     {
-        private static readonly System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^[0-9]", System.Text.RegularExpressions.RegexOptions.Compiled);
+        private static readonly System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"[^0-9]", System.Text.RegularExpressions.RegexOptions.Compiled);
         private string resCallNumber;
         private string resName;
         private string resPBX;
