@@ -1,4 +1,4 @@
-// Stand-in for the Atlas server: writes a module's log lines to the trace listeners and keeps them.
+// Stand-in for the Atlas server: writes a module's log lines to the trace listeners.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -7,8 +7,6 @@ namespace CALBEREL.Atlas.Log
 {
     public class ATLoggingEx : IATLoggingEx
     {
-        private static readonly List<string> s_entries = new List<string>();
-
         public ATLoggingEx(string a_moduleId, string a_category)
         {
             ModuleId = a_moduleId;
@@ -19,11 +17,6 @@ namespace CALBEREL.Atlas.Log
         public string ModuleId { get; private set; }
 
         public string Category { get; private set; }
-
-        public static IList<string> Entries
-        {
-            get { lock (s_entries) { return s_entries.ToArray(); } }
-        }
 
         public void LOG_ERROR(string a_text, Exception a_exception) => Write("ERROR", a_text, a_exception == null ? string.Empty : a_exception.ToString());
 
@@ -48,10 +41,6 @@ namespace CALBEREL.Atlas.Log
         private void Write(string a_level, string a_location, string a_text)
         {
             string line = string.Format("{0:O} {1} [{2}/{3}] {4}: {5}", DateTime.Now, a_level, ModuleId, Category, a_location, a_text);
-            lock (s_entries)
-            {
-                s_entries.Add(line);
-            }
 
             Trace.WriteLine(line);
         }

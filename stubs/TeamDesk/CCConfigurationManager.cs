@@ -50,22 +50,5 @@ namespace CALBEREL.Atlas.TeamDesk
                 })
                 .ToList();
         }
-
-        /// <summary>Adds the group or replaces the one with the same ID (the call-center module's configuration does this).</summary>
-        public void SaveContainer(CCContainer a_container)
-        {
-            lock (m_containers)
-            {
-                m_containers[a_container.ID] = a_container.Clone();
-            }
-        }
-
-        public void DeleteContainer(Guid a_containerId)
-        {
-            lock (m_containers)
-            {
-                m_containers.Remove(a_containerId);
-            }
-        }
     }
 }

@@ -66,13 +66,6 @@ namespace CALBEREL.Atlas.Visualization
             return action.GetParameter(a_containerID, a_objectID);
         }
 
-        public virtual ATVisualParamGeneric GetActionGenericParameter(string a_containerID, string a_objectID, string a_actionID)
-        {
-            ATVisualAction action = FindAction(a_actionID);
-            CheckAuthorization(action, true);
-            return action.GetGenericParameter(a_containerID, a_objectID);
-        }
-
         public virtual IATVisualActionResult ExecuteAction(string a_containerID, string a_objectID, string a_objectType, string a_actionID, IATVisualParamObject a_param)
         {
             ATVisualAction action;

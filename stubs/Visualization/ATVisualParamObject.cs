@@ -16,9 +16,6 @@ namespace CALBEREL.Atlas.Visualization
         [NonSerialized]
         private Dictionary<string, Dictionary<string, string>> m_changeListeners = new Dictionary<string, Dictionary<string, string>>();
 
-        [JsonIgnore]
-        public IEnumerable<ATVisualParameterInfo> ParameterInfos => Infos.Values;
-
         private Dictionary<string, ATVisualParameterInfo> Infos => m_parameterInfos ?? (m_parameterInfos = new Dictionary<string, ATVisualParameterInfo>());
 
         private Dictionary<string, Dictionary<string, string>> Listeners => m_changeListeners ?? (m_changeListeners = new Dictionary<string, Dictionary<string, string>>());
@@ -28,11 +25,6 @@ namespace CALBEREL.Atlas.Visualization
             Infos[a_info.Name] = a_info;
         }
 
-        public ATVisualParameterInfo GetParameterInfo(string a_name)
-        {
-            ATVisualParameterInfo info;
-            return Infos.TryGetValue(a_name, out info) ? info : null;
-        }
 
         /// <summary>Watches every public property; its name is the class name.</summary>
         public void AddChangeListener()
