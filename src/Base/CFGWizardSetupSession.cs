@@ -3,8 +3,8 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Die Daten des Konfigurationsassistenten: die Vorgaben des Servers für den Assistenten und
-	/// die Eingaben des Administrators, die SetConfigurationAssistentDatas übernimmt.
+	/// The data of the configuration wizard: the server's defaults for the wizard and
+	/// the administrator's input that SetConfigurationAssistentDatas applies.
 	/// </summary>
 	[Serializable]
 	public class CFGWizardSetupSession
@@ -21,20 +21,20 @@ namespace CALBEREL.Atlas.Visualization.Config
 		}
 
 		/// <summary>
-		/// Vorgaben des Servers für den Assistenten
+		/// The server's defaults for the wizard
 		/// </summary>
-		/// <param name="a_isEssentialsProduct">Das installierte Produkt ist Essentials</param>
-		/// <param name="a_hardwareId">Hardware-ID des Servers (für die Lizenz)</param>
-		/// <param name="a_installedUserManagement">Feature Benutzerverwaltung installiert</param>
-		/// <param name="a_installedAvalancheCore">Feature Avalanche installiert</param>
-		/// <param name="a_installedManagerCore">Feature Manager installiert</param>
-		/// <param name="a_areaCode">Ortsvorwahl der Standard-Wählparameter</param>
-		/// <param name="a_countryCode">Landesvorwahl der Standard-Wählparameter</param>
-		/// <param name="a_homeNumber">Anlagenrufnummer der Standard-Wählparameter</param>
-		/// <param name="a_internalCnoLength">Länge der internen Rufnummern der Standard-Wählparameter</param>
-		/// <param name="a_internalCnoLengthFaxVoicemail">Länge der internen Rufnummern des UM-ISDN-Gateways</param>
-		/// <param name="a_trkAccessCode">Amtsholung der Standard-Wählparameter</param>
-		/// <param name="a_xmppDomain">XMPP-Domäne (Vorgabe)</param>
+		/// <param name="a_isEssentialsProduct">The installed product is Essentials</param>
+		/// <param name="a_hardwareId">Hardware ID of the server (for the license)</param>
+		/// <param name="a_installedUserManagement">User management feature installed</param>
+		/// <param name="a_installedAvalancheCore">Avalanche feature installed</param>
+		/// <param name="a_installedManagerCore">Manager feature installed</param>
+		/// <param name="a_areaCode">Area code of the default dial parameters</param>
+		/// <param name="a_countryCode">Country code of the default dial parameters</param>
+		/// <param name="a_homeNumber">PBX number of the default dial parameters</param>
+		/// <param name="a_internalCnoLength">Length of internal numbers of the default dial parameters</param>
+		/// <param name="a_internalCnoLengthFaxVoicemail">Length of internal numbers of the UM ISDN gateway</param>
+		/// <param name="a_trkAccessCode">Trunk access code of the default dial parameters</param>
+		/// <param name="a_xmppDomain">XMPP domain (default)</param>
 		public CFGWizardSetupSession(bool a_isEssentialsProduct, string a_hardwareId,
 									 bool a_installedUserManagement, bool a_installedAvalancheCore, bool a_installedManagerCore,
 									 int? a_areaCode, int? a_countryCode, int? a_homeNumber,
@@ -73,27 +73,27 @@ namespace CALBEREL.Atlas.Visualization.Config
 		public bool InstalledManagerCore { get; set; }
 
 		/// <summary>
-		/// Erster Standort: Name und Wählparameter
+		/// First branch: name and dial parameters
 		/// </summary>
 		public CFGWizardSetupSession_BranchSettings BranchSettings { get; set; }
 
 		/// <summary>
-		/// Sprachen, Lizenzdatei und Funktionen des Servers
+		/// Languages, license file and functions of the server
 		/// </summary>
 		public CFGWizardSetupSession_ServerSettings ServerSettings { get; set; }
 
 		/// <summary>
-		/// Externer Mailserver
+		/// External mail server
 		/// </summary>
 		public CFGWizardSetupSession_EMailServerSettings EMailServerSettings { get; set; }
 
 		/// <summary>
-		/// Die Festnetz-TK-Anlage
+		/// The fixed-network PBX
 		/// </summary>
 		public CFGWizardSetupSession_FixNetPBXSettings FixNetPBXSettings { get; set; }
 
 		/// <summary>
-		/// Active Directory und XMPP-Domäne
+		/// Active Directory and XMPP domain
 		/// </summary>
 		public CFGWizardSetupSession_ADSettings ADSettings { get; set; }
 

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Konfigurationsassistent: Benutzer aus dem Active Directory und die XMPP-Domäne
+	/// Configuration wizard: users from Active Directory and the XMPP domain
 	/// </summary>
 	[Serializable]
 	public class CFGWizardSetupSession_ADSettings
@@ -11,12 +11,12 @@ namespace CALBEREL.Atlas.Visualization.Config
 		public string XmppDomain { get; set; }
 
 		/// <summary>
-		/// Den AD-Connector anlegen und die Benutzer gleich übernehmen
+		/// Create the AD connector and take over the users right away
 		/// </summary>
 		public bool CreateUsersFromActiveDirectoryNow { get; set; }
 
 		/// <summary>
-		/// Den AD-Connector anlegen, die Benutzer aber erst später übernehmen
+		/// Create the AD connector, but take over the users later
 		/// </summary>
 		public bool CreateUsersFromActiveDirectoryLater { get; set; }
 	}

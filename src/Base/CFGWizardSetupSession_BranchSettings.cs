@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Konfigurationsassistent: der erste Standort und seine Wählparameter
+	/// Configuration wizard: the first branch and its dial parameters
 	/// </summary>
 	[Serializable]
 	public class CFGWizardSetupSession_BranchSettings
@@ -15,22 +15,22 @@ namespace CALBEREL.Atlas.Visualization.Config
 		public int? AreaCode { get; set; }
 
 		/// <summary>
-		/// Anlagenrufnummer
+		/// PBX number
 		/// </summary>
 		public int? HomeNumber { get; set; }
 
 		/// <summary>
-		/// Länge der internen Rufnummern (Telefonie)
+		/// Length of internal numbers (telephony)
 		/// </summary>
 		public int? InternalCnoLength { get; set; }
 
 		/// <summary>
-		/// Länge der internen Rufnummern (Fax und Voicemail)
+		/// Length of internal numbers (fax and voicemail)
 		/// </summary>
 		public int? InternalCnoLengthFaxVoicemail { get; set; }
 
 		/// <summary>
-		/// Amtsholung
+		/// Trunk access code
 		/// </summary>
 		public int? TrkAccessCode { get; set; }
 	}

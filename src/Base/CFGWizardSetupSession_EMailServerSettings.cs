@@ -4,7 +4,7 @@ using CALBEREL.Atlas.MessageStore;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Konfigurationsassistent: der externe Mailserver
+	/// Configuration wizard: the external mail server
 	/// </summary>
 	[Serializable]
 	public class CFGWizardSetupSession_EMailServerSettings

@@ -5,8 +5,8 @@ using CALBEREL.Atlas.Visualization.Config.Telephony;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Konfigurationsassistent: die Festnetz-TK-Anlage. PBXType ist die Auswahl im Assistenten
-	/// (0 = keine Anlage), die GetPBXTypeMapping auf die Konfigurationsart der Anlage abbildet.
+	/// Configuration wizard: the fixed-network PBX. PBXType is the choice in the wizard
+	/// (0 = no PBX), which GetPBXTypeMapping maps to the PBX's configuration kind.
 	/// </summary>
 	[Serializable]
 	public class CFGWizardSetupSession_FixNetPBXSettings
@@ -22,7 +22,7 @@ namespace CALBEREL.Atlas.Visualization.Config
 		public string Pwd { get; set; }
 
 		/// <summary>
-		/// Name des Switches (Avaya)
+		/// Name of the switch (Avaya)
 		/// </summary>
 		public string SwitchName { get; set; }
 
@@ -37,7 +37,7 @@ namespace CALBEREL.Atlas.Visualization.Config
 		public bool SIPProxySecure { get; set; }
 
 		/// <summary>
-		/// Die Konfigurationsart einer Anlage des Typs, wie sie die Telefonie-Konfiguration kennt
+		/// The configuration kind of a PBX of the type, as the telephony configuration knows it
 		/// </summary>
 		public ATTPBXConfig GetPBXTypeMapping(int a_pbxType)
 		{

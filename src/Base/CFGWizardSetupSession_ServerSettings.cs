@@ -3,23 +3,23 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Konfigurationsassistent: Sprachen, Lizenzdatei und die Funktionen des ersten Standorts
+	/// Configuration wizard: languages, license file and the functions of the first branch
 	/// </summary>
 	[Serializable]
 	public class CFGWizardSetupSession_ServerSettings
 	{
 		/// <summary>
-		/// Sprache des Administrators
+		/// Language of the administrator
 		/// </summary>
 		public string AdminLanguage { get; set; }
 
 		/// <summary>
-		/// Standardsprache der Benutzer
+		/// Default language of the users
 		/// </summary>
 		public string UserLanguage { get; set; }
 
 		/// <summary>
-		/// Sprache der Standardansagen
+		/// Language of the default announcements
 		/// </summary>
 		public string AnnouncementLanguage { get; set; }
 

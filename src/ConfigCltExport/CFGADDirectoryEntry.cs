@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.AD
 {
     /// <summary>
-    /// Ein Knoten des Active Directory im Verzeichnis-Browser: die Knoten darunter, die selbst
-    /// Kinder haben (Parents), und die Blätter (Children).
+    /// A node of Active Directory in the directory browser: the nodes below it that have
+    /// children themselves (Parents), and the leaves (Children).
     /// </summary>
     [Serializable]
     public class CFGADDirectoryEntry

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.AD
 {
     /// <summary>
-    /// Ein Eintrag unter einem Active-Directory-Knoten: sein Name und sein ADsPath
+    /// An entry below an Active Directory node: its name and its ADsPath
     /// </summary>
     [Serializable]
     public class CFGADDirectoryEntry_Item

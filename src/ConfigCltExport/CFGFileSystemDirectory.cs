@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.FileSystem
 {
     /// <summary>
-    /// Ein Verzeichnis des Server-Dateisystems, wie es der Admin-Client im Verzeichnis-Browser zeigt:
-    /// seine Unterverzeichnisse und Dateien.
+    /// A directory of the server's file system, as the admin client shows it in the directory browser:
+    /// its subdirectories and files.
     /// </summary>
     [Serializable]
     public class CFGFileSystemDirectory
@@ -13,7 +13,7 @@ namespace CALBEREL.Atlas.Visualization.Config.FileSystem
         #region Konstruktoren
 
         /// <summary>
-        /// Leeres Verzeichnis (Pfad nicht lesbar)
+        /// Empty directory (path not readable)
         /// </summary>
         public CFGFileSystemDirectory()
             : this(string.Empty, string.Empty, new List<CFGFileSystemDirectory_DirectoryItem>(), new List<CFGFileSystemDirectory_FileItem>())
@@ -37,7 +37,7 @@ namespace CALBEREL.Atlas.Visualization.Config.FileSystem
         public string Path { get; set; }
 
         /// <summary>
-        /// Die Unterverzeichnisse (der Name ist so im Vertrag des Clients)
+        /// The subdirectories (the name is like this in the client's contract)
         /// </summary>
         public List<CFGFileSystemDirectory_DirectoryItem> DirecoryItems { get; set; }
 

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.FileSystem
 {
     /// <summary>
-    /// Ein Unterverzeichnis (oder Laufwerk) im Verzeichnis-Browser
+    /// A subdirectory (or drive) in the directory browser
     /// </summary>
     [Serializable]
     public class CFGFileSystemDirectory_DirectoryItem

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.FileSystem
 {
     /// <summary>
-    /// Eine Datei im Verzeichnis-Browser
+    /// A file in the directory browser
     /// </summary>
     [Serializable]
     public class CFGFileSystemDirectory_FileItem
@@ -23,7 +23,7 @@ namespace CALBEREL.Atlas.Visualization.Config.FileSystem
         public string Path { get; set; }
 
         /// <summary>
-        /// Größe der Datei in Bytes
+        /// Size of the file in bytes
         /// </summary>
         public long Length { get; set; }
     }

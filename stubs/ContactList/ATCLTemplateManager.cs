@@ -81,16 +81,7 @@ namespace CALBEREL.Atlas.ContactList
                 throw new ATException("The template sets a default relationship that is not allowed.");
             }
 
-            ATTemplateManager.Instance.TemplateSaveData(
-                new ATTemplate
-                {
-                    Guid = a_template.Guid,
-                    Name = a_template.Name,
-                    Description = a_template.Description,
-                    Category = TemplateCategoryContactList,
-                    GuidTemplateContainer = a_template.GuidTemplateContainer,
-                },
-                a_template);
+            ATTemplateManager.Instance.TemplateSaveData(a_template.Guid, a_template.Name, a_template.Description, TemplateCategoryContactList, a_template.GuidTemplateContainer, a_template);
         }
 
         private static ATCLContactListTemplateSerial NewTemplate(ATGuid a_guid)

@@ -10,8 +10,6 @@ namespace CALBEREL.Atlas
 
         public Guid Guid { get; private set; }
 
-        public ATGuid() : this(System.Guid.Empty) { }
-
         public ATGuid(Guid a_guid) { Guid = a_guid; }
 
         public ATGuid(ATGuid a_guid) : this(a_guid == null ? System.Guid.Empty : a_guid.Guid) { }
@@ -30,8 +28,6 @@ namespace CALBEREL.Atlas
 
         public static implicit operator Guid(ATGuid a_guid) => a_guid == null ? System.Guid.Empty : a_guid.Guid;
 
-        public static implicit operator ATGuid(Guid a_guid) => new ATGuid(a_guid);
-
         public static bool operator ==(ATGuid a, ATGuid b) => ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && !ReferenceEquals(b, null) && a.Guid == b.Guid);
 
         public static bool operator !=(ATGuid a, ATGuid b) => !(a == b);
@@ -49,7 +45,5 @@ namespace CALBEREL.Atlas
         public int CompareTo(object obj) => Guid.CompareTo(obj is ATGuid g ? g.Guid : (Guid)obj);
 
         public override string ToString() => Guid.ToString();
-
-        public string ToString(string a_format) => Guid.ToString(a_format);
     }
 }

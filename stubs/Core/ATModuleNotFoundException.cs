@@ -9,9 +9,6 @@ namespace CALBEREL.Atlas
         public ATModuleNotFoundException(string a_moduleId)
             : base(string.Format("The module '{0}' is not available.", a_moduleId))
         {
-            ModuleId = a_moduleId;
         }
-
-        public string ModuleId { get; private set; }
     }
 }

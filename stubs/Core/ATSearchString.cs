@@ -14,13 +14,8 @@ namespace CALBEREL.Atlas
 
         public ATSearchString(string a_searchText)
         {
-            SearchText = a_searchText;
             m_words = (a_searchText ?? string.Empty).Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
         }
-
-        public string SearchText { get; private set; }
-
-        public bool IsEmpty => m_words.Length == 0;
 
         /// <summary>
         /// The values meet the search text. a_exactValues are values that a word must match as a whole

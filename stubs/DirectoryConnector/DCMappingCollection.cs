@@ -17,8 +17,6 @@ namespace CALBEREL.Atlas.DirectoryConnector
             get { return m_elements.FirstOrDefault(e => string.Equals(e.AtlasName, a_atlasName, StringComparison.OrdinalIgnoreCase)); }
         }
 
-        public int Count => m_elements.Count;
-
         /// <summary>Adds the mapping; it replaces a mapping of the same server attribute.</summary>
         public void Add(DCMappingElement a_element)
         {

@@ -17,14 +17,9 @@ namespace CALBEREL.Atlas.License
                     Contingents[branch.Key] = new Dictionary<int, int>(branch.Value ?? new Dictionary<int, int>());
                 }
             }
-
-            BranchLicenseTimestamps = a_branchLicenseTimestamps == null ? new SortedList<ATGuid, string>() : new SortedList<ATGuid, string>(a_branchLicenseTimestamps);
         }
 
         /// <summary>Branch GUID to (product code to configured licence count).</summary>
         public Dictionary<ATGuid, Dictionary<int, int>> Contingents { get; private set; }
-
-        /// <summary>The licence timestamps of the branches when the contingents were configured.</summary>
-        public SortedList<ATGuid, string> BranchLicenseTimestamps { get; private set; }
     }
 }

@@ -6,11 +6,6 @@ namespace CALBEREL.Atlas.License
     [Serializable]
     public class ATSoftwareAssuranceInfo
     {
-        public ATSoftwareAssuranceInfo(DateTime a_date)
-        {
-            Date = a_date;
-        }
-
         /// <summary>The day the assurance ends.</summary>
         public DateTime Date { get; private set; }
 

@@ -6,17 +6,6 @@ namespace CALBEREL.Atlas.License
     [Serializable]
     public class ATUserLicenseListEntry
     {
-        public ATUserLicenseListEntry(ATLicenseProduct a_product, string a_licenseOwner, string a_licenseOwnerDepartment, DateTime a_validUntil)
-        {
-            SingleLicenseGuid = ATGuid.NewGuid();
-            ProductGuid = a_product.ProductGuid;
-            Product = a_product.ProductName;
-            LicenseForUsers = a_product.LicenseForUsers;
-            LicenseOwner = a_licenseOwner;
-            LicenseOwnerDepartment = a_licenseOwnerDepartment;
-            ValidUntil = a_validUntil;
-        }
-
         public ATGuid SingleLicenseGuid { get; private set; }
 
         public ATGuid ProductGuid { get; private set; }

@@ -8,8 +8,6 @@ namespace CALBEREL.Atlas.Loader
 
         public abstract string ModuleName { get; }
 
-        public string Id => ModuleId;
-
         public virtual int SetupIdCurrent => 0;
 
         /// <summary>The setup id the installation held before; 0 on a new installation.</summary>

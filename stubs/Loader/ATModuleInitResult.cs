@@ -4,6 +4,5 @@ namespace CALBEREL.Atlas.Loader
     public enum ATModuleInitResult
     {
         OK,
-        Error,
     }
 }

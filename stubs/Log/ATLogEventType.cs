@@ -4,8 +4,5 @@ namespace CALBEREL.Atlas.Log
     public enum ATLogEventType
     {
         Error,
-        Warning,
-        Information,
-        Debug,
     }
 }

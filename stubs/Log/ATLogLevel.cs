@@ -4,10 +4,6 @@ namespace CALBEREL.Atlas.Log
     public enum ATLogLevel
     {
         OFF = ATLogHandlerInfo.enLogLevel.Off,
-        ERROR = ATLogHandlerInfo.enLogLevel.Error,
-        WARNING = ATLogHandlerInfo.enLogLevel.Warning,
-        INFORMATION = ATLogHandlerInfo.enLogLevel.Information,
         DEBUG = ATLogHandlerInfo.enLogLevel.Debug,
-        DEBUGHIGH = ATLogHandlerInfo.enLogLevel.DebugHigh,
     }
 }

@@ -24,8 +24,6 @@ namespace CALBEREL.Atlas.Log
 
         public void LOG_ERROR(ATLogEventType a_type, string a_location, string a_text) => Write(a_type.ToString().ToUpperInvariant(), a_location, a_text);
 
-        public void LOG_WARNING(string a_location, string a_text) => Write("WARNING", a_location, a_text);
-
         public void LOG_WARNING(string a_location, Exception a_exception) => Write("WARNING", a_location, a_exception == null ? string.Empty : a_exception.ToString());
 
         public void LOG_DEBUG(string a_location, string a_text) => Write("DEBUG", a_location, a_text);

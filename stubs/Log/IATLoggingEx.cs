@@ -12,8 +12,6 @@ namespace CALBEREL.Atlas.Log
         /// <summary>An entry of the given kind.</summary>
         void LOG_ERROR(ATLogEventType a_type, string a_location, string a_text);
 
-        void LOG_WARNING(string a_location, string a_text);
-
         void LOG_WARNING(string a_location, Exception a_exception);
 
         void LOG_DEBUG(string a_location, string a_text);

@@ -19,18 +19,6 @@ namespace CALBEREL.Atlas.MessageStore
         {
         }
 
-        /// <summary>The mails sent so far.</summary>
-        public IList<MailItem> Outbox
-        {
-            get
-            {
-                lock (m_outbox)
-                {
-                    return m_outbox.ToArray();
-                }
-            }
-        }
-
         public Task SendEmailAsync(MailItem a_mail)
         {
             if (a_mail == null)

@@ -16,12 +16,6 @@ namespace CALBEREL.Atlas.PushNotifications
         {
         }
 
-        /// <summary>The notifications pushed so far, oldest first ("time name").</summary>
-        public IList<string> SentNotifications
-        {
-            get { lock (m_sent) { return m_sent.ToArray(); } }
-        }
-
         public void UpdateLogLevel()
         {
             lock (m_sent)

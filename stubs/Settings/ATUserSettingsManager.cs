@@ -43,16 +43,7 @@ namespace CALBEREL.Atlas.Settings
             }
 
             a_settings.Validate();
-            ATTemplateManager.Instance.TemplateSaveData(
-                new ATTemplate
-                {
-                    Guid = a_settings.Guid,
-                    Name = a_settings.Name,
-                    Description = a_settings.Description,
-                    Category = a_settings.TemplateCategory,
-                    GuidTemplateContainer = a_settings.GuidTemplateContainer,
-                },
-                a_settings);
+            ATTemplateManager.Instance.TemplateSaveData(a_settings.Guid, a_settings.Name, a_settings.Description, a_settings.TemplateCategory, a_settings.GuidTemplateContainer, a_settings);
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Atlas server: the call-center module's licence manager. Every user the
-// call-center configuration holds is an agent and needs an agent licence; the licences come
-// from the installed package, which on the stand-in's server holds none.
+// call-center configuration holds is an agent and needs an agent and a Collaboration licence, a
+// member of a group with analytics a Visualization licence; the licences come from the installed
+// package, which on the stand-in's server holds none.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,13 +59,15 @@ namespace CALBEREL.Atlas.TeamDesk
         public Dictionary<TeamDeskUserLicenseInfoEnum, int> GetMissingTeamDeskLicenseCount()
         {
             List<Guid> agents = CCConfigurationManager.Instance.GetUserGuids();
+            int analysts = CCConfigurationManager.Instance.GetContainers2().Where(c => c.IsActiveAnalytics).SelectMany(c => c.Users).Select(u => u.ID).Distinct().Count();
+            ATLicensePackage package = ATLicenseConfiguration.Instance.GetInstalledLicensePackage();
             lock (m_lock)
             {
                 return new Dictionary<TeamDeskUserLicenseInfoEnum, int>
                 {
                     { TeamDeskUserLicenseInfoEnum.CallCenterAgent, agents.Count(a => !m_licensedAgents.Contains(a)) },
-                    { TeamDeskUserLicenseInfoEnum.Collaboration, 0 },
-                    { TeamDeskUserLicenseInfoEnum.Visualization, 0 },
+                    { TeamDeskUserLicenseInfoEnum.Collaboration, Math.Max(0, agents.Count - package.GetLicenseCount(ATProductCode.Collaboration)) },
+                    { TeamDeskUserLicenseInfoEnum.Visualization, Math.Max(0, analysts - package.GetLicenseCount(ATProductCode.Visualization)) },
                 };
             }
         }

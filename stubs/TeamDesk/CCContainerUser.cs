@@ -6,10 +6,6 @@ namespace CALBEREL.Atlas.TeamDesk
     [Serializable]
     public class CCContainerUser
     {
-        public CCContainerUser()
-        {
-        }
-
         public CCContainerUser(Guid a_userId)
         {
             ID = a_userId;

@@ -18,10 +18,5 @@ namespace CALBEREL.Atlas.Template
 
         /// <summary>The template container the template lies in.</summary>
         public ATGuid GuidTemplateContainer { get; set; } = ATGuid.EmptyGuid();
-
-        public ATTemplate Clone()
-        {
-            return (ATTemplate)MemberwiseClone();
-        }
     }
 }

@@ -74,6 +74,12 @@ namespace CALBEREL.Atlas.Template
             }
         }
 
+        /// <summary>Writes the settings as the data of the template with the GUID, name, description, category and container.</summary>
+        public void TemplateSaveData(ATGuid a_guid, string a_name, string a_description, string a_category, ATGuid a_container, object a_data)
+        {
+            TemplateSaveData(new ATTemplate { Guid = a_guid, Name = a_name, Description = a_description, Category = a_category, GuidTemplateContainer = a_container }, a_data);
+        }
+
         /// <summary>Copies a template with its settings to a new template beside it; returns the new template's GUID.</summary>
         public ATGuid TemplateDuplicate(ATGuid a_templateGuid)
         {

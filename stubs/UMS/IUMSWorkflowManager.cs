@@ -10,8 +10,5 @@ namespace CALBEREL.Atlas.UMS
 
         /// <summary>Sets up the default announcements in the language.</summary>
         void CreateDefaultAnnouncements(string a_language);
-
-        /// <summary>The workflows and auto attendants.</summary>
-        List<UMSWorkflowSerial> GetWorkflows();
     }
 }

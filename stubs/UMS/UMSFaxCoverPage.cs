@@ -8,8 +8,6 @@ namespace CALBEREL.Atlas.UMS
     {
         public string Guid { get; set; }
 
-        public string Name { get; set; }
-
         /// <summary>The cover page's file (its content).</summary>
         public byte[] FileData { get; set; }
     }

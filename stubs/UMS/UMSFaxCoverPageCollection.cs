@@ -7,10 +7,6 @@ namespace CALBEREL.Atlas.UMS
     [Serializable]
     public class UMSFaxCoverPageCollection : List<UMSFaxCoverPage>
     {
-        public UMSFaxCoverPageCollection()
-        {
-        }
-
         public UMSFaxCoverPageCollection(IEnumerable<UMSFaxCoverPage> a_coverPages)
             : base(a_coverPages)
         {

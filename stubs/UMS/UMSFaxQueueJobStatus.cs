@@ -5,14 +5,5 @@ namespace CALBEREL.Atlas.UMS
     {
         /// <summary>The fax waits to be routed to a line.</summary>
         EnRouting = 0,
-
-        /// <summary>The fax is being sent.</summary>
-        EnSending,
-
-        /// <summary>The fax waits for its next attempt.</summary>
-        EnWaiting,
-
-        /// <summary>The queue is suspended.</summary>
-        EnSuspended,
     }
 }

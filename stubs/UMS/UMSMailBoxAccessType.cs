@@ -4,9 +4,5 @@ namespace CALBEREL.Atlas.UMS
     public enum UMSMailBoxAccessType
     {
         None = 0,
-        Imap = 1,
-
-        /// <summary>Through Outlook (extended MAPI).</summary>
-        Outlook = 2,
     }
 }

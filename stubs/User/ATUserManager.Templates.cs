@@ -35,16 +35,7 @@ namespace CALBEREL.Atlas.User
         public void SavePasswordComplexityTemplate(ATGuid a_templateGuid, ATUserPasswordComplexityTemplate a_template)
         {
             a_template.Guid = a_templateGuid;
-            ATTemplateManager.Instance.TemplateSaveData(
-                new ATTemplate
-                {
-                    Guid = a_templateGuid,
-                    Name = a_template.Name,
-                    Description = a_template.Description,
-                    Category = TemplateCategoryPasswordComplexity,
-                    GuidTemplateContainer = a_template.GuidTemplateContainer,
-                },
-                a_template);
+            ATTemplateManager.Instance.TemplateSaveData(a_templateGuid, a_template.Name, a_template.Description, TemplateCategoryPasswordComplexity, a_template.GuidTemplateContainer, a_template);
         }
 
         public List<ATVisualListItem> GetUserRelationshipModes(List<ATUserRelationshipMode> a_modes)

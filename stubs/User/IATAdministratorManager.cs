@@ -19,8 +19,6 @@ namespace CALBEREL.Atlas.User
 
         int AdminGetCount();
 
-        ATAdministrator AdminFind(ATGuid a_guid);
-
         /// <summary>The administrator may work on more than one config group (e.g. move users between them).</summary>
         bool AdminHasSeveralConfigGroups(ATGuid a_adminGuid);
     }

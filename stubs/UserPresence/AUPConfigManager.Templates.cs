@@ -137,16 +137,7 @@ namespace CALBEREL.Atlas.UserPresence
 
         public void SaveTemplate(AUPUserPresenceTemplateSerial a_template)
         {
-            ATTemplateManager.Instance.TemplateSaveData(
-                new ATTemplate
-                {
-                    Guid = a_template.Guid,
-                    Name = a_template.Name,
-                    Description = a_template.Description,
-                    Category = TemplateCategoryPresence,
-                    GuidTemplateContainer = a_template.GuidTemplateContainer,
-                },
-                a_template);
+            ATTemplateManager.Instance.TemplateSaveData(a_template.Guid, a_template.Name, a_template.Description, TemplateCategoryPresence, a_template.GuidTemplateContainer, a_template);
         }
 
         public void DeleteTemplate(ATGuid a_templateGuid)

@@ -1,7 +1,7 @@
 // Stand-in for the Atlas server: a visual action that the admin client shows and runs.
 namespace CALBEREL.Atlas.Visualization
 {
-    public abstract class ATVisualAction : IATVisualAction
+    public abstract class ATVisualAction
     {
         public abstract string ActionID { get; }
 

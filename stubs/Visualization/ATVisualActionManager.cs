@@ -38,8 +38,6 @@ namespace CALBEREL.Atlas.Visualization
 
         public abstract string ModuleId { get; }
 
-        public IEnumerable<ATVisualAction> Actions => m_actions;
-
         protected void AddNewAction(ATVisualAction a_action)
         {
             if (a_action != null)

@@ -23,7 +23,5 @@ namespace CALBEREL.Atlas.Visualization
         public IATVisualParamObject Param { get; set; }
 
         public DateTime ModifyTimeStamp { get; set; }
-
-        public string Error => (Param as ATVisualParamObjectError)?.Message ?? Param?.ToString();
     }
 }

@@ -6,10 +6,6 @@ namespace CALBEREL.Atlas.Visualization
     [Serializable]
     public class ATVisualListItem
     {
-        public ATVisualListItem()
-        {
-        }
-
         public ATVisualListItem(object a_key, string a_value, bool a_selected)
         {
             Key = a_key == null ? null : a_key.ToString();

@@ -44,11 +44,6 @@ namespace CALBEREL.Atlas.Visualization
 
         public bool ActionInfosHidden { get; private set; }
 
-        public void AddProperty(string a_name, object a_value)
-        {
-            Properties[a_name] = a_value;
-        }
-
         public object GetAttribute(string a_name)
         {
             object value;
@@ -70,19 +65,6 @@ namespace CALBEREL.Atlas.Visualization
         public void ShowActionInfos()
         {
             ActionInfosHidden = false;
-        }
-
-        /// <summary>The actions of this object, as its manager offers them.</summary>
-        public IATVisualActionInfoCollection GetActionInfos()
-        {
-            return ActionInfosHidden || ActionManager == null ? new ATVisualActionInfoCollection() : ActionManager.GetActionInfos(ID, ObjectType, ObjectData);
-        }
-
-        public virtual ATVisualObject Clone()
-        {
-            var clone = (ATVisualObject)MemberwiseClone();
-            clone.Properties = new Dictionary<string, object>(Properties);
-            return clone;
         }
 
         public override string ToString() => string.Format("{0} {1} {2}", ID, ObjectType, Name);

@@ -10,12 +10,6 @@ namespace CALBEREL.Atlas.Visualization
         {
         }
 
-        public ATVisualPagingColumnSortingInfo(string a_columnName, bool a_ascending)
-        {
-            ColumnName = a_columnName;
-            Ascending = a_ascending;
-        }
-
         /// <summary>"Name", "ID", "ParentID", "ObjectType", "Description", or a property of the resource's object data.</summary>
         public string ColumnName { get; set; }
 

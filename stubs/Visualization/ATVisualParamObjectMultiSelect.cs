@@ -7,10 +7,6 @@ namespace CALBEREL.Atlas.Visualization
     [Serializable]
     public class ATVisualParamObjectMultiSelect : ATVisualParamObject
     {
-        public ATVisualParamObjectMultiSelect()
-        {
-        }
-
         public ATVisualParamObjectMultiSelect(IEnumerable<string> a_objectGuids)
         {
             ObjectGuids.AddRange(a_objectGuids);

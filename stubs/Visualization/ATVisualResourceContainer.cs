@@ -24,8 +24,6 @@ namespace CALBEREL.Atlas.Visualization
 
         public string Icon { get; set; }
 
-        public IATVisualResourceCollection Children => m_resources;
-
         public int Count => m_resources.Count;
 
         public override bool IsContainer() => true;
@@ -43,11 +41,6 @@ namespace CALBEREL.Atlas.Visualization
         public void SetResources(IATVisualResourceCollection a_resources)
         {
             m_resources = new ATVisualResourceCollection(a_resources ?? Enumerable.Empty<IATVisualObject>());
-        }
-
-        public void RemoveResources()
-        {
-            m_resources.Clear();
         }
 
         /// <summary>Removes the children of the object types.</summary>
@@ -88,13 +81,6 @@ namespace CALBEREL.Atlas.Visualization
         {
             IATVisualObject first = m_resources.FirstOrDefault();
             return first == null ? null : first.ObjectType;
-        }
-
-        public override ATVisualObject Clone()
-        {
-            var clone = (ATVisualResourceContainer)base.Clone();
-            clone.m_resources = new ATVisualResourceCollection(m_resources);
-            return clone;
         }
 
         public IEnumerator<IATVisualObject> GetEnumerator() => m_resources.GetEnumerator();

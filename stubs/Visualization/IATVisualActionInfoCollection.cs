@@ -5,6 +5,5 @@ namespace CALBEREL.Atlas.Visualization
 {
     public interface IATVisualActionInfoCollection : IEnumerable<ATVisualActionInfo>
     {
-        int Count { get; }
     }
 }

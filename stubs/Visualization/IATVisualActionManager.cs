@@ -3,10 +3,6 @@ namespace CALBEREL.Atlas.Visualization
 {
     public interface IATVisualActionManager
     {
-        string Name { get; }
-
-        string ModuleId { get; }
-
         IATVisualParamObject GetActionParameter(string a_containerID, string a_objectID, string a_actionID);
 
         IATVisualActionResult ExecuteAction(string a_containerID, string a_objectID, string a_objectType, string a_actionID, IATVisualParamObject a_param);

@@ -1,17 +1,9 @@
 // Stand-in for the Atlas server: one field of a container filter, with the value the client entered.
-using System.Collections.Generic;
-
 namespace CALBEREL.Atlas.Visualization
 {
     public interface IATVisualFilterElement
     {
         string MemberName { get; }
-
-        string DisplayName { get; }
-
-        List<ATVisualFilterService.Operators> Operators { get; }
-
-        ATVisualFilterFactory.FilterElementType ElementType { get; }
 
         /// <summary>The value entered, null when the field is empty.</summary>
         object FilterValue { get; set; }

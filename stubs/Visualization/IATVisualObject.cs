@@ -21,7 +21,5 @@ namespace CALBEREL.Atlas.Visualization
         object Visit(IATVisualVisitor a_visitor, object a_param);
 
         void HideActionInfos();
-
-        void ShowActionInfos();
     }
 }

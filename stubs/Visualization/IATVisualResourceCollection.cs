@@ -5,8 +5,6 @@ namespace CALBEREL.Atlas.Visualization
 {
     public interface IATVisualResourceCollection : IEnumerable<IATVisualObject>
     {
-        int Count { get; }
-
         /// <summary>Moves the resource to the position.</summary>
         void MoveTo(IATVisualObject a_resource, int a_index);
     }

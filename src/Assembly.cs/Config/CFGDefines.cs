@@ -1,14 +1,14 @@
 namespace CALBEREL.Atlas.Config
 {
   /// <summary>
-  /// Die Knoten des Konfigurationsbaums: je Knoten seine ID (NodeID) und sein Objekttyp (ObjectType).
-  /// Die Baum-Ressourcen (Tree_*.xml) nennen diese Werte als Pfad unterhalb von CFGDefines,
-  /// z.B. ID="Licenses.Packages.NodeID" und Type="Licenses.Packages.ObjectType".
+  /// The nodes of the configuration tree: for each node its ID (NodeID) and its object type (ObjectType).
+  /// The tree resources (Tree_*.xml) name these values as a path below CFGDefines,
+  /// e.g. ID="Licenses.Packages.NodeID" and Type="Licenses.Packages.ObjectType".
   /// </summary>
   public static class CFGDefines
   {
     /// <summary>
-    /// Wurzel des Baums: der lokale Server
+    /// Root of the tree: the local server
     /// </summary>
     public static class ServerRoot
     {
@@ -17,7 +17,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Konfiguration des Servers
+    /// The server's configuration
     /// </summary>
     public static class ConfigurationRoot
     {
@@ -26,7 +26,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Organisation: Standorte mit ihren Konfigurationsgruppen und Benutzern
+    /// The organization: branches with their config groups and users
     /// </summary>
     public static class OrganizationRoot
     {
@@ -35,7 +35,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Vorlagen (Vorgaben für neue Vorlagen)
+    /// The templates (defaults for new templates)
     /// </summary>
     public static class Templates
     {
@@ -44,7 +44,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die erweiterte Suche über alle Benutzer
+    /// The extended search across all users
     /// </summary>
     public static class ExtendedSearch
     {
@@ -53,7 +53,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Administratoren
+    /// The administrators
     /// </summary>
     public static class Administrators
     {
@@ -61,7 +61,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "Administrator.Container";
 
       /// <summary>
-      /// Das Protokoll der Administratoren
+      /// The administrators' log
       /// </summary>
       public static class Log
       {
@@ -71,7 +71,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Servereinstellungen
+    /// The server settings
     /// </summary>
     public static class AtlasServer
     {
@@ -79,7 +79,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "AtlasServer.Settings.ObjectType";
 
       /// <summary>
-      /// Das E-Mail-Gateway (Nachrichtenversand)
+      /// The e-mail gateway (sending messages)
       /// </summary>
       public static class EMailGateway
       {
@@ -89,7 +89,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Kennwortrichtlinien (gesperrte Benutzer)
+    /// The password policies (locked users)
     /// </summary>
     public static class PasswordComplexity
     {
@@ -98,7 +98,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Föderation mit anderen Servern
+    /// Federation with other servers
     /// </summary>
     public static class Federation
     {
@@ -107,7 +107,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Lizenzen
+    /// The licenses
     /// </summary>
     public static class Licenses
     {
@@ -115,7 +115,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "Licenses.Container.Root";
 
       /// <summary>
-      /// Die installierten Lizenzpakete
+      /// The installed license packages
       /// </summary>
       public static class Packages
       {
@@ -124,7 +124,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Lizenzen der Benutzer
+      /// The users' licenses
       /// </summary>
       public static class UserInfo
       {
@@ -133,7 +133,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Lizenzen der Leitungen
+      /// The lines' licenses
       /// </summary>
       public static class LineInfo
       {
@@ -143,7 +143,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Verzeichnis-Connectoren
+    /// The directory connectors
     /// </summary>
     public static class Connectors
     {
@@ -152,7 +152,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Statistik
+    /// The statistics
     /// </summary>
     public static class Stats
     {
@@ -160,7 +160,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "Stats.Container.ObjectType";
 
       /// <summary>
-      /// Die Gruppen der Statistik
+      /// The statistics groups
       /// </summary>
       public static class Groups
       {
@@ -169,7 +169,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die persönlichen Daten der Statistik
+      /// The statistics' personal data
       /// </summary>
       public static class Data
       {
@@ -178,7 +178,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die allgemeinen Einstellungen der Statistik
+      /// The statistics' general settings
       /// </summary>
       public static class GeneralSettings
       {
@@ -187,7 +187,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Lizenzen der Statistik
+      /// The statistics' licenses
       /// </summary>
       public static class License
       {
@@ -197,7 +197,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Teams
+    /// The teams
     /// </summary>
     public static class Teams
     {
@@ -205,7 +205,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "Teams.Container.ObjectType";
 
       /// <summary>
-      /// Die Arbeits- und Beobachtungsgruppen
+      /// The work and monitoring groups
       /// </summary>
       public static class Groups
       {
@@ -223,7 +223,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "Graph.Container.ObjectType";
 
       /// <summary>
-      /// Die Graph-Apps
+      /// The Graph apps
       /// </summary>
       public static class Apps
       {
@@ -232,7 +232,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Einstellungen für Microsoft Graph
+      /// The settings for Microsoft Graph
       /// </summary>
       public static class Settings
       {
@@ -242,7 +242,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Die Telefonie (CTI)
+    /// Telephony (CTI)
     /// </summary>
     public static class Telephony
     {
@@ -250,7 +250,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "ContainerCTI.Root";
 
       /// <summary>
-      /// Die allgemeinen Einstellungen der Telefonie
+      /// The general telephony settings
       /// </summary>
       public static class Settings
       {
@@ -259,7 +259,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die TK-Anlagen
+      /// The PBXs
       /// </summary>
       public static class PBX
       {
@@ -267,7 +267,7 @@ namespace CALBEREL.Atlas.Config
         public const string ObjectType = "PBX.Container";
 
         /// <summary>
-        /// Die Festnetz-TK-Anlagen
+        /// The fixed-network PBXs
         /// </summary>
         public static class Fixnet
         {
@@ -276,7 +276,7 @@ namespace CALBEREL.Atlas.Config
         }
 
         /// <summary>
-        /// Die Mobilfunk-Anlagen (Mobile Control)
+        /// The mobile PBXs (Mobile Control)
         /// </summary>
         public static class Mobile
         {
@@ -285,7 +285,7 @@ namespace CALBEREL.Atlas.Config
         }
 
         /// <summary>
-        /// Die FreeSWITCH-Anlagen
+        /// The FreeSWITCH PBXs
         /// </summary>
         public static class FreeSwitch
         {
@@ -295,7 +295,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Leitungen
+      /// The lines
       /// </summary>
       public static class Lines
       {
@@ -304,7 +304,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Wählparameter
+      /// The dial parameters
       /// </summary>
       public static class DialParameters
       {
@@ -313,7 +313,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Mobile-Control-Geräte
+      /// The Mobile Control devices
       /// </summary>
       public static class MobileControlDevices
       {
@@ -322,7 +322,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Satelliten-Server
+      /// The satellite servers
       /// </summary>
       public static class Satellites
       {
@@ -332,7 +332,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Das Call-Center
+    /// The call center
     /// </summary>
     public static class CallCenter
     {
@@ -340,7 +340,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "CallCenter.Container.ObjectType";
 
       /// <summary>
-      /// Die Call-Center-Gruppen
+      /// The call center groups
       /// </summary>
       public static class Groups
       {
@@ -349,7 +349,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Wartemusik des Call-Centers
+      /// The call center's music on hold
       /// </summary>
       public static class Music
       {
@@ -367,7 +367,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "UMS.Container.Root";
 
       /// <summary>
-      /// Die Dienste des UM-Moduls
+      /// The UM module's services
       /// </summary>
       public static class Services
       {
@@ -376,7 +376,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Das ISDN-Gateway
+      /// The ISDN gateway
       /// </summary>
       public static class ISDNGateway
       {
@@ -385,7 +385,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Ablaufverfolgung des UM-Moduls
+      /// The UM module's trace
       /// </summary>
       public static class Trace
       {
@@ -394,7 +394,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die allgemeinen Einstellungen des UM-Moduls
+      /// The UM module's general settings
       /// </summary>
       public static class General
       {
@@ -411,7 +411,7 @@ namespace CALBEREL.Atlas.Config
         public const string ObjectType = "UMS.Fax.Root";
 
         /// <summary>
-        /// Die Fax-Warteschlange
+        /// The fax queue
         /// </summary>
         public static class Queue
         {
@@ -429,7 +429,7 @@ namespace CALBEREL.Atlas.Config
         public const string ObjectType = "UMS.SMS.Root";
 
         /// <summary>
-        /// Die SMS-Gateways
+        /// The SMS gateways
         /// </summary>
         public static class Gateways
         {
@@ -439,7 +439,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Der Telefonzugang
+      /// Phone access
       /// </summary>
       public static class PhoneAccess
       {
@@ -447,7 +447,7 @@ namespace CALBEREL.Atlas.Config
         public const string ObjectType = "UMS.PhoneAccess.Root";
 
         /// <summary>
-        /// Die Einstellungen des Telefonzugangs
+        /// The phone access settings
         /// </summary>
         public static class Common
         {
@@ -456,7 +456,7 @@ namespace CALBEREL.Atlas.Config
         }
 
         /// <summary>
-        /// Die Nachrichtenanzeige (Message Waiting)
+        /// Message waiting indication
         /// </summary>
         public static class MessageWaiting
         {
@@ -465,7 +465,7 @@ namespace CALBEREL.Atlas.Config
         }
 
         /// <summary>
-        /// Die Vermittlungsplätze (Auto Attendants)
+        /// The auto attendants
         /// </summary>
         public static class AutoAttendants
         {
@@ -474,7 +474,7 @@ namespace CALBEREL.Atlas.Config
         }
 
         /// <summary>
-        /// Die Abläufe (Workflows)
+        /// The workflows
         /// </summary>
         public static class Workflows
         {
@@ -485,7 +485,7 @@ namespace CALBEREL.Atlas.Config
     }
 
     /// <summary>
-    /// Das Protokoll des Servers
+    /// The server's log
     /// </summary>
     public static class Logging
     {
@@ -493,7 +493,7 @@ namespace CALBEREL.Atlas.Config
       public const string ObjectType = "ContainerLog.ObjectType";
 
       /// <summary>
-      /// Die Protokolle der übrigen Servermodule
+      /// The logs of the other server modules
       /// </summary>
       public static class OtherContext
       {
@@ -502,7 +502,7 @@ namespace CALBEREL.Atlas.Config
       }
 
       /// <summary>
-      /// Die Protokolle der TK-Anlagen
+      /// The PBXs' logs
       /// </summary>
       public static class PBX
       {

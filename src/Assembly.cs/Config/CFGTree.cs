@@ -1,13 +1,13 @@
 namespace CALBEREL.Atlas.Config
 {
   /// <summary>
-  /// Feste Knoten-IDs, Objekttypen und Verzeichnisklassen des Konfigurationsbaums, die der
-  /// ResourceExplorer beim Aufbau des Baums und der Verzeichnislisten kennt.
+  /// Fixed node IDs, object types and directory classes of the configuration tree that the
+  /// ResourceExplorer knows when it builds the tree and the directory lists.
   /// </summary>
   public static class CFGTree
   {
     /// <summary>
-    /// Der Knoten der Organisation, unter dem CreateTree die Standorte mit ihren Konfigurationsgruppen einhängt
+    /// The organization node; CreateTree hangs the branches with their config groups below it
     /// </summary>
     public static class Branch
     {
@@ -17,7 +17,7 @@ namespace CALBEREL.Atlas.Config
     public static class Logging
     {
       /// <summary>
-      /// Der Knoten unter dem Protokoll, unter dem CreateTree die Protokolle der übrigen Servermodule einhängt
+      /// The node below the log; CreateTree hangs the logs of the other server modules below it
       /// </summary>
       public static class OtherContext
       {
@@ -30,7 +30,7 @@ namespace CALBEREL.Atlas.Config
       public static class CFGTreeNodeDefines
       {
         /// <summary>
-        /// Die Wurzel des Baums (der lokale Server); sie wird immer angezeigt
+        /// The root of the tree (the local server); it is always shown
         /// </summary>
         public const string LocalRootNode = "00000000-0000-0000-0000-000000000000";
       }
@@ -41,7 +41,7 @@ namespace CALBEREL.Atlas.Config
       public static class SubContainer
       {
         /// <summary>
-        /// Wählparameter im Verzeichnis
+        /// Dial parameters in the directory
         /// </summary>
         public static class DialParameter
         {
@@ -50,7 +50,7 @@ namespace CALBEREL.Atlas.Config
         }
 
         /// <summary>
-        /// TK-Anlagen und ihre Leitungen im Verzeichnis
+        /// PBXs and their lines in the directory
         /// </summary>
         public static class PBX
         {

@@ -7,17 +7,17 @@ using CALBEREL.Atlas.MessageStore;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Einstellungen des E-Mail-Gateways (integrierter Mailserver, externer SMTP-Server, Testmail)
+    /// Settings of the e-mail gateway (built-in mail server, external SMTP server, test mail)
     /// </summary>
     [Serializable]
     public class CFGEMailGatewaySettings : ATVisualParamObject
     {
         #region construction
 
-        /// <param name="a_externalMailServerTypes">Die Arten externer Mailserver (Schlüssel, Anzeigename)</param>
-        /// <param name="a_smtpEncryptionModes">Die Verschlüsselungsarten für SMTP (Modus, Anzeigename)</param>
-        /// <param name="a_smtpEncryptionModeDefault">Die vorgeschlagene Verschlüsselungsart</param>
-        /// <param name="a_senderIdDefault">Die Absenderadresse, wenn keine eingestellt ist</param>
+        /// <param name="a_externalMailServerTypes">The kinds of external mail server (key, display name)</param>
+        /// <param name="a_smtpEncryptionModes">The SMTP encryption modes (mode, display name)</param>
+        /// <param name="a_smtpEncryptionModeDefault">The suggested encryption mode</param>
+        /// <param name="a_senderIdDefault">The sender address when none is set</param>
         public CFGEMailGatewaySettings(List<DictionaryEntry> a_externalMailServerTypes, List<DictionaryEntry> a_smtpEncryptionModes, MessageStoreCltDefines.SMTPEncryptionModes a_smtpEncryptionModeDefault, string a_senderIdDefault)
         {
             ExternalMailServerTypes = a_externalMailServerTypes ?? new List<DictionaryEntry>();
@@ -43,7 +43,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region integrated mail server
 
         /// <summary>
-        /// Der integrierte Mailserver versendet selbst (kein externer Server)
+        /// The built-in mail server sends by itself (no external server)
         /// </summary>
         public bool UseIntegratedMailServer
         {
@@ -58,7 +58,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         public string MeetingSenderDisplayName { get; set; }
 
         /// <summary>
-        /// Die erweiterten Einstellungen (Tabellen "ExtendedSettings" und "ExtendedSettingsInfo")
+        /// The extended settings (tables "ExtendedSettings" and "ExtendedSettingsInfo")
         /// </summary>
         public DataSet ExtendedSettings { get; set; }
 
@@ -73,7 +73,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         public string ExternalMailServerAddress { get; set; }
 
         /// <summary>
-        /// Der SMTP-Port des externen Servers, leer für den Standardport
+        /// The external server's SMTP port, empty for the default port
         /// </summary>
         public string ExternalMailServerPort { get; set; }
 
@@ -92,7 +92,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region test e-mail
 
         /// <summary>
-        /// Beim Ausführen eine Testmail an TestEmail_EmailAddress senden
+        /// On execute, send a test mail to TestEmail_EmailAddress
         /// </summary>
         public bool TestEmail_Send { get; set; }
 

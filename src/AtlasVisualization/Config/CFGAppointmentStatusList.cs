@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Die aktiven Terminstatus (GUID, Name in der Sprache des Benutzers)
+	/// The active appointment states (GUID, name in the user's language)
 	/// </summary>
 	[Serializable]
 	public class CFGAppointmentStatusList : ATVisualParamObject
@@ -15,7 +15,7 @@ namespace CALBEREL.Atlas.Visualization.Config
 		}
 
 		/// <summary>
-		/// Terminstatus: Schlüssel die GUID, Wert der Name
+		/// Appointment states: key is the GUID, value is the name
 		/// </summary>
 		public ListDictionary AppointmentStatusList { get; private set; }
 	}

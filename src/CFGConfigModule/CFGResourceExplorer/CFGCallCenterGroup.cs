@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Telephony
 {
 	/// <summary>
-	/// Eine Call-Center-Gruppe (TeamDesk-Container) in der Liste der Call-Center-Gruppen
+	/// A call center group (TeamDesk container) in the list of call center groups
 	/// </summary>
 	[Serializable]
 	public class CFGCallCenterGroup : ATVisualParamObject
@@ -15,22 +15,22 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
 		public Guid ContainerId { get; set; }
 
 		/// <summary>
-		/// Datenschutzstufe der Gruppe
+		/// Privacy level of the group
 		/// </summary>
 		public int DataProtectionLevel { get; set; }
 
 		/// <summary>
-		/// Die Gruppe ist als Call-Center aktiv
+		/// The group is active as a call center
 		/// </summary>
 		public bool IsActive { get; set; }
 
 		/// <summary>
-		/// Die Auswertung (Analytics) der Gruppe ist aktiv
+		/// Analytics of the group is active
 		/// </summary>
 		public bool IsActiveAnalytics { get; set; }
 
 		/// <summary>
-		/// Direkte Anrufe an die Agenten der Gruppe sind eingeschaltet
+		/// Direct calls to the group's agents are switched on
 		/// </summary>
 		public bool IsDirectCallsEnabled { get; set; }
 

@@ -3,17 +3,13 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
 	/// <summary>
-	/// Zusatzdaten eines Benutzers in der Benutzerliste einer Konfigurationsgruppe
-	/// (Rufnummern, Ablage der Nachrichten, Chat, Sperre und Lizenzprobleme)
+	/// Extra data of a user in the user list of a config group
+	/// (numbers, message storage, chat, lock and license problems)
 	/// </summary>
 	[Serializable]
 	public class CFGUserExtendedDatas : ATVisualParamObject
 	{
 		#region constructor/destructor
-
-		public CFGUserExtendedDatas()
-		{
-		}
 
 		public CFGUserExtendedDatas(string a_telephoneNumber, string a_faxNumber, string a_storageType, string a_syncType, string a_storageTypeParam, string a_chatAllowCall, bool a_interlock, string a_licenseProblem)
 		{
@@ -36,32 +32,32 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 		public string FaxNumber { get; set; }
 
 		/// <summary>
-		/// Ablage der Nachrichten des Benutzers (Speichertyp des UM-Moduls)
+		/// Storage of the user's messages (storage type of the UM module)
 		/// </summary>
 		public string StorageType { get; set; }
 
 		/// <summary>
-		/// Synchronisationsart der Nachrichtenablage
+		/// Sync type of the message storage
 		/// </summary>
 		public string SyncType { get; set; }
 
 		/// <summary>
-		/// Parameter des Speichertyps (z.B. das Postfach)
+		/// Parameter of the storage type (e.g. the mailbox)
 		/// </summary>
 		public string StorageTypeParam { get; set; }
 
 		/// <summary>
-		/// Anrufe aus dem Chat erlaubt
+		/// Calls from the chat allowed
 		/// </summary>
 		public string ChatAllowCall { get; set; }
 
 		/// <summary>
-		/// Der Benutzer ist gesperrt
+		/// The user is locked
 		/// </summary>
 		public bool Interlock { get; set; }
 
 		/// <summary>
-		/// Text der Lizenzprobleme des Benutzers, null wenn es keine gibt
+		/// Text of the user's license problems, null if there are none
 		/// </summary>
 		public string LicenseProblem { get; set; }
 

@@ -3,16 +3,12 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Log
 {
 	/// <summary>
-	/// Listendaten einer Log-Kategorie (Spalten der Log-Liste)
+	/// List data of a log category (columns of the log list)
 	/// </summary>
 	[Serializable]
 	public class CFGLogData : ATVisualParamObject
 	{
 		#region constructor
-
-		public CFGLogData()
-		{
-		}
 
 		public CFGLogData(string a_logLevel, string a_logDestination)
 		{
@@ -25,12 +21,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		#region public attributes
 
 		/// <summary>
-		/// Text der eingestellten Log-Stufe
+		/// Text of the set log level
 		/// </summary>
 		public string LogLevel { get; set; }
 
 		/// <summary>
-		/// Beschreibung des Log-Ziels (Handler)
+		/// Description of the log target (handler)
 		/// </summary>
 		public string LogDestination { get; set; }
 

@@ -3,14 +3,14 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
 	/// <summary>
-	/// Parameter des Vorlagenteils Instant Messaging (Archiv, Anhänge)
+	/// Parameters of the template part instant messaging (archive, attachments)
 	/// </summary>
 	[Serializable]
 	public class CFGTemplateInstantMessaging : CFGTemplateBase
 	{
 		#region Constructors
 
-		/// <param name="a_fileTableEnabled">Die Datenbank des IM-Servers nimmt Anhänge auf</param>
+		/// <param name="a_fileTableEnabled">The IM server's database takes attachments</param>
 		public CFGTemplateInstantMessaging(bool a_fileTableEnabled)
 		{
 			FileTableEnabled = a_fileTableEnabled;
@@ -30,7 +30,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 		public bool AttachmentsAllow { get; set; }
 
 		/// <summary>
-		/// Größte Anhangsgröße in MB
+		/// Largest attachment size in MB
 		/// </summary>
 		public int AttachmentsMaxSize { get; set; }
 		#endregion

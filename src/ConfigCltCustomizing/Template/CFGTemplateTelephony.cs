@@ -4,18 +4,18 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
 	/// <summary>
-	/// Parameter des Vorlagenteils Telefonie (AnyDevice, Konferenzen, Softphone, Benachrichtigung, Journal, TURN-Server)
+	/// Parameters of the template part telephony (AnyDevice, conferences, softphone, notification, journal, TURN servers)
 	/// </summary>
 	[Serializable]
 	public class CFGTemplateTelephony : CFGTemplateBase
 	{
 		#region Constructors
 
-		/// <param name="a_conferencingAvailable">Konferenzen sind auf dem Server möglich</param>
-		/// <param name="a_conferencingSIPGateways">Die für Konferenzen freigegebenen Gateways (mit ihren Einwahlnummern)</param>
-		/// <param name="a_turnServers">Die TURN-Server</param>
-		/// <param name="a_mobileAvailable">Der mobile Client ist in der Client-Vorlage der Gruppe freigegeben</param>
-		/// <param name="a_guidClient">GUID der Client-Vorlage der Gruppe</param>
+		/// <param name="a_conferencingAvailable">Conferences are possible on the server</param>
+		/// <param name="a_conferencingSIPGateways">The gateways enabled for conferences (with their dial-in numbers)</param>
+		/// <param name="a_turnServers">The TURN servers</param>
+		/// <param name="a_mobileAvailable">The mobile client is enabled in the group's client template</param>
+		/// <param name="a_guidClient">GUID of the group's client template</param>
 		public CFGTemplateTelephony(bool a_conferencingAvailable, List<ATVisualListItem> a_conferencingSIPGateways, List<ATVisualListItem> a_turnServers, bool a_mobileAvailable, ATGuid a_guidClient)
 		{
 			ConferencingAvailable = a_conferencingAvailable;
@@ -49,19 +49,19 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 		public bool AnyDeviceEnabled { get; set; }
 
 		/// <summary>
-		/// Tage, nach denen Journaleinträge archiviert werden
+		/// Days after which journal entries are archived
 		/// </summary>
 		public int ArchiveJournalInterval { get; set; }
 
 		/// <summary>
-		/// Einwahlnummern, die die Vorlage statt der des Gateways setzt (Sprache, Nummer)
+		/// Dial-in numbers the template sets instead of the gateway's (language, number)
 		/// </summary>
 		public Dictionary<string, string> ConferencingDialInOverrides { get; set; } = new Dictionary<string, string>();
 
 		public bool ConferencingEnabled { get; set; }
 
 		/// <summary>
-		/// GUID des Konferenz-Gateways
+		/// GUID of the conference gateway
 		/// </summary>
 		public string ConferencingSIPGateway { get; set; }
 
@@ -78,7 +78,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 		public bool SoftphoneMobileEnabled { get; set; }
 
 		/// <summary>
-		/// GUID des TURN-Servers
+		/// GUID of the TURN server
 		/// </summary>
 		public string TurnServer { get; set; }
 

@@ -3,16 +3,16 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
 	/// <summary>
-	/// Eine Einwahlnummer eines Konferenz-Gateways in einer Sprache
+	/// A dial-in number of a conference gateway in one language
 	/// </summary>
 	[Serializable]
 	public class CFGTemplateTelephony_DialInEntry : ATVisualParamObject
 	{
 		#region Constructors
 
-		/// <param name="a_language">Kürzel der Sprache (zwei Buchstaben)</param>
-		/// <param name="a_languageDisplayName">Anzeigename der Sprache</param>
-		/// <param name="a_number">Die Einwahlnummer, lesbar formatiert</param>
+		/// <param name="a_language">Code of the language (two letters)</param>
+		/// <param name="a_languageDisplayName">Display name of the language</param>
+		/// <param name="a_number">The dial-in number, formatted for reading</param>
 		public CFGTemplateTelephony_DialInEntry(string a_language, string a_languageDisplayName, string a_number)
 		{
 			Language = a_language;

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Reflection.Emit;
 
 using CALBEREL.Atlas;
+using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;

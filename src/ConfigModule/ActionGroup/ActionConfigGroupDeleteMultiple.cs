@@ -57,7 +57,6 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
                 Task.Run(() => {
                     foreach (var g in guids)
                     {
-                        RunningAsyncOperations.Remove(g, RunningAsyncOperationTypes.DeleteConfigGroup);
                         ActionManagerConfigGroup.Instance.ExecuteAction(null, g.ToString(), null, "ConfigGroup.ActionDelete",
                             new ATVisualParamBoolean(false));
                     }

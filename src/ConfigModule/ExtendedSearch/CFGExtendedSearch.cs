@@ -5,7 +5,7 @@ namespace CALBEREL.Atlas.Visualization.Config
     using System.Data;
 
     /// <summary>
-    /// Parameter der erweiterten Suche: der gewählte Filter mit seinen Angaben und das Suchergebnis
+    /// Parameters of the extended search: the chosen filter with its inputs and the search result
     /// </summary>
     [Serializable]
     public class CFGExtendedSearch : ATVisualParamObject
@@ -13,17 +13,17 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region enums
 
         /// <summary>
-        /// Welche Leitungen der Filter "WithLineInactive" auf einen inaktiven Zustand prüft
+        /// Which lines the filter "WithLineInactive" checks for an inactive state
         /// </summary>
         [Flags]
         public enum eInactiveLineType
         {
             None = 0,
 
-            /// <summary>Leitungen einer TK-Anlage</summary>
+            /// <summary>Lines of a PBX</summary>
             PBX = 1,
 
-            /// <summary>Leitungen der Voicemail (Message Bank)</summary>
+            /// <summary>Lines of the voicemail (Message Bank)</summary>
             Voicemail = 2,
         }
 
@@ -32,42 +32,42 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region public attributes
 
         /// <summary>
-        /// Der Filter (FilterType eines SearchFilterBase), z.B. "Users", "WithNoLine", "MobileControl"
+        /// The filter (FilterType of a SearchFilterBase), e.g. "Users", "WithNoLine", "MobileControl"
         /// </summary>
         public string SearchFilterType { get; set; }
 
         /// <summary>
-        /// Suchtext der Filter "Users" und "UsersSearch"
+        /// Search text of the filters "Users" and "UsersSearch"
         /// </summary>
         public string Searchtext { get; set; }
 
         /// <summary>
-        /// Kategorie der PIN-Sicherheit des Filters "VoicemailPINSecurity" ("*" = alle Verstöße)
+        /// PIN security category of the filter "VoicemailPINSecurity" ("*" = all violations)
         /// </summary>
         public string VoicemailPinSecurityCategory { get; set; } = "*";
 
         /// <summary>
-        /// Art der Leitungen des Filters "WithLineInactive"
+        /// Kind of lines of the filter "WithLineInactive"
         /// </summary>
         public eInactiveLineType InactiveLineFilterDetails { get; set; } = eInactiveLineType.PBX | eInactiveLineType.Voicemail;
 
         /// <summary>
-        /// Mobile-Control-Anlage des Filters "MobileControl" (leer = alle Anlagen)
+        /// Mobile Control PBX of the filter "MobileControl" (empty = all PBXs)
         /// </summary>
         public string MXPPbxGuid { get; set; }
 
         /// <summary>
-        /// Zertifikatsstatus des Filters "MobileControl" (null oder -1 = alle Zustände)
+        /// Certificate state of the filter "MobileControl" (null or -1 = all states)
         /// </summary>
         public int? MXPCertState { get; set; }
 
         /// <summary>
-        /// Das Suchergebnis als Tabelle (eine Zeile je Benutzer bzw. Zertifikat)
+        /// The search result as a table (one row per user or certificate)
         /// </summary>
         public DataSet SearchResult { get; set; }
 
         /// <summary>
-        /// Das Suchergebnis des Filters "UsersSearch" als Liste
+        /// The search result of the filter "UsersSearch" as a list
         /// </summary>
         public List<CFGExtendedSearchUsersSearchHit> SearchResultAsList { get; set; }
 

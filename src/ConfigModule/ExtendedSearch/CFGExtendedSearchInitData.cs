@@ -5,7 +5,7 @@ namespace CALBEREL.Atlas.Visualization.Config
     using System.Data;
 
     /// <summary>
-    /// Startdaten der erweiterten Suche: die leere Ergebnistabelle und die Auswahlwerte der Filter
+    /// Start data of the extended search: the empty result table and the filters' choice values
     /// </summary>
     [Serializable]
     public class CFGExtendedSearchInitData : ATVisualParamObject
@@ -13,12 +13,12 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region public attributes
 
         /// <summary>
-        /// Die leere Ergebnistabelle mit ihren Spalten
+        /// The empty result table with its columns
         /// </summary>
         public DataSet EmptyDataSet { get; set; }
 
         /// <summary>
-        /// Die Kategorien der PIN-Sicherheit (CFGKeyValue) des Filters "VoicemailPINSecurity"
+        /// The PIN security categories (CFGKeyValue) of the filter "VoicemailPINSecurity"
         /// </summary>
         public ArrayList VoicemailPINSecurityValues { get; set; } = new ArrayList();
 

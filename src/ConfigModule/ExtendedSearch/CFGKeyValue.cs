@@ -3,7 +3,7 @@ namespace CALBEREL.Atlas.Visualization.Config
     using System;
 
     /// <summary>
-    /// Ein Auswahlwert: Schlüssel und angezeigter Text
+    /// A choice value: key and shown text
     /// </summary>
     [Serializable]
     public class CFGKeyValue

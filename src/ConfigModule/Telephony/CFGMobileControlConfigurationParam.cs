@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.Telephony
 {
     /// <summary>
-    /// Parameter des Mobile-Control-Dialogs: die Mobile-Control-Anlagen nach ihrer GUID
+    /// Parameters of the Mobile Control dialog: the Mobile Control PBXs by their GUID
     /// </summary>
     [Serializable]
     public class CFGMobileControlConfigurationParam : ATVisualParamObject
@@ -15,7 +15,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
         }
 
         /// <summary>
-        /// Die Mobile-Control-Anlagen nach ihrer GUID, nach Namen sortiert
+        /// The Mobile Control PBXs by their GUID, sorted by name
         /// </summary>
         public Dictionary<string, CFGMobileControlConfigurationParam_MobilePBX> MobilePBXs { get; set; }
     }

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Telephony
 {
     /// <summary>
-    /// Eine Mobile-Control-Anlage (MXP), wie sie der Mobile-Control-Dialog zur Auswahl anbietet
+    /// A Mobile Control PBX (MXP), as the Mobile Control dialog offers it for selection
     /// </summary>
     [Serializable]
     public class CFGMobileControlConfigurationParam_MobilePBX : ATVisualParamObject
@@ -16,7 +16,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
         }
 
         /// <summary>
-        /// Die Tage, die ein Zertifikat der Anlage gilt
+        /// The days a certificate of the PBX is valid
         /// </summary>
         public int CertExpirationDays { get; set; }
 

@@ -7,15 +7,15 @@ using System.Windows.Input;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
     /// <summary>
-    /// Parameter des Vorlagenteils Client (Adressbücher, Commander, Dashboard, Hotkeys, Einstellungsseiten, ...)
+    /// Parameters of the template part client (address books, Commander, dashboard, hotkeys, settings pages, ...)
     /// </summary>
     [Serializable]
     public class CFGTemplateClient : CFGTemplateBase
     {
         #region constructors
 
-        /// <param name="a_availableChatBehaviours">Wählbares Chat-Verhalten (Wert, Anzeigename)</param>
-        /// <param name="a_availableHotkeys">Tasten, die ein Hotkey nutzen kann (Taste, Anzeigename)</param>
+        /// <param name="a_availableChatBehaviours">Selectable chat behaviour (value, display name)</param>
+        /// <param name="a_availableHotkeys">Keys a hotkey can use (key, display name)</param>
         public CFGTemplateClient(List<DictionaryEntry> a_availableChatBehaviours, Dictionary<Key, string> a_availableHotkeys)
         {
             AvailableChatBehaviours = a_availableChatBehaviours ?? new List<DictionaryEntry>();
@@ -51,7 +51,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
         public bool CommanderBringToFrontOnPhoneCall { get; set; }
 
         /// <summary>
-        /// Chat-Verhalten (ATChatBehaviourEnum ohne "Nicht stören")
+        /// Chat behaviour (ATChatBehaviourEnum without "Do not disturb")
         /// </summary>
         public int CommanderChatBehaviour { get; set; }
 
@@ -78,7 +78,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
         public string DashboardUrl { get; set; }
 
         /// <summary>
-        /// Die Dashboard-URL des Servers, wenn die Vorlage keine setzt
+        /// The server's dashboard URL if the template sets none
         /// </summary>
         public string DashboardUrlDefault { get; set; }
 
@@ -187,7 +187,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
         #region Miscellaneous
 
         /// <summary>
-        /// Weitere Client-Einstellungen, je Zeile Name und Wert
+        /// Further client settings, name and value per row
         /// </summary>
         public DataTable ExtendedSettings { get; set; }
 

@@ -1,5 +1,3 @@
-using CALBEREL.Atlas.User;
-
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
@@ -7,9 +5,5 @@ namespace CALBEREL.Atlas.Visualization.Config.User
     /// </summary>
     public interface ICFGActionManagerUser
     {
-        /// <summary>
-        /// Erzeugt aus dem Parameterobjekt eines Benutzers das Serialobjekt der Benutzerverwaltung
-        /// </summary>
-        ATUserSerial CreateUserSerialObject(string a_actionID, string a_containerID, string a_objectID, CFGUser a_visObj);
     }
 }

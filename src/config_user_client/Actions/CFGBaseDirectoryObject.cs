@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Ein Objekt des Verzeichnisses (z. B. ein Benutzer) in einer Liste eines Parameterobjekts
+    /// An object of the directory (e.g. a user) in a list of a parameter object
     /// </summary>
     [Serializable]
     public class CFGBaseDirectoryObject : ATVisualParamObject
@@ -15,14 +15,14 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Der Container des Objekts
+        /// The object's container
         /// </summary>
         public string ParentObjectGuid { get; set; }
 
         public string ObjectGuid { get; set; }
 
         /// <summary>
-        /// Der Anzeigename des Objekts
+        /// The object's display name
         /// </summary>
         public string Name { get; set; }
     }

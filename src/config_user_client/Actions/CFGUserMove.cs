@@ -4,23 +4,23 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter zum Verschieben eines oder mehrerer Benutzer
+    /// Parameters for moving one or more users
     /// </summary>
     [Serializable]
     public class CFGUserMove : ATVisualParamObject
     {
         /// <summary>
-        /// Das Ziel (Standort oder Konfigurationsgruppe); die leere GUID, solange keines gewählt ist
+        /// The target (branch or config group); the empty GUID as long as none is chosen
         /// </summary>
         public string DestinationId { get; set; } = ATGuid.EmptyGuid().ToString();
 
         /// <summary>
-        /// Der Pfad des Ziels, nach dem Verschieben gesetzt
+        /// The target's path, set after moving
         /// </summary>
         public string DestinationPath { get; set; }
 
         /// <summary>
-        /// Die zu verschiebenden Benutzer
+        /// The users to move
         /// </summary>
         public List<CFGBaseDirectoryObject> Users { get; set; } = new List<CFGBaseDirectoryObject>();
     }

@@ -5,6 +5,5 @@ namespace CALBEREL.Atlas.ContactList.Team
     {
         Low = 0,
         Normal,
-        High,
     }
 }

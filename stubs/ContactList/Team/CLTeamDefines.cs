@@ -3,11 +3,10 @@ namespace CALBEREL.Atlas.ContactList.Team
 {
     public static class CLTeamDefines
     {
-        /// <summary>Who keeps a team: the administrator (Default) or the server itself (Internal); All asks for both.</summary>
+        /// <summary>Who keeps a team: the administrator (Default); All asks for every team.</summary>
         public enum Provider
         {
             Default = 0,
-            Internal,
             All,
         }
     }

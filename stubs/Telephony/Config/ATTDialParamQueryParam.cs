@@ -5,8 +5,6 @@ namespace CALBEREL.Atlas.Telephony.Config
     {
         /// <summary>every dial parameter set (the query text is not used)</summary>
         All = 0,
-        /// <summary>the sets whose name holds the query text</summary>
-        ByName = 1,
         /// <summary>the default set (the query text is not used)</summary>
         GetDefaultDial = 2,
         /// <summary>the sets whose area code begins with the query text (an empty text selects every set)</summary>

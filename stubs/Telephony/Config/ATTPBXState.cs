@@ -8,9 +8,6 @@ namespace CALBEREL.Atlas.Telephony.Config
         /// <summary>The PBX was added and its link is being set up.</summary>
         ADDED,
 
-        /// <summary>The link to the PBX is up.</summary>
-        UP,
-
         /// <summary>The link to the PBX is down.</summary>
         DOWN,
 

@@ -1,5 +1,4 @@
 // Stand-in for the Atlas server: the telephony configuration's virtual lines (the lines of the users).
-using System.Collections.Generic;
 using CALBEREL.Atlas.User;
 
 namespace CALBEREL.Atlas.Telephony.Config
@@ -8,14 +7,6 @@ namespace CALBEREL.Atlas.Telephony.Config
     {
         /// <summary>A new, not yet saved virtual line with a new GUID.</summary>
         ATTVirtualLineObjectSerial GetNew();
-
-        /// <summary>The user's lines, by their place.</summary>
-        List<ATTVirtualLineObjectSerial> QueryByUser(ATGuid a_userGuid);
-
-        /// <summary>Saves the line; a PBX line may be behind one virtual line only.</summary>
-        void Save(ATTVirtualLineObjectSerial a_line);
-
-        void Delete(ATGuid a_lineGuid);
 
         /// <summary>Sets the PBX line whose call number is the user's telephone number as the line's PBX line; false when there is none.</summary>
         bool SyncPrimaryLine(ref ATTVirtualLineObjectSerial a_line, ATUserSerial a_user);
@@ -30,8 +21,5 @@ namespace CALBEREL.Atlas.Telephony.Config
 
         /// <summary>The kind of line behind the virtual line.</summary>
         ATTUserLineTypes GetLineType(ATGuid a_virtualLineGuid);
-
-        /// <summary>Removes the user's lines and telephony data.</summary>
-        void RemoveUser(ATGuid a_userGuid);
     }
 }

@@ -67,16 +67,7 @@ namespace CALBEREL.Atlas.User.Language
                 throw new ATException("The language '" + a_template.Language + "' is not supported.");
             }
 
-            ATTemplateManager.Instance.TemplateSaveData(
-                new ATTemplate
-                {
-                    Guid = a_templateGuid,
-                    Name = a_template.Name,
-                    Description = a_template.Description,
-                    Category = TemplateCategoryLanguage,
-                    GuidTemplateContainer = a_template.GuidTemplateContainer,
-                },
-                a_template);
+            ATTemplateManager.Instance.TemplateSaveData(a_templateGuid, a_template.Name, a_template.Description, TemplateCategoryLanguage, a_template.GuidTemplateContainer, a_template);
         }
 
         public string GetDefaultLanguage()

@@ -5,17 +5,17 @@ using CALBEREL.Atlas.User;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
     /// <summary>
-    /// Parameter des Vorlagenteils Kontaktliste (Standardbeziehungen)
+    /// Parameters of the template part contact list (default relationships)
     /// </summary>
     [Serializable]
     public class CFGTemplateContactList : CFGTemplateBase
     {
         #region constructors
 
-        /// <param name="a_relationshipTypesOwnBranch">Erlaubte Beziehungen im eigenen Standort</param>
-        /// <param name="a_relationshipTypesOtherBranches">Erlaubte Beziehungen zu anderen Standorten</param>
-        /// <param name="a_relationshipTypesExternal">Erlaubte Beziehungen zu externen Kontakten</param>
-        /// <param name="a_relationshipModes">Erlaubte Beziehungsarten</param>
+        /// <param name="a_relationshipTypesOwnBranch">Allowed relationships within the own branch</param>
+        /// <param name="a_relationshipTypesOtherBranches">Allowed relationships to other branches</param>
+        /// <param name="a_relationshipTypesExternal">Allowed relationships to external contacts</param>
+        /// <param name="a_relationshipModes">Allowed relationship modes</param>
         public CFGTemplateContactList(List<ATVisualListItem> a_relationshipTypesOwnBranch, List<ATVisualListItem> a_relationshipTypesOtherBranches,
             List<ATVisualListItem> a_relationshipTypesExternal, List<ATVisualListItem> a_relationshipModes)
         {
@@ -46,7 +46,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
         public bool MonitorNumbersAfterPickup { get; set; }
 
         /// <summary>
-        /// Name der Beziehung (ATUserRelationshipType)
+        /// Name of the relationship (ATUserRelationshipType)
         /// </summary>
         public string DefaultRelationshipForExternal { get; set; }
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
     /// <summary>
-    /// Parameter des Vorlagenteils Sprache
+    /// Parameters of the template part language
     /// </summary>
     [Serializable]
     public class CFGTemplateLanguage : CFGTemplateBase
@@ -17,8 +17,8 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
         #region constructors
 
-        /// <param name="a_language">Kürzel der Sprache der Vorlage</param>
-        /// <param name="a_supportedLanguages">Die Sprachen des Servers (Kürzel, Anzeigename)</param>
+        /// <param name="a_language">Code of the template's language</param>
+        /// <param name="a_supportedLanguages">The server's languages (code, display name)</param>
         public CFGTemplateLanguage(string a_language, Dictionary<string, string> a_supportedLanguages)
         {
             m_language = a_language;

@@ -3,18 +3,18 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter der Prüfung vor dem Löschen von Benutzern: die Benutzer und der Hinweis dazu
+    /// Parameters of the check before deleting users: the users and the note about it
     /// </summary>
     [Serializable]
     public class CFGUserCheck : ATVisualParamObject
     {
         /// <summary>
-        /// Die GUIDs der Benutzer
+        /// The GUIDs of the users
         /// </summary>
         public string[] Ids { get; set; } = new string[0];
 
         /// <summary>
-        /// Der Hinweis zum Löschen; leer, wenn nichts dagegen spricht
+        /// The note about the deletion; empty if nothing speaks against it
         /// </summary>
         public string Message { get; set; }
     }

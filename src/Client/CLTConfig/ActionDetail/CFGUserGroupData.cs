@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Die Listendaten eines Benutzers, Standorts oder einer Konfigurationsgruppe in der Benutzer-/Gruppenauswahl
+    /// The list data of a user, branch or config group in the user/group selection
     /// </summary>
     [Serializable]
     public class CFGUserGroupData
@@ -22,7 +22,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         public string Name { get; private set; }
 
         /// <summary>
-        /// Der Pfad der Konfigurationsgruppe
+        /// The path of the config group
         /// </summary>
         public string ConfigGroup { get; private set; }
 

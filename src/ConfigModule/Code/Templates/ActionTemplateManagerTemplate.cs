@@ -1,4 +1,5 @@
 using CALBEREL.Atlas.Visualization.Config.Template;
+using Microsoft.Practices.Unity;
 using Base = CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
 	/// <summary>
-	/// Gemeinsame Felder der Parameter eines Vorlagenteils (Client, Telefonie, Präsenz, ...)
+	/// Common fields of the parameters of a template part (client, telephony, presence, ...)
 	/// </summary>
 	[Serializable]
 	public abstract class CFGTemplateBase : ATVisualParamObject
@@ -11,12 +11,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 		#region public attributes
 
 		/// <summary>
-		/// GUID der Vorlage
+		/// GUID of the template
 		/// </summary>
 		public ATGuid Guid { get; set; } = ATGuid.EmptyGuid();
 
 		/// <summary>
-		/// Vorlagencontainer, in dem die Vorlage liegt
+		/// Template container the template lies in
 		/// </summary>
 		public ATGuid GuidTemplateContainer { get; set; } = ATGuid.EmptyGuid();
 

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
 	/// <summary>
-	/// Parameter des Vorlagenteils Föderation
+	/// Parameters of the template part federation
 	/// </summary>
 	[Serializable]
 	public class CFGTemplateFederation : CFGTemplateBase
@@ -11,7 +11,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 		#region types
 
 		/// <summary>
-		/// Die Teile der Föderationsvorlage, die der Client zeigt
+		/// The parts of the federation template that the client shows
 		/// </summary>
 		public enum FunctionTypes
 		{

@@ -4,15 +4,15 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
    /// <summary>
-   /// Parameter des Vorlagenteils Mobile Control (MXP)
+   /// Parameters of the template part Mobile Control (MXP)
    /// </summary>
    [Serializable]
    public class CFGTemplateMobileControl : CFGTemplateBase
    {
       #region constructors
 
-      /// <param name="a_clientLanguages">Auswählbare Client-Sprachen (Kürzel, Anzeigename)</param>
-      /// <param name="a_ucWebSmartphoneURLExample">Beispiel für die UC-Web-Smartphone-URL</param>
+      /// <param name="a_clientLanguages">Selectable client languages (code, display name)</param>
+      /// <param name="a_ucWebSmartphoneURLExample">Example of the UC Web smartphone URL</param>
       public CFGTemplateMobileControl(Dictionary<string, string> a_clientLanguages, string a_ucWebSmartphoneURLExample)
       {
          ClientLanguages = a_clientLanguages ?? new Dictionary<string, string>();
@@ -28,7 +28,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
       public string UCWebSmartphoneURLExample { get; private set; }
 
       /// <summary>
-      /// Kürzel der Client-Sprache, leer für automatisch
+      /// Code of the client language, empty for automatic
       /// </summary>
       public string ClientLanguage { get; set; } = string.Empty;
 

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Auskunft, ob ein Hostname oder eine IP-Adresse diesen Server bezeichnet
+    /// Tells whether a host name or an IP address denotes this server
     /// </summary>
     [Serializable]
     public class CFGIPAddressInfo : ATVisualParamObject
@@ -18,12 +18,12 @@ namespace CALBEREL.Atlas.Visualization.Config
         public string HostNameOrAddress { get; private set; }
 
         /// <summary>
-        /// Der Name oder die Adresse bezeichnet diesen Server
+        /// The name or the address denotes this server
         /// </summary>
         public bool IsLocalHost { get; private set; }
 
         /// <summary>
-        /// Der Server hat mehr als einen Netzwerkadapter mit Adresse
+        /// The server has more than one network adapter with an address
         /// </summary>
         public bool IsMultiAdapter { get; private set; }
     }

@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Anfrage einer Ressourcenliste (Benutzer, Leitungen, TK-Anlagen): Filter, Objekttypen und Blättern
+    /// Request of a resource list (users, lines, PBXs): filters, object types and paging
     /// </summary>
     [Serializable]
     public class CFGResourceListRequestParm : ATVisualParamObject
@@ -13,7 +13,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region nested types
 
         /// <summary>
-        /// Ein Filter der Liste, z.B. "Filter.Line.Name" mit dem gesuchten Namen
+        /// A filter of the list, e.g. "Filter.Line.Name" with the name searched for
         /// </summary>
         [Serializable]
         public class FilterData
@@ -34,32 +34,32 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region public attributes
 
         /// <summary>
-        /// Die Filter nach ihrem Namen (Wert: FilterData)
+        /// The filters by their name (value: FilterData)
         /// </summary>
         public Hashtable ObjectFilter { get; set; } = new Hashtable();
 
         /// <summary>
-        /// Die gewünschten Objekttypen als Schlüssel, z.B. "User.ObjectType"
+        /// The wanted object types as keys, e.g. "User.ObjectType"
         /// </summary>
         public Hashtable ObjectTypes { get; set; } = new Hashtable();
 
         /// <summary>
-        /// Das Blättern des Clients, null ohne Blättern
+        /// The client's paging, null without paging
         /// </summary>
         public ATVisualPagingInformation PagingInformation { get; set; }
 
         /// <summary>
-        /// Die gewünschte Seite
+        /// The wanted page
         /// </summary>
         public int Page { get; set; }
 
         /// <summary>
-        /// Die Liste neu lesen statt die gemerkte Liste zu blättern
+        /// Read the list again instead of paging the remembered list
         /// </summary>
         public bool ForceRefresh { get; set; }
 
         /// <summary>
-        /// Die IDs der Einträge, die aus der gemerkten Liste herausfallen
+        /// The IDs of the entries that drop out of the remembered list
         /// </summary>
         public StringCollection RemoveItemList { get; set; } = new StringCollection();
 
@@ -68,7 +68,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region public methods
 
         /// <summary>
-        /// Setzt den Filter (ein Filter gleichen Namens wird ersetzt)
+        /// Sets the filter (a filter of the same name is replaced)
         /// </summary>
         public void AddObjectFilter(FilterData a_filter)
         {

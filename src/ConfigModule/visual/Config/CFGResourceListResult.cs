@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Ergebnis einer Ressourcenliste: die Seite und die Zahl der Seiten
+    /// Result of a resource list: the page and the number of pages
     /// </summary>
     [Serializable]
     public class CFGResourceListResult : IATVisualActionResult
@@ -30,14 +30,14 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Eine Liste trägt keinen Zeitstempel
+        /// A list carries no timestamp
         /// </summary>
         public DateTime ModifyTimeStamp { get; set; }
 
         public CFGResourceListResultParm ResultParm { get; private set; }
 
         /// <summary>
-        /// Die Zahl der Seiten der ganzen Liste
+        /// The number of pages of the whole list
         /// </summary>
         public int AvailablePages { get; private set; }
     }

@@ -4,7 +4,7 @@ using System.Data;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Eine Seite einer Ressourcenliste als Tabelle
+    /// One page of a resource list as a table
     /// </summary>
     [Serializable]
     public class CFGResourceListResultParm : ATVisualParamObject
@@ -15,7 +15,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Die Einträge in der ersten Tabelle, eine Zeile je Ressource
+        /// The entries in the first table, one row per resource
         /// </summary>
         public DataSet ResultData { get; private set; }
     }

@@ -4,13 +4,13 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Die Benutzer, die wegen zu schwacher Kennwörter gesperrt werden sollen
+    /// The users to be locked because of too weak passwords
     /// </summary>
     [Serializable]
     public class CFGPasswordComplexityLockUserList : ATVisualParamObject
     {
         /// <summary>
-        /// Die GUIDs der zu sperrenden Benutzer
+        /// The GUIDs of the users to lock
         /// </summary>
         public List<string> UserGuids { get; set; } = new List<string>();
     }

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Parameter zum Auflösen eines Windows-Kontos: der eingegebene Name, danach der aufgelöste (DOMÄNE\Konto)
+    /// Parameters for resolving a Windows account: the name entered, afterwards the resolved one (DOMAIN\Account)
     /// </summary>
     [Serializable]
     public class CFGResolveWindowsSidParm : ATVisualParamObject

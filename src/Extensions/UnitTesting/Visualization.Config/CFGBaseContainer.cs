@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Basis der Parameterobjekte eines Verzeichnisobjekts: Name, Beschreibung, Container und Zeitstempel
+    /// Base of the parameter objects of a directory object: name, description, container and timestamp
     /// </summary>
     [Serializable]
     public class CFGBaseContainer : ATVisualParamObject
@@ -44,14 +44,14 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Der Container des Objekts
+        /// The object's container
         /// </summary>
         public string ParentGuid { get; set; }
 
         public string ObjectGuid { get; set; }
 
         /// <summary>
-        /// Der Zeitstempel der letzten Änderung beim Lesen; ein älterer wird beim Speichern abgewiesen
+        /// The timestamp of the last change when read; an older one is rejected on save
         /// </summary>
         public DateTime ModifyTimeStamp { get; set; }
 

@@ -4,7 +4,7 @@ using CALBEREL.Atlas.User;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter zum Zurücksetzen des Kennworts eines Benutzers (manuell oder automatisch erzeugt)
+    /// Parameters for resetting a user's password (entered by hand or generated)
     /// </summary>
     [Serializable]
     public class CFGPasswordReset : ATVisualParamObject
@@ -20,12 +20,12 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         public string PasswordConfirm { get; set; }
 
         /// <summary>
-        /// Das Kennwort wird erzeugt und dem Benutzer gemailt
+        /// The password is generated and mailed to the user
         /// </summary>
         public bool PasswordModeAutomatic { get; set; }
 
         /// <summary>
-        /// Das Kennwort wird eingegeben (das Gegenstück zu PasswordModeAutomatic)
+        /// The password is entered (the counterpart of PasswordModeAutomatic)
         /// </summary>
         public bool PasswordModeManual
         {
@@ -34,19 +34,19 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Nur wer eine gültige E-Mail-Adresse hat, kann ein erzeugtes Kennwort bekommen
+        /// Only someone with a valid e-mail address can get a generated password
         /// </summary>
         public bool PasswordModeAutomaticAllowed { get; private set; }
 
         public ATUserPasswordComplexity RequiredPasswordComplexity { get; private set; }
 
         /// <summary>
-        /// Warum die E-Mail mit dem erzeugten Kennwort nicht verschickt wurde
+        /// Why the e-mail with the generated password was not sent
         /// </summary>
         public string SendMailFailedMessage { get; set; }
 
         /// <summary>
-        /// Das Kennwort wird gespeichert (sonst nur erzeugt)
+        /// The password is saved (otherwise only generated)
         /// </summary>
         public bool UpdateInDatabase { get; set; } = true;
     }

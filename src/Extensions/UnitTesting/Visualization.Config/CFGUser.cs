@@ -10,8 +10,8 @@ using CALBEREL.Atlas.Visualization.Config.Telephony;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter eines Benutzers (Neu, Eigenschaften): seine Daten, Anmeldung, Leitungen und UM-Einstellungen.
-    /// Die Felder tragen die Namen, unter denen die Parameter-Infos sie führen (z. B. "m_firstName").
+    /// Parameters of a user (new, properties): the user's data, login, lines and UM settings.
+    /// The fields carry the names the parameter infos use for them (e.g. "m_firstName").
     /// </summary>
     [Serializable]
     public class CFGUser : CFGBaseContainer
@@ -19,7 +19,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         #region constants
 
         /// <summary>
-        /// Platzhalter, den der Client für ein unverändertes Kennwort zurückgibt
+        /// Placeholder the client sends back for an unchanged password
         /// </summary>
         public const string PasswordUnchanged = "***************";
 
@@ -28,7 +28,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         #region enums
 
         /// <summary>
-        /// Wie die Voicemail auf das Postfach des Benutzers zugreift
+        /// How the voicemail accesses the user's mailbox
         /// </summary>
         public enum emAccessType
         {
@@ -115,7 +115,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Der Benutzer konnte nicht gelesen werden: das Objekt trägt nur die Fehlermeldung
+        /// The user could not be read: the object only carries the error message
         /// </summary>
         public CFGUser(string a_errorMessage)
         {
@@ -127,19 +127,19 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         #region public attributes
 
         /// <summary>
-        /// Die Fehlermeldung, wenn der Benutzer nicht gelesen werden konnte
+        /// The error message if the user could not be read
         /// </summary>
         public string ErrorMessage { get; private set; }
 
         public string AccountName { get; set; }
 
         /// <summary>
-        /// Die SID des Windows-Kontos
+        /// The SID of the Windows account
         /// </summary>
         public string WindowsAccountSid { get; set; } = string.Empty;
 
         /// <summary>
-        /// Das Windows-Konto (DOMÄNE\Konto)
+        /// The Windows account (DOMAIN\Account)
         /// </summary>
         public string WindowsAccountName
         {
@@ -280,7 +280,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Vom Administrator gesperrt
+        /// Locked by the administrator
         /// </summary>
         public bool Interlock
         {
@@ -289,7 +289,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Der Grund der Sperre
+        /// The reason for the lock
         /// </summary>
         public string InterlockDescr
         {
@@ -298,7 +298,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Das Kennwort; der Platzhalter "***************", wenn es unverändert bleibt
+        /// The password; the placeholder "***************" if it stays unchanged
         /// </summary>
         public string Password
         {
@@ -313,7 +313,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Anmeldung mit dem Windows-Konto
+        /// Login with the Windows account
         /// </summary>
         public bool AllowWindowsLogin
         {
@@ -322,7 +322,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Anmeldung mit Anmeldename und Kennwort des Servers
+        /// Login with the server's login name and password
         /// </summary>
         public bool AllowXServerLogin
         {
@@ -331,7 +331,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Anmeldung über ein anderes System (SystemType, SystemID)
+        /// Login through another system (SystemType, SystemID)
         /// </summary>
         public bool AllowOtherLogin
         {
@@ -352,7 +352,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Zugangsdaten des SIP-Softphones
+        /// The SIP softphone's credentials
         /// </summary>
         public string SIPUsername
         {
@@ -367,7 +367,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Woher die Hauptleitung kommt: 0 keine, 1 Rufnummer des Benutzers, 2 andere Leitung, 3 dynamisch
+        /// Where the main line comes from: 0 none, 1 the user's number, 2 other line, 3 dynamic
         /// </summary>
         public int PrimaryLineSource
         {
@@ -376,7 +376,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Das Konto des Postfachs (UMSMailBoxAccountTypeEnum)
+        /// The mailbox account (UMSMailBoxAccountTypeEnum)
         /// </summary>
         public int CfgUserMailBoxUserGroupId
         {
@@ -391,7 +391,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Herkunft der Voicemail-Rufnummer (ATUserUmsCallingNumberSource)
+        /// The source of the voicemail number (ATUserUmsCallingNumberSource)
         /// </summary>
         public int CfgUserVoiceMailCallGroupId
         {
@@ -406,7 +406,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Herkunft der Rufnummer des Fernzugriffs
+        /// The source of the remote access number
         /// </summary>
         public int CfgUserDirectAccessGroupId
         {
@@ -421,7 +421,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Herkunft der Faxnummer
+        /// The source of the fax number
         /// </summary>
         public int CfgUserFaxGroupId
         {
@@ -436,7 +436,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Herkunft der SMS-Absendernummer
+        /// The source of the SMS sender number
         /// </summary>
         public int CfgUserSmsSenderCallNumberGroupId
         {
@@ -451,7 +451,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Herkunft der Nummer für SMS-Benachrichtigungen
+        /// The source of the number for SMS notifications
         /// </summary>
         public int CfgUserSmsReceiverCallNumberGroupId
         {
@@ -466,14 +466,14 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Die Sprache des Benutzers ("" für die Sprache seiner Konfigurationsgruppe)
+        /// The user's language ("" for the language of the user's config group)
         /// </summary>
         public string Language { get; set; } = string.Empty;
 
         public string XmppAddress { get; set; }
 
         /// <summary>
-        /// Der Teil der XMPP-Adresse vor dem '@' (die Domäne ist die des Servers)
+        /// The part of the XMPP address before the '@' (the domain is the server's)
         /// </summary>
         public string XmppAddressLocal
         {
@@ -500,39 +500,39 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
 
         /// <summary>
-        /// Das Kennwort weicht vom gespeicherten ab (beim Speichern bestimmt)
+        /// The password differs from the saved one (set on save)
         /// </summary>
         public bool PasswordChanged { get; set; }
 
         /// <summary>
-        /// Die Komplexität, die die Konfigurationsgruppe für das Kennwort verlangt
+        /// The complexity the config group requires for the password
         /// </summary>
         public ATUserPasswordComplexity RequiredPasswordComplexity { get; private set; }
 
         /// <summary>
-        /// Die anderen Systeme, mit denen sich Benutzer anmelden können (Systemtyp, Anzeigename)
+        /// The other systems users can log in with (system type, display name)
         /// </summary>
         public Hashtable LoginSystemTypeList { get; private set; } = new Hashtable();
 
         /// <summary>
-        /// Die Auswahl für PrimaryLineSource (Wert, Anzeigename)
+        /// The choices for PrimaryLineSource (value, display name)
         /// </summary>
         public Hashtable PrimaryLineSourceList { get; private set; } = new Hashtable();
 
         /// <summary>
-        /// Die Sprachen zur Auswahl (Code, Anzeigename)
+        /// The languages to choose from (code, display name)
         /// </summary>
         public Dictionary<string, string> Languages { get; private set; } = new Dictionary<string, string>();
 
         /// <summary>
-        /// Nach zu vielen falschen Anmeldungen gesperrt, bis AuthUserUnlockDateTime
+        /// Locked after too many failed logins, until AuthUserUnlockDateTime
         /// </summary>
         public bool AuthUserLocked { get; private set; }
 
         public DateTime AuthUserUnlockDateTime { get; private set; }
 
         /// <summary>
-        /// Der Connector, der den Benutzer pflegt; null, wenn keiner
+        /// The connector that maintains the user; null if none
         /// </summary>
         public DCObjectInfo DCObjectInfo { get; set; }
 
@@ -541,12 +541,12 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         public string MobileClientDisplayVersion { get; set; }
 
         /// <summary>
-        /// Das Foto als Data-URL
+        /// The photo as a data URL
         /// </summary>
         public string Photo { get; set; }
 
         /// <summary>
-        /// Der Client hat das Foto geändert
+        /// The client has changed the photo
         /// </summary>
         public bool UpdatePhoto { get; set; }
 
@@ -555,17 +555,17 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         #region Leitungen
 
         /// <summary>
-        /// Die Leitungen des Benutzers, wie sie das Telefonie-Modul liefert
+        /// The user's lines, as the telephony module delivers them
         /// </summary>
         public CFGVirtualLineCollectionParam VirtualLines { get; set; } = new CFGVirtualLineCollectionParam(new ListDictionary(), false);
 
         /// <summary>
-        /// PrimaryLineSource beim Lesen
+        /// PrimaryLineSource when read
         /// </summary>
         public int OldPrimaryLineSource { get; set; }
 
         /// <summary>
-        /// Das Telefonie-Modul ist nicht da: die Leitungen bleiben unberührt
+        /// The telephony module is not there: the lines stay untouched
         /// </summary>
         public bool TelephonyNotAvailable { get; set; }
 
@@ -574,7 +574,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         #region UM
 
         /// <summary>
-        /// Die neue Voicemail-PIN; leer, wenn sie bleibt
+        /// The new voicemail PIN; empty if it stays
         /// </summary>
         public string VoicemailPin { get; set; } = string.Empty;
 
@@ -600,8 +600,8 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         #region public methods
 
         /// <summary>
-        /// Beobachtet alle Felder, dazu einzeln die VIP-Rolle ("ChangeListener.User.Vip") und die Leitungen
-        /// ("ChangeListener.User.VirtualLines")
+        /// Watches all fields, plus the VIP role ("ChangeListener.User.Vip") and the lines
+        /// ("ChangeListener.User.VirtualLines") on their own
         /// </summary>
         public new void AddChangeListener()
         {

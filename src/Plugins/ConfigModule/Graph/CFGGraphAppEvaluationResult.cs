@@ -4,19 +4,19 @@ using CALBEREL.Atlas.Visualization;
 namespace CALBEREL.Atlas.Visualization.Config.Graph
 {
     /// <summary>
-    /// Ergebnis des Tests einer Graph-App (Anmeldung und Verwendbarkeit)
+    /// Result of testing a Graph app (login and usability)
     /// </summary>
     [Serializable]
     public class CFGGraphAppEvaluationResult : ATVisualParamObject
     {
         #region Public properties
         /// <summary>
-        /// Die App ist nicht verwendbar (Anmeldung fehlgeschlagen)
+        /// The app is not usable (login failed)
         /// </summary>
         public bool ContainsFatalErrors { get; set; }
 
         /// <summary>
-        /// Fehlermeldung, null wenn kein Fehler aufgetreten ist
+        /// Error message, null if no error occurred
         /// </summary>
         public string Error { get; set; }
 

@@ -4,7 +4,7 @@ using CALBEREL.Atlas.Visualization;
 namespace CALBEREL.Atlas.Visualization.Config.Graph
 {
     /// <summary>
-    /// Parameter der allgemeinen Microsoft-Graph-Einstellungen
+    /// Parameters of the general Microsoft Graph settings
     /// </summary>
     [Serializable]
     public class CFGGraphSettings : ATVisualParamObject
@@ -13,12 +13,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Graph
         public string Domain { get; set; }
 
         /// <summary>
-        /// Der Server nimmt Änderungsbenachrichtigungen von Microsoft Graph entgegen
+        /// The server accepts change notifications from Microsoft Graph
         /// </summary>
         public bool NotificationsActivated { get; set; }
 
         /// <summary>
-        /// Öffentliche URL, an die Microsoft Graph die Benachrichtigungen sendet
+        /// Public URL that Microsoft Graph sends the notifications to
         /// </summary>
         public string NotificationsUrl { get; set; }
 

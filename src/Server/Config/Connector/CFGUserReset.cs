@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter zum Zurücksetzen von Benutzern: welche Daten der Benutzer zurückgesetzt werden
+    /// Parameters for resetting users: which of the users' data are reset
     /// </summary>
     [Serializable]
     public class CFGUserReset : ATVisualParamObject
@@ -14,7 +14,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         public List<CFGBaseDirectoryObject> Users { get; set; } = new List<CFGBaseDirectoryObject>();
 
         /// <summary>
-        /// Es gibt Benutzer, die zurückgesetzt werden können
+        /// There are users that can be reset
         /// </summary>
         public bool UsersExist { get; set; }
 

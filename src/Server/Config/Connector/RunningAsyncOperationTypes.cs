@@ -1,15 +1,15 @@
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Die Arten der Operationen, die im Hintergrund auf einem Objekt (Standort, Konfigurationsgruppe, Benutzer) laufen
+    /// The kinds of operations that run in the background on an object (branch, config group, user)
     /// </summary>
     internal enum RunningAsyncOperationTypes
     {
-        /// <summary>Löschen eines Standorts</summary>
+        /// <summary>Deleting a branch</summary>
         Delete,
-        /// <summary>Löschen einer Konfigurationsgruppe (als Teil des Mehrfach-Löschens)</summary>
+        /// <summary>Deleting a config group (as part of deleting several)</summary>
         DeleteConfigGroup,
-        /// <summary>Löschen einer Konfigurationsgruppe</summary>
+        /// <summary>Deleting a config group</summary>
         ConfigGroup,
         ContactList_Reload,
         ContactList_Repair,

@@ -6,20 +6,20 @@ using CALBEREL.Atlas.Directory;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Merkt sich die Operationen, die gerade im Hintergrund auf Objekten laufen (z. B. das Löschen eines
-    /// Standorts), damit dieselbe Operation nicht ein zweites Mal auf demselben Objekt gestartet wird.
+    /// Remembers the operations currently running in the background on objects (e.g. deleting a
+    /// branch), so that the same operation is not started a second time on the same object.
     /// </summary>
     internal static class RunningAsyncOperations
     {
         #region member variables
 
         /// <summary>
-        /// Sperrobjekt für Prüfen und Eintragen in einem Schritt
+        /// Lock object for checking and adding in one step
         /// </summary>
         public static readonly object SyncRoot = new object();
 
         /// <summary>
-        /// Objekt und Art der Operation -> Anzeigename des Objekts beim Start
+        /// Object and kind of operation -> display name of the object at the start
         /// </summary>
         private static readonly Dictionary<System.Tuple<ATGuid, RunningAsyncOperationTypes>, string> m_running =
             new Dictionary<System.Tuple<ATGuid, RunningAsyncOperationTypes>, string>();
@@ -29,7 +29,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         #region public methods
 
         /// <summary>
-        /// Trägt die Operation auf dem Objekt als laufend ein
+        /// Marks the operation on the object as running
         /// </summary>
         public static void Add(ATGuid a_objectGuid, RunningAsyncOperationTypes a_type)
         {
@@ -40,7 +40,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Trägt die Operationen als laufend ein (je Objekt die Art mit demselben Index)
+        /// Marks the operations as running (per object the kind with the same index)
         /// </summary>
         public static void Add(IList<ATGuid> a_objectGuids, IList<RunningAsyncOperationTypes> a_types)
         {
@@ -54,7 +54,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Trägt die Operation auf dem Objekt als beendet aus
+        /// Marks the operation on the object as finished
         /// </summary>
         public static void Remove(ATGuid a_objectGuid, RunningAsyncOperationTypes a_type)
         {
@@ -65,7 +65,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Läuft die Operation auf dem Objekt?
+        /// Is the operation running on the object?
         /// </summary>
         public static bool Contains(ATGuid a_objectGuid, RunningAsyncOperationTypes a_type)
         {
@@ -76,7 +76,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Der Name des Objekts, wenn die Operation darauf läuft, sonst null
+        /// The name of the object if the operation runs on it, otherwise null
         /// </summary>
         public static string GetName(ATGuid a_objectGuid, RunningAsyncOperationTypes a_type)
         {
@@ -88,7 +88,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Die Namen der Objekte, auf denen die Operation (je Objekt die Art mit demselben Index) schon läuft
+        /// The names of the objects the operation (per object the kind with the same index) already runs on
         /// </summary>
         public static string[] GetNames(IList<ATGuid> a_objectGuids, IList<RunningAsyncOperationTypes> a_types)
         {
@@ -108,7 +108,7 @@ namespace CALBEREL.Atlas.Visualization.Config
         }
 
         /// <summary>
-        /// Der Name des Objekts im Verzeichnis, ersatzweise seine GUID
+        /// The name of the object in the directory, or else its GUID
         /// </summary>
         private static string GetDisplayName(ATGuid a_objectGuid)
         {

@@ -1,5 +1,6 @@
 namespace CALBEREL.Atlas.Config.ExtendedSearch
 {
+    using CALBEREL.Atlas.Runtime;
     using CALBEREL.Atlas.Telephony.Config;
     using CALBEREL.Atlas.Visualization.Config;
     using CALBEREL.Atlas.Visualization.Config.Telephony;

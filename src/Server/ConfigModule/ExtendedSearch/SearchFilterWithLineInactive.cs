@@ -3,6 +3,7 @@ namespace CALBEREL.Atlas.Config.ExtendedSearch
     using System;
     using System.Collections;
     using CALBEREL.Atlas.Config.Base;
+    using CALBEREL.Atlas.Runtime;
     using CALBEREL.Atlas.Telephony.Config;
     using CALBEREL.Atlas.Visualization.Config;
     using CALBEREL.Atlas.Visualization.Config.Telephony;

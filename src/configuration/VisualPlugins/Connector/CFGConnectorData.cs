@@ -3,16 +3,12 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Listendaten eines Connectors (Spalten der Connector-Liste)
+    /// List data of a connector (columns of the connector list)
     /// </summary>
     [Serializable]
     public class CFGConnectorData : ATVisualParamObject
     {
         #region ***   constructor   ***
-
-        public CFGConnectorData ()
-        {
-        }
 
         public CFGConnectorData (string a_connectorType, string a_status, bool a_active, string a_cycle, string a_smartClientName)
         {
@@ -28,24 +24,24 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   public attributes   ***
 
         /// <summary>
-        /// Anzeigename des Connector-Typs
+        /// Display name of the connector type
         /// </summary>
         public string ConnectorType { get; set; }
 
         /// <summary>
-        /// Zustand des letzten Laufs
+        /// State of the last run
         /// </summary>
         public string Status { get; set; }
 
         public bool Active { get; set; }
 
         /// <summary>
-        /// Intervall, in dem der Connector läuft
+        /// Interval in which the connector runs
         /// </summary>
         public string Cycle { get; set; }
 
         /// <summary>
-        /// Rechner, auf dem der Connector läuft (leer: der Server)
+        /// Machine the connector runs on (empty: the server)
         /// </summary>
         public string SmartClientName { get; set; }
 

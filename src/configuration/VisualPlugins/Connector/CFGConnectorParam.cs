@@ -5,16 +5,12 @@ using System.Data;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Parameter eines Connectors (Neu, Eigenschaften, Konfiguration)
+    /// Parameters of a connector (new, properties, configuration)
     /// </summary>
     [Serializable]
     public class CFGConnectorParam : ATVisualParamObject
     {
         #region ***   constructor   ***
-
-        public CFGConnectorParam ()
-        {
-        }
 
         public CFGConnectorParam (
             ATGuid a_guid,
@@ -52,7 +48,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   public attributes   ***
 
         /// <summary>
-        /// GUID des Connectors; leer bei einem neuen Connector
+        /// GUID of the connector; empty for a new connector
         /// </summary>
         public ATGuid Guid { get; set; } = ATGuid.EmptyGuid();
 
@@ -61,7 +57,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public string Description { get; set; } = string.Empty;
 
         /// <summary>
-        /// Connector-Typ ("AD", "TXT")
+        /// Connector type ("AD", "TXT")
         /// </summary>
         public string ConnectorType { get; set; } = string.Empty;
 
@@ -70,37 +66,37 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public bool Active { get; set; }
 
         /// <summary>
-        /// Wochentage, an denen der Connector läuft (Tabelle "ActivationAtDaysOfWeek": Text, Selected, IntValue)
+        /// Weekdays on which the connector runs (table "ActivationAtDaysOfWeek": Text, Selected, IntValue)
         /// </summary>
         public DataSet ActivationAtDaysOfWeek { get; set; }
 
         /// <summary>
-        /// Beginn des täglichen Zeitfensters ("H:mm", leer: keins)
+        /// Start of the daily time window ("H:mm", empty: none)
         /// </summary>
         public string ActivationStartTime { get; set; }
 
         /// <summary>
-        /// Ende des täglichen Zeitfensters ("H:mm", leer: keins)
+        /// End of the daily time window ("H:mm", empty: none)
         /// </summary>
         public string ActivationEndTime { get; set; }
 
         /// <summary>
-        /// Name des gewählten Intervalls
+        /// Name of the chosen interval
         /// </summary>
         public string ActivationInterval { get; set; }
 
         /// <summary>
-        /// Die Intervalle zur Auswahl (Tabelle "ActivationIntervals": Text, Selected)
+        /// The intervals to choose from (table "ActivationIntervals": Text, Selected)
         /// </summary>
         public DataSet ActivationIntervals { get; set; }
 
         /// <summary>
-        /// Standorte und Konfigurationsgruppen zur Auswahl (Tabelle "ConfigGroups")
+        /// Branches and config groups to choose from (table "ConfigGroups")
         /// </summary>
         public DataSet ConfigGroups { get; set; }
 
         /// <summary>
-        /// Die Domäne des Servers
+        /// The server's domain
         /// </summary>
         public string DomainName { get; set; }
 

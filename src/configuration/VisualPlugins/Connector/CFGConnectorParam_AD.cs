@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: Auswahl im Active Directory (Pfad und Filter oder Sicherheitsgruppe)
+    /// Connector parameters: selection in Active Directory (path and filter or security group)
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_AD : ATVisualParamObject
@@ -11,19 +11,19 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   public attributes   ***
 
         /// <summary>
-        /// ADs-Pfad der Sicherheitsgruppe; leer: ServerBase und ServerFilter gelten
+        /// ADs path of the security group; empty: ServerBase and ServerFilter apply
         /// </summary>
         public string SecurityGroup { get; set; }
 
         public bool Recursive { get; set; } = true;
 
         /// <summary>
-        /// ADs-Pfad, unter dem gesucht wird
+        /// ADs path searched below
         /// </summary>
         public string ServerBase { get; set; }
 
         /// <summary>
-        /// LDAP-Filter der Suche
+        /// LDAP filter of the search
         /// </summary>
         public string ServerFilter { get; set; }
 

@@ -4,7 +4,7 @@ using CALBEREL.Atlas.AD;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: Zugang zum Active Directory
+    /// Connector parameters: access to Active Directory
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_ADAccess : ATVisualParamObject
@@ -14,7 +14,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public ATADAccessTypes AccessType { get; set; } = ATADAccessTypes.DomainLocal;
 
         /// <summary>
-        /// Server oder Domäne, an die gebunden wird ("server:port")
+        /// Server or domain to bind to ("server:port")
         /// </summary>
         public string Binding { get; set; }
 

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: Anmeldung der importierten Benutzer (Kontoname, Kennwort, Windows-Anmeldung)
+    /// Connector parameters: login of the imported users (account name, password, Windows login)
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_Account : ATVisualParamObject
@@ -11,7 +11,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   enums   ***
 
         /// <summary>
-        /// Woraus der Anmeldename gebildet wird
+        /// What the login name is built from
         /// </summary>
         public enum LoginAccountNameTypes
         {
@@ -20,7 +20,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         }
 
         /// <summary>
-        /// Welches Kennwort neue Benutzer erhalten
+        /// Which password new users get
         /// </summary>
         public enum LoginPasswordTypes
         {
@@ -35,19 +35,19 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   public attributes   ***
 
         /// <summary>
-        /// Anmeldung am Server erlauben (Kontoname wird geschrieben)
+        /// Allow login to the server (account name is written)
         /// </summary>
         public bool AllowXServerLogin { get; set; }
 
         public bool AllowXServerLoginForNewUsersOnly { get; set; }
 
         /// <summary>
-        /// Benutzer dürfen umbenannt werden (XMPP-Adresse wird überschrieben)
+        /// Users may be renamed (XMPP address is overwritten)
         /// </summary>
         public bool AllowRenameUser { get; set; }
 
         /// <summary>
-        /// Windows-Anmeldung erlauben (Windows-Konto wird geschrieben)
+        /// Allow Windows login (Windows account is written)
         /// </summary>
         public bool AllowWindowsLogin { get; set; }
 
@@ -56,7 +56,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public LoginAccountNameTypes LoginAccountNameType { get; set; } = LoginAccountNameTypes.DirectoryViaXmppAddress;
 
         /// <summary>
-        /// Das eingegebene Kennwort (nur bei LoginPasswordTypes.TypeIn)
+        /// The password entered (only with LoginPasswordTypes.TypeIn)
         /// </summary>
         public string LoginPassword { get; set; } = string.Empty;
 

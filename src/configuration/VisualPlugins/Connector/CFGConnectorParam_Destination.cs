@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: Ziel der importierten Benutzer
+    /// Connector parameters: target of the imported users
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_Destination : ATVisualParamObject
@@ -11,7 +11,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   public attributes   ***
 
         /// <summary>
-        /// GUID der Konfigurationsgruppe, in die neue Benutzer kommen
+        /// GUID of the config group new users go into
         /// </summary>
         public string ConfigGroupGuid { get; set; }
 

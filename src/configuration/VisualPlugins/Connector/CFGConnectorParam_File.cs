@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: die Textdatei des Textdatei-Connectors
+    /// Connector parameters: the text file of the text file connector
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_File : ATVisualParamObject
@@ -13,7 +13,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public string Path { get; set; }
 
         /// <summary>
-        /// Trennzeichen der Spalten
+        /// Column separator
         /// </summary>
         public string Delimiter { get; set; }
 

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: Optionen für Benutzer und Leitungen
+    /// Connector parameters: options for users and lines
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_Options : ATVisualParamObject
@@ -11,15 +11,15 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   enums   ***
 
         /// <summary>
-        /// Wie Leitungen zu den Benutzern kommen
+        /// How lines get to the users
         /// </summary>
         public enum CreateLinesModes
         {
-            /// <summary>neue Leitungen anlegen</summary>
+            /// <summary>create new lines</summary>
             CreationOfNewLines = 0,
-            /// <summary>vorhandene Leitungen über die Rufnummer zuordnen</summary>
+            /// <summary>assign existing lines by the phone number</summary>
             AssociationByNumber = 1,
-            /// <summary>Leitungen der TK-Anlage über die Nebenstelle zuordnen</summary>
+            /// <summary>assign the PBX's lines by the extension</summary>
             AssociationByExtension = 2,
         }
 
@@ -30,12 +30,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public CreateLinesModes CreateLinesMode { get; set; } = CreateLinesModes.CreationOfNewLines;
 
         /// <summary>
-        /// Benutzer anlegen
+        /// Create users
         /// </summary>
         public bool CreateLines { get; set; }
 
         /// <summary>
-        /// Leitungen den Benutzern zuordnen
+        /// Assign lines to the users
         /// </summary>
         public bool AssignLines { get; set; }
 
@@ -44,17 +44,17 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         public bool AssignMultipleLines { get; set; }
 
         /// <summary>
-        /// Leitungen löschen, die in der Quelle nicht mehr vorkommen
+        /// Delete lines that no longer occur in the source
         /// </summary>
         public bool DeleteLines { get; set; }
 
         /// <summary>
-        /// Benutzer in die gewählte Konfigurationsgruppe verschieben
+        /// Move users into the chosen config group
         /// </summary>
         public bool MoveUsers { get; set; }
 
         /// <summary>
-        /// Nur vorhandene Attribute ändern (Textdatei-Connector)
+        /// Change existing attributes only (text file connector)
         /// </summary>
         public bool OnlyChangeExistingAttributes { get; set; }
 

@@ -5,7 +5,7 @@ using CALBEREL.Atlas.Telephony.Config;
 namespace CALBEREL.Atlas.Visualization.Config.Connector
 {
     /// <summary>
-    /// Connector-Parameter: Leitungszuordnung über die Nebenstelle (Wählparameter, TK-Anlagen, Einstellungen)
+    /// Connector parameters: line assignment by the extension (dial parameters, PBXs, settings)
     /// </summary>
     [Serializable]
     public class CFGConnectorParam_OptionsLineCreation : ATVisualParamObject
@@ -27,19 +27,19 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
         #region ***   public attributes   ***
 
         /// <summary>
-        /// Die Wählparameter zur Auswahl (Tag: Reihenfolge der Auswahl)
+        /// The dial parameters to choose from (Tag: order of the selection)
         /// </summary>
         public List<ATVisualListItem> DialParams { get; set; } = new List<ATVisualListItem>();
 
         /// <summary>
-        /// Die TK-Anlagen zur Auswahl (Tag: Reihenfolge der Auswahl)
+        /// The PBXs to choose from (Tag: order of the selection)
         /// </summary>
         public List<ATVisualListItem> PBX { get; set; } = new List<ATVisualListItem>();
 
         public ATTPBXAutoConfig PBXAutoConfig { get; set; }
 
         /// <summary>
-        /// Weitere Flags der automatischen Einrichtung
+        /// Further flags of the automatic setup
         /// </summary>
         public int PBXAutoConfigExt { get; set; }
 

@@ -42,7 +42,7 @@ namespace CALBEREL.Atlas.UMS.Config.User
             if (copy != null)
             {
                 copy.Guid = copyGuid;
-                ATTemplateManager.Instance.TemplateSaveData(ToRecord(copy), copy);
+                ATTemplateManager.Instance.TemplateSaveData(copy.Guid, copy.Name, copy.Description, copy.Category, copy.GuidTemplateContainer, copy);
             }
 
             return copyGuid;
@@ -76,7 +76,7 @@ namespace CALBEREL.Atlas.UMS.Config.User
                 throw new ATException("'" + a_template.Category + "' is not a UMS template category.");
             }
 
-            ATTemplateManager.Instance.TemplateSaveData(ToRecord(a_template), a_template);
+            ATTemplateManager.Instance.TemplateSaveData(a_template.Guid, a_template.Name, a_template.Description, a_template.Category, a_template.GuidTemplateContainer, a_template);
         }
 
         public void TemplateDelete(ATGuid a_templateGuid)
@@ -88,18 +88,6 @@ namespace CALBEREL.Atlas.UMS.Config.User
             }
 
             ATTemplateManager.Instance.TemplateDelete(a_templateGuid);
-        }
-
-        private static ATTemplate ToRecord(UMSTemplateSerial a_template)
-        {
-            return new ATTemplate
-            {
-                Guid = a_template.Guid,
-                Name = a_template.Name,
-                Description = a_template.Description,
-                Category = a_template.Category,
-                GuidTemplateContainer = a_template.GuidTemplateContainer,
-            };
         }
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config
 {
 	/// <summary>
-	/// Ein Treffer des Filters "UsersSearch": ein Benutzer mit dem Pfad seiner Konfigurationsgruppe
+	/// A hit of the "UsersSearch" filter: a user with the path of its config group
 	/// </summary>
 	[Serializable]
 	public class CFGExtendedSearchUsersSearchHit

@@ -3,11 +3,10 @@ using CALBEREL.Atlas.Visualization.Wcf.Contracts.Config;
 namespace CALBEREL.Atlas.Visualization.Config
 {
     /// <summary>
-    /// Der Konfigurations-ResourceExplorer, wie ihn das Modul unter "CFGDefines.ResourceExplorer" ausgibt:
-    /// der Vertrag des Admin-Clients und die Initialisierung auf dem Server.
+    /// The configuration ResourceExplorer, as the module hands it out under "CFGDefines.ResourceExplorer":
+    /// the admin client's contract.
     /// </summary>
     public interface ICFGResourceExplorer : ICFGResourceExplorerContract
     {
-        void Init();
     }
 }

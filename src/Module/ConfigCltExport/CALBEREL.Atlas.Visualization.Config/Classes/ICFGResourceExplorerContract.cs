@@ -12,9 +12,9 @@ using CALBEREL.Atlas.Visualization.Wcf.Contracts;
 namespace CALBEREL.Atlas.Visualization.Wcf.Contracts.Config
 {
     /// <summary>
-    /// Die öffentlichen Methoden des Konfigurations-ResourceExplorers, die der Admin-Client aufruft
-    /// (Baum und Container-Listen über IATVisualResourceExplorerContract, dazu die Hilfsaufrufe
-    /// des Konfigurationsassistenten und der Eigenschaftsseiten).
+    /// The public methods of the configuration ResourceExplorer that the admin client calls
+    /// (tree and container lists via IATVisualResourceExplorerContract, plus the helper calls
+    /// of the configuration wizard and the property pages).
     /// </summary>
     public interface ICFGResourceExplorerContract : IATVisualResourceExplorerContract
     {

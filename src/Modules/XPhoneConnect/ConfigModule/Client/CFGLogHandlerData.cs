@@ -4,16 +4,12 @@ using System.Data;
 namespace CALBEREL.Atlas.Visualization.Config.Log
 {
 	/// <summary>
-	/// Ein Log-Ziel (Handler) zur Auswahl: Klasse, Anzeigename und Standard-Parameter
+	/// A log target (handler) to choose from: class, display name and default parameters
 	/// </summary>
 	[Serializable]
 	public class CFGLogHandlerData : ATVisualParamObject
 	{
 		#region constructor
-
-		public CFGLogHandlerData()
-		{
-		}
 
 		public CFGLogHandlerData(string a_className, string a_displayName, DataSet a_parameters)
 		{
@@ -27,14 +23,14 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		#region public attributes
 
 		/// <summary>
-		/// Vollständiger Klassenname des Handlers
+		/// Full class name of the handler
 		/// </summary>
 		public string ClassName { get; set; }
 
 		public string DisplayName { get; set; }
 
 		/// <summary>
-		/// Parameter des Handlers (erste Tabelle: Name, Wert)
+		/// Parameters of the handler (first table: name, value)
 		/// </summary>
 		public DataSet Parameters { get; set; }
 

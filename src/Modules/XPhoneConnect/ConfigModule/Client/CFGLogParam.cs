@@ -5,7 +5,7 @@ using System.Data;
 namespace CALBEREL.Atlas.Visualization.Config.Log
 {
 	/// <summary>
-	/// Parameter der Log-Einstellungen einer Kategorie oder eines Moduls
+	/// Parameters of the log settings of a category or a module
 	/// </summary>
 	[Serializable]
 	public class CFGLogParam : ATVisualParamObject
@@ -25,14 +25,6 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 
 		#region constructor
 
-		public CFGLogParam()
-		{
-			m_logParameter = CreateParameterTable(null);
-			m_logHandlerList = new ArrayList();
-			m_logLevels = new Hashtable();
-			RefreshResources = true;
-		}
-
 		public CFGLogParam(string a_module, string a_category, string a_description, int a_logLevel, string a_handlerClass, Hashtable a_logParameters, ArrayList a_logHandlerList, Hashtable a_logLevels)
 		{
 			m_module = a_module;
@@ -51,7 +43,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		#region public attributes
 
 		/// <summary>
-		/// Anzeigename des Moduls (leer: alle Module)
+		/// Display name of the module (empty: all modules)
 		/// </summary>
 		public string Module
 		{
@@ -60,7 +52,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Beschreibung der Kategorie (leer bei den Modul-Einstellungen)
+		/// Description of the category (empty for the module settings)
 		/// </summary>
 		public string Category
 		{
@@ -69,16 +61,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Beschreibung des eingestellten Log-Ziels
-		/// </summary>
-		public string Description
-		{
-			get { return m_description; }
-			set { m_description = value; }
-		}
-
-		/// <summary>
-		/// Log-Stufe (0 = aus bis 10)
+		/// Log level (0 = off up to 10)
 		/// </summary>
 		public int LogLevel
 		{
@@ -87,7 +70,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Klasse des Log-Ziels (Handler)
+		/// Class of the log target (handler)
 		/// </summary>
 		public string HandlerClass
 		{
@@ -96,7 +79,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Parameter des Log-Ziels (Tabelle "Parameters": Name, Value)
+		/// Parameters of the log target (table "Parameters": Name, Value)
 		/// </summary>
 		public DataSet LogParameter
 		{
@@ -105,7 +88,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Die Log-Ziele zur Auswahl (CFGLogHandlerData)
+		/// The log targets to choose from (CFGLogHandlerData)
 		/// </summary>
 		public ArrayList LogHandlerList
 		{
@@ -114,7 +97,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Die Log-Stufen zur Auswahl (Stufe -> Text)
+		/// The log levels to choose from (level -> text)
 		/// </summary>
 		public Hashtable LogLevels
 		{
@@ -123,12 +106,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		}
 
 		/// <summary>
-		/// Die Ereignisquelle wird auf die Werkseinstellung des Moduls gesetzt
+		/// The event source is set to the module's factory setting
 		/// </summary>
 		public bool DefaultEventSource { get; set; }
 
 		/// <summary>
-		/// Nach dem Speichern die Log-Einstellungen sofort neu laden (sonst sammelt der Aufrufer)
+		/// Reload the log settings right after saving (otherwise the caller collects them)
 		/// </summary>
 		public bool RefreshResources { get; set; }
 
@@ -137,7 +120,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 		#region public methods
 
 		/// <summary>
-		/// Die Parameter des Log-Ziels als Name -> Wert
+		/// The parameters of the log target as name -> value
 		/// </summary>
 		public Hashtable LogParameterCollection()
 		{

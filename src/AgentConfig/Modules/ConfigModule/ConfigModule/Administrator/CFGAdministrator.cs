@@ -5,7 +5,7 @@ using CALBEREL.Atlas.User;
 namespace CALBEREL.Atlas.Visualization.Config.Administrator
 {
 	/// <summary>
-	/// Parameter eines Administrators (Eigenschaften, Neu)
+	/// Parameters of an administrator (properties, new)
 	/// </summary>
 	[Serializable]
 	public class CFGAdministrator : ATVisualParamObject
@@ -13,7 +13,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Administrator
 		#region constants
 
 		/// <summary>
-		/// Platzhalter, den der Client für ein unverändertes Kennwort zurückgibt
+		/// Placeholder the client sends back for an unchanged password
 		/// </summary>
 		public const string PasswordUnchanged = "***************";
 
@@ -26,7 +26,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Administrator
 		}
 
 		/// <summary>
-		/// Daten eines Administrators für die Liste der Administratoren
+		/// Data of an administrator for the list of administrators
 		/// </summary>
 		public CFGAdministrator(string a_id, string a_accountname, string a_description, string a_eMail, string a_firstname, string a_lastname, bool a_isDefaultAdmin, bool a_locked, bool a_roleSuperadmin)
 		{
@@ -66,7 +66,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Administrator
 		public ATUserPasswordComplexity PasswordComplexity { get; set; }
 
 		/// <summary>
-		/// Das Kennwort wird nie ausgeliefert, der Client sieht nur den Platzhalter
+		/// The password is never sent out; the client only sees the placeholder
 		/// </summary>
 		public string Password
 		{

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.Administrator
 {
 	/// <summary>
-	/// Ein Eintrag des Administrator-Protokolls
+	/// An entry of the administrator log
 	/// </summary>
 	[Serializable]
 	public class CFGAdministratorLog : ATVisualParamObject

@@ -1,7 +1,7 @@
 namespace CALBEREL.Atlas.Config
 {
 	/// <summary>
-	/// Feste IDs des Konfigurationsmoduls
+	/// Fixed IDs of the config module
 	/// </summary>
 	public static class FixedIds
 	{

@@ -3,7 +3,7 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter zum Ändern der Voicemail-PIN eines Benutzers
+    /// Parameters for changing a user's voicemail PIN
     /// </summary>
     [Serializable]
     public class CFGVoicemailPinChange : ATVisualParamObject

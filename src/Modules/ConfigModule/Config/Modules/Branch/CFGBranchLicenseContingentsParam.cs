@@ -5,8 +5,8 @@ using System.Data;
 namespace CALBEREL.Atlas.Visualization.Config.Branch
 {
 	/// <summary>
-	/// Parameter der Lizenzkontingente eines Standorts: die Tabelle "ContingentInfo" (je Zeile eine Zählung,
-	/// je Produkt die Spalten LicenseCount_n, ProductCode_n, ProductState_n) und die Namen der Produkte
+	/// Parameters of a branch's license contingents: the table "ContingentInfo" (one count per row,
+	/// per product the columns LicenseCount_n, ProductCode_n, ProductState_n) and the product names
 	/// </summary>
 	[Serializable]
 	public class CFGBranchLicenseContingentsParam : ATVisualParamObject
@@ -24,12 +24,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
 		#region public attributes
 
 		/// <summary>
-		/// Die Kontingente des Standorts
+		/// The branch's contingents
 		/// </summary>
 		public DataSet ContingentConfiguration { get; private set; }
 
 		/// <summary>
-		/// Produktcode -> Produktname
+		/// Product code -> product name
 		/// </summary>
 		public Dictionary<int, string> Products { get; private set; }
 

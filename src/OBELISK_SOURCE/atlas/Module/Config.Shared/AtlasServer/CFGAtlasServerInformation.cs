@@ -5,7 +5,7 @@ using CALBEREL.Atlas.Config;
 namespace CALBEREL.Atlas.Visualization.Config.Server
 {
 	/// <summary>
-	/// Informationen über den Server für den Admin-Client (Features, Warnungen, Sicherheitshinweise)
+	/// Information about the server for the admin client (features, warnings, security notes)
 	/// </summary>
 	[Serializable]
 	public class CFGAtlasServerInformation : ATVisualParamObject
@@ -13,7 +13,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 		#region public attributes
 
 		/// <summary>
-		/// Wer die Installation betreibt
+		/// Who runs the installation
 		/// </summary>
 		public ATInstallationControlMode ControlMode { get; set; }
 
@@ -22,22 +22,22 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 		public bool HasFeatureConference_AnyDevice { get; set; }
 
 		/// <summary>
-		/// Die aktuellen Warnungen des Health-Managers
+		/// The current warnings of the health manager
 		/// </summary>
 		public List<string> HealthManagerWarnings { get; set; } = new List<string>();
 
 		/// <summary>
-		/// Es gibt einen Superadmin mit E-Mail-Adresse (für das Zurücksetzen des Kennworts)
+		/// There is a superadmin with an e-mail address (for resetting the password)
 		/// </summary>
 		public bool SuperadminWithEMailExists { get; set; }
 
 		/// <summary>
-		/// Das Kennwort des Admin-Kontos ist noch das Standardkennwort
+		/// The admin account's password is still the default password
 		/// </summary>
 		public bool AdminPasswortIsDefault { get; set; }
 
 		/// <summary>
-		/// Die System-ID, an die das Lizenzpaket gebunden ist
+		/// The system ID the license package is bound to
 		/// </summary>
 		public string ComputerIdentifier { get; set; }
 

@@ -4,14 +4,14 @@ using System.Globalization;
 namespace CALBEREL.Atlas.Visualization.Config.Server
 {
 	/// <summary>
-	/// Allgemeine Einstellungen des Servers (Proxy, veröffentlichter Server, URLs, XMPP-Domäne)
+	/// General settings of the server (proxy, published server, URLs, XMPP domain)
 	/// </summary>
 	[Serializable]
 	public class CFGAtlasServerSettings : ATVisualParamObject
 	{
 		#region construction
 
-		/// <param name="a_conferencingAvailable">Konferenzen (Web-Meeting) sind auf dem Server verfügbar</param>
+		/// <param name="a_conferencingAvailable">Conferences (web meeting) are available on the server</param>
 		public CFGAtlasServerSettings(bool a_conferencingAvailable)
 		{
 			ConferencingAvailable = a_conferencingAvailable;
@@ -22,7 +22,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 		#region public attributes
 
 		/// <summary>
-		/// Konferenzen (Web-Meeting) sind auf dem Server verfügbar
+		/// Conferences (web meeting) are available on the server
 		/// </summary>
 		public bool ConferencingAvailable { get; private set; }
 
@@ -43,7 +43,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 		public int ProxyPort { get; set; }
 
 		/// <summary>
-		/// Proxy als "Host:Port"
+		/// Proxy as "Host:Port"
 		/// </summary>
 		public string ProxyBinding
 		{
@@ -89,7 +89,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 		public int PublishedServerPort { get; set; }
 
 		/// <summary>
-		/// Veröffentlichter Server als "Host:Port"
+		/// Published server as "Host:Port"
 		/// </summary>
 		public string PublishedServerBinding
 		{
@@ -158,7 +158,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 
 			string binding = a_binding.Trim();
 			int separator = binding.LastIndexOf(':');
-			// IPv6-Adressen ohne Klammern haben keinen Port
+			// IPv6 addresses without brackets have no port
 			if (separator > 0 && (binding.IndexOf(':') == separator || binding.LastIndexOf(']') < separator && binding.StartsWith("[")))
 			{
 				int port;

@@ -3,25 +3,25 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter der Prüfung, ob sich Anmeldename oder Kennwort eines Benutzers geändert haben
+    /// Parameters of the check whether a user's login name or password has changed
     /// </summary>
     [Serializable]
     public class CFGUserCredentialsChanged : ATVisualParamObject
     {
         /// <summary>
-        /// Die GUID des Benutzers oder "TSPSystemAccess"
+        /// The GUID of the user or "TSPSystemAccess"
         /// </summary>
         public string UserId { get; set; }
 
         public string Username { get; set; }
 
         /// <summary>
-        /// Das Kennwort; der Platzhalter "***************", wenn es nicht geprüft werden soll
+        /// The password; the placeholder "***************" if it is not to be checked
         /// </summary>
         public string Password { get; set; }
 
         /// <summary>
-        /// Ergebnis: Anmeldename oder Kennwort weichen ab
+        /// Result: login name or password differ
         /// </summary>
         public bool Changed { get; set; }
     }

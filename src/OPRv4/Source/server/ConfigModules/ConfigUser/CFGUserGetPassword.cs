@@ -3,20 +3,20 @@ using System;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {
     /// <summary>
-    /// Parameter zum Lesen des Kennworts eines Benutzers
+    /// Parameters for reading a user's password
     /// </summary>
     [Serializable]
     public class CFGUserGetPassword : ATVisualParamObject
     {
         /// <summary>
-        /// Der Benutzer: "ClientIdentity" (der angemeldete) oder "TSPSystemAccess"
+        /// The user: "ClientIdentity" (the logged-in one) or "TSPSystemAccess"
         /// </summary>
         public string User { get; set; }
 
         public string Password { get; set; }
 
         /// <summary>
-        /// Der Hash des Kennworts (Base64)
+        /// The hash of the password (Base64)
         /// </summary>
         public string PasswordHash { get; set; }
     }

@@ -4,8 +4,8 @@ using CALBEREL.Atlas.Template;
 namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 {
 	/// <summary>
-	/// Parameter einer Konfigurationsgruppe (Neu, Eigenschaften): Name, Beschreibung, je Funktion die Einstellung
-	/// (aus, ein, benutzerindividuell; None, wenn der Standort sie sperrt) und die Vorlage, die die Gruppe dafür nutzt
+	/// Parameters of a config group (new, properties): name, description, per function the setting
+	/// (off, on, per user; None if the branch locks it) and the template the group uses for it
 	/// </summary>
 	[Serializable]
 	public class CFGConfigGroup : ATVisualParamObject
@@ -13,7 +13,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 		#region public attributes
 
 		/// <summary>
-		/// Die GUID der Konfigurationsgruppe; die leere GUID bei einer neuen Gruppe
+		/// The GUID of the config group; the empty GUID for a new group
 		/// </summary>
 		public string Id { get; set; } = ATGuid.EmptyGuid().ToString();
 
@@ -22,12 +22,12 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 		public string Description { get; set; }
 
 		/// <summary>
-		/// Der Name des Standorts, zu dem die Gruppe gehört
+		/// The name of the branch the group belongs to
 		/// </summary>
 		public string BranchName { get; set; }
 
 		/// <summary>
-		/// Die Gruppe ist die Standard-Konfigurationsgruppe ihres Standorts
+		/// The group is the default config group of its branch
 		/// </summary>
 		public bool IsDefault { get; set; }
 
@@ -96,7 +96,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 		public ATGuid GuidVoicemail { get; set; }
 
 		/// <summary>
-		/// Der Vorlagen-Container der Gruppe
+		/// The group's template container
 		/// </summary>
 		public ATGuid GuidTemplateContainer { get; set; }
 

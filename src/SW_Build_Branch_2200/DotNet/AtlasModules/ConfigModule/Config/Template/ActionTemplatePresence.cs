@@ -9,6 +9,7 @@ using CALBEREL.Atlas.UserPresence;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config.Graph;
 using System.Collections.Generic;
+using Microsoft.Practices.Unity;
 namespace CALBEREL.Atlas.Visualization.Config.Template {
 	using Config = CALBEREL.Atlas.Config;
 
