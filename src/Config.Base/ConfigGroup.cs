@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.Config.Base
 {

@@ -4,6 +4,7 @@ using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization.Config.Template;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.Config.Base
 {

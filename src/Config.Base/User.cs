@@ -21,7 +21,7 @@ namespace CALBEREL.Atlas.Config.Base
             CALBEREL.Atlas.User.IATBranchManager branchManager = Branch.BranchManager;
             if (branchManager != null && a_parentId != null)
             {
-                foreach (CALBEREL.Atlas.User.ATBranch branch in branchManager.BranchQueryAll(false, false, true))
+                foreach (CALBEREL.Atlas.Container.ATBranch branch in branchManager.BranchQueryAll(false, false, true))
                 {
                     if (branch.ObjectGuid.Equals(a_parentId))
                     {

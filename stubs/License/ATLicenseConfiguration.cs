@@ -8,6 +8,7 @@ using System.Text;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.License
 {

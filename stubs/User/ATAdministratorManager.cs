@@ -6,6 +6,7 @@ using System.Linq;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Security;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.Directory;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

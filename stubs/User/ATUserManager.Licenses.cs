@@ -5,6 +5,7 @@ using System;
 using System.Globalization;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.License;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

@@ -6,6 +6,7 @@ using System.Linq;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

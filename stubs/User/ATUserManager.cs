@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

@@ -1,6 +1,7 @@
 // Stand-in for the Atlas server: the workstation manager; a user's functions are those of its config group.
 using System.Collections.Generic;
 using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

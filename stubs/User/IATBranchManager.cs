@@ -1,5 +1,6 @@
 // Stand-in for the Atlas server: the branch manager (the user manager serves it too).
 using System.Collections.Generic;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User
 {

@@ -1,4 +1,5 @@
 // Stand-in for the Atlas server: the user manager.
+using CALBEREL.Atlas.Container;
 namespace CALBEREL.Atlas.User
 {
     public interface IATUserManager : IATBranchManager

@@ -11,7 +11,6 @@ using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.Settings;
 using CALBEREL.Atlas.StunTurn;
 using CALBEREL.Atlas.Telephony.Config;
-using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.Template

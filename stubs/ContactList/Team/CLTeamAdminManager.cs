@@ -8,6 +8,7 @@ using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Resource;
 using CALBEREL.Atlas.User;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.ContactList.Team
 {

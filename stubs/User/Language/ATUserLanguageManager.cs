@@ -8,6 +8,7 @@ using System.Linq;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Template;
+using CALBEREL.Atlas.Container;
 
 namespace CALBEREL.Atlas.User.Language
 {

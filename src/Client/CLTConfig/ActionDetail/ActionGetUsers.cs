@@ -38,8 +38,8 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
         private void AddVisualUserResources(DataSet dataSet, ArrayList users, bool addConfigGroups)
         {
-            List<ATBranch> branches;
-            List<ATConfigGroup> configGroups;
+            List<CALBEREL.Atlas.Container.ATBranch> branches;
+            List<CALBEREL.Atlas.Container.ATConfigGroup> configGroups;
             if (addConfigGroups)
             {
                 branches = null;
@@ -47,7 +47,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                 Base.Branch.BranchManager.QueryAll(ref branches, ref configGroups, true);
                 configGroups.ForEach((ATConfigGroup c) =>
                 {
-                    ATBranch branch = null;
+                    CALBEREL.Atlas.Container.ATBranch branch = null;
                     string path = Base.ConfigGroup.GetPath(c.ObjectGuid);
 
                     if (!path.IndexOf(this.searchtext, StringComparison.InvariantCultureIgnoreCase).Equals(-1))
@@ -73,8 +73,8 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                 {
                     if (dataSet.Tables[0].Select("ObjectID = '" + g.Key.ToString() + "'").Length == 0)
                     {
-                        ATBranch branch = null;
-                        ATConfigGroup configGroup = configGroups.FirstOrDefault(c => c.ObjectGuid.Equals(g.Key));
+                        CALBEREL.Atlas.Container.ATBranch branch = null;
+                        CALBEREL.Atlas.Container.ATConfigGroup configGroup = configGroups.FirstOrDefault(c => c.ObjectGuid.Equals(g.Key));
                         if (configGroup != null)
                         {
                             string path = Base.ConfigGroup.GetPath(configGroup.ObjectGuid);

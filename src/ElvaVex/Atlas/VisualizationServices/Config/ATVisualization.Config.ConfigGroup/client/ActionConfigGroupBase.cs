@@ -5,7 +5,6 @@ using System.Reflection;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Container;
-using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;

@@ -1,7 +1,6 @@
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Container;
-using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;

@@ -1,7 +1,7 @@
 // Stand-in for the Atlas server: a branch, with the config group that is its default.
 using System;
 
-namespace CALBEREL.Atlas.User
+namespace CALBEREL.Atlas.Container
 {
     /// <summary>
     /// A branch. Its Functions are the functions the branch blocks for all its config groups.

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace CALBEREL.Atlas.User
+namespace CALBEREL.Atlas.Container
 {
     [Serializable]
     public class ATConfigGroup
