@@ -57,8 +57,7 @@ namespace CALBEREL.Atlas
             foreach (Type type in typeof(ATObjectFactory).Assembly.GetTypes()
                 .Where(t => t.IsClass && !t.IsAbstract && a_interface.IsAssignableFrom(t)))
             {
-                object instance = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null)
-                    ?? type.GetField("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null);
+                object instance = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null);
                 if (instance != null)
                 {
                     return instance;

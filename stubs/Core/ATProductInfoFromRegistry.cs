@@ -1,7 +1,7 @@
 // Stand-in for the Atlas server: the installed product, read from the appSetting
 // "ATProduct" (the product CALBEREL when it is missing).
 using System;
-using System.Configuration;
+using CALBEREL.Atlas.Config;
 
 namespace CALBEREL.Atlas
 {
@@ -9,8 +9,7 @@ namespace CALBEREL.Atlas
     {
         public ATProductCALBEREL GetInstalledProduct()
         {
-            string product = ConfigurationManager.AppSettings["ATProduct"];
-            return string.IsNullOrEmpty(product) ? ATProductCALBEREL.CALBEREL : (ATProductCALBEREL)Enum.Parse(typeof(ATProductCALBEREL), product, true);
+            return (ATProductCALBEREL)Enum.Parse(typeof(ATProductCALBEREL), ATAppSettings.Get("ATProduct", ATProductCALBEREL.CALBEREL.ToString()), true);
         }
     }
 }

@@ -18,13 +18,11 @@ namespace CALBEREL.Atlas
         }
 
         /// <summary>
-        /// The values meet the search text. a_exactValues are values that a word must match as a whole
-        /// (e.g. numbers); null when there are none.
+        /// The values meet the search text. No caller gives a_exactValues (values that a word must match as a whole).
         /// </summary>
         public bool Check(string[] a_values, string[] a_exactValues = null)
         {
             string[] values = (a_values ?? new string[0]).Where(v => !string.IsNullOrEmpty(v)).ToArray();
-            string[] exactValues = (a_exactValues ?? new string[0]).Where(v => !string.IsNullOrEmpty(v)).ToArray();
             foreach (string word in m_words)
             {
                 bool negated = word.StartsWith("-", StringComparison.Ordinal) && word.Length > 1;
@@ -35,8 +33,7 @@ namespace CALBEREL.Atlas
                 }
 
                 var pattern = new Regex(string.Join(".*", text.Split('*').Select(Regex.Escape)), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
-                var whole = new Regex("^" + string.Join(".*", text.Split('*').Select(Regex.Escape)) + "$", RegexOptions.IgnoreCase | RegexOptions.CultureInvariant);
-                bool found = values.Any(v => pattern.IsMatch(v)) || exactValues.Any(v => whole.IsMatch(v));
+                bool found = values.Any(v => pattern.IsMatch(v));
                 if (found == negated)
                 {
                     return false;

@@ -5,6 +5,7 @@ namespace CALBEREL.Atlas.Directory
 {
     public class ATDirectoryObjectDictionary : List<ATDirectoryObject>
     {
+        /// <summary>An IEnumerator rather than List's enumerator struct, since callers Reset it.</summary>
         public new IEnumerator<ATDirectoryObject> GetEnumerator()
         {
             return ((IEnumerable<ATDirectoryObject>)this).GetEnumerator();

@@ -4,9 +4,8 @@
 // only: the stand-in reaches no Active Directory and no file share.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
+using CALBEREL.Atlas.ATUtility;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.DirectoryConnectorAD;
 using CALBEREL.Atlas.DirectoryConnectorTXT;
@@ -41,7 +40,7 @@ namespace CALBEREL.Atlas.DirectoryConnector
         public DCConfigCollection GetConnectorlist(bool a_withStatus)
         {
             var result = new DCConfigCollection();
-            result.AddRange(m_installedTypes.Select(Copy));
+            result.AddRange(m_installedTypes.Select(t => ATSerialCopy.Copy(t)));
             foreach (DCConfigShuttle config in ReadAll().OrderBy(c => c.DisplayName, StringComparer.CurrentCultureIgnoreCase))
             {
                 if (a_withStatus)
@@ -70,7 +69,7 @@ namespace CALBEREL.Atlas.DirectoryConnector
                 throw new ArgumentException(string.Format("The connector {0} does not exist.", a_connectorGuid));
             }
 
-            return Copy((DCConfigShuttle)entry.Data);
+            return ATSerialCopy.Copy((DCConfigShuttle)entry.Data);
         }
 
         public void InsertConnectorConfigS(DCConfigShuttle a_config)
@@ -168,7 +167,7 @@ namespace CALBEREL.Atlas.DirectoryConnector
                 return ATGuid.EmptyGuid();
             }
 
-            DCConfigShuttle config = Copy(type);
+            DCConfigShuttle config = ATSerialCopy.Copy(type);
             config.PreliminaryGuid = ATGuid.EmptyGuid();
             if (string.IsNullOrWhiteSpace(config.DisplayName))
             {
@@ -262,7 +261,7 @@ namespace CALBEREL.Atlas.DirectoryConnector
 
         private static void Write(DCConfigShuttle a_config)
         {
-            DCConfigShuttle stored = Copy(a_config);
+            DCConfigShuttle stored = ATSerialCopy.Copy(a_config);
             stored.Status = string.Empty;
             var entry = new ATDirectoryObject(stored.Guid, ATDirectoryServices.ContainerConnectorGuid, ObjectClassConnector)
             {
@@ -276,7 +275,7 @@ namespace CALBEREL.Atlas.DirectoryConnector
         private static IEnumerable<DCConfigShuttle> ReadAll()
         {
             return ATDirectoryServices.GetChildObjects(ATDirectoryServices.ContainerConnectorGuid, null, new[] { ObjectClassConnector }, false)
-                .Select(o => Copy((DCConfigShuttle)o.Data))
+                .Select(o => ATSerialCopy.Copy((DCConfigShuttle)o.Data))
                 .ToList();
         }
 
@@ -290,17 +289,6 @@ namespace CALBEREL.Atlas.DirectoryConnector
         {
             a_config.PreliminaryGuid = ATGuid.NewGuid();
             return a_config;
-        }
-
-        private static DCConfigShuttle Copy(DCConfigShuttle a_config)
-        {
-            using (var stream = new MemoryStream())
-            {
-                var formatter = new BinaryFormatter();
-                formatter.Serialize(stream, a_config);
-                stream.Position = 0;
-                return (DCConfigShuttle)formatter.Deserialize(stream);
-            }
         }
     }
 }

@@ -101,8 +101,7 @@ namespace CALBEREL.Atlas.Loader
                 return null;
             }
 
-            return type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null)
-                ?? type.GetField("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null);
+            return type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static)?.GetValue(null);
         }
     }
 }

@@ -10,12 +10,10 @@ namespace CALBEREL.Atlas.User
 {
     public static class ATPhotoHelper
     {
+        /// <summary>The image formats the callers ask for.</summary>
         public enum ImageFormats
         {
             Png,
-            Jpeg,
-            Gif,
-            Bmp,
         }
 
         /// <summary>The bytes of a data URL ("data:image/png;base64,...") or of plain base64 text; null for an empty text.</summary>
@@ -49,7 +47,7 @@ namespace CALBEREL.Atlas.User
                 return null;
             }
 
-            return string.Format("data:{0};base64,{1}", MimeType(a_format), Convert.ToBase64String(a_photo));
+            return string.Format("data:image/{0};base64,{1}", a_format.ToString().ToLowerInvariant(), Convert.ToBase64String(a_photo));
         }
 
         /// <summary>
@@ -80,7 +78,7 @@ namespace CALBEREL.Atlas.User
                             graphics.DrawImage(image, 0, 0, width, height);
                         }
 
-                        scaled.Save(output, GdiFormat(a_format));
+                        scaled.Save(output, ImageFormat.Png);
                         return output.ToArray();
                     }
                 }
@@ -90,9 +88,9 @@ namespace CALBEREL.Atlas.User
                 // no image data
                 return null;
             }
-            catch (Exception) when (DetectFormat(a_photo) == a_format)
+            catch (Exception) when (IsPng(a_photo))
             {
-                // without the graphics library (GDI+) an image in the wanted format stays as it is
+                // without the graphics library (GDI+) an image in the wanted format (PNG) stays as it is
                 return a_photo;
             }
             catch (Exception)
@@ -101,52 +99,9 @@ namespace CALBEREL.Atlas.User
             }
         }
 
-        private static string MimeType(ImageFormats a_format)
+        private static bool IsPng(byte[] a_photo)
         {
-            switch (a_format)
-            {
-                case ImageFormats.Jpeg: return "image/jpeg";
-                case ImageFormats.Gif: return "image/gif";
-                case ImageFormats.Bmp: return "image/bmp";
-                default: return "image/png";
-            }
-        }
-
-        private static ImageFormat GdiFormat(ImageFormats a_format)
-        {
-            switch (a_format)
-            {
-                case ImageFormats.Jpeg: return ImageFormat.Jpeg;
-                case ImageFormats.Gif: return ImageFormat.Gif;
-                case ImageFormats.Bmp: return ImageFormat.Bmp;
-                default: return ImageFormat.Png;
-            }
-        }
-
-        /// <summary>The format by the leading bytes of the image; null when unknown.</summary>
-        private static ImageFormats? DetectFormat(byte[] a_photo)
-        {
-            if (a_photo.Take(8).SequenceEqual(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }))
-            {
-                return ImageFormats.Png;
-            }
-
-            if (a_photo.Length > 2 && a_photo[0] == 0xFF && a_photo[1] == 0xD8)
-            {
-                return ImageFormats.Jpeg;
-            }
-
-            if (a_photo.Length > 3 && a_photo[0] == 'G' && a_photo[1] == 'I' && a_photo[2] == 'F')
-            {
-                return ImageFormats.Gif;
-            }
-
-            if (a_photo.Length > 2 && a_photo[0] == 'B' && a_photo[1] == 'M')
-            {
-                return ImageFormats.Bmp;
-            }
-
-            return null;
+            return a_photo.Take(8).SequenceEqual(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A });
         }
     }
 }

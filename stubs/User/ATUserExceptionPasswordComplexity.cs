@@ -9,9 +9,6 @@ namespace CALBEREL.Atlas.User
         public ATUserExceptionPasswordComplexity(ATUserPasswordComplexity a_required)
             : base(string.Format("The password does not meet the required complexity ({0}).", a_required))
         {
-            Required = a_required;
         }
-
-        public ATUserPasswordComplexity Required { get; private set; }
     }
 }

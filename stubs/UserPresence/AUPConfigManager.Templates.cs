@@ -4,6 +4,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using CALBEREL.Atlas.ATUtility;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.User;
 
@@ -48,7 +49,7 @@ namespace CALBEREL.Atlas.UserPresence
         public AUPUserPresenceTemplateSerial CreateTemplate()
         {
             var template = new AUPUserPresenceTemplateSerial { Guid = ATGuid.NewGuid() };
-            template.AppointmentStatusList.AddRange(AppointmentStates.Select(CopyStatus));
+            template.AppointmentStatusList.AddRange(ATSerialCopy.Copy(AppointmentStates));
             template.DefaultsStatusTextList.AddRange(new[] { "In a meeting", "At lunch", "Working from home", "On a business trip" });
 
             var patterns = new Dictionary<ATGuid, AUPAppointmentPattern>();
@@ -148,11 +149,6 @@ namespace CALBEREL.Atlas.UserPresence
         private static AUPAppointmentStatus NewStatus(ATGuid a_guid, int a_index, AUPAppointmentStatusFlags a_flags, AUPStatusIcon a_icon, string a_english, string a_german)
         {
             return new AUPAppointmentStatus(a_guid, a_index, a_index, a_flags, a_icon, new Dictionary<string, string> { { "en", a_english }, { "de", a_german } });
-        }
-
-        private static AUPAppointmentStatus CopyStatus(AUPAppointmentStatus a_status)
-        {
-            return new AUPAppointmentStatus(a_status.StatusGuid, a_status.Index, a_status.IconId, a_status.Flags, a_status.Icon, a_status.Names) { Active = a_status.Active };
         }
     }
 }

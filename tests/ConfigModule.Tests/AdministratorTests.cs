@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Administrator;
 using Xunit;
 
@@ -20,7 +19,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewAdministratorIsListedAndReadBackByItsProperties()
         {
-            string account = Account();
+            string account = ModuleHost.Unique();
 
             string id = NewAdmin(account, a => { a.Firstname = "Ada"; a.EMail = account + "@example.invalid"; a.RoleConfigVoicemail = true; });
 
@@ -37,7 +36,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void ChangedPropertiesAreReadBack()
         {
-            string id = NewAdmin(Account());
+            string id = NewAdmin(ModuleHost.Unique());
             CFGAdministrator admin = Properties(id);
             admin.Description = "changed";
             admin.Locked = true;
@@ -57,7 +56,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletedAdministratorIsGoneFromTheListing()
         {
-            string id = NewAdmin(Account());
+            string id = NewAdmin(ModuleHost.Unique());
 
             ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, id, null));
 
@@ -68,7 +67,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeleteMultipleRemovesTheSelectedAdministratorsButNotTheBuiltInOne()
         {
-            string first = NewAdmin(Account()), second = NewAdmin(Account()), kept = NewAdmin(Account());
+            string first = NewAdmin(ModuleHost.Unique()), second = NewAdmin(ModuleHost.Unique()), kept = NewAdmin(ModuleHost.Unique());
 
             ModuleHost.Ok(ModuleHost.Run(ContainerManager, "Administrator.Container", "Administrator.Container.ActionIdDeleteMultiple", Container, Container,
                 new ATVisualParamObjectMultiSelect(new[] { first, BuiltIn, second })));
@@ -83,14 +82,12 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletionWritesALogEntryThatItsDetailsShow()
         {
-            string account = Account();
+            string account = ModuleHost.Unique();
             string id = NewAdmin(account);
 
             ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, id, null));
 
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var log = (ATVisualResourceContainer)explorer.GetContextList(LogContainer, "Administrator.Log.Container", false, ATVisualResourceTypes.Resource, true);
-            ATVisualObject entry = log.GetResources().Cast<ATVisualObject>().Single(e => ((CFGAdministratorLog)e.ObjectData).ChangedObject == "Last" + account);
+            IATVisualObject entry = ModuleHost.Listing(LogContainer, "Administrator.Log.Container").Single(e => ((CFGAdministratorLog)e.ObjectData).ChangedObject == "Last" + account);
             var details = ModuleHost.Parameter<CFGAdministratorLog>("ActionManager.AdministratorLog", "Administrator.Log.ActionIdDetails", LogContainer, entry.ID);
             Assert.Equal("Last" + account, details.ChangedObject);
             Assert.Equal(((CFGAdministratorLog)entry.ObjectData).Admin, details.Admin);
@@ -108,13 +105,13 @@ namespace ConfigModule.Tests
             Assert.Contains(Listed(), r => r.ID == BuiltIn);
             Assert.True(Properties(BuiltIn).IsDefaultAdmin);
             Assert.True(IsDeleteHidden(BuiltIn));
-            Assert.False(IsDeleteHidden(NewAdmin(Account())));
+            Assert.False(IsDeleteHidden(NewAdmin(ModuleHost.Unique())));
         }
 
         [Fact]
         public void LockWithoutDescriptionAndTakenAccountNameAreRefused()
         {
-            string account = Account();
+            string account = ModuleHost.Unique();
             string id = NewAdmin(account);
             CFGAdministrator admin = Properties(id);
             admin.Locked = true;
@@ -122,7 +119,7 @@ namespace ConfigModule.Tests
             ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin));
             Assert.False(Properties(id).Locked);
 
-            CFGAdministrator locked = NewParam(Account());
+            CFGAdministrator locked = NewParam(ModuleHost.Unique());
             locked.Locked = true;
             ModuleHost.Error(ModuleHost.Run(ContainerManager, "Administrator.Container", "Administrator.Container.ActionIdNew", Container, ATGuid.EmptyGuid().ToString(), locked));
             Assert.DoesNotContain(Listed(), r => ((CFGAdministrator)((ATVisualObject)r).ObjectData).Accountname == locked.Accountname);
@@ -133,8 +130,6 @@ namespace ConfigModule.Tests
 
         #region helpers
 
-        private static string Account() => "AdminTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         private static CFGAdministrator NewParam(string a_account)
         {
             CFGAdministrator admin = ModuleHost.Parameter<CFGAdministrator>(ContainerManager, "Administrator.Container.ActionIdNew", Container, ATGuid.EmptyGuid().ToString());
@@ -144,7 +139,7 @@ namespace ConfigModule.Tests
             return admin;
         }
 
-        private static string NewAdmin(string a_account, Action<CFGAdministrator> a_set = null)
+        internal static string NewAdmin(string a_account, Action<CFGAdministrator> a_set = null)
         {
             CFGAdministrator admin = NewParam(a_account);
             a_set?.Invoke(admin);
@@ -156,11 +151,7 @@ namespace ConfigModule.Tests
             return ModuleHost.Parameter<CFGAdministrator>(AdminManager, "Administrator.ActionIdProperties", Container, a_id);
         }
 
-        private static List<IATVisualObject> Listed()
-        {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            return ((ATVisualResourceContainer)explorer.GetContextList(Container, "Administrator.Container", false, ATVisualResourceTypes.Resource, true)).GetResources().Cast<IATVisualObject>().ToList();
-        }
+        private static List<IATVisualObject> Listed() => ModuleHost.Listing(Container, "Administrator.Container");
 
         private static bool IsDeleteHidden(string a_id)
         {

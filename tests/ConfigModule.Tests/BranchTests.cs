@@ -2,34 +2,30 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Threading;
 using CALBEREL.Atlas.License;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.ConfigGroup;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.User;
 using Xunit;
+using static ConfigModule.Tests.ModuleHost;
 
 namespace ConfigModule.Tests
 {
-    /// <summary>Branches and the organization's listing, through "ActionManager.Container"; the helpers serve ConfigGroupTests too.</summary>
+    /// <summary>Branches and the organization's listing, through "ActionManager.Container".</summary>
     public class BranchTests
     {
-        internal const string Container = "ActionManager.Container";
-        internal const string OrgRoot = "00000000-0000-0000-0000-000000000201";
         private const string OrgRootType = "ContainerOrganizationRoot.ObjectType";
         private const string BranchType = "Branch.ObjectType";
-        private const string ExtendedSearch = "00000000-0000-0000-0000-0000000002C0";
 
         #region Branches
 
         [Fact]
         public void NewBranchIsListedInTheOrganizationAndReadBackByItsProperties()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name, p => { p.Description = "Nord"; p.FunctionFax = ATTemplateFunctionTypes.Blocked; });
 
             IATVisualObject listed = Assert.Single(Listing(OrgRoot, OrgRootType), r => r.ID == id);
@@ -47,7 +43,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewBranchIsRefusedWithoutANameOrWithTheNameOfAnother()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             NewBranch(name);
 
             foreach (string wrong in new[] { name.ToUpperInvariant(), "  " })
@@ -63,9 +59,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void ChangedBranchPropertiesAreReadBackAndABlockedFunctionLeavesItsConfigGroups()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name);
-            string other = NewBranch(Unique("BranchTests"));
+            string other = NewBranch(Unique());
 
             var param = ModuleHost.Parameter<CFGBranch>(Container, "Branch.ActionProperties", OrgRoot, id);
             param.Name = name + "_neu";
@@ -91,9 +87,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void DuplicatedBranchGetsCopiesOfTheConfigGroupsButNotTheUsers()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name);
-            string group = ConfigGroupTests.NewConfigGroup(id, "Vertrieb");
+            string group = NewConfigGroup(id, "Vertrieb");
             NewUser(group, "Duplikat");
 
             var param = ModuleHost.Parameter<CFGBranch>(Container, "Branch.ActionDuplicate", OrgRoot, id);
@@ -119,9 +115,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletedBranchIsGoneFromTheOrganizationWithItsUsers()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name);
-            string user = NewUser(FromPath(name), "Weg", "555555");
+            string user = NewUser(FromPath(name), "Weg", u => u.VoicemailPin = "555555");
             Assert.Contains(user, PinViolators());
 
             ModuleHost.Ok(ModuleHost.Run(Container, BranchType, "Branch.ActionDelete", OrgRoot, id, new ATVisualParamBoolean(false)));
@@ -137,9 +133,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeleteMultipleRemovesEverySelectedBranchInTheBackground()
         {
-            string first = NewBranch(Unique("BranchTests"));
-            string second = NewBranch(Unique("BranchTests"));
-            string kept = NewBranch(Unique("BranchTests"));
+            string first = NewBranch(Unique());
+            string second = NewBranch(Unique());
+            string kept = NewBranch(Unique());
 
             ModuleHost.Ok(ModuleHost.Run(Container, OrgRootType, "ContainerOrganizationRoot.ActionIdBranchDeleteMultiple", OrgRoot, OrgRoot,
                 new ATVisualParamObjectMultiSelect(new[] { first, second })));
@@ -151,12 +147,11 @@ namespace ConfigModule.Tests
         [Fact]
         public void UserResetOfABranchResetsTheVoicemailPinOfItsUsersOnly()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name);
-            string inDefault = NewUser(FromPath(name), "Standard", "111111");
-            string inGroup = NewUser(ConfigGroupTests.NewConfigGroup(id, "Technik"), "Technik", "222222");
-            string empty = NewBranch(Unique("BranchTests"));
-            string elsewhere = NewUser(FromPath(ModuleHost.Parameter<CFGBranch>(Container, "Branch.ActionProperties", OrgRoot, empty).Name), "Anderswo", "333333");
+            string inDefault = NewUser(FromPath(name), "Standard", u => u.VoicemailPin = "111111");
+            string inGroup = NewUser(NewConfigGroup(id, "Technik"), "Technik", u => u.VoicemailPin = "222222");
+            string elsewhere = NewUser(NewBranch(Unique()), "Anderswo", u => u.VoicemailPin = "333333");
 
             var param = ModuleHost.Parameter<CFGUserReset>(Container, "Branch.ActionUserReset", OrgRoot, id);
             Assert.True(param.UsersExist);
@@ -170,7 +165,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void LicenseContingentsOfABranchShowItsUsersWaitingForALicenseThatTheServerLacks()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name);
             NewUser(FromPath(name), "Wartend");
 
@@ -189,7 +184,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void FmcAndMobileControlDialogsOpenForBranchConfigGroupAndSelectedUsers()
         {
-            string name = Unique("BranchTests");
+            string name = Unique();
             string id = NewBranch(name);
             string group = FromPath(name);
 
@@ -202,64 +197,6 @@ namespace ConfigModule.Tests
 
             Assert.IsType<CFGMobileControlConfigurationParam>(ModuleHost.Manager(Container).GetActionParameter(group, group, "User.ActionIdMobileControlConfigurationMultiple"));
             ModuleHost.Ok(ModuleHost.Run(Container, "ConfigGroup.ObjectType", "User.ActionIdMobileControlConfigurationMultiple", group, group, null));
-        }
-
-        #endregion
-
-        #region Helpers
-
-        internal static string Unique(string a_prefix) => a_prefix + "_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        /// <summary>A new branch (ContainerOrganizationRoot.ActionIdBranchNew); its GUID.</summary>
-        internal static string NewBranch(string a_name, Action<CFGBranch> a_set = null)
-        {
-            var param = ModuleHost.Parameter<CFGBranch>(Container, "ContainerOrganizationRoot.ActionIdBranchNew", OrgRoot, OrgRoot);
-            param.Name = a_name;
-            a_set?.Invoke(param);
-            return ((CFGBranch)ModuleHost.Ok(ModuleHost.Run(Container, OrgRootType, "ContainerOrganizationRoot.ActionIdBranchNew", OrgRoot, OrgRoot, param)).Param).Id;
-        }
-
-        /// <summary>A new user in the config group (User.ActionNew), with a voicemail PIN if given; its GUID.</summary>
-        internal static string NewUser(string a_configGroup, string a_lastName, string a_pin = null)
-        {
-            var param = ModuleHost.Parameter<CFGUser>(Container, "User.ActionNew", a_configGroup, a_configGroup);
-            param.FirstName = "Test";
-            param.LastName = a_lastName;
-            param.VoicemailPin = a_pin;
-
-            return ((ATVisualParamGuid)ModuleHost.Ok(ModuleHost.Run(Container, "ConfigGroup.ObjectType", "User.ActionNew", a_configGroup, a_configGroup, param)).Param).Value.ToString();
-        }
-
-        /// <summary>The config groups of a path "Branch[/Group...]" (ConfigGroup.ActionIdGetFromPath), joined by ','.</summary>
-        internal static string FromPath(string a_path)
-        {
-            return ((ATVisualParamString)ModuleHost.Ok(ModuleHost.Run(Container, null, "ConfigGroup.ActionIdGetFromPath", OrgRoot, a_path, null)).Param).Value;
-        }
-
-        internal static List<IATVisualObject> Listing(string a_id, string a_type, IATVisualFilter a_filter = null)
-        {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var container = (ATVisualResourceContainer)explorer.GetContextList(a_id, a_type, false, ATVisualResourceTypes.Resource, true, a_filter);
-            return container.GetResources().Cast<IATVisualObject>().ToList();
-        }
-
-        /// <summary>The users whose voicemail PIN breaks the PIN policy, by the extended search.</summary>
-        internal static List<string> PinViolators()
-        {
-            var search = new CFGExtendedSearch { SearchFilterType = "VoicemailPINSecurity", VoicemailPinSecurityCategory = "*" };
-            var result = (CFGExtendedSearch)ModuleHost.Ok(ModuleHost.Run("ActionManager.ExtendedSearch", "ExtendedSearch.ObjectType", "ExtendedSearch.ActionIdSearch", ExtendedSearch, ExtendedSearch, search)).Param;
-            return result.SearchResult.Tables[0].Rows.Cast<DataRow>().Select(r => r["ObjectID"].ToString()).ToList();
-        }
-
-        /// <summary>Waits up to ten seconds for a job that runs in the background.</summary>
-        internal static bool Eventually(Func<bool> a_done)
-        {
-            for (int i = 0; i < 100 && !a_done(); i++)
-            {
-                Thread.Sleep(100);
-            }
-
-            return a_done();
         }
 
         #endregion

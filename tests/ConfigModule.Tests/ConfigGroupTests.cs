@@ -5,7 +5,7 @@ using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config.ConfigGroup;
 using CALBEREL.Atlas.Visualization.Config.User;
 using Xunit;
-using static ConfigModule.Tests.BranchTests;
+using static ConfigModule.Tests.ModuleHost;
 
 namespace ConfigModule.Tests
 {
@@ -19,7 +19,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewConfigGroupIsReadBackByItsPropertiesAndFoundByItsPath()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name, p => p.FunctionSms = ATTemplateFunctionTypes.Blocked);
             string group = NewConfigGroup(branch, "Einkauf");
 
@@ -28,7 +28,6 @@ namespace ConfigModule.Tests
             Assert.Equal(name, read.BranchName);
             Assert.False(read.IsDefault);
             Assert.Equal(ATTemplateFunctionTypes.None, read.FunctionSms);
-            Assert.True(ModuleHost.Parameter<CFGConfigGroup>(Container, "ConfigGroup.ActionProperties", branch, FromPath(name)).IsDefault);
 
             // run again with the group's ID, the action saves the group's functions
             read.FunctionPresence = ATTemplateFunctionTypes.Disabled;
@@ -39,14 +38,14 @@ namespace ConfigModule.Tests
 
             // a name the branch has already is refused, in another branch it is not
             ModuleHost.Error(RunNewConfigGroup(branch, "EINKAUF"));
-            ModuleHost.Ok(RunNewConfigGroup(NewBranch(Unique("ConfigGroupTests")), "Einkauf"));
+            ModuleHost.Ok(RunNewConfigGroup(NewBranch(Unique()), "Einkauf"));
             Assert.Equal(group, FromPath(name + "/Einkauf"));
         }
 
         [Fact]
         public void ChangedConfigGroupPropertiesAreReadBack()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name);
             string group = NewConfigGroup(branch, "Alt");
             NewConfigGroup(branch, "Andere");
@@ -71,7 +70,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletedConfigGroupIsGoneWithItsUsersButTheDefaultGroupStays()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name);
             string group = NewConfigGroup(branch, "Weg");
             NewUser(group, "Weg");
@@ -89,7 +88,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeleteMultipleRemovesEverySelectedConfigGroupInTheBackground()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name);
             string first = NewConfigGroup(branch, "Eins");
             string second = NewConfigGroup(branch, "Zwei");
@@ -104,11 +103,11 @@ namespace ConfigModule.Tests
         [Fact]
         public void UserResetOfAConfigGroupResetsTheVoicemailPinOfItsUsersOnly()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name);
             string group = NewConfigGroup(branch, "Reset");
-            string reset = NewUser(group, "Reset", "444444");
-            string kept = NewUser(FromPath(name), "Bleibt", "555555");
+            string reset = NewUser(group, "Reset", u => u.VoicemailPin = "444444");
+            string kept = NewUser(FromPath(name), "Bleibt", u => u.VoicemailPin = "555555");
             Assert.False(ModuleHost.Parameter<CFGUserReset>(Container, "ConfigGroup.ActionUserReset", branch, NewConfigGroup(branch, "Leer")).UsersExist);
 
             var param = ModuleHost.Parameter<CFGUserReset>(Container, "ConfigGroup.ActionUserReset", branch, group);
@@ -123,14 +122,14 @@ namespace ConfigModule.Tests
         [Fact]
         public void GetFromPathFindsTheDefaultGroupOfABranchAndAGroupByItsNames()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name);
             string group = NewConfigGroup(branch, "Pfad");
 
             Assert.True(ModuleHost.Parameter<CFGConfigGroup>(Container, "ConfigGroup.ActionProperties", branch, FromPath(name)).IsDefault);
             Assert.Equal(group, FromPath(" " + name.ToUpperInvariant() + " / pfad "));
             Assert.Equal(string.Empty, FromPath(name + "/Unbekannt"));
-            Assert.Equal(string.Empty, FromPath(Unique("Unbekannt")));
+            Assert.Equal(string.Empty, FromPath(Unique()));
         }
 
         #endregion
@@ -140,27 +139,22 @@ namespace ConfigModule.Tests
         [Fact]
         public void ListingOfAConfigGroupShowsItsUsersAndTheFilterExcludesTheOthers()
         {
-            string group = NewConfigGroup(NewBranch(Unique("ConfigGroupTests")), "Liste");
+            string group = NewConfigGroup(NewBranch(Unique()), "Liste");
             string meier = NewUser(group, "Meier");
             string schulz = NewUser(group, "Schulz");
 
             var listed = Listing(group, GroupType);
             Assert.Equal(new[] { meier, schulz }, listed.Select(r => r.ID).OrderBy(i => i == schulz));
-            Assert.Equal("Meier, Test", listed.Single(r => r.ID == meier).Name);
+            Assert.Equal("Meier, Anna", listed.Single(r => r.ID == meier).Name);
             Assert.All(listed, r => Assert.Equal("User.ObjectType", r.ObjectType));
 
-            var filter = ATVisualFilterFactory.CreateFilter("ConfigGroup.Container.ObjectType", new System.Collections.Generic.Dictionary<string, IATVisualFilterElement>
-            {
-                { "Filter.Users.Fulltext", ATVisualFilterFactory.CreateFilterElement("Filter.Users.Fulltext", "Filter.Users.Fulltext", new System.Collections.Generic.List<ATVisualFilterService.Operators> { ATVisualFilterService.Operators.Contains }) },
-            });
-            filter.GetFilterElements()[0].FilterValue = "schul";
-            Assert.Equal(schulz, Assert.Single(Listing(group, GroupType, filter)).ID);
+            Assert.Equal(schulz, Assert.Single(Listing(group, GroupType, Filter(GroupType, "Filter.Users.Fulltext", "schul"))).ID);
         }
 
         [Fact]
         public void DeleteMultipleRemovesTheSelectedUsersAndCountsThoseItCannotDelete()
         {
-            string group = NewConfigGroup(NewBranch(Unique("ConfigGroupTests")), "Loeschen");
+            string group = NewConfigGroup(NewBranch(Unique()), "Loeschen");
             string[] users = { NewUser(group, "Eins"), NewUser(group, "Zwei"), NewUser(group, "Drei") };
 
             ModuleHost.Ok(ModuleHost.Run(Container, GroupType, "User.ActionIdDeleteMultiple", group, group, Selected(group, users[0], users[1])));
@@ -174,7 +168,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void MoveMultipleMovesTheSelectedUsersIntoTheDestination()
         {
-            string name = Unique("ConfigGroupTests");
+            string name = Unique();
             string branch = NewBranch(name);
             string from = NewConfigGroup(branch, "Von");
             string to = NewConfigGroup(branch, "Nach");
@@ -199,8 +193,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void ResetMultipleResetsTheVoicemailPinOfTheSelectedUsersOnly()
         {
-            string group = NewConfigGroup(NewBranch(Unique("ConfigGroupTests")), "Reset");
-            string first = NewUser(group, "Eins", "666666"), second = NewUser(group, "Zwei", "777777"), kept = NewUser(group, "Drei", "888888");
+            string group = NewConfigGroup(NewBranch(Unique()), "Reset");
+            string first = NewUser(group, "Eins", u => u.VoicemailPin = "666666"), second = NewUser(group, "Zwei", u => u.VoicemailPin = "777777"), kept = NewUser(group, "Drei", u => u.VoicemailPin = "888888");
 
             var param = ModuleHost.Parameter<CFGUserReset>(Container, "User.ActionIdResetMultiple", group, first + "," + second);
             Assert.Equal(2, param.Users.Count);
@@ -214,8 +208,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void PinResetMultipleRemovesTheVoicemailPinOfTheSelectedUsersOnly()
         {
-            string group = NewConfigGroup(NewBranch(Unique("ConfigGroupTests")), "Pin");
-            string reset = NewUser(group, "Eins", "999999"), kept = NewUser(group, "Zwei", "000000");
+            string group = NewConfigGroup(NewBranch(Unique()), "Pin");
+            string reset = NewUser(group, "Eins", u => u.VoicemailPin = "999999"), kept = NewUser(group, "Zwei", u => u.VoicemailPin = "000000");
 
             ModuleHost.Ok(ModuleHost.Run(Container, GroupType, "User.ActionIdPinResetMultiple", group, group, Selected(group, reset)));
 
@@ -226,7 +220,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void CheckDeleteFindsNoStatisticsGroupThatHoldsNewUsers()
         {
-            string group = NewConfigGroup(NewBranch(Unique("ConfigGroupTests")), "Pruefen");
+            string group = NewConfigGroup(NewBranch(Unique()), "Pruefen");
             var param = new CFGUserCheck { Ids = new[] { NewUser(group, "Eins") } };
 
             Assert.Equal(string.Empty, ((CFGUserCheck)ModuleHost.Ok(ModuleHost.Run(Container, GroupType, "User.ActionIdCheckDelete", group, group, param)).Param).Message);
@@ -234,26 +228,9 @@ namespace ConfigModule.Tests
 
         #endregion
 
-        #region Helpers
-
-        /// <summary>A new config group of the branch (ConfigGroup.ActionNew); its GUID.</summary>
-        internal static string NewConfigGroup(string a_branch, string a_name)
-        {
-            return ((CFGConfigGroup)ModuleHost.Ok(RunNewConfigGroup(a_branch, a_name)).Param).Id;
-        }
-
-        private static IATVisualActionResult RunNewConfigGroup(string a_branch, string a_name)
-        {
-            var param = ModuleHost.Parameter<CFGConfigGroup>(Container, "ConfigGroup.ActionNew", OrgRoot, a_branch);
-            param.Name = a_name;
-            return ModuleHost.Run(Container, "Branch.ObjectType", "ConfigGroup.ActionNew", OrgRoot, a_branch, param);
-        }
-
         private static ATVisualParamObjectMultiSelect Selected(string a_group, params string[] a_users)
         {
             return new ATVisualParamObjectMultiSelect(a_users.Select(u => new ATVisualObjectInfo(u, a_group, "User.ObjectType")));
         }
-
-        #endregion
     }
 }

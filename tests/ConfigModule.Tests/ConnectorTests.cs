@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Connector;
 using Xunit;
 
@@ -42,7 +41,7 @@ namespace ConfigModule.Tests
             Assert.True(param.Guid.IsEmptyGuid);
             Assert.False(string.IsNullOrEmpty(param.Name));
 
-            string name = UniqueName();
+            string name = ModuleHost.Unique();
             param.Name = name;
             param.File.Path = "/data/" + name + ".txt";
             param.File.Delimiter = ";";
@@ -65,10 +64,10 @@ namespace ConfigModule.Tests
         [Fact]
         public void ChangedConnectorPropertiesAreReadBackAndListed()
         {
-            string id = NewTextConnector(UniqueName(), "/data/users.txt");
+            string id = NewTextConnector(ModuleHost.Unique(), "/data/users.txt");
             var param = ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorProperty", Container, id);
 
-            string name = UniqueName();
+            string name = ModuleHost.Unique();
             param.Name = name;
             param.Description = "nightly import";
             param.Active = false;
@@ -99,7 +98,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void ConnectorConfigurationOfAccountOptionsAndDestinationIsReadBack()
         {
-            string id = NewTextConnector(UniqueName(), "/data/users.txt");
+            string id = NewTextConnector(ModuleHost.Unique(), "/data/users.txt");
             var param = ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorConfiguration", Container, id);
             string firstGroup = Guid.NewGuid().ToString();
 
@@ -154,7 +153,7 @@ namespace ConfigModule.Tests
         {
             // the stand-in reads the paths by their form only; no directory server is reached
             var param = ModuleHost.Parameter<CFGConnectorParam>(ContainerManager, "Container.Connectors.ActionIdNewAD", Container, string.Empty);
-            string name = UniqueName();
+            string name = ModuleHost.Unique();
             param.Name = name;
             param.AD.ServerBase = "LDAP://dc.example.invalid:636/OU=Staff,DC=example,DC=invalid";
             param.AD.ServerFilter = "(department=Sales)";
@@ -186,7 +185,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void StartedConnectorShowsItsRunInTheListing()
         {
-            string name = UniqueName();
+            string name = ModuleHost.Unique();
             string id = NewTextConnector(name, "/data/" + name + ".txt");
             ModuleHost.Ok(ModuleHost.Run(Manager, "Atlas.Connector", "Connector.ActionIdStartConnector", Container, id, null));
             string status = ((CFGConnectorData)Find(name).ObjectData).Status;
@@ -194,7 +193,7 @@ namespace ConfigModule.Tests
             Assert.Contains("/data/" + name + ".txt", status);
 
             // a run without a source fails, and the listing says why
-            string noFile = UniqueName();
+            string noFile = ModuleHost.Unique();
             string noFileId = NewTextConnector(noFile, string.Empty);
             ModuleHost.Ok(ModuleHost.Run(Manager, "Atlas.Connector", "Connector.ActionIdStartConnector", Container, noFileId, null));
             string failed = ((CFGConnectorData)Find(noFile).ObjectData).Status;
@@ -208,7 +207,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletedConnectorIsGoneFromTheListing()
         {
-            string name = UniqueName();
+            string name = ModuleHost.Unique();
             string id = NewTextConnector(name, "/data/users.txt");
 
             ModuleHost.Ok(ModuleHost.Run(Manager, "Atlas.Connector", "Connector.ActionIdConnectorDelete", Container, id, null));
@@ -228,17 +227,12 @@ namespace ConfigModule.Tests
             ModuleHost.Error(ModuleHost.Run(ContainerManager, "Container.Connectors", "Container.Connectors.ActionIdNewTXT", Container, string.Empty, param));
             Assert.Equal(count, Listing().Count);
 
-            string name = UniqueName();
+            string name = ModuleHost.Unique();
             string id = NewTextConnector(name, "/data/users.txt");
             var change = ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorProperty", Container, id);
             change.Name = string.Empty;
             ModuleHost.Error(ModuleHost.Run(Manager, "Atlas.Connector", "Connector.ActionIdConnectorProperty", Container, id, change));
             Assert.Equal(name, ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorProperty", Container, id).Name);
-        }
-
-        private static string UniqueName()
-        {
-            return "ConnectorTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         }
 
         private static string NewTextConnector(string a_name, string a_path)
@@ -251,12 +245,7 @@ namespace ConfigModule.Tests
             return Find(a_name).ID;
         }
 
-        private static List<IATVisualObject> Listing()
-        {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var list = (IATVisualResourceContainer)explorer.GetContextList(Container, "Container.Connectors", false, ATVisualResourceTypes.Resource, true);
-            return list.GetResources().Cast<IATVisualObject>().ToList();
-        }
+        private static List<IATVisualObject> Listing() => ModuleHost.Listing(Container, "Container.Connectors");
 
         private static IATVisualObject Find(string a_name)
         {

@@ -1,16 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Telephony.Config.MXP;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.Template;
 using CALBEREL.Atlas.Visualization.Config.User;
@@ -30,7 +27,7 @@ namespace ConfigModule.Tests
 
             DataTable table = init.EmptyDataSet.Tables[0];
             Assert.Empty(table.Rows);
-            DataTable searched = Search("Users", p => p.Searchtext = Tag()).SearchResult.Tables[0];
+            DataTable searched = Search("Users", p => p.Searchtext = ModuleHost.Unique()).SearchResult.Tables[0];
             Assert.Equal(searched.Columns.Cast<DataColumn>().Select(c => c.ColumnName), table.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(new[] { "*" }, init.VoicemailPINSecurityValues.Cast<CFGKeyValue>().Select(v => v.Key));
         }
@@ -38,9 +35,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void UsersFilterFindsTheUsersByTheirNameOrTheAddressOfTheirLine()
         {
-            string tag = Tag(), branch = NewBranch(tag), address = Number();
-            ATGuid first = NewUser(branch, tag + "First"), second = NewUser(branch, tag + "Second"), other = NewUser(branch, Tag());
-            AddLine(other, NewPbxLine(NewPbx(tag, ATTPBXType.TapiPBX), address));
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag), address = ModuleHost.Digits();
+            ATGuid first = NewUser(branch, tag + "First"), second = NewUser(branch, tag + "Second"), other = NewUser(branch, ModuleHost.Unique());
+            AddLine(other, ModuleHost.NewPBXLine(ModuleHost.NewPBX(tag, ATTPBXType.TapiPBX), address));
 
             Assert.Equal(Ids(first, second), Found(Search("Users", p => p.Searchtext = tag), first, second, other));
             Assert.Equal(Ids(other), Found(Search("Users", p => p.Searchtext = address), first, second, other));
@@ -49,9 +46,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void UsersSearchFilterListsTheMatchingUsersWithTheirConfigGroupPath()
         {
-            string tag = Tag(), branch = NewBranch(tag);
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
             ATGuid user = NewUser(branch, tag + "Found");
-            NewUser(branch, Tag());
+            NewUser(branch, ModuleHost.Unique());
 
             CFGExtendedSearchUsersSearchHit hit = Assert.Single(Search("UsersSearch", p => p.Searchtext = tag).SearchResultAsList);
             Assert.Equal(user.ToString(), hit.ObjectId);
@@ -62,10 +59,10 @@ namespace ConfigModule.Tests
         [Fact]
         public void WithNoLineFilterFindsTheUsersWithoutALineOfAPbx()
         {
-            string tag = Tag(), branch = NewBranch(tag);
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
             ATGuid none = NewUser(branch, tag + "None"), unbound = NewUser(branch, tag + "Unbound"), bound = NewUser(branch, tag + "Bound"), dynamic = NewUser(branch, tag + "Dynamic");
             AddLine(unbound, null);
-            AddLine(bound, NewPbxLine(NewPbx(tag, ATTPBXType.TapiPBX), Number()));
+            AddLine(bound, ModuleHost.NewPBXLine(ModuleHost.NewPBX(tag, ATTPBXType.TapiPBX), ModuleHost.Digits()));
             AddLine(dynamic, null, true);
 
             Assert.Equal(Ids(none, unbound), Found(Search("WithNoLine"), none, unbound, bound, dynamic));
@@ -74,12 +71,12 @@ namespace ConfigModule.Tests
         [Fact]
         public void WithLineInactiveFilterFindsTheUsersWithAnInactiveLineOfTheChosenKind()
         {
-            string tag = Tag(), branch = NewBranch(tag);
-            ATGuid pbx = NewPbx(tag, ATTPBXType.TapiPBX), inactiveLine = NewPbxLine(pbx, Number());
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
+            ATGuid pbx = ModuleHost.NewPBX(tag, ATTPBXType.TapiPBX), inactiveLine = ModuleHost.NewPBXLine(pbx, ModuleHost.Digits());
             ATGuid open = NewUser(branch, tag + "Open"), inactive = NewUser(branch, tag + "Inactive"), none = NewUser(branch, tag + "None"), disabled = NewUser(branch, tag + "Disabled");
-            AddLine(open, NewPbxLine(pbx, Number()));
+            AddLine(open, ModuleHost.NewPBXLine(pbx, ModuleHost.Digits()));
             AddLine(inactive, inactiveLine);
-            AddLine(disabled, NewPbxLine(NewPbx(tag + "Off", ATTPBXType.TapiPBX, true), Number()));
+            AddLine(disabled, ModuleHost.NewPBXLine(ModuleHost.NewPBX(tag + "Off", ATTPBXType.TapiPBX, true), ModuleHost.Digits()));
             ATTLineStateMonitor.Instance.ReportLineState(inactiveLine, CFGTelLineStateInfo.PBXLineState.LineStateInactive);
 
             Assert.Equal(Ids(inactive), Found(Search("WithLineInactive"), open, inactive, none, disabled));
@@ -89,7 +86,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void VoicemailPinSecurityFilterFindsTheUsersWhosePinBreaksThePolicyOfTheCategory()
         {
-            string tag = Tag(), branch = NewBranch(tag);
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
             ATGuid trivial = NewUser(branch, tag + "Trivial", u => u.VoicemailPin = "111111");
             ATGuid tooShort = NewUser(branch, tag + "Short", u => u.VoicemailPin = "52");
             ATGuid good = NewUser(branch, tag + "Good", u => u.VoicemailPin = "9182736");
@@ -103,14 +100,14 @@ namespace ConfigModule.Tests
         [Fact]
         public void PasswordComplexityFilterFindsThePasswordUsersBelowTheRequiredComplexity()
         {
-            string tag = Tag(), branch = NewBranch(tag);
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
             ATGuid weak = NewUser(branch, tag + "Weak", u => SetPassword(u, "abcdef"));
             ATGuid strong = NewUser(branch, tag + "Strong", u => SetPassword(u, "Abc12345x"));
             ATGuid noPasswordLogin = NewUser(branch, tag + "NoLogin", u => { SetPassword(u, "abcdef"); u.AllowXServerLogin = false; });
             Assert.Empty(Found(Search("PasswordComplexity"), weak, strong, noPasswordLogin));
 
             // the branch's default config group now asks for high complexity
-            string configGroup = Convert.ToString(Row(Search("Users", p => p.Searchtext = tag), weak)["ParentID"]);
+            string configGroup = ModuleHost.FromPath(tag);
             var group = ModuleHost.Parameter<CALBEREL.Atlas.Visualization.Config.ConfigGroup.CFGConfigGroup>("ActionManager.Container", "ConfigGroup.ActionProperties", branch, configGroup);
             string template = group.GuidPasswordComplexity.ToString();
             var complexity = ModuleHost.Parameter<CFGTemplatePasswordComplexity>("ActionManager.Template", "Template.ActionIdProperty.PasswordComplexity", configGroup, template);
@@ -123,9 +120,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void MobileControlFilterListsTheCertificatesOfTheChosenPbxAndState()
         {
-            string tag = Tag(), branch = NewBranch(tag);
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
             ATGuid first = NewUser(branch, tag + "First"), second = NewUser(branch, tag + "Second");
-            ATGuid pbx1 = NewPbx(tag + "1", ATTPBXType.InterOpMXP), pbx2 = NewPbx(tag + "2", ATTPBXType.InterOpMXP);
+            ATGuid pbx1 = ModuleHost.NewPBX(tag + "1", ATTPBXType.InterOpMXP), pbx2 = ModuleHost.NewPBX(tag + "2", ATTPBXType.InterOpMXP);
             TMXPCertItem cert1 = TMXPCertManager.Instance.IssueCert(first, pbx1), cert2 = TMXPCertManager.Instance.IssueCert(second, pbx2);
             TMXPCertManager.Instance.SetState(cert2.ATGuid, ATTMXPCertState.installed);
 
@@ -136,15 +133,15 @@ namespace ConfigModule.Tests
             Assert.Equal(new[] { cert2.ATGuid.ToString() }, Certs(Search("MobileControl", p => p.MXPCertState = (int)ATTMXPCertState.installed), cert1, cert2));
             Assert.Equal(2, Certs(Search("MobileControl", p => p.MXPCertState = -1), cert1, cert2).Length);
 
-            ATGuid fixnet = NewPbx(tag + "Fix", ATTPBXType.TapiPBX);
+            ATGuid fixnet = ModuleHost.NewPBX(tag + "Fix", ATTPBXType.TapiPBX);
             ModuleHost.Error(Run("ExtendedSearch.ActionIdSearch", new CFGExtendedSearch { SearchFilterType = "MobileControl", MXPPbxGuid = fixnet.ToString() }));
         }
 
         [Fact]
         public void MobileControlPbxListHoldsTheMobileControlPbxsAndTheCertificateStates()
         {
-            string tag = Tag();
-            ATGuid mobile = NewPbx(tag + "Mxp", ATTPBXType.InterOpMXP), fixnet = NewPbx(tag + "Fix", ATTPBXType.TapiPBX);
+            string tag = ModuleHost.Unique();
+            ATGuid mobile = ModuleHost.NewPBX(tag + "Mxp", ATTPBXType.InterOpMXP), fixnet = ModuleHost.NewPBX(tag + "Fix", ATTPBXType.TapiPBX);
 
             var list = ModuleHost.Parameter<CFGExtendedSearchMobilePBXList>(Manager, "ExtendedSearch.ActionIdGetMobileControlPBXList", s_empty, s_empty);
 
@@ -157,9 +154,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void ClearCertRemovesTheCertificatesFromTheMobileControlSearch()
         {
-            string tag = Tag();
-            ATGuid user = NewUser(NewBranch(tag), tag + "User");
-            ATGuid pbx = NewPbx(tag, ATTPBXType.InterOpMXP);
+            string tag = ModuleHost.Unique();
+            ATGuid user = NewUser(ModuleHost.NewBranch(tag), tag + "User");
+            ATGuid pbx = ModuleHost.NewPBX(tag, ATTPBXType.InterOpMXP);
             TMXPCertItem cleared = TMXPCertManager.Instance.IssueCert(user, pbx), kept = TMXPCertManager.Instance.IssueCert(user, pbx);
             var param = new CFGExtendedSearchMobileRemoveCert();
             param.Guids.Add(cleared.ATGuid);
@@ -173,9 +170,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void UpdateCertStatusKeepsTheStateOfCertificatesWhoseTanIsValid()
         {
-            string tag = Tag();
-            ATGuid user = NewUser(NewBranch(tag), tag + "User");
-            TMXPCertItem cert = TMXPCertManager.Instance.IssueCert(user, NewPbx(tag, ATTPBXType.InterOpMXP));
+            string tag = ModuleHost.Unique();
+            ATGuid user = NewUser(ModuleHost.NewBranch(tag), tag + "User");
+            TMXPCertItem cert = TMXPCertManager.Instance.IssueCert(user, ModuleHost.NewPBX(tag, ATTPBXType.InterOpMXP));
 
             ModuleHost.Ok(Run("ExtendedSearch.ActionIdMobileControlUpdateCertStatus", new CFGExtendedSearchRefreshMobileCert()));
 
@@ -185,8 +182,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void FmcConfigurationOffersTheSwitchedOnFreeSwitchGateways()
         {
-            string tag = Tag();
-            ATGuid on = NewPbx(tag + "On", ATTPBXType.FreeSwitch), off = NewPbx(tag + "Off", ATTPBXType.FreeSwitch, true), tapi = NewPbx(tag + "Tapi", ATTPBXType.TapiPBX);
+            string tag = ModuleHost.Unique();
+            ATGuid on = ModuleHost.NewPBX(tag + "On", ATTPBXType.FreeSwitch), off = ModuleHost.NewPBX(tag + "Off", ATTPBXType.FreeSwitch, true), tapi = ModuleHost.NewPBX(tag + "Tapi", ATTPBXType.TapiPBX);
 
             var param = ModuleHost.Parameter<CFGFMCConfigurationParam>(Manager, "ExtendedSearch.ActionIdFMCConfiguration", s_empty, s_empty);
 
@@ -198,8 +195,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void MobileControlConfigurationOffersTheMobileControlPbxs()
         {
-            string tag = Tag();
-            ATGuid mobile = NewPbx(tag + "Mxp", ATTPBXType.InterOpMXP), tapi = NewPbx(tag + "Tapi", ATTPBXType.TapiPBX);
+            string tag = ModuleHost.Unique();
+            ATGuid mobile = ModuleHost.NewPBX(tag + "Mxp", ATTPBXType.InterOpMXP), tapi = ModuleHost.NewPBX(tag + "Tapi", ATTPBXType.TapiPBX);
 
             var param = ModuleHost.Parameter<CFGMobileControlConfigurationParam>(Manager, "ExtendedSearch.ActionIdMobileControlConfiguration", s_empty, s_empty);
 
@@ -218,10 +215,6 @@ namespace ConfigModule.Tests
         }
 
         #region helpers
-
-        private static string Tag() => "ES" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static string Number() => "7" + Math.Abs(Guid.NewGuid().GetHashCode() % 100000000).ToString("D8");
 
         private static IATVisualActionResult Run(string a_actionId, IATVisualParamObject a_param)
         {
@@ -256,48 +249,12 @@ namespace ConfigModule.Tests
             return a_certs.Select(c => c.ATGuid.ToString()).Where(found.Contains).ToArray();
         }
 
-        private static string NewBranch(string a_name)
-        {
-            var branch = ModuleHost.Parameter<CFGBranch>("ActionManager.Container", "ContainerOrganizationRoot.ActionIdBranchNew", s_empty, s_empty);
-            branch.Name = a_name;
-            return ((CFGBranch)ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "ContainerOrganizationRoot.ObjectType", "ContainerOrganizationRoot.ActionIdBranchNew", s_empty, s_empty, branch)).Param).Id;
-        }
-
-        private static ATGuid NewUser(string a_branch, string a_lastName, Action<CFGUser> a_set = null)
-        {
-            var user = ModuleHost.Parameter<CFGUser>("ActionManager.Container", "User.ActionNew", a_branch, a_branch);
-            user.LastName = a_lastName;
-            user.AccountName = a_lastName;
-            a_set?.Invoke(user);
-            return ((ATVisualParamGuid)ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "Branch.ObjectType", "User.ActionNew", a_branch, a_branch, user)).Param).Value;
-        }
+        private static ATGuid NewUser(string a_branch, string a_lastName, Action<CFGUser> a_set = null) => new ATGuid(ModuleHost.NewUser(a_branch, a_lastName, a_set));
 
         private static void SetPassword(CFGUser a_user, string a_password)
         {
             a_user.Password = a_user.PasswordConfirm = a_password;
             a_user.PasswordChanged = true;
-        }
-
-        /// <summary>A PBX made by the telephony module's PBX container action; its GUID from the telephony configuration.</summary>
-        private static ATGuid NewPbx(string a_name, ATTPBXType a_type, bool a_inactive = false)
-        {
-            const string pbxManager = "ActionManager.TelConfig.PBXContainerFixnet";
-            var pbx = ModuleHost.Parameter<CFGPBXParam>(pbxManager, "PBX.ActionIdNew", s_empty, s_empty);
-            pbx.Name = a_name;
-            pbx.PbxType = (int)a_type;
-            pbx.Inactive = a_inactive;
-            pbx.HostIPAddress = "pbx.invalid";
-            pbx.HostSIPURI = "sip:pbx.invalid";
-            ModuleHost.Ok(ModuleHost.Run(pbxManager, "PBX.Container", "PBX.ActionIdNew", s_empty, s_empty, pbx));
-            return ATTPBXManager.Instance.Query(ATTPBXQueryParam.Name, a_name).Cast<ATTPBXObjectSerial>().Single(p => p.Name == a_name).Guid;
-        }
-
-        /// <summary>A line of the PBX, as the telephony server keeps it (no action of the module makes one).</summary>
-        private static ATGuid NewPbxLine(ATGuid a_pbx, string a_address)
-        {
-            var line = new ATTPBXLineObjectSerial { Guid = ATGuid.NewGuid(), PBXGuid = a_pbx, Name = "Line " + a_address, LineAddress = a_address };
-            ATDirectoryServices.WriteObject(new ATDirectoryObject(line.Guid, ATTPBXLineManager.ContainerPBXLineGuid, ATTPBXLineManager.ObjectClass) { Name = line.Name, Data = line });
-            return line.Guid;
         }
 
         /// <summary>Gives the user a primary virtual line on the PBX line (none: a line without a PBX line), as the user dialog saves it.</summary>

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config.Federation;
-using CALBEREL.Atlas.Visualization.Config.Server;
 using Xunit;
 
 namespace ConfigModule.Tests
@@ -101,11 +100,10 @@ namespace ConfigModule.Tests
 
         private static Tuple<int, string, string> State() => ModuleHost.Parameter<CFGFederationSettings>(Federation, "Action.ActionFederationModuleState", Empty, Empty).State;
 
-        private static System.Collections.Generic.List<string> Warnings() =>
-            ModuleHost.Parameter<CFGAtlasServerInformation>("ActionManager.AtlasServer", "AtlasServer.Settings.ActionServerInformation", Empty, Empty).HealthManagerWarnings;
+        private static System.Collections.Generic.List<string> Warnings() => ServerTests.Info().HealthManagerWarnings;
 
         private static IATVisualActionResult Save(CFGFederationSettings a_param) => ModuleHost.Run(Federation, "Federation.ObjectType", Settings, Empty, Empty, a_param);
 
-        private static string NewPeerName() => "federationtests-" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".example.test";
+        private static string NewPeerName() => ModuleHost.Unique().ToLowerInvariant() + ".example.test";
     }
 }

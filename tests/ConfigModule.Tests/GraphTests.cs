@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Administrator;
 using CALBEREL.Atlas.Visualization.Config.Graph;
 using Xunit;
@@ -22,7 +21,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewAppIsListedWithWhatWasEntered()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             IATVisualObject listed = Create(name);
 
             var data = (CFGGraphApp)listed.ObjectData;
@@ -39,7 +38,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void ChangedPropertiesAreReadBack()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             string id = Create(name).ID;
 
             CFGGraphApp param = Properties(id);
@@ -59,7 +58,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void PropertiesOfAnAppDeletedMeanwhileAreRefusedOnlyWhenChanged()
         {
-            string id = Create(Unique()).ID;
+            string id = Create(ModuleHost.Unique()).ID;
             CFGGraphApp param = Properties(id);
             ModuleHost.Ok(Delete(id));
 
@@ -72,7 +71,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletedAppIsGoneFromTheListingAndCannotBeDeletedTwice()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             string id = Create(name).ID;
 
             ModuleHost.Ok(Delete(id));
@@ -80,17 +79,15 @@ namespace ConfigModule.Tests
             Assert.Contains(id, ModuleHost.Error(Delete(id)));
 
             // the administrator log names the app, resolved while it still existed
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            IATVisualFilter filter = explorer.GetFilterObject("Administrator.Log.Container");
-            filter.GetFilterElement("Filter.Administrators.Log.Fulltext").FilterValue = name;
-            Assert.Contains(explorer.GetContextList("00000000-0000-0000-0001-0000000002A0", "Administrator.Log.Container", false, ATVisualResourceTypes.Resource, true, filter).GetResources(),
+            const string log = "Administrator.Log.Container";
+            Assert.Contains(ModuleHost.Listing("00000000-0000-0000-0001-0000000002A0", log, ModuleHost.Filter(log, "Filter.Administrators.Log.Fulltext", name)),
                 r => ((CFGAdministratorLog)r.ObjectData).ChangedObject == name);
         }
 
         [Fact]
         public void DeleteMultipleRemovesTheSelectedAppsOnly()
         {
-            string tag = Unique();
+            string tag = ModuleHost.Unique();
             string first = Create(tag + "_1").ID;
             string second = Create(tag + "_2").ID;
             string kept = Create(tag + "_3").ID;
@@ -104,7 +101,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void TestSignsInWithTheStoredTenantClientIdAndSecret()
         {
-            CFGGraphApp app = Properties(Create(Unique()).ID);
+            CFGGraphApp app = Properties(Create(ModuleHost.Unique()).ID);
 
             var result = (CFGGraphAppEvaluationResult)ModuleHost.Ok(Test(app)).Param;
             Assert.False(result.ContainsFatalErrors, result.Error);
@@ -116,7 +113,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void TestRefusesWhatDiffersFromTheStoredApp()
         {
-            CFGGraphApp app = Properties(Create(Unique()).ID);
+            CFGGraphApp app = Properties(Create(ModuleHost.Unique()).ID);
             string secret = app.ClientSecret;
 
             app.ClientSecret = "wrong";
@@ -126,13 +123,13 @@ namespace ConfigModule.Tests
             Assert.False(result.IsCorrectlyConfiguredForVDir);
 
             app.ClientSecret = secret;
-            app.Tenant = Unique() + ".example.org";
+            app.Tenant = ModuleHost.Unique() + ".example.org";
             result = (CFGGraphAppEvaluationResult)ModuleHost.Ok(Test(app)).Param;
             Assert.True(result.ContainsFatalErrors);
             Assert.Contains("AADSTS90002", result.Error);
 
             // signed in, but the redirect URL is not the registered one: no calendar sync
-            app = Properties(Create(Unique()).ID);
+            app = Properties(Create(ModuleHost.Unique()).ID);
             app.AuthorizationRedirectUrl = "https://elsewhere.example.org/auth";
             result = (CFGGraphAppEvaluationResult)ModuleHost.Ok(Test(app)).Param;
             Assert.False(result.ContainsFatalErrors);
@@ -144,7 +141,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewAppWithoutSecretIsRefusedAndNotListed()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             CFGGraphApp param = NewParam(name);
             param.ClientSecret = string.Empty;
 
@@ -155,9 +152,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void FulltextFilterMatchesNameAndDescriptionOnly()
         {
-            string tag = Unique();
+            string tag = ModuleHost.Unique();
             IATVisualObject app = Create(tag);
-            string other = Create(Unique()).ID;
+            string other = Create(ModuleHost.Unique()).ID;
 
             Assert.Equal(new[] { app.ID }, List(tag).Select(r => r.ID));
             Assert.Empty(List("client-" + tag));
@@ -167,7 +164,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void SettingsAreReadBackAndInvalidNotificationsAreRefused()
         {
-            string domain = Unique() + ".example.org";
+            string domain = ModuleHost.Unique() + ".example.org";
             CFGGraphSettings param = Settings();
             param.Domain = domain;
             param.NotificationsActivated = true;
@@ -190,8 +187,6 @@ namespace ConfigModule.Tests
             ModuleHost.Error(RunSettings(read));
             Assert.Equal(domain, Settings().Domain);
         }
-
-        private static string Unique() => "GraphTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private static CFGGraphApp NewParam(string a_name)
         {
@@ -225,15 +220,7 @@ namespace ConfigModule.Tests
         /// <summary>The listing of the Graph apps container, filtered by the full text when one is given.</summary>
         private static List<IATVisualObject> List(string a_fulltext = null)
         {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            IATVisualFilter filter = null;
-            if (a_fulltext != null)
-            {
-                filter = explorer.GetFilterObject(ContainerType);
-                filter.GetFilterElement("Filter.Graph.Apps.Fulltext").FilterValue = a_fulltext;
-            }
-
-            return explorer.GetContextList(Container, ContainerType, false, ATVisualResourceTypes.Resource, true, filter).GetResources().ToList();
+            return ModuleHost.Listing(Container, ContainerType, a_fulltext == null ? null : ModuleHost.Filter(ContainerType, "Filter.Graph.Apps.Fulltext", a_fulltext));
         }
     }
 }

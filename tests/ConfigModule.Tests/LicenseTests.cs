@@ -3,13 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using CALBEREL.Atlas;
-using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.License;
-using CALBEREL.Atlas.Visualization.Config.User;
 using Xunit;
 using ResX = CALBEREL.Atlas.Config.Base.ResX;
 
@@ -45,7 +40,7 @@ namespace ConfigModule.Tests
         {
             var package = ModuleHost.Parameter<CFGLicensePackageParm>(Manager, "Action.License.AddPackage", PackagesId, string.Empty);
             Assert.False(string.IsNullOrEmpty(package.HardwareID));
-            package.FileName = "LicenseTests_" + Unique() + ".lic";
+            package.FileName = ModuleHost.Unique() + ".lic";
             package.LicenseXmlStream = "<LicensePackage Number=\"4711\"/>";
 
             string error = ModuleHost.Error(ModuleHost.Run(Manager, PackagesType, "Action.License.AddPackage", PackagesId, string.Empty, package));
@@ -54,13 +49,13 @@ namespace ConfigModule.Tests
 
             package.LicenseXmlStream = " ";
             Assert.Contains("is empty", ModuleHost.Error(ModuleHost.Run(Manager, PackagesType, "Action.License.AddPackage", PackagesId, string.Empty, package)));
-            Assert.Empty(Resources(PackagesId, PackagesType));
+            Assert.Empty(ModuleHost.Listing(PackagesId, PackagesType));
         }
 
         [Fact]
         public void CheckedLicensePackageIsRefusedWithoutResult()
         {
-            var package = new CFGLicensePackageParm(null) { LicenseFileName = "LicenseTests_" + Unique() + ".lic", LicenseFileBytes = new byte[] { 0x3C, 0x4C, 0x3E } };
+            var package = new CFGLicensePackageParm(null) { LicenseFileName = ModuleHost.Unique() + ".lic", LicenseFileBytes = new byte[] { 0x3C, 0x4C, 0x3E } };
 
             string error = ModuleHost.Error(ModuleHost.Run(Manager, PackagesType, "Action.License.CheckPackage", PackagesId, string.Empty, package));
             Assert.Contains(package.LicenseFileName + "\" is not valid for this server", error);
@@ -76,14 +71,14 @@ namespace ConfigModule.Tests
             string error = ModuleHost.Error(ModuleHost.Run(Manager, "Licenses.LicensePackage", "Action.License.RemovePackage", PackagesId, Guid.NewGuid().ToString(), null));
 
             Assert.Equal("No license package is installed on this server.", error);
-            Assert.Empty(Resources(PackagesId, PackagesType));
+            Assert.Empty(ModuleHost.Listing(PackagesId, PackagesType));
         }
 
         [Fact]
         public void LicenseContingentsAreSwitchedOnAndOffAndShowTheBranchesUsersWaiting()
         {
-            string branchId = CreateBranch(out string branchName);
-            CreateUser(branchId);
+            string branchName = ModuleHost.Unique(), branchId = ModuleHost.NewBranch(branchName);
+            ModuleHost.NewUser(branchId, "Tests");
 
             CFGLicenseContingentsParam contingents = Contingents();
             DataRow row = contingents.ContingentConfiguration.Tables[0].Rows.Find(branchId);
@@ -104,7 +99,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void LicenseContingentBeyondThePackageIsRefused()
         {
-            string branchId = CreateBranch(out _);
+            string branchId = ModuleHost.NewBranch(ModuleHost.Unique());
             CFGLicenseContingentsParam contingents = Contingents();
             bool enabledBefore = contingents.IsEnabled;
             contingents.ContingentConfiguration.Tables[0].Rows.Find(branchId)["ConfiguredLicenseCount_0"] = 2;
@@ -132,9 +127,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void BranchWhoseUsersWaitForALicenseIsListedWithLicenseErrors()
         {
-            string withUser = CreateBranch(out string branchName);
-            CreateUser(withUser);
-            string withoutUser = CreateBranch(out _);
+            string branchName = ModuleHost.Unique(), withUser = ModuleHost.NewBranch(branchName), withoutUser = ModuleHost.NewBranch(ModuleHost.Unique());
+            ModuleHost.NewUser(withUser, "Tests");
 
             foreach (string actionId in new[] { "Action.License.GetConfigGroupIdsWithLicenseErrors", "Action.License.GetLicensesValidInformation" })
             {
@@ -153,7 +147,7 @@ namespace ConfigModule.Tests
             Assert.Equal(ModuleHost.Parameter<CFGLicensePackageParm>(Manager, "Action.License.AddPackage", PackagesId, string.Empty).HardwareID, olive.HardwareID);
             Assert.False(string.IsNullOrEmpty(olive.HardwareID));
             ModuleHost.Ok(ModuleHost.Run(Manager, PackagesType, "Action.License.Olive", PackagesId, string.Empty, olive));
-            Assert.Empty(Resources(PackagesId, PackagesType));
+            Assert.Empty(ModuleHost.Listing(PackagesId, PackagesType));
         }
 
         [Fact]
@@ -161,22 +155,17 @@ namespace ConfigModule.Tests
         {
             foreach (var listing in new[] { Tuple.Create("00000000-0000-0000-0000-000000000258", UserInfoType), Tuple.Create("00000000-0000-0000-0000-00000000025A", LineInfoType) })
             {
-                IATVisualFilter filter = Explorer.GetFilterObject(listing.Item2);
-                filter.GetFilterElement("ProductGuid").FilterValue = "00000000-0000-0000-0001-000000000000";
+                IATVisualFilter filter = ModuleHost.Filter(listing.Item2, "ProductGuid", "00000000-0000-0000-0001-000000000000");
                 filter.GetFilterElement("LicenseOwner").FilterValue = string.Empty;
 
                 foreach (IATVisualFilter used in new[] { null, filter })
                 {
-                    var container = (ATVisualResourceContainer)Explorer.GetContextList(listing.Item1, listing.Item2, false, ATVisualResourceTypes.Resource, true, used);
+                    var container = (ATVisualResourceContainer)ModuleHost.Explorer.GetContextList(listing.Item1, listing.Item2, false, ATVisualResourceTypes.Resource, true, used);
                     Assert.Equal(listing.Item2, container.ObjectType);
                     Assert.Empty(container.GetResources().Cast<IATVisualObject>());
                 }
             }
         }
-
-        private static ICFGResourceExplorer Explorer => (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         private static ICollection ProductList(IATVisualParamObject a_containerType)
         {
@@ -187,30 +176,6 @@ namespace ConfigModule.Tests
         private static CFGLicenseContingentsParam Contingents()
         {
             return ModuleHost.Parameter<CFGLicenseContingentsParam>(Manager, "Action.LicenseContingents.Settings", string.Empty, string.Empty);
-        }
-
-        private static List<IATVisualObject> Resources(string a_id, string a_type)
-        {
-            var container = (ATVisualResourceContainer)Explorer.GetContextList(a_id, a_type, false, ATVisualResourceTypes.Resource, true);
-            return container.GetResources().Cast<IATVisualObject>().ToList();
-        }
-
-        private static string CreateBranch(out string a_name)
-        {
-            const string root = "00000000-0000-0000-0000-000000000201";
-            var branch = ModuleHost.Parameter<CFGBranch>("ActionManager.Container", "ContainerOrganizationRoot.ActionIdBranchNew", root, string.Empty);
-            branch.Name = a_name = "LicenseTests_" + Unique();
-            ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "ContainerOrganizationRoot.ObjectType", "ContainerOrganizationRoot.ActionIdBranchNew", root, string.Empty, branch));
-            return branch.Id;
-        }
-
-        private static void CreateUser(string a_branchId)
-        {
-            var user = ModuleHost.Parameter<CFGUser>("ActionManager.Container", "User.ActionNew", a_branchId, a_branchId);
-            user.FirstName = "License";
-            user.LastName = "Tests";
-            user.AccountName = "licensetests_" + Unique();
-            ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "Branch.ObjectType", "User.ActionNew", a_branchId, a_branchId, user));
         }
     }
 }

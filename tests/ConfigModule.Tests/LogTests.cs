@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Log;
 using Xunit;
 
@@ -19,10 +18,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void LogTreeHoldsTheServerModulesAndEachModuleListsItsCategoriesWithLevelAndHandler()
         {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var node = FindNode((IATVisualObject)explorer.GetContextList(true, ATVisualResourceTypes.Container, false), ServerModulesNode);
-            Assert.NotNull(node);
-            var treeModules = ((ATVisualResourceContainer)node).GetResources().Cast<IATVisualObject>().ToList();
+            var node = (ATVisualResourceContainer)ModuleHost.Tree().Single(n => n.ID == ServerModulesNode);
+            var treeModules = node.GetResources().ToList();
             Assert.All(treeModules, m => Assert.Equal("Log.Module", m.ObjectType));
             Assert.Subset(new HashSet<string>(treeModules.Select(m => m.Name)), new HashSet<string> { "Atlas Server", "Configuration", "Directory Connector" });
             Assert.Equal(treeModules.Select(m => m.ID).OrderBy(i => i), List(AllModules).Select(m => m.ID).OrderBy(i => i));
@@ -156,12 +153,7 @@ namespace ConfigModule.Tests
             row["Value"] = a_value;
         }
 
-        private static List<IATVisualObject> List(string a_id)
-        {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var list = (IATVisualResourceContainer)explorer.GetContextList(a_id, "Log.Module", false, ATVisualResourceTypes.Resource, true);
-            return list.GetResources().Cast<IATVisualObject>().ToList();
-        }
+        private static List<IATVisualObject> List(string a_id) => ModuleHost.Listing(a_id, "Log.Module");
 
         private static string Module(string a_name)
         {
@@ -176,17 +168,6 @@ namespace ConfigModule.Tests
         private static CFGLogData Listed(string a_module, string a_name)
         {
             return (CFGLogData)Assert.Single(List(a_module), c => c.Name == a_name).ObjectData;
-        }
-
-        private static IATVisualObject FindNode(IATVisualObject a_node, string a_id)
-        {
-            if (a_node.ID == a_id)
-            {
-                return a_node;
-            }
-
-            var container = a_node as ATVisualResourceContainer;
-            return container == null ? null : container.GetResources().Cast<IATVisualObject>().Select(c => FindNode(c, a_id)).FirstOrDefault(n => n != null);
         }
     }
 }

@@ -6,17 +6,13 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.License;
 using CALBEREL.Atlas.MessageStore;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.UserPresence;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Administrator;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.Server;
-using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.User;
 using Xunit;
 using ResX = CALBEREL.Atlas.Config.Base.ResX;
@@ -26,9 +22,6 @@ namespace ConfigModule.Tests
     public class ServerTests
     {
         private const string Server = "ActionManager.AtlasServer";
-        private const string Container = "ActionManager.Container";
-        private const string Root = "ContainerOrganizationRoot.ObjectType";
-        private const string PBXs = "ActionManager.TelConfig.PBXContainerFixnet";
         private const string Generic = "ActionManager.Generic";
         private const string Listings = "ActionManager.RecourceEnumeration";
         private const string Information = "AtlasServer.Settings.ActionServerInformation";
@@ -44,13 +37,7 @@ namespace ConfigModule.Tests
             Assert.Contains(info.HealthManagerWarnings, w => w.Contains("icense"));
 
             // a super administrator with an e-mail address can have a forgotten password reset
-            const string admins = "ActionManager.Administrator.Container";
-            var admin = ModuleHost.Parameter<CFGAdministrator>(admins, "Administrator.Container.ActionIdNew", Empty, Empty);
-            admin.Accountname = NewName();
-            admin.EMail = admin.Accountname + "@example.test";
-            admin.RoleSuperadmin = true;
-            admin.Password = "Start123!";
-            ModuleHost.Ok(ModuleHost.Run(admins, "Administrator.Container", "Administrator.Container.ActionIdNew", Empty, Empty, admin));
+            AdministratorTests.NewAdmin(ModuleHost.Unique(), a => { a.EMail = a.Accountname + "@example.test"; a.RoleSuperadmin = true; });
             Assert.True(Info().SuperadminWithEMailExists);
         }
 
@@ -58,7 +45,7 @@ namespace ConfigModule.Tests
         public void ServerSettingsSavedAreReadBackWithoutTheProxyPassword()
         {
             var param = ReadSettings();
-            string host = NewName().ToLowerInvariant() + ".example.test";
+            string host = ModuleHost.Unique().ToLowerInvariant() + ".example.test";
             param.AllowAutoLogon = !param.AllowAutoLogon;
             param.ProxyEnabled = true;
             param.ProxyBinding = host + ":8080";
@@ -97,7 +84,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void XmppDomainIsNotChangedWhileAnotherChangeIsUnderWay()
         {
-            string domain = NewName().ToLowerInvariant() + ".example.test";
+            string domain = ModuleHost.Unique().ToLowerInvariant() + ".example.test";
             CALBEREL.Atlas.Federation.FederationSettingsManager.Instance.StartChangingDomain();
             try
             {
@@ -120,7 +107,7 @@ namespace ConfigModule.Tests
         public void EMailGatewaySettingsSavedAreReadBack()
         {
             var param = ReadGateway();
-            string host = NewName().ToLowerInvariant() + ".example.test";
+            string host = ModuleHost.Unique().ToLowerInvariant() + ".example.test";
             param.UseExternalMailServer = true;
             param.ExternalMailServerAddress = host;
             param.ExternalMailServerPort = "587";
@@ -153,7 +140,7 @@ namespace ConfigModule.Tests
         public void EMailGatewayRefusesBadValuesAndKeepsTheStoredOnes()
         {
             var param = ReadGateway();
-            param.MeetingSenderDisplayName = NewName();
+            param.MeetingSenderDisplayName = ModuleHost.Unique();
             ModuleHost.Ok(RunGateway(param));
 
             Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => { p.UseExternalMailServer = true; p.ExternalMailServerAddress = "smtp.example.test"; p.ExternalMailServerPort = "abc"; })));
@@ -188,19 +175,19 @@ namespace ConfigModule.Tests
         [Fact]
         public void LockUserListLocksTheListedUsersOnly()
         {
-            (string branch, string group) = NewBranch();
-            string first = NewUser(branch, group, NewName()), second = NewUser(branch, group, NewName()), other = NewUser(branch, group, NewName());
+            string branch = ModuleHost.NewBranch(ModuleHost.Unique());
+            string first = ModuleHost.NewUser(branch, "Tests"), second = ModuleHost.NewUser(branch, "Tests"), other = ModuleHost.NewUser(branch, "Tests");
             var param = new CFGPasswordComplexityLockUserList { UserGuids = new List<string> { first, second } };
             ModuleHost.Ok(LockUsers(param));
 
             foreach (string user in new[] { first, second })
             {
-                CFGUser read = UserProperties(user);
+                CFGUser read = UserTests.Properties(user);
                 Assert.True(read.Interlock);
                 Assert.Equal(ResX.Ids_PasswordComplexityLockUser, read.InterlockDescr);
             }
 
-            Assert.False(UserProperties(other).Interlock);
+            Assert.False(UserTests.Properties(other).Interlock);
             param.UserGuids = new List<string> { ATGuid.NewGuid().ToString() };
             ModuleHost.Error(LockUsers(param));
         }
@@ -237,8 +224,11 @@ namespace ConfigModule.Tests
         [Fact]
         public void PBXListHoldsTheNoPBXRowAndTheEnabledPBXsItMayShow()
         {
-            string enabled = NewPBX(ATTPBXType.FreeSwitch, false), inactive = NewPBX(ATTPBXType.FreeSwitch, true);
-            string aster = NewPBX(ATTPBXType.ipPBXAster, false), lauder = NewPBX(ATTPBXType.ipPBXAsteriskLauder, false);
+            string enabled = ModuleHost.Unique(), inactive = ModuleHost.Unique(), aster = ModuleHost.Unique(), lauder = ModuleHost.Unique();
+            ModuleHost.NewPBX(enabled, ATTPBXType.FreeSwitch);
+            ModuleHost.NewPBX(inactive, ATTPBXType.FreeSwitch, true);
+            ModuleHost.NewPBX(aster, ATTPBXType.ipPBXAster);
+            ModuleHost.NewPBX(lauder, ATTPBXType.ipPBXAsteriskLauder);
             DataTable table = List("Generic.ActionIdGetPBXList", null).Tables[0];
 
             Assert.Equal(new object[] { Empty, ResX.Ids_FilterNoForPBX }, new[] { table.Rows[0]["ObjectID"], table.Rows[0]["Name"] });
@@ -252,13 +242,12 @@ namespace ConfigModule.Tests
         [Fact]
         public void LineListShowsTheFilteredLinesOfThePBXPageByPage()
         {
-            string pbxName = NewPBX(ATTPBXType.FreeSwitch, false);
-            ATGuid pbx = PBXGuid(pbxName);
-            string prefix = NewName();
-            NewLine(pbx, prefix + "_b", "2002");
-            NewLine(pbx, prefix + "_a", "2001");
-            NewLine(pbx, NewName(), "2003");
-            NewLine(PBXGuid(NewPBX(ATTPBXType.FreeSwitch, false)), prefix + "_c", "2004");
+            string pbxName = ModuleHost.Unique(), prefix = ModuleHost.Unique();
+            ATGuid pbx = ModuleHost.NewPBX(pbxName, ATTPBXType.FreeSwitch);
+            ModuleHost.NewPBXLine(pbx, "2002", prefix + "_b");
+            ModuleHost.NewPBXLine(pbx, "2001", prefix + "_a");
+            ModuleHost.NewPBXLine(pbx, "2003", ModuleHost.Unique());
+            ModuleHost.NewPBXLine(ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch), "2004", prefix + "_c");
 
             var request = LineRequest(1, ("Filter.Line.PBX", pbx.ToString()), ("Filter.Line.Name", prefix));
             var result = (CFGResourceListResult)ModuleHost.Ok(ModuleHost.Run(Listings, "Generic", "Generic.ActionIdGetLineList", Empty, Empty, request));
@@ -273,14 +262,14 @@ namespace ConfigModule.Tests
         [Fact]
         public void LineListIsKeptForTheSessionUntilRefreshedAndLeavesOutOktellLines()
         {
-            string prefix = NewName();
-            ATGuid pbx = PBXGuid(NewPBX(ATTPBXType.FreeSwitch, false));
-            NewLine(pbx, prefix + "_a", "3001");
-            NewLine(PBXGuid(NewPBX(ATTPBXType.OktellIPTapi, false)), prefix + "_oktell", "3002");
+            string prefix = ModuleHost.Unique();
+            ATGuid pbx = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch);
+            ModuleHost.NewPBXLine(pbx, "3001", prefix + "_a");
+            ModuleHost.NewPBXLine(ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.OktellIPTapi), "3002", prefix + "_oktell");
             var request = LineRequest(0, ("Filter.Line.Fulltext", prefix));
             Assert.Equal(new[] { prefix + "_a" }, LineNames(request));
 
-            NewLine(pbx, prefix + "_b", "3003");
+            ModuleHost.NewPBXLine(pbx, "3003", prefix + "_b");
             Assert.Equal(new[] { prefix + "_a" }, LineNames(request));
             request.ForceRefresh = true;
             Assert.Equal(new[] { prefix + "_a", prefix + "_b" }, LineNames(request));
@@ -289,11 +278,12 @@ namespace ConfigModule.Tests
         [Fact]
         public void UserGroupListFindsUsersAndBranchesBySearchText()
         {
-            string token = NewName();
-            (string branch, string group) = NewBranch(token);
-            string found = NewUser(branch, group, token + "_user");
-            NewUser(branch, group, "Other_" + token);
-            string locked = NewUser(branch, group, token + "_locked");
+            string token = ModuleHost.Unique();
+            ModuleHost.NewBranch(token);
+            string group = ModuleHost.FromPath(token);
+            string found = ModuleHost.NewUser(group, token + "_user");
+            ModuleHost.NewUser(group, "Other_" + token);
+            string locked = ModuleHost.NewUser(group, token + "_locked");
             ModuleHost.Ok(ModuleHost.Run("ActionManager.User", "User.ObjectType", "User.ActionLockAccount", group, locked, null));
 
             DataTable users = UserGroups(token + "*", "User.ObjectType").Tables[0];
@@ -317,8 +307,6 @@ namespace ConfigModule.Tests
             Assert.Equal(ResX.Ids_ErrActionWrongObjectType, ModuleHost.Error(LockUsers(null)));
         }
 
-        private static string NewName() => "ServerTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         /// <summary>Saves the server settings changed by a_change; null when saved, else the error.</summary>
         private static string SaveSettings(Action<CFGAtlasServerSettings> a_change)
         {
@@ -334,7 +322,7 @@ namespace ConfigModule.Tests
 
         private static CFGEMailGatewaySettings ReadGateway() => ModuleHost.Parameter<CFGEMailGatewaySettings>(Server, Gateway, Empty, Empty);
 
-        private static CFGAtlasServerInformation Info() => ModuleHost.Parameter<CFGAtlasServerInformation>(Server, Information, Empty, Empty);
+        internal static CFGAtlasServerInformation Info() => ModuleHost.Parameter<CFGAtlasServerInformation>(Server, Information, Empty, Empty);
 
         private static IATVisualActionResult RunGateway(CFGEMailGatewaySettings a_param) => ModuleHost.Run(Server, "AtlasServer.EMailGateway.ObjectType", Gateway, Empty, Empty, a_param);
 
@@ -361,50 +349,8 @@ namespace ConfigModule.Tests
 
         private static CFGIPAddressInfo IPInfo(string a_host) => ModuleHost.Parameter<CFGIPAddressInfo>(Generic, "Generic.ActionIdGetIPAddressInfo", Empty, a_host);
 
-        private static (string Branch, string Group) NewBranch(string a_name = null)
-        {
-            var param = ModuleHost.Parameter<CFGBranch>(Container, "ContainerOrganizationRoot.ActionIdBranchNew", Empty, Empty);
-            param.Name = a_name ?? NewName();
-            string branch = ((CFGBranch)ModuleHost.Ok(ModuleHost.Run(Container, Root, "ContainerOrganizationRoot.ActionIdBranchNew", Empty, Empty, param)).Param).Id;
-            return (branch, ((ATVisualParamString)ModuleHost.Ok(ModuleHost.Run(Container, Root, "ConfigGroup.ActionIdGetFromPath", Empty, param.Name, null)).Param).Value);
-        }
-
-        private static string NewUser(string a_branch, string a_group, string a_lastName)
-        {
-            CFGUser param = ModuleHost.Parameter<CFGUser>(Container, "User.ActionNew", a_branch, a_group);
-            param.FirstName = "Anna";
-            param.LastName = a_lastName;
-            param.AccountName = NewName();
-            param.Password = param.PasswordConfirm = "Start123";
-            return ((ATVisualParamGuid)ModuleHost.Ok(ModuleHost.Run(Container, "Branch.ObjectType", "User.ActionNew", a_branch, a_group, param)).Param).Value.ToString();
-        }
-
         private static IATVisualActionResult LockUsers(IATVisualParamObject a_param) =>
             ModuleHost.Run("ActionManager.PasswordComplexity", "AtlasServer.PasswordComplexity", "PasswordComplexity.ActionIdLockUserList", Empty, Empty, a_param);
-
-        private static CFGUser UserProperties(string a_user) => ModuleHost.Parameter<CFGUser>("ActionManager.User", "User.ActionProperties", Empty, a_user);
-
-        private static string NewPBX(ATTPBXType a_type, bool a_inactive)
-        {
-            var param = ModuleHost.Parameter<CFGPBXParam>(PBXs, "PBX.ActionIdNew", Empty, Empty);
-            param.Name = NewName();
-            param.PbxType = (int)a_type;
-            param.Inactive = a_inactive;
-            param.HostIPAddress = "127.0.0.1";
-            param.HostSIPURI = "sip:pbx@127.0.0.1";
-            ModuleHost.Ok(ModuleHost.Run(PBXs, "PBX.Container", "PBX.ActionIdNew", Empty, Empty, param));
-            return param.Name;
-        }
-
-        private static ATGuid PBXGuid(string a_name) =>
-            ((ATTPBXObjectSerial)ATDirectoryServices.GetChildObjects(ATTPBXManager.ContainerPBXGuid, null, new[] { ATTPBXManager.ObjectClass }, false).Single(o => o.Name == a_name).Data).Guid;
-
-        /// <summary>A line as the PBX's line synchronisation leaves it (no action creates lines).</summary>
-        private static void NewLine(ATGuid a_pbx, string a_name, string a_address)
-        {
-            var line = new ATTPBXLineObjectSerial { Guid = ATGuid.NewGuid(), PBXGuid = a_pbx, Name = a_name, LineAddress = a_address };
-            ATDirectoryServices.WriteObject(new ATDirectoryObject(line.Guid, ATTPBXLineManager.ContainerPBXLineGuid, ATTPBXLineManager.ObjectClass) { Name = line.Name, Data = line });
-        }
 
         private static CFGResourceListRequestParm LineRequest(int a_pageSize, params (string Name, string Value)[] a_filters)
         {
@@ -419,7 +365,7 @@ namespace ConfigModule.Tests
 
         private static ATVisualPagingInformation Paging(int a_pageSize)
         {
-            var paging = new ATVisualPagingInformation { ClientSessionId = NewName(), PageSize = a_pageSize };
+            var paging = new ATVisualPagingInformation { ClientSessionId = ModuleHost.Unique(), PageSize = a_pageSize };
             paging.PagingSortingInfo.Add(new ATVisualPagingColumnSortingInfo { ColumnName = "Name", Ascending = true });
             return paging;
         }
@@ -441,6 +387,5 @@ namespace ConfigModule.Tests
 
         private static DataSet List(string a_actionId, CFGResourceListRequestParm a_request) =>
             ((CFGResourceListResult)ModuleHost.Ok(ModuleHost.Run(Listings, "Generic", a_actionId, Empty, Empty, a_request))).ResultParm.ResultData;
-
     }
 }

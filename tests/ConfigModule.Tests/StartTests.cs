@@ -34,9 +34,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void SuperAdministratorsTreeHoldsTheContainersOfEachPart()
         {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var types = new List<string>();
-            Collect((IATVisualObject)explorer.GetContextList(true, ATVisualResourceTypes.Container, false), types);
+            List<string> types = ModuleHost.Tree().Select(n => n.ObjectType).ToList();
 
             foreach (string type in new[]
             {
@@ -47,15 +45,6 @@ namespace ConfigModule.Tests
             })
             {
                 Assert.Contains(type, types);
-            }
-        }
-
-        private static void Collect(IATVisualObject a_node, List<string> a_types)
-        {
-            foreach (IATVisualObject child in a_node is ATVisualResourceContainer container ? container.GetResources() : Enumerable.Empty<IATVisualObject>())
-            {
-                a_types.Add(child.ObjectType);
-                Collect(child, a_types);
             }
         }
     }

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using CALBEREL.Atlas;
-using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.TeamDesk;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.Stats;
-using CALBEREL.Atlas.Visualization.Config.User;
 using Xunit;
 
 namespace ConfigModule.Tests
@@ -32,13 +28,13 @@ namespace ConfigModule.Tests
         {
             string userId = CreateUser(out string account);
             CFGStatsGroup group = GroupParam("Stats.Group.Container.ActionIdNew", string.Empty);
-            group.Name = "StatsTests_" + Unique();
+            group.Name = ModuleHost.Unique();
             group.Description = "new group";
             AddMember(group, "Employees", userId);
 
             string id = ((CFGStatsGroup)ModuleHost.Ok(ModuleHost.Run("ActionManager.StatsGroup.Container", GroupsType, "Stats.Group.Container.ActionIdNew", GroupsId, string.Empty, group)).Param).Id;
 
-            Assert.Equal(group.Name, Resources(GroupsId, GroupsType).Single(r => r.ID == id).Name);
+            Assert.Equal(group.Name, ModuleHost.Listing(GroupsId, GroupsType).Single(r => r.ID == id).Name);
             CFGStatsGroup read = GroupParam("Stats.Group.ActionIdProperties", id);
             Assert.Equal(new[] { group.Name, "new group" }, new[] { read.Name, read.Description });
             Assert.Equal(new[] { userId }, Members(read, "Employees").Select(r => (string)r["ObjectID"]));
@@ -49,10 +45,10 @@ namespace ConfigModule.Tests
         [Fact]
         public void ChangedStatsGroupIsReadBackAndListedUnderItsNewName()
         {
-            string id = CreateGroup("StatsTests_" + Unique());
+            string id = CreateGroup(ModuleHost.Unique());
             string teamLeaderId = CreateUser(out _);
             CFGStatsGroup group = GroupParam("Stats.Group.ActionIdProperties", id);
-            group.Name = "StatsTests_" + Unique();
+            group.Name = ModuleHost.Unique();
             group.Description = "changed";
             AddMember(group, "TeamLeaders", teamLeaderId);
 
@@ -61,26 +57,26 @@ namespace ConfigModule.Tests
             CFGStatsGroup read = GroupParam("Stats.Group.ActionIdProperties", id);
             Assert.Equal(new[] { group.Name, "changed" }, new[] { read.Name, read.Description });
             Assert.Equal(new[] { teamLeaderId }, Members(read, "TeamLeaders").Select(r => (string)r["ObjectID"]));
-            Assert.Equal(group.Name, Resources(GroupsId, GroupsType).Single(r => r.ID == id).Name);
+            Assert.Equal(group.Name, ModuleHost.Listing(GroupsId, GroupsType).Single(r => r.ID == id).Name);
         }
 
         [Fact]
         public void RemovedStatsGroupIsGoneFromTheListingAndCannotBeRemovedTwice()
         {
-            string id = CreateGroup("StatsTests_" + Unique());
+            string id = CreateGroup(ModuleHost.Unique());
 
             ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdRemove", GroupsId, id, null));
 
-            Assert.DoesNotContain(Resources(GroupsId, GroupsType), r => r.ID == id);
+            Assert.DoesNotContain(ModuleHost.Listing(GroupsId, GroupsType), r => r.ID == id);
             Assert.Contains("does not exist", ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdRemove", GroupsId, id, null)));
         }
 
         [Fact]
         public void StatsGroupNeedsANameThatNoOtherGroupHas()
         {
-            string name = "StatsTests_" + Unique();
+            string name = ModuleHost.Unique();
             CreateGroup(name);
-            string otherId = CreateGroup("StatsTests_" + Unique());
+            string otherId = CreateGroup(ModuleHost.Unique());
 
             CFGStatsGroup duplicate = GroupParam("Stats.Group.Container.ActionIdNew", string.Empty);
             duplicate.Name = " " + name.ToUpperInvariant() + " ";
@@ -93,7 +89,7 @@ namespace ConfigModule.Tests
             rename.Name = name;
             Assert.Contains("exists already", ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdProperties", GroupsId, otherId, rename)));
             Assert.Equal(otherName, GroupParam("Stats.Group.ActionIdProperties", otherId).Name);
-            Assert.Single(Resources(GroupsId, GroupsType), r => r.Name == name);
+            Assert.Single(ModuleHost.Listing(GroupsId, GroupsType), r => r.Name == name);
         }
 
         [Fact]
@@ -101,7 +97,7 @@ namespace ConfigModule.Tests
         {
             string userId = CreateUser(out string account);
             CFGStatsGroup group = GroupParam("Stats.Group.Container.ActionIdNew", string.Empty);
-            group.Name = "StatsTests_" + Unique();
+            group.Name = ModuleHost.Unique();
             string newId = ATGuid.EmptyGuid().ToString();
 
             ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckEmployees", GroupsId, newId, group));
@@ -114,7 +110,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void CheckingTheGroupsLicenseReadsTheGroupAndRefusesAMissingOne()
         {
-            string id = CreateGroup("StatsTests_" + Unique());
+            string id = CreateGroup(ModuleHost.Unique());
             CFGStatsGroup group = GroupParam("Stats.Group.ActionIdProperties", id);
 
             ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckLicense", GroupsId, id, group));
@@ -126,11 +122,11 @@ namespace ConfigModule.Tests
         public void DeletedPersonalDataIsGoneFromTheDataListingAndCannotBeDeletedTwice()
         {
             string userId = CreateUser(out _);
-            Assert.Contains(Resources(DataId, DataType), r => r.ID == userId);
+            Assert.Contains(ModuleHost.Listing(DataId, DataType), r => r.ID == userId);
 
             ModuleHost.Ok(ModuleHost.Run("ActionManager.StatsData", "Stats.Data.ObjectType", "Stats.Data.ActionIdDelete", DataId, userId, null));
 
-            Assert.DoesNotContain(Resources(DataId, DataType), r => r.ID == userId);
+            Assert.DoesNotContain(ModuleHost.Listing(DataId, DataType), r => r.ID == userId);
             Assert.Contains("no personal data", ModuleHost.Error(ModuleHost.Run("ActionManager.StatsData", "Stats.Data.ObjectType", "Stats.Data.ActionIdDelete", DataId, userId, null)));
         }
 
@@ -141,10 +137,10 @@ namespace ConfigModule.Tests
             var withUnknown = new ATVisualParamObjectMultiSelect(userIds.Concat(new[] { Guid.NewGuid().ToString() }));
 
             Assert.Contains("no personal data", ModuleHost.Error(ModuleHost.Run("ActionManager.StatsData.Container", DataType, "Stats.Data.Container.ActionIdDeleteMultiple", DataId, string.Empty, withUnknown)));
-            Assert.Equal(2, Resources(DataId, DataType).Count(r => userIds.Contains(r.ID)));
+            Assert.Equal(2, ModuleHost.Listing(DataId, DataType).Count(r => userIds.Contains(r.ID)));
 
             ModuleHost.Ok(ModuleHost.Run("ActionManager.StatsData.Container", DataType, "Stats.Data.Container.ActionIdDeleteMultiple", DataId, string.Empty, new ATVisualParamObjectMultiSelect(userIds)));
-            Assert.DoesNotContain(Resources(DataId, DataType), r => userIds.Contains(r.ID));
+            Assert.DoesNotContain(ModuleHost.Listing(DataId, DataType), r => userIds.Contains(r.ID));
         }
 
         [Fact]
@@ -152,17 +148,15 @@ namespace ConfigModule.Tests
         {
             string userId = CreateUser(out string account);
             string otherUserId = CreateUser(out _);
-            IATVisualFilter dataFilter = Explorer.GetFilterObject(DataType);
-            dataFilter.GetFilterElement("Filter.Stats.Data.Fulltext").FilterValue = account;
-            Assert.Equal(new[] { userId }, Resources(DataId, DataType, dataFilter).Select(r => r.ID).Where(id => id == userId || id == otherUserId));
+            IATVisualFilter dataFilter = ModuleHost.Filter(DataType, "Filter.Stats.Data.Fulltext", account);
+            Assert.Equal(new[] { userId }, ModuleHost.Listing(DataId, DataType, dataFilter).Select(r => r.ID).Where(id => id == userId || id == otherUserId));
 
-            string word = "StatsTests" + Unique();
-            string describedId = CreateGroup("StatsTests_" + Unique(), "for " + word);
-            string otherGroupId = CreateGroup("StatsTests_" + Unique());
-            IATVisualFilter groupFilter = Explorer.GetFilterObject(GroupsType);
-            groupFilter.GetFilterElement("Filter.Stats.Groups.Fulltext").FilterValue = word;
-            Assert.Equal(new[] { describedId }, Resources(GroupsId, GroupsType, groupFilter).Select(r => r.ID));
-            Assert.Contains(Resources(GroupsId, GroupsType), r => r.ID == otherGroupId);
+            string word = ModuleHost.Unique();
+            string describedId = CreateGroup(ModuleHost.Unique(), "for " + word);
+            string otherGroupId = CreateGroup(ModuleHost.Unique());
+            IATVisualFilter groupFilter = ModuleHost.Filter(GroupsType, "Filter.Stats.Groups.Fulltext", word);
+            Assert.Equal(new[] { describedId }, ModuleHost.Listing(GroupsId, GroupsType, groupFilter).Select(r => r.ID));
+            Assert.Contains(ModuleHost.Listing(GroupsId, GroupsType), r => r.ID == otherGroupId);
         }
 
         [Fact]
@@ -217,16 +211,6 @@ namespace ConfigModule.Tests
             ModuleHost.Ok(ModuleHost.Run("ActionManager.StatsLicense", "Stats.License.ObjectType", "Stats.License.ActionIdCheck", licenseId, string.Empty, null));
         }
 
-        private static ICFGResourceExplorer Explorer => (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-
-        private static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static List<IATVisualObject> Resources(string a_id, string a_type, IATVisualFilter a_filter = null)
-        {
-            var container = (ATVisualResourceContainer)Explorer.GetContextList(a_id, a_type, false, ATVisualResourceTypes.Resource, true, a_filter);
-            return container.GetResources().Cast<IATVisualObject>().ToList();
-        }
-
         private static CFGStatsGroup GroupParam(string a_actionId, string a_id)
         {
             string manager = a_actionId.StartsWith("Stats.Group.Container.") ? "ActionManager.StatsGroup.Container" : GroupManager;
@@ -259,16 +243,8 @@ namespace ConfigModule.Tests
         /// <summary>A new user in a new branch; the statistics take it as a person.</summary>
         private static string CreateUser(out string a_account)
         {
-            const string root = "00000000-0000-0000-0000-000000000201";
-            var branch = ModuleHost.Parameter<CFGBranch>("ActionManager.Container", "ContainerOrganizationRoot.ActionIdBranchNew", root, string.Empty);
-            branch.Name = "StatsTests_" + Unique();
-            ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "ContainerOrganizationRoot.ObjectType", "ContainerOrganizationRoot.ActionIdBranchNew", root, string.Empty, branch));
-
-            var user = ModuleHost.Parameter<CFGUser>("ActionManager.Container", "User.ActionNew", branch.Id, branch.Id);
-            user.FirstName = "Stats";
-            user.LastName = "Tests";
-            user.AccountName = a_account = "statstests_" + Unique();
-            return ((ATVisualParamGuid)ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "Branch.ObjectType", "User.ActionNew", branch.Id, branch.Id, user)).Param).Value.ToString();
+            string account = a_account = ModuleHost.Unique();
+            return ModuleHost.NewUser(ModuleHost.NewBranch(ModuleHost.Unique()), "Tests", u => u.AccountName = account);
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.ContactList.Team;
 using CALBEREL.Atlas.Visualization;
-using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.Teams;
 using Xunit;
 
@@ -38,7 +36,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewWorkgroupIsListedAndReadBackByItsProperties()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             CFGTeamsGroup created = Create(NewWorkgroup, name);
 
             CFGTeamsGroup read = Properties(created.ObjectGuid.ToString());
@@ -54,7 +52,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewMonitoringGroupIsListedAndReadBackWithItsSupervisorRole()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             CFGTeamsGroup created = Create(NewMonitoringGroup, name);
 
             CFGTeamsGroup read = Properties(created.ObjectGuid.ToString());
@@ -68,7 +66,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void RemovedGroupIsGoneFromTheListingAndCannotBeRemovedTwice()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             string id = Create(NewWorkgroup, name).ObjectGuid.ToString();
             Assert.NotNull(Listed(name));
 
@@ -80,10 +78,10 @@ namespace ConfigModule.Tests
         [Fact]
         public void ChangedPropertiesAndMembersAreReadBack()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
             string id = Create(NewWorkgroup, name).ObjectGuid.ToString();
-            string branchName = Unique();
-            string branch = NewBranch(branchName);
+            string branchName = ModuleHost.Unique();
+            string branch = ModuleHost.NewBranch(branchName);
 
             CFGTeamsGroup param = Properties(id);
             param.Name = name + "_renamed";
@@ -108,15 +106,15 @@ namespace ConfigModule.Tests
         [Fact]
         public void GroupNamingADeletedBranchCarriesAWarning()
         {
-            string branch = NewBranch(Unique());
-            string name = Unique();
+            string branch = ModuleHost.NewBranch(ModuleHost.Unique());
+            string name = ModuleHost.Unique();
             CFGTeamsGroup param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, NewMonitoringGroup, Container, string.Empty);
             param.Name = name;
             param.ObserverGroup = new List<ATVisualListItem> { new ATVisualListItem(branch, string.Empty, false) };
             ModuleHost.Ok(ModuleHost.Run(ContainerManager, ContainerType, NewMonitoringGroup, Container, string.Empty, param));
             Assert.Null(((CFGTeamsGroup)Listed(name).ObjectData).CurrentWarning);
 
-            ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "Branch.ObjectType", "Branch.ActionDelete", "00000000-0000-0000-0000-000000000201", branch, new ATVisualParamBoolean(false)));
+            ModuleHost.Ok(ModuleHost.Run(ModuleHost.Container, "Branch.ObjectType", "Branch.ActionDelete", ModuleHost.OrgRoot, branch, new ATVisualParamBoolean(false)));
 
             string warning = ((CFGTeamsGroup)Listed(name).ObjectData).CurrentWarning;
             Assert.Contains(name, warning);
@@ -127,9 +125,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void FulltextFilterListsOnlyTheGroupsItMatches()
         {
-            string tag = Unique();
+            string tag = ModuleHost.Unique();
             Create(NewWorkgroup, tag + "_a");
-            string other = Create(NewMonitoringGroup, Unique()).ObjectGuid.ToString();
+            string other = Create(NewMonitoringGroup, ModuleHost.Unique()).ObjectGuid.ToString();
 
             Assert.Equal(new[] { tag + "_a" }, List(tag).Select(r => r.Name));
             Assert.Contains(List(), r => r.ID == other);
@@ -138,7 +136,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void GroupsBreakingTheRulesAreRefusedAndNotListed()
         {
-            string name = Unique();
+            string name = ModuleHost.Unique();
 
             // a monitoring group allows no assistants
             CFGTeamsGroup param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, NewMonitoringGroup, Container, string.Empty);
@@ -160,8 +158,6 @@ namespace ConfigModule.Tests
             Assert.Empty(List(name));
         }
 
-        private static string Unique() => "TeamsTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         private static CFGTeamsGroup Create(string a_actionId, string a_name)
         {
             CFGTeamsGroup param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, a_actionId, Container, string.Empty);
@@ -174,28 +170,12 @@ namespace ConfigModule.Tests
 
         private static IATVisualActionResult Remove(string a_id) => ModuleHost.Run(GroupManager, "Teams.Group.Workgroup.ObjectType", "Teams.Group.ActionIdRemove", Container, a_id, null);
 
-        private static string NewBranch(string a_name)
-        {
-            var param = ModuleHost.Parameter<CFGBranch>("ActionManager.Container", "ContainerOrganizationRoot.ActionIdBranchNew", "00000000-0000-0000-0000-000000000201", string.Empty);
-            param.Name = a_name;
-            var result = ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "ContainerOrganizationRoot.ObjectType", "ContainerOrganizationRoot.ActionIdBranchNew", "00000000-0000-0000-0000-000000000201", string.Empty, param));
-            return ((CFGBranch)result.Param).Id;
-        }
-
         private static IATVisualObject Listed(string a_name) => Assert.Single(List(a_name), r => r.Name == a_name);
 
         /// <summary>The listing of the groups container, filtered by the full text when one is given.</summary>
         private static List<IATVisualObject> List(string a_fulltext = null)
         {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            IATVisualFilter filter = null;
-            if (a_fulltext != null)
-            {
-                filter = explorer.GetFilterObject(ContainerType);
-                filter.GetFilterElement("Filter.Teams.Groups.Fulltext").FilterValue = a_fulltext;
-            }
-
-            return explorer.GetContextList(Container, ContainerType, false, ATVisualResourceTypes.Resource, true, filter).GetResources().ToList();
+            return ModuleHost.Listing(Container, ContainerType, a_fulltext == null ? null : ModuleHost.Filter(ContainerType, "Filter.Teams.Groups.Fulltext", a_fulltext));
         }
     }
 }

@@ -5,7 +5,6 @@ using CALBEREL.Atlas;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.ConfigGroup;
 using CALBEREL.Atlas.Visualization.Config.Template;
 using Xunit;
@@ -20,9 +19,8 @@ namespace ConfigModule.Tests
     {
         private const string TemplateManager = "ActionManager.Template";
         private const string Templates = "00000000-0000-0000-0000-000000000254";
-        private const string OrganizationRoot = "00000000-0000-0000-0000-000000000201";
 
-        private static readonly Lazy<string> s_branchId = new Lazy<string>(NewBranch);
+        private static readonly Lazy<string> s_branchId = new Lazy<string>(() => ModuleHost.NewBranch(ModuleHost.Unique()));
 
         #region template parts: view, change, read back
 
@@ -30,7 +28,7 @@ namespace ConfigModule.Tests
         public void ClientPartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             bool autoStart = View<CFGTemplateClient>(group.GuidClient, "Client").CommanderAutoStart;
 
             CFGTemplateClient read = Change<CFGTemplateClient>(group.GuidClient, "Client", p =>
@@ -54,7 +52,7 @@ namespace ConfigModule.Tests
         public void ContactListPartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
 
             CFGTemplateContactList read = Change<CFGTemplateContactList>(group.GuidContactList, "ContactList", p =>
             {
@@ -76,7 +74,7 @@ namespace ConfigModule.Tests
         public void PresencePartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             int inactiveAfter = 0, prefetch = 0;
             bool consoleLocked = false;
             string defaultProfile = null;
@@ -101,7 +99,7 @@ namespace ConfigModule.Tests
         public void LanguagePartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             CFGTemplateLanguage before = View<CFGTemplateLanguage>(group.GuidLanguage, "Language");
             string other = before.SupportedLanguages.Keys.First(l => l != before.Language);
 
@@ -116,14 +114,16 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void MobileControlPartChangedIsReadBack()
+        public void MobileControlPartChangedIsReadBackAndShownInTheTemplatesContainerByItsName()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
+            Assert.Null(TreeResource(group.GuidMobileControl));
 
             CFGTemplateMobileControl read = Change<CFGTemplateMobileControl>(group.GuidMobileControl, "MobileControl", p =>
             {
                 p.Name = name;
+                p.Description = "mobile of " + name;
                 p.KeepAliveWLAN = 120;
                 p.PopupDelay = 5;
                 p.PopupModeExternal = true;
@@ -141,13 +141,23 @@ namespace ConfigModule.Tests
             Assert.True(read.PopupModeMobile);
             Assert.True(read.SyncJournal);
             Assert.Equal("https://ucweb.example/" + name, read.UCWebSmartphoneURL);
+
+            IATVisualObject resource = TreeResource(group.GuidMobileControl);
+            Assert.Equal(name, resource.Name);
+            Assert.Equal("mobile of " + name, resource.Description);
+            Assert.Equal("Template.Object", resource.ObjectType);
+            Assert.Equal(Templates, resource.ParentID);
+            Assert.Same(ModuleHost.Manager(TemplateManager), ((ATVisualObject)resource).ActionManager);
+            var info = (CFGTemplateInfo)resource.ObjectData;
+            Assert.Equal("MobileControl", info.Category);
+            Assert.Equal(name, info.Name);
         }
 
         [Fact]
         public void TelephonyPartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             CFGTemplateTelephony before = View<CFGTemplateTelephony>(group.GuidTelephony, "Telephony");
 
             CFGTemplateTelephony read = Change<CFGTemplateTelephony>(group.GuidTelephony, "Telephony", p =>
@@ -171,7 +181,7 @@ namespace ConfigModule.Tests
         public void InstantMessagingPartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             CFGTemplateInstantMessaging before = View<CFGTemplateInstantMessaging>(group.GuidInstantMessaging, "InstantMessaging");
 
             CFGTemplateInstantMessaging read = Change<CFGTemplateInstantMessaging>(group.GuidInstantMessaging, "InstantMessaging", p =>
@@ -190,7 +200,7 @@ namespace ConfigModule.Tests
         public void FederationPartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
 
             CFGTemplateFederation read = Change<CFGTemplateFederation>(group.GuidFederation, "Federation", p =>
             {
@@ -206,7 +216,7 @@ namespace ConfigModule.Tests
         public void PasswordComplexityPartChangedIsReadBack()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
 
             CFGTemplatePasswordComplexity read = Change<CFGTemplatePasswordComplexity>(group.GuidPasswordComplexity, "PasswordComplexity", p =>
             {
@@ -228,7 +238,7 @@ namespace ConfigModule.Tests
         public void DeletedTemplateIsGoneFromTheTree()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             Change<CFGTemplateClient>(group.GuidClient, "Client", p => p.Name = name);
             Assert.NotNull(TreeResource(group.GuidClient));
 
@@ -242,7 +252,7 @@ namespace ConfigModule.Tests
         public void DuplicatedTemplateIsANewTemplateWithTheSameSettings()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             ChangeAnnouncement(group.GuidAnnouncement, name, "3");
 
             IATVisualActionResult result = ModuleHost.Ok(ModuleHost.Run(TemplateManager, "Template.Object", "Template.ActionTemplateDuplicate", Templates, group.GuidAnnouncement.ToString(), null));
@@ -261,31 +271,6 @@ namespace ConfigModule.Tests
             Assert.Equal(name, TreeResource(copy).Name);
         }
 
-        [Fact]
-        public void SavedTemplateIsShownInTheTemplatesContainerByItsName()
-        {
-            CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
-            Assert.Null(TreeResource(group.GuidMobileControl));
-
-            Change<CFGTemplateMobileControl>(group.GuidMobileControl, "MobileControl", p =>
-            {
-                p.Name = name;
-                p.Description = "mobile of " + name;
-                p.KeepAliveUMTS = 90;
-            });
-
-            IATVisualObject resource = TreeResource(group.GuidMobileControl);
-            Assert.Equal(name, resource.Name);
-            Assert.Equal("mobile of " + name, resource.Description);
-            Assert.Equal("Template.Object", resource.ObjectType);
-            Assert.Equal(Templates, resource.ParentID);
-            Assert.Same(ModuleHost.Manager(TemplateManager), ((ATVisualObject)resource).ActionManager);
-            var info = (CFGTemplateInfo)resource.ObjectData;
-            Assert.Equal("MobileControl", info.Category);
-            Assert.Equal(name, info.Name);
-        }
-
         #endregion
 
         #region rules and error paths
@@ -294,13 +279,14 @@ namespace ConfigModule.Tests
         public void ClientHotkeysWithoutKeyOrUsedTwiceAreRefusedAndNotSaved()
         {
             CFGConfigGroup group = NewConfigGroup();
-            string name = Unique();
+            string name = ModuleHost.Unique();
             Change<CFGTemplateClient>(group.GuidClient, "Client", p => p.Name = name);
 
-            CFGTemplateClient missing = View<CFGTemplateClient>(group.GuidClient, "Client");
-            missing.Name = name + "_missing";
-            missing.HotkeyPickupActive = true;
-            Assert.Equal(CALBEREL.Atlas.Config.Base.ResX.Ids_TemplateClientHotkeyMissing, ModuleHost.Error(Save(group.GuidClient, "Client", missing)));
+            Assert.Equal(CALBEREL.Atlas.Config.Base.ResX.Ids_TemplateClientHotkeyMissing, Refused<CFGTemplateClient>(group.GuidClient, "Client", p =>
+            {
+                p.Name = name + "_missing";
+                p.HotkeyPickupActive = true;
+            }));
 
             CFGTemplateClient twice = View<CFGTemplateClient>(group.GuidClient, "Client");
             twice.Name = name + "_twice";
@@ -326,14 +312,8 @@ namespace ConfigModule.Tests
             CFGConfigGroup group = NewConfigGroup();
             string original = View<CFGTemplateContactList>(group.GuidContactList, "ContactList").DefaultRelationshipForExternal;
 
-            CFGTemplateContactList colleague = View<CFGTemplateContactList>(group.GuidContactList, "ContactList");
-            colleague.DefaultRelationshipForExternal = ATUserRelationshipType.Colleague.ToString();
-            ModuleHost.Error(Save(group.GuidContactList, "ContactList", colleague));
-
-            CFGTemplateContactList unknown = View<CFGTemplateContactList>(group.GuidContactList, "ContactList");
-            unknown.DefaultRelationshipForOwnBranch = "NoSuchRelationship";
-            ModuleHost.Error(Save(group.GuidContactList, "ContactList", unknown));
-
+            Refused<CFGTemplateContactList>(group.GuidContactList, "ContactList", p => p.DefaultRelationshipForExternal = ATUserRelationshipType.Colleague.ToString());
+            Refused<CFGTemplateContactList>(group.GuidContactList, "ContactList", p => p.DefaultRelationshipForOwnBranch = "NoSuchRelationship");
             Assert.Equal(original, View<CFGTemplateContactList>(group.GuidContactList, "ContactList").DefaultRelationshipForExternal);
         }
 
@@ -342,11 +322,7 @@ namespace ConfigModule.Tests
         {
             CFGConfigGroup group = NewConfigGroup();
             string language = View<CFGTemplateLanguage>(group.GuidLanguage, "Language").Language;
-
-            CFGTemplateLanguage param = View<CFGTemplateLanguage>(group.GuidLanguage, "Language");
-            param.Language = "xx";
-            ModuleHost.Error(Save(group.GuidLanguage, "Language", param));
-
+            Refused<CFGTemplateLanguage>(group.GuidLanguage, "Language", p => p.Language = "xx");
             Assert.Equal(language, View<CFGTemplateLanguage>(group.GuidLanguage, "Language").Language);
         }
 
@@ -371,8 +347,8 @@ namespace ConfigModule.Tests
         public void OnlyAnnouncementTemplatesOfferDuplicationAndOtherTemplatesAreRefused()
         {
             CFGConfigGroup group = NewConfigGroup();
-            ChangeAnnouncement(group.GuidAnnouncement, Unique(), "1");
-            Change<CFGTemplateClient>(group.GuidClient, "Client", p => p.Name = Unique());
+            ChangeAnnouncement(group.GuidAnnouncement, ModuleHost.Unique(), "1");
+            Change<CFGTemplateClient>(group.GuidClient, "Client", p => p.Name = ModuleHost.Unique());
 
             Assert.Null(DuplicateInfo(group.GuidAnnouncement).GetProperty("Hidden"));
             Assert.Equal(true, DuplicateInfo(group.GuidClient).GetProperty("Hidden"));
@@ -385,8 +361,8 @@ namespace ConfigModule.Tests
         public void DeletingPresenceAndUmsTemplatesRemovesThemThroughTheirOwnManagers()
         {
             CFGConfigGroup group = NewConfigGroup();
-            Change<CFGTemplatePresence>(group.GuidPresence, "Presence", p => p.Name = Unique());
-            ChangeAnnouncement(group.GuidAnnouncement, Unique(), "2");
+            Change<CFGTemplatePresence>(group.GuidPresence, "Presence", p => p.Name = ModuleHost.Unique());
+            ChangeAnnouncement(group.GuidAnnouncement, ModuleHost.Unique(), "2");
 
             foreach (ATGuid template in new[] { group.GuidPresence, group.GuidAnnouncement })
             {
@@ -401,24 +377,8 @@ namespace ConfigModule.Tests
 
         #region helpers
 
-        private static string Unique() => "TemplateTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static string NewBranch()
-        {
-            const string manager = "ActionManager.Container", action = "ContainerOrganizationRoot.ActionIdBranchNew";
-            var branch = ModuleHost.Parameter<CFGBranch>(manager, action, OrganizationRoot, OrganizationRoot);
-            branch.Name = Unique();
-            return ((CFGBranch)ModuleHost.Ok(ModuleHost.Run(manager, "ContainerOrganizationRoot.ObjectType", action, OrganizationRoot, OrganizationRoot, branch)).Param).Id;
-        }
-
         /// <summary>A new config group: one template GUID for each part, the templates made when first saved.</summary>
-        private static CFGConfigGroup NewConfigGroup()
-        {
-            string branch = s_branchId.Value;
-            var group = ModuleHost.Parameter<CFGConfigGroup>("ActionManager.Container", "ConfigGroup.ActionNew", branch, branch);
-            group.Name = Unique();
-            return (CFGConfigGroup)ModuleHost.Ok(ModuleHost.Run("ActionManager.Container", "Branch.ObjectType", "ConfigGroup.ActionNew", branch, branch, group)).Param;
-        }
+        private static CFGConfigGroup NewConfigGroup() => (CFGConfigGroup)ModuleHost.Ok(ModuleHost.RunNewConfigGroup(s_branchId.Value, ModuleHost.Unique())).Param;
 
         private static T View<T>(ATGuid a_template, string a_part) where T : class
         {
@@ -437,6 +397,14 @@ namespace ConfigModule.Tests
             a_edit(param);
             ModuleHost.Ok(Save(a_template, a_part, param));
             return View<T>(a_template, a_part);
+        }
+
+        /// <summary>Views the part, edits it and saves it: the save is refused; the error's text.</summary>
+        private static string Refused<T>(ATGuid a_template, string a_part, Action<T> a_edit) where T : class, IATVisualParamObject
+        {
+            T param = View<T>(a_template, a_part);
+            a_edit(param);
+            return ModuleHost.Error(Save(a_template, a_part, param));
         }
 
         private static void ChangeAnnouncement(ATGuid a_template, string a_name, string a_ruleCount)

@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config;
-using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
-using CALBEREL.Atlas.Visualization.Config.Branch;
 using CALBEREL.Atlas.Visualization.Config.Telephony;
 using CALBEREL.Atlas.Visualization.Config.User;
 using Xunit;
@@ -23,33 +20,35 @@ namespace ConfigModule.Tests
     public class UserTests
     {
         private const string Users = "ActionManager.User";
-        private const string Container = "ActionManager.Container";
         private const string Unchanged = "***************";
         private static readonly string Empty = ATGuid.EmptyGuid().ToString();
-        private static readonly Lazy<(string Branch, string Group)> s_branch = new Lazy<(string, string)>(() => NewBranch());
+        private static readonly Lazy<string> s_group = new Lazy<string>(() =>
+        {
+            string name = ModuleHost.Unique();
+            ModuleHost.NewBranch(name);
+            return ModuleHost.FromPath(name);
+        });
 
         #region jobs
 
         [Fact]
         public void NewUserIsReadBackByItsPropertiesAndListedInItsConfigGroup()
         {
-            (string branch, string group) = s_branch.Value;
-            CFGUser param = NewUserParam(branch, group);
-            param.Department = "Sales";
-            string user = ((ATVisualParamGuid)ModuleHost.Ok(CreateUser(branch, group, param)).Param).Value.ToString();
+            string group = s_group.Value, name = ModuleHost.Unique();
+            string user = ModuleHost.NewUser(group, name, u => { u.AccountName = name; u.Department = "Sales"; });
 
             CFGUser read = Properties(user);
-            Assert.Equal(new[] { "Anna", param.LastName, param.AccountName, "Sales", group }, new[] { read.FirstName, read.LastName, read.AccountName, read.Department, read.ParentGuid });
+            Assert.Equal(new[] { "Anna", name, name, "Sales", group }, new[] { read.FirstName, read.LastName, read.AccountName, read.Department, read.ParentGuid });
             Assert.Equal(Unchanged, read.Password);
             Assert.Contains(user, Listed(group));
-            Assert.False(CredentialsChanged(user, param.AccountName, "Start123"));
+            Assert.False(CredentialsChanged(user, name, "Start123"));
         }
 
         [Fact]
         public void ChangedPropertiesAndPasswordAreReadBack()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             CFGUser param = Properties(user);
             param.LastName += "_changed";
             param.Email = "anna@example.test";
@@ -66,8 +65,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void DeletedUserIsGoneFromItsConfigGroupListing()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             Assert.Contains(user, Listed(group));
 
             ModuleHost.Ok(RunUser("User.ActionDelete", user, null, group));
@@ -79,9 +78,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void MovedUserIsListedInTheDestinationBranchOnly()
         {
-            (string branch, string group) = s_branch.Value;
-            (string destination, string destinationGroup) = NewBranch();
-            string user = NewUser(branch, group);
+            string group = s_group.Value, destinationName = ModuleHost.Unique();
+            string destination = ModuleHost.NewBranch(destinationName), destinationGroup = ModuleHost.FromPath(destinationName);
+            string user = ModuleHost.NewUser(group, "Tests");
             var move = ModuleHost.Parameter<CFGUserMove>(Users, "User.ActionIdMove", group, user);
             Assert.Equal(user, move.Users.Single().ObjectGuid);
 
@@ -96,8 +95,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void LockedAccountShowsAsInterlockUntilUnlocked()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
 
             ModuleHost.Ok(RunUser("User.ActionLockAccount", user, null, group));
             CFGUser locked = Properties(user);
@@ -111,8 +110,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void ResetGivesTheUserANewPassword()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             string account = Properties(user).AccountName;
             var reset = ModuleHost.Parameter<CFGUserReset>(Users, "User.ActionReset", group, user);
             Assert.True(reset.UsersExist);
@@ -122,19 +121,14 @@ namespace ConfigModule.Tests
             ModuleHost.Ok(RunUser("User.ActionReset", user, reset, group));
 
             // the reset runs in the background
-            for (int i = 0; i < 100 && !CredentialsChanged(user, account, "Start123"); i++)
-            {
-                Thread.Sleep(100);
-            }
-
-            Assert.True(CredentialsChanged(user, account, "Start123"));
+            Assert.True(ModuleHost.Eventually(() => CredentialsChanged(user, account, "Start123")));
         }
 
         [Fact]
         public void AdvancedGroupGathersTheAdvancedUserActionsAndShowsLockOrUnlockByTheUsersState()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             Dictionary<string, ATVisualActionInfo> unlocked = ModuleHost.Manager(Users).GetActionInfos(user, "User.ObjectType", false).ToDictionary(i => i.ActionID);
             Dictionary<string, ATVisualActionInfo> locked = ModuleHost.Manager(Users).GetActionInfos(user, "User.ObjectType", true).ToDictionary(i => i.ActionID);
 
@@ -154,8 +148,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void PinChangeAcceptsOnlyAConfirmedPinThatMeetsThePolicy()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             var pin = ModuleHost.Parameter<CFGVoicemailPinChange>(Users, "User.ActionIdPinChange", group, user);
             Assert.Equal(string.Empty, pin.Pin);
 
@@ -173,22 +167,21 @@ namespace ConfigModule.Tests
         [Fact]
         public void PinResetTakesTheUserOutOfThePinPolicyViolators()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group, u => u.VoicemailPin = "111111");
-            Assert.Contains(user, PinPolicyViolators());
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests", u => u.VoicemailPin = "111111");
+            Assert.Contains(user, ModuleHost.PinViolators());
 
             ModuleHost.Ok(RunUser("User.ActionIdPinReset", user, null, group));
 
-            Assert.DoesNotContain(user, PinPolicyViolators());
+            Assert.DoesNotContain(user, ModuleHost.PinViolators());
         }
 
         [Fact]
         public void TestVoicemailIsOfferedOnlyToUsersWithVoicemail()
         {
-            (string branch, string group) = s_branch.Value;
-            (string noVoicemail, string noVoicemailGroup) = NewBranch(b => b.FunctionVoicemail = ATTemplateFunctionTypes.Forbidden);
-            string with = NewUser(branch, group);
-            string without = NewUser(noVoicemail, noVoicemailGroup);
+            string group = s_group.Value;
+            string with = ModuleHost.NewUser(group, "Tests");
+            string without = ModuleHost.NewUser(ModuleHost.NewBranch(ModuleHost.Unique(), b => b.FunctionVoicemail = ATTemplateFunctionTypes.Forbidden), "Tests");
 
             ModuleHost.Ok(RunUser("User.ActionIdTestVoicemail", with, null, group));
             Assert.Null(Info(with, "User.ActionIdTestVoicemail").GetProperty("Hidden"));
@@ -198,8 +191,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void CredentialsChangedTellsAChangedAccountNameOrPassword()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             string account = Properties(user).AccountName;
 
             Assert.False(CredentialsChanged(user, account.ToUpperInvariant(), Unchanged));
@@ -224,8 +217,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void PasswordResetSetsTheGivenOrAGeneratedPassword()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             string account = Properties(user).AccountName;
 
             var manual = ModuleHost.Parameter<CFGPasswordReset>(Users, "User.ActionPasswordReset", group, user);
@@ -250,8 +243,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void SetPhotoIsReadBackByGetPhotoAndAnEmptyPhotoRemovesIt()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             Assert.Equal(string.Empty, Photo(user));
 
             ModuleHost.Ok(RunUser("User.ActionIdSetPhoto", user, new ATVisualParamString("data:image/png;base64," + OnePixelPng), group));
@@ -269,65 +262,63 @@ namespace ConfigModule.Tests
         [Fact]
         public void FMCConfigurationListsOnlyActiveFreeSwitchGateways()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
-            string active = NewPBX(ATTPBXType.FreeSwitch, false);
-            string inactive = NewPBX(ATTPBXType.FreeSwitch, true);
-            string mobile = NewPBX(ATTPBXType.InterOpMXP, false);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
+            string active = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch).ToString();
+            string inactive = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch, true).ToString();
+            string mobile = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.InterOpMXP).ToString();
 
             var param = ModuleHost.Parameter<CFGFMCConfigurationParam>(Users, "User.ActionIdFMCConfiguration", group, user);
-            List<string> gateways = param.FMCGateways.Values.Select(g => g.Name).ToList();
             Assert.False(param.ReadOnly);
-            Assert.Equal(ATInstallation.HasFeature(ATInstallationFeatures.FMCPBXdeviceConfigCTI), gateways.Contains(active));
-            Assert.DoesNotContain(inactive, gateways);
-            Assert.DoesNotContain(mobile, gateways);
+            Assert.Equal(ATInstallation.HasFeature(ATInstallationFeatures.FMCPBXdeviceConfigCTI), param.FMCGateways.ContainsKey(active));
+            Assert.False(param.FMCGateways.ContainsKey(inactive));
+            Assert.False(param.FMCGateways.ContainsKey(mobile));
             ModuleHost.Ok(RunUser("User.ActionIdFMCConfiguration", user, param, group));
         }
 
         [Fact]
         public void MobileControlConfigurationListsTheMobileControlPBXs()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
-            string mobile = NewPBX(ATTPBXType.InterOpMXP, false);
-            string other = NewPBX(ATTPBXType.FreeSwitch, false);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
+            string mobile = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.InterOpMXP).ToString();
+            string other = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch).ToString();
 
             var param = ModuleHost.Parameter<CFGMobileControlConfigurationParam>(Users, "User.ActionIdMobileControlConfiguration", group, user);
-            List<CFGMobileControlConfigurationParam_MobilePBX> pbxs = param.MobilePBXs.Values.ToList();
-            Assert.Single(pbxs, p => p.Name == mobile);
-            Assert.DoesNotContain(pbxs, p => p.Name == other);
+            Assert.True(param.MobilePBXs.ContainsKey(mobile));
+            Assert.False(param.MobilePBXs.ContainsKey(other));
             ModuleHost.Ok(RunUser("User.ActionIdMobileControlConfiguration", user, param, group));
         }
 
         [Fact]
         public void ResolveLineAddressFindsThePBXLineOfACallNumber()
         {
-            (string extension, string lineName) = NewPBXLine();
+            string extension = ModuleHost.Digits(), lineName = ModuleHost.Unique();
+            ModuleHost.NewPBXLine(ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch), extension, lineName);
 
-            var resolved = (CFGResolveLineAddressParm)ModuleHost.Ok(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveLineAddress", s_branch.Value.Group, Empty,
+            var resolved = (CFGResolveLineAddressParm)ModuleHost.Ok(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveLineAddress", s_group.Value, Empty,
                 new CFGResolveLineAddressParm("+49 (89) " + extension, ATGuid.EmptyGuid()))).Param;
             Assert.Equal(extension, resolved.ResolvedLineAddress);
             Assert.Equal(lineName, resolved.ResolvedLineName);
 
-            string unknown = "+1 555 " + NewDigits();
-            Assert.Equal(ResX.Ids_CantFoundLine(unknown), ModuleHost.Error(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveLineAddress", s_branch.Value.Group, Empty,
+            string unknown = "+1 555 " + ModuleHost.Digits();
+            Assert.Equal(ResX.Ids_CantFoundLine(unknown), ModuleHost.Error(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveLineAddress", s_group.Value, Empty,
                 new CFGResolveLineAddressParm(unknown, ATGuid.EmptyGuid()))));
         }
 
         [Fact]
         public void ResolveWindowsSidNamesAccountsOfTheDomainOnlyAndANewUserKeepsIt()
         {
-            string account = NewName();
+            string account = ModuleHost.Unique();
             var param = ModuleHost.Parameter<CFGResolveWindowsSidParm>("ActionManager.Generic", "Generic.ActionIdResolveWindowsSid", Empty, Empty);
             param.WindowsSid = account;
             string resolved = ((CFGResolveWindowsSidParm)ModuleHost.Ok(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveWindowsSid", Empty, Empty, param)).Param).WindowsSid;
             Assert.EndsWith("\\" + account, resolved);
 
-            var foreign = new CFGResolveWindowsSidParm { WindowsSid = "ELSEWHERE-" + NewDigits() + "\\" + account };
+            var foreign = new CFGResolveWindowsSidParm { WindowsSid = "ELSEWHERE-" + ModuleHost.Digits() + "\\" + account };
             Assert.Equal(ResX.Ids_ErrNoValidWindowsSid(foreign.WindowsSid), ModuleHost.Error(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveWindowsSid", Empty, Empty, foreign)));
 
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group, u => u.WindowsAccountName = account);
+            string user = ModuleHost.NewUser(s_group.Value, "Tests", u => u.WindowsAccountName = account);
             Assert.Equal(resolved, Properties(user).WindowsAccountName);
         }
 
@@ -338,27 +329,19 @@ namespace ConfigModule.Tests
         [Fact]
         public void NewUserIsRefusedForADuplicateAccountAWrongConfirmationNoNameOrOutlookWithoutWindowsLogin()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
-            string account = Properties(user).AccountName;
+            string group = s_group.Value, lastName = ModuleHost.Unique();
+            string account = Properties(ModuleHost.NewUser(group, "Tests")).AccountName;
             int listed = Listed(group).Count;
 
-            CFGUser duplicate = NewUserParam(branch, group);
-            duplicate.AccountName = account.ToUpperInvariant();
-            Assert.Equal(ResX.Ids_ErrNotUniqueObjectUser("Anna " + duplicate.LastName), ModuleHost.Error(CreateUser(branch, group, duplicate)));
-
-            CFGUser confirmation = NewUserParam(branch, group);
-            confirmation.PasswordConfirm = "Start124";
-            Assert.Equal(ResX.Ids_ErrUserCreateException(ResX.Ids_ErrWrongConfirmation(ResX.Ids_Password, ResX.Ids_PasswordConfirm)), ModuleHost.Error(CreateUser(branch, group, confirmation)));
-
-            CFGUser nameless = NewUserParam(branch, group);
-            nameless.FirstName = nameless.LastName = " ";
-            Assert.Equal(ResX.Ids_ErrUserCreateException(ResX.Ids_ErrWrongParameter(ResX.Ids_LastName, ResX.Ids_FirstName)), ModuleHost.Error(CreateUser(branch, group, nameless)));
-
-            CFGUser outlook = NewUserParam(branch, group);
-            outlook.CfgMailBoxAccessType = CFGUser.emAccessType.Outlook;
-            outlook.AllowWindowsLogin = false;
-            Assert.Equal(ResX.Ids_MapiWithoutWinLogin, ModuleHost.Error(CreateUser(branch, group, outlook)));
+            Assert.Equal(ResX.Ids_ErrNotUniqueObjectUser("Anna " + lastName), ModuleHost.Error(ModuleHost.CreateUser(group, lastName, u => u.AccountName = account.ToUpperInvariant())));
+            Assert.Equal(ResX.Ids_ErrUserCreateException(ResX.Ids_ErrWrongConfirmation(ResX.Ids_Password, ResX.Ids_PasswordConfirm)),
+                ModuleHost.Error(ModuleHost.CreateUser(group, "Tests", u => u.PasswordConfirm = "Start124")));
+            Assert.Equal(ResX.Ids_ErrUserCreateException(ResX.Ids_ErrWrongParameter(ResX.Ids_LastName, ResX.Ids_FirstName)), ModuleHost.Error(ModuleHost.CreateUser(group, " ", u => u.FirstName = " ")));
+            Assert.Equal(ResX.Ids_MapiWithoutWinLogin, ModuleHost.Error(ModuleHost.CreateUser(group, "Tests", u =>
+            {
+                u.CfgMailBoxAccessType = CFGUser.emAccessType.Outlook;
+                u.AllowWindowsLogin = false;
+            })));
 
             Assert.Equal(listed, Listed(group).Count);
         }
@@ -366,8 +349,8 @@ namespace ConfigModule.Tests
         [Fact]
         public void PropertiesAreRefusedOverAnOutdatedReadOrForAnAdminAccountWithoutItsLogins()
         {
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             CFGUser first = Properties(user);
             CFGUser second = Properties(user);
             Thread.Sleep(5);
@@ -377,7 +360,7 @@ namespace ConfigModule.Tests
             ModuleHost.Error(RunUser("User.ActionProperties", user, second, group));
             Assert.Equal("First", Properties(user).Department);
 
-            CFGUser admin = NewUserParam(branch, group);
+            CFGUser admin = Properties(ATServices.UserXSAtlasAdminGuid.ToString());
             admin.AccountName = "Renamed_" + admin.AccountName;
             admin.AllowWindowsLogin = false;
             admin.AllowXServerLogin = true;
@@ -388,9 +371,9 @@ namespace ConfigModule.Tests
         [Fact]
         public void UserLinesFollowTheTelephoneNumberAndAnOtherLineNeedsANumber()
         {
-            (string branch, string group) = s_branch.Value;
-            (string extension, string lineName) = NewPBXLine();
-            string user = NewUser(branch, group, u =>
+            string group = s_group.Value, extension = ModuleHost.Digits(), lineName = ModuleHost.Unique();
+            ModuleHost.NewPBXLine(ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch), extension, lineName);
+            string user = ModuleHost.NewUser(group, "Tests", u =>
             {
                 u.PrimaryLineSource = 1;
                 u.TelephoneNumber = "+49 89 " + extension;
@@ -408,13 +391,13 @@ namespace ConfigModule.Tests
             Assert.Equal(0, cleared.PrimaryLineSource);
             Assert.True(cleared.VirtualLines.GetPrimaryVirtualLine().Guid.IsEmptyGuid);
 
-            CFGUser otherLine = NewUserParam(branch, group);
-            otherLine.PrimaryLineSource = 2;
-            Assert.Equal(ResX.Ids_OtherVLineWithoutNumber, ModuleHost.Error(CreateUser(branch, group, otherLine)));
-            CFGUser unknownNumber = NewUserParam(branch, group);
-            unknownNumber.PrimaryLineSource = 1;
-            unknownNumber.TelephoneNumber = "+1 555 " + NewDigits();
-            Assert.Equal(ResX.Ids_CantFoundLine(unknownNumber.TelephoneNumber), ModuleHost.Error(CreateUser(branch, group, unknownNumber)));
+            Assert.Equal(ResX.Ids_OtherVLineWithoutNumber, ModuleHost.Error(ModuleHost.CreateUser(group, "Tests", u => u.PrimaryLineSource = 2)));
+            string unknown = "+1 555 " + ModuleHost.Digits();
+            Assert.Equal(ResX.Ids_CantFoundLine(unknown), ModuleHost.Error(ModuleHost.CreateUser(group, "Tests", u =>
+            {
+                u.PrimaryLineSource = 1;
+                u.TelephoneNumber = unknown;
+            })));
         }
 
         [Fact]
@@ -429,8 +412,8 @@ namespace ConfigModule.Tests
             ModuleHost.Error(RunUser("User.ActionDelete", admin, null, Empty));
             Assert.Equal(admin, ModuleHost.Parameter<CFGUserMove>(Users, "User.ActionIdMove", Empty, admin).Users.Single().ObjectGuid);
 
-            (string branch, string group) = s_branch.Value;
-            string user = NewUser(branch, group);
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
             var move = ModuleHost.Parameter<CFGUserMove>(Users, "User.ActionIdMove", group, user);
             Assert.Equal(ResX.Ids_ErrUserMoveExceptionDestinationMissing, ModuleHost.Error(RunUser("User.ActionIdMove", user, move, group)));
             Assert.Equal(group, Properties(user).ParentGuid);
@@ -442,43 +425,7 @@ namespace ConfigModule.Tests
 
         private const string OnePixelPng = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==";
 
-        private static string NewName() => "UserTests_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-
-        private static string NewDigits() => (Math.Abs(Guid.NewGuid().GetHashCode()) % 9000000 + 1000000).ToString();
-
-        /// <summary>A new branch and its default config group.</summary>
-        private static (string Branch, string Group) NewBranch(Action<CFGBranch> a_setup = null)
-        {
-            var param = ModuleHost.Parameter<CFGBranch>(Container, "ContainerOrganizationRoot.ActionIdBranchNew", Empty, Empty);
-            param.Name = NewName();
-            a_setup?.Invoke(param);
-            string branch = ((CFGBranch)ModuleHost.Ok(ModuleHost.Run(Container, "ContainerOrganizationRoot.ObjectType", "ContainerOrganizationRoot.ActionIdBranchNew", Empty, Empty, param)).Param).Id;
-            string group = ((ATVisualParamString)ModuleHost.Ok(ModuleHost.Run(Container, "ContainerOrganizationRoot.ObjectType", "ConfigGroup.ActionIdGetFromPath", Empty, param.Name, null)).Param).Value;
-            return (branch, group);
-        }
-
-        private static CFGUser NewUserParam(string a_branch, string a_group)
-        {
-            CFGUser param = ModuleHost.Parameter<CFGUser>(Container, "User.ActionNew", a_branch, a_group);
-            param.FirstName = "Anna";
-            param.LastName = param.AccountName = NewName();
-            param.Password = param.PasswordConfirm = "Start123";
-            return param;
-        }
-
-        private static IATVisualActionResult CreateUser(string a_branch, string a_group, CFGUser a_param)
-        {
-            return ModuleHost.Run(Container, "Branch.ObjectType", "User.ActionNew", a_branch, a_group, a_param);
-        }
-
-        private static string NewUser(string a_branch, string a_group, Action<CFGUser> a_setup = null)
-        {
-            CFGUser param = NewUserParam(a_branch, a_group);
-            a_setup?.Invoke(param);
-            return ((ATVisualParamGuid)ModuleHost.Ok(CreateUser(a_branch, a_group, param)).Param).Value.ToString();
-        }
-
-        private static CFGUser Properties(string a_user) => ModuleHost.Parameter<CFGUser>(Users, "User.ActionProperties", Empty, a_user);
+        internal static CFGUser Properties(string a_user) => ModuleHost.Parameter<CFGUser>(Users, "User.ActionProperties", Empty, a_user);
 
         private static IATVisualActionResult RunUser(string a_actionId, string a_user, IATVisualParamObject a_param, string a_container)
         {
@@ -491,12 +438,7 @@ namespace ConfigModule.Tests
         }
 
         /// <summary>The users the config group's listing shows.</summary>
-        private static List<string> Listed(string a_group)
-        {
-            var explorer = (ICFGResourceExplorer)ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer");
-            var list = (ATVisualResourceContainer)explorer.GetContextList(a_group, "ConfigGroup.ObjectType", false, ATVisualResourceTypes.Resource, true);
-            return list.GetResources().Cast<IATVisualObject>().Where(r => r.ObjectType == "User.ObjectType").Select(r => r.ID).ToList();
-        }
+        private static List<string> Listed(string a_group) => ModuleHost.Listing(a_group, "ConfigGroup.ObjectType").Select(r => r.ID).ToList();
 
         private static bool CredentialsChanged(string a_user, string a_account, string a_password)
         {
@@ -505,42 +447,6 @@ namespace ConfigModule.Tests
         }
 
         private static string Photo(string a_user) => ((ATVisualParamString)ModuleHost.Ok(RunUser("User.ActionIdGetPhoto", a_user, null, Empty)).Param).Value;
-
-        /// <summary>The users the extended search finds with a voicemail PIN against the policy.</summary>
-        private static List<string> PinPolicyViolators()
-        {
-            var search = ModuleHost.Parameter<CFGExtendedSearch>("ActionManager.ExtendedSearch", "ExtendedSearch.ActionIdSearch", Empty, Empty);
-            search.SearchFilterType = "VoicemailPINSecurity";
-            var result = (CFGExtendedSearch)ModuleHost.Ok(ModuleHost.Run("ActionManager.ExtendedSearch", "ExtendedSearch.ObjectType", "ExtendedSearch.ActionIdSearch", Empty, Empty, search)).Param;
-            return result.SearchResult.Tables[0].Rows.Cast<DataRow>().Select(r => r["ObjectID"].ToString()).ToList();
-        }
-
-        /// <summary>A new PBX made by the telephony module's PBX container; its name.</summary>
-        private static string NewPBX(ATTPBXType a_type, bool a_inactive)
-        {
-            var param = ModuleHost.Parameter<CFGPBXParam>("ActionManager.TelConfig.PBXContainerFixnet", "PBX.ActionIdNew", Empty, Empty);
-            param.Name = NewName();
-            param.PbxType = (int)a_type;
-            param.Inactive = a_inactive;
-            param.HostIPAddress = "127.0.0.1";
-            param.HostSIPURI = "sip:pbx@127.0.0.1";
-            ModuleHost.Ok(ModuleHost.Run("ActionManager.TelConfig.PBXContainerFixnet", "PBX.Container", "PBX.ActionIdNew", Empty, Empty, param));
-            return param.Name;
-        }
-
-        /// <summary>
-        /// A line of a new PBX as the PBX's line synchronisation leaves it in the server's directory (no
-        /// action of the configuration creates PBX lines); its extension and name.
-        /// </summary>
-        private static (string Extension, string Name) NewPBXLine()
-        {
-            string pbxName = NewPBX(ATTPBXType.FreeSwitch, false);
-            ATGuid pbx = ((ATTPBXObjectSerial)ATDirectoryServices.GetChildObjects(ATTPBXManager.ContainerPBXGuid, null, new[] { ATTPBXManager.ObjectClass }, false)
-                .Single(o => o.Name == pbxName).Data).Guid;
-            var line = new ATTPBXLineObjectSerial { Guid = ATGuid.NewGuid(), PBXGuid = pbx, Name = NewName(), LineAddress = NewDigits() };
-            ATDirectoryServices.WriteObject(new ATDirectoryObject(line.Guid, ATTPBXLineManager.ContainerPBXLineGuid, ATTPBXLineManager.ObjectClass) { Name = line.Name, Data = line });
-            return (line.LineAddress, line.Name);
-        }
 
         #endregion
     }

@@ -6,7 +6,6 @@ using System.Reflection.Emit;
 
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Container;
-using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 

@@ -165,11 +165,6 @@ namespace CALBEREL.Atlas.ContactList.Team
                 return 1;
             }
 
-            if (entry.Data is ATBranch)
-            {
-                return ATUserManager.Instance.BranchQuery(a_member, true).UserCount;
-            }
-
             ATConfigGroup group = ATUserManager.Instance.ConfigGroupQuery(a_member, false, true, false);
             return group == null ? 0 : group.UserCount;
         }

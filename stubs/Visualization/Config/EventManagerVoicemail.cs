@@ -5,23 +5,10 @@ namespace CALBEREL.Atlas.Visualization.Config
 {
     public sealed class EventManagerVoicemail
     {
-        private static readonly object s_lock = new object();
-        private static EventManagerVoicemail s_instance;
+        public static EventManagerVoicemail Instance { get; } = new EventManagerVoicemail();
 
         private EventManagerVoicemail()
         {
-        }
-
-        /// <summary>The event manager, created with the first call.</summary>
-        public static EventManagerVoicemail Instance
-        {
-            get
-            {
-                lock (s_lock)
-                {
-                    return s_instance ?? (s_instance = new EventManagerVoicemail());
-                }
-            }
         }
     }
 }

@@ -8,7 +8,6 @@ using CALBEREL.Atlas.ATUtility;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
     using Template = CALBEREL.Atlas.Template;
-
     /// <summary>
     /// Delete Template
     /// </summary>

@@ -7,7 +7,6 @@ using CALBEREL.Atlas.Visualization;
 namespace CALBEREL.Atlas.Visualization.Config.Template
 {
     using Template = CALBEREL.Atlas.Template;
-
     /// <summary>
     /// Action to duplicate template
     /// </summary>

@@ -4,7 +4,6 @@ using CALBEREL.Atlas.Config.Base;
 namespace CALBEREL.Atlas.Visualization.Config.Graph
 {
     using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
-
     /// <summary>
     /// ActionManager managing all actions on the Graph settings <see cref="ATContainerTreeView"/>.
     /// </summary>

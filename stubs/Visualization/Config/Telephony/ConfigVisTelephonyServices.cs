@@ -1,6 +1,7 @@
 // Stand-in for the Atlas server: the telephony module's configuration services, which it hands
 // to the configuration module (the telephony configuration and its listings). The stand-in's
-// telephony server reaches no PBX: every switched-on PBX is down, and so are its lines.
+// telephony server reaches no PBX: every switched-on PBX is down; the lines' states are those of
+// the line state monitor.
 using System.Linq;
 using CALBEREL.Atlas.Telephony.Config;
 
@@ -216,7 +217,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
                 var data = resource.ObjectData as CFGLineData;
                 if (data != null)
                 {
-                    data.StateInfo = new CFGTelLineStateInfo(new ATGuid(resource.ID), CFGTelLineStateInfo.PBXLineState.LineOutOfService);
+                    data.StateInfo = ATTLineStateMonitor.Instance.GetLineState(new CFGVirtualLineParm(0) { RealLineGuid = new ATGuid(resource.ID) });
                 }
             }
         }
@@ -224,8 +225,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
         /// <summary>The type of the PBX; Unknown when there is no such PBX.</summary>
         public static ATTPBXType GetPBXType(ATGuid a_pbxGuid)
         {
-            ATTPBXObjectSerial pbx = FindPBX(a_pbxGuid);
-            return pbx == null ? ATTPBXType.Unknown : pbx.PBXType;
+            return ATTVirtualLineManager.Instance.GetPBXType(a_pbxGuid);
         }
 
         /// <summary>The name of the PBX; empty when there is no such PBX.</summary>

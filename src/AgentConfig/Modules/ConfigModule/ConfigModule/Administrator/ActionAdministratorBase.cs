@@ -9,7 +9,6 @@ using CALBEREL.Atlas.Visualization;
 namespace CALBEREL.Atlas.Visualization.Config.Administrator
 {
 	using User = CALBEREL.Atlas.User;
-
 	internal abstract class ActionAdministratorBase : ATVisualAction
 	{
 		#region public functions

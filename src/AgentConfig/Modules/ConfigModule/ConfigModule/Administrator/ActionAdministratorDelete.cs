@@ -8,7 +8,6 @@ using CALBEREL.Atlas.Visualization;
 namespace CALBEREL.Atlas.Visualization.Config.Administrator
 {
 	using User = CALBEREL.Atlas.User;
-
 	[ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.AdministratorDelete, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Inherited)]
 	internal class ActionAdministratorDelete : ActionAdministratorBase
 	{
