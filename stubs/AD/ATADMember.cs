@@ -3,6 +3,11 @@ namespace CALBEREL.Atlas.AD
 {
     public class ATADMember
     {
+        public ATADMember(string a_name)
+        {
+            Name = a_name;
+        }
+
         public string Name { get; private set; }
     }
 }

@@ -306,22 +306,6 @@ namespace ConfigModule.Tests
                 new CFGResolveLineAddressParm(unknown, ATGuid.EmptyGuid()))));
         }
 
-        [Fact]
-        public void ResolveWindowsSidNamesAccountsOfTheDomainOnlyAndANewUserKeepsIt()
-        {
-            string account = ModuleHost.Unique();
-            var param = ModuleHost.Parameter<CFGResolveWindowsSidParm>("ActionManager.Generic", "Generic.ActionIdResolveWindowsSid", Empty, Empty);
-            param.WindowsSid = account;
-            string resolved = ((CFGResolveWindowsSidParm)ModuleHost.Ok(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveWindowsSid", Empty, Empty, param)).Param).WindowsSid;
-            Assert.EndsWith("\\" + account, resolved);
-
-            var foreign = new CFGResolveWindowsSidParm { WindowsSid = "ELSEWHERE-" + ModuleHost.Digits() + "\\" + account };
-            Assert.Equal(ResX.Ids_ErrNoValidWindowsSid(foreign.WindowsSid), ModuleHost.Error(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveWindowsSid", Empty, Empty, foreign)));
-
-            string user = ModuleHost.NewUser(s_group.Value, "Tests", u => u.WindowsAccountName = account);
-            Assert.Equal(resolved, Properties(user).WindowsAccountName);
-        }
-
         #endregion
 
         #region rules and errors

@@ -1,13 +1,12 @@
 // Stand-in for the Atlas server: a Windows security identifier (SID) and its account name. The
-// stand-in's domain (appSetting "ATSID.Domain", default this machine's domain) answers every
-// well-formed account name of its own with a SID formed from the name; no call reaches a real
-// domain controller. SIDs it handed out are turned back into their names.
+// accounts of the stand-in's domain (appSetting "ATSID.Domain", default this machine's domain) are
+// those its directory (ATADServices' own domain) holds: their sAMAccountName and objectSid.
 using System;
 using System.Collections.Generic;
+using System.DirectoryServices;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
+using CALBEREL.Atlas.AD;
 using CALBEREL.Atlas.Config;
 
 namespace CALBEREL.Atlas.Runtime.InteropServices
@@ -26,9 +25,6 @@ namespace CALBEREL.Atlas.Runtime.InteropServices
             { @"BUILTIN\Administrators", "S-1-5-32-544" },
             { @"BUILTIN\Users", "S-1-5-32-545" },
         };
-
-        /// <summary>The names of the SIDs handed out so far (SID → DOMAIN\account).</summary>
-        private static readonly Dictionary<string, string> s_names = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         private readonly string m_sid;
 
@@ -80,14 +76,8 @@ namespace CALBEREL.Atlas.Runtime.InteropServices
                 return null;
             }
 
-            string canonical = Domain + "\\" + account;
-            string sid = FormSid(Domain, account);
-            lock (s_names)
-            {
-                s_names[sid] = canonical;
-            }
-
-            return new ATSID(sid, canonical);
+            string sid = FindInDirectory("sAMAccountName", account, "objectSid");
+            return sid == null ? null : new ATSID(sid.ToUpperInvariant(), Domain + "\\" + account);
         }
 
         /// <summary>The SID given as text ("S-1-5-..."); its name is the one the domain knows.</summary>
@@ -102,10 +92,8 @@ namespace CALBEREL.Atlas.Runtime.InteropServices
             string name = s_wellKnown.Where(w => string.Equals(w.Value, sid, StringComparison.OrdinalIgnoreCase)).Select(w => w.Key).FirstOrDefault();
             if (name == null)
             {
-                lock (s_names)
-                {
-                    s_names.TryGetValue(sid, out name);
-                }
+                string account = FindInDirectory("objectSid", sid, "sAMAccountName");
+                name = account == null ? null : Domain + "\\" + account;
             }
 
             return new ATSID(sid.ToUpperInvariant(), name ?? sid.ToUpperInvariant());
@@ -116,15 +104,25 @@ namespace CALBEREL.Atlas.Runtime.InteropServices
             return m_sid;
         }
 
-        /// <summary>S-1-5-21-a-b-c-rid: a, b, c from the domain, the RID from the account (case-insensitive).</summary>
-        private static string FormSid(string a_domain, string a_account)
+        /// <summary>
+        /// The property a_result of the directory's account whose a_property is a_value; null when the directory
+        /// holds no such account. The directory's errors come as ATException.
+        /// </summary>
+        private static string FindInDirectory(string a_property, string a_value, string a_result)
         {
-            using (MD5 md5 = MD5.Create())
+            string value = Regex.Replace(a_value, @"[\\*()\0]", m => "\\" + ((int)m.Value[0]).ToString("x2"));
+            try
             {
-                byte[] domainHash = md5.ComputeHash(Encoding.UTF8.GetBytes(a_domain.ToUpperInvariant()));
-                byte[] accountHash = md5.ComputeHash(Encoding.UTF8.GetBytes(a_domain.ToUpperInvariant() + "\\" + a_account.ToUpperInvariant()));
-                uint rid = 1000 + BitConverter.ToUInt32(accountHash, 0) % 1000000000;
-                return string.Format("S-1-5-21-{0}-{1}-{2}-{3}", BitConverter.ToUInt32(domainHash, 0), BitConverter.ToUInt32(domainHash, 4), BitConverter.ToUInt32(domainHash, 8), rid);
+                using (DirectoryEntry root = ATADServices.CreateRoot(ATADAccessTypes.LocalDomain, null, null, null))
+                using (var searcher = new DirectorySearcher(root, string.Format("({0}={1})", a_property, value), new[] { a_result }, SearchScope.Subtree))
+                {
+                    SearchResult result = searcher.FindOne();
+                    return result == null || result.Properties[a_result].Count == 0 ? null : result.Properties[a_result][0].ToString();
+                }
+            }
+            catch (Exception e)
+            {
+                throw new ATException(e.Message);
             }
         }
     }
