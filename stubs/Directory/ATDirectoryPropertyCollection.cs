@@ -33,9 +33,18 @@ namespace CALBEREL.Atlas.Directory
             }
         }
 
+        /// <summary>Sets the property's values; as in the directory, a property without a value does not exist.</summary>
         public void Set(string a_name, params string[] a_values)
         {
-            m_properties[a_name] = new ATDirectoryProperty(a_name, new ATDirectoryValue(a_values));
+            var values = new ATDirectoryValue(a_values);
+            if (values.Count == 0)
+            {
+                m_properties.Remove(a_name);
+            }
+            else
+            {
+                m_properties[a_name] = new ATDirectoryProperty(a_name, values);
+            }
         }
 
         public IEnumerator<ATDirectoryProperty> GetEnumerator() => m_properties.Values.GetEnumerator();

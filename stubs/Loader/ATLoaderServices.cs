@@ -1,7 +1,9 @@
 // Stand-in for the Atlas server: the loader. It keeps the loaded modules and serves their
 // objects by name; the host's own objects (module id "Atlas") are the classes marked with
 // ATHostObjectAttribute. The host's own modules ("Atlas", "DirectoryConnector") are in its
-// module list from the start and serve the host's objects.
+// module list from the start and serve the host's objects. The host's settings give a module's
+// installed setup id ("ATLoaderServices.SetupIdOld.<module id>", 0: a new installation) and the
+// state of the host's own modules ("ATLoaderServices.ModuleState.<module id>", RUNNING by default).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,8 +23,8 @@ namespace CALBEREL.Atlas.Loader
         private static readonly List<ATModuleInfo> s_modules = new List<ATModuleInfo>();
         private static readonly LDAtlasModuleInfo[] s_hostModules =
         {
-            new LDAtlasModuleInfo(ModuleIdAtlas, "Atlas Server", ATModuleState.RUNNING),
-            new LDAtlasModuleInfo(ModuleIdDirectoryConnector, "Directory Connector", ATModuleState.RUNNING),
+            new LDAtlasModuleInfo(ModuleIdAtlas, "Atlas Server", HostModuleState(ModuleIdAtlas)),
+            new LDAtlasModuleInfo(ModuleIdDirectoryConnector, "Directory Connector", HostModuleState(ModuleIdDirectoryConnector)),
         };
         private static Dictionary<string, Type> s_hostObjects;
 
@@ -30,6 +32,7 @@ namespace CALBEREL.Atlas.Loader
         public static T LoadModule<T>() where T : ATModuleInfo, new()
         {
             var module = new T();
+            module.SetupIdOld = Config.ATAppSettings.GetInt("ATLoaderServices.SetupIdOld." + module.ModuleId, 0);
             lock (s_modules)
             {
                 s_modules.RemoveAll(m => m.ModuleId == module.ModuleId);
@@ -76,6 +79,12 @@ namespace CALBEREL.Atlas.Loader
 
             ATModuleInfo module = LoadedModules().FirstOrDefault(m => m.ModuleId == a_moduleId);
             return module == null ? null : module.GetObject(a_objectName);
+        }
+
+        private static ATModuleState HostModuleState(string a_moduleId)
+        {
+            ATModuleState state;
+            return Enum.TryParse(Config.ATAppSettings.Get("ATLoaderServices.ModuleState." + a_moduleId, null), true, out state) ? state : ATModuleState.RUNNING;
         }
 
         private static List<ATModuleInfo> LoadedModules()

@@ -152,12 +152,18 @@ namespace CALBEREL.Atlas.Visualization
             }
         }
 
-        /// <summary>The administrator log entry of the action; null when the action is not logged.</summary>
+        /// <summary>The administrator log entry of the action; null when the action is not logged. The logging attributes switch
+        /// logging off; the LoggingEnabled event decides among the actions that log.</summary>
         private EfAdminLogEntry PrepareLog(ATVisualAction a_action, string a_containerID, string a_objectID, string a_objectType, IATVisualParamObject a_param, IATVisualActionResult a_result, ATVisualActionPrepareLoggingModes a_mode)
         {
             var managerLogging = GetType().GetCustomAttribute<ATVisualActionLoggingAttribute>(true);
             var actionLogging = a_action.GetType().GetCustomAttribute<ATVisualActionLoggingAttribute>(true);
-            bool enabled = (managerLogging == null || managerLogging.LoggingEnabled) && (actionLogging == null || actionLogging.LoggingEnabled);
+            if (managerLogging != null && !managerLogging.LoggingEnabled || actionLogging != null && !actionLogging.LoggingEnabled)
+            {
+                return null;
+            }
+
+            bool enabled = true;
             LoggingEnabled?.Invoke(ModuleId, Name, a_action.ActionID, a_param, ref enabled);
             if (!enabled)
             {
@@ -176,6 +182,10 @@ namespace CALBEREL.Atlas.Visualization
             {
                 return null;
             }
+
+            // where the handler has no text of its own, the server keeps its own
+            changedObject = changedObject ?? a_objectID;
+            description = description ?? a_action.DisplayName;
 
             return new EfAdminLogEntry
             {

@@ -1,5 +1,5 @@
 // Stand-in for the Atlas server: one field of a container filter. A text given to a GUID field
-// is read as a GUID, as the client's filter dialog does.
+// is read as a GUID, as the client's filter dialog does; a GUID field holds the empty GUID until set.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +16,7 @@ namespace CALBEREL.Atlas.Visualization
             DisplayName = a_displayName;
             Operators = a_operators ?? new List<ATVisualFilterService.Operators>();
             ElementType = a_elementType;
+            FilterValue = a_elementType == ATVisualFilterFactory.FilterElementType.Guid ? string.Empty : null;
         }
 
         public string MemberName { get; private set; }

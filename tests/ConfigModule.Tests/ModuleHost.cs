@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config;
-using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Loader;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Visualization;
@@ -73,7 +72,7 @@ namespace ConfigModule.Tests
         /// <summary>What the container's listing shows.</summary>
         public static List<IATVisualObject> Listing(string a_id, string a_type, IATVisualFilter a_filter = null)
         {
-            return Explorer.GetContextList(a_id, a_type, false, ATVisualResourceTypes.Resource, true, a_filter).GetResources().ToList();
+            return Explorer.GetContextList(a_id, a_type, false, ATVisualResourceTypes.Resources, true, a_filter).GetResources().ToList();
         }
 
         /// <summary>The module's filter of the listing, with the one element set.</summary>
@@ -172,7 +171,7 @@ namespace ConfigModule.Tests
         public static ATGuid NewPBXLine(ATGuid a_pbx, string a_address, string a_name = null)
         {
             var line = new ATTPBXLineObjectSerial { Guid = ATGuid.NewGuid(), PBXGuid = a_pbx, Name = a_name ?? "Line " + a_address, LineAddress = a_address };
-            ATDirectoryServices.WriteObject(new ATDirectoryObject(line.Guid, ATTPBXLineManager.ContainerPBXLineGuid, ATTPBXLineManager.ObjectClass) { Name = line.Name, Data = line });
+            ATTPBXLineManager.Instance.Create(line);
             return line.Guid;
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Atlas server: the dial parameter sets, directory objects (class
-// "calberelAtlasTDialParam") in the dial parameter container; the default set exists from the start.
+// "calberelAtlasDialParam") in the dial parameter container; the default set exists from the start.
 using System;
 using System.Collections;
 using System.Linq;
@@ -9,9 +9,9 @@ namespace CALBEREL.Atlas.Telephony.Config
 {
     public class ATTDialParamManager : IATTDialParamManager
     {
-        public const string ObjectClass = "calberelAtlasTDialParam";
+        public const string ObjectClass = "calberelAtlasDialParam";
 
-        public static readonly ATGuid ContainerDialParamGuid = new ATGuid("00000000-0000-0000-0000-000000000713");
+        public static readonly ATGuid ContainerDialParamGuid = new ATGuid("00000000-0000-0000-0000-000000000281");
         public static readonly ATGuid DefaultDialParamGuid = new ATGuid("00000000-0000-0000-0000-000000000714");
 
         public static ATTDialParamManager Instance { get; } = new ATTDialParamManager();

@@ -1,5 +1,5 @@
 // Stand-in for the Atlas server: the lines of the PBXs, directory objects (class
-// "calberelAtlasTPBXLine") in the PBX line container.
+// "calberelAtlasPBXLine") in the PBX line container, with their PBX and call number as properties.
 using System;
 using System.Collections;
 using System.Linq;
@@ -9,7 +9,7 @@ namespace CALBEREL.Atlas.Telephony.Config
 {
     public class ATTPBXLineManager : IATTPBXLineManager
     {
-        public const string ObjectClass = "calberelAtlasTPBXLine";
+        public const string ObjectClass = "calberelAtlasPBXLine";
 
         public static readonly ATGuid ContainerPBXLineGuid = new ATGuid("00000000-0000-0000-0000-000000000283");
 
@@ -21,6 +21,15 @@ namespace CALBEREL.Atlas.Telephony.Config
             {
                 ATDirectoryServices.CreateContainer(ContainerPBXLineGuid, ATDirectoryServices.ContainerRootGuid, "PBXLines");
             }
+        }
+
+        /// <summary>Writes the line that its PBX reports.</summary>
+        public void Create(ATTPBXLineObjectSerial a_line)
+        {
+            var entry = new ATDirectoryObject(a_line.Guid, ContainerPBXLineGuid, ObjectClass) { Name = a_line.Name, Data = a_line.Clone() };
+            entry.Properties.Set("calberelAtlasPBXLine_PBXGuid", a_line.PBXGuid.ToString());
+            entry.Properties.Set("calberelAtlasPBXLine_LineAddressDID", a_line.LineAddress);
+            ATDirectoryServices.WriteObject(entry);
         }
 
         public ArrayList Query(ATTPBXLineQueryParam a_queryParam, string a_query)

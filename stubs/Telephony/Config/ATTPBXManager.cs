@@ -1,5 +1,6 @@
 // Stand-in for the Atlas server: the PBXs of the telephony configuration, directory objects
-// (class "calberelAtlasTPBX") in the PBX container.
+// (class "calberelAtlasPBX") in the PBX container. A new PBX reports its lines: the stand-in's PBX
+// takes them from the host's settings ("ATTPBXManager.Lines": "CallNumber=Name;...").
 using System;
 using System.Collections;
 using System.Linq;
@@ -9,7 +10,7 @@ namespace CALBEREL.Atlas.Telephony.Config
 {
     public class ATTPBXManager : IATTPBXManager
     {
-        public const string ObjectClass = "calberelAtlasTPBX";
+        public const string ObjectClass = "calberelAtlasPBX";
 
         public static readonly ATGuid ContainerPBXGuid = new ATGuid("00000000-0000-0000-0000-000000000280");
 
@@ -135,6 +136,11 @@ namespace CALBEREL.Atlas.Telephony.Config
                 Description = a_pbx.Description,
                 Data = a_pbx.Clone(),
             });
+            foreach (string[] line in CALBEREL.Atlas.Config.ATAppSettings.Get("ATTPBXManager.Lines", string.Empty)
+                .Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Split(new[] { '=' }, 2)))
+            {
+                ATTPBXLineManager.Instance.Create(new ATTPBXLineObjectSerial { Guid = ATGuid.NewGuid(), PBXGuid = a_pbx.Guid, LineAddress = line[0].Trim(), Name = line[line.Length - 1].Trim() });
+            }
         }
 
         /// <summary>A switched-on PBX needs the address its type is reached by.</summary>
