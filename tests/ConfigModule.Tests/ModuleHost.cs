@@ -90,6 +90,25 @@ namespace ConfigModule.Tests
             return a_node is ATVisualResourceContainer container ? container.GetResources().SelectMany(c => new[] { c }.Concat(Tree(c))) : Enumerable.Empty<IATVisualObject>();
         }
 
+        /// <summary>Runs a_run in a server of its own (an application domain) whose host settings are the appSettings entries given;
+        /// what a_run stores as the domain's data "Result" is returned.</summary>
+        public static object InServer(string a_settings, CrossAppDomainDelegate a_run)
+        {
+            string config = Path.GetTempFileName();
+            File.WriteAllText(config, "<configuration><appSettings>" + a_settings + "</appSettings></configuration>");
+            AppDomain server = AppDomain.CreateDomain("Server", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            try
+            {
+                server.DoCallBack(a_run);
+                return server.GetData("Result");
+            }
+            finally
+            {
+                AppDomain.Unload(server);
+                File.Delete(config);
+            }
+        }
+
         /// <summary>Waits up to ten seconds for a job that runs in the background.</summary>
         public static bool Eventually(Func<bool> a_done)
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.Loader;
@@ -29,6 +30,20 @@ namespace ConfigModule.Tests
             }
 
             Assert.IsAssignableFrom<ICFGResourceExplorer>(ModuleHost.Module.GetObject("CFGDefines.ResourceExplorer"));
+        }
+
+        [Fact]
+        public void StartAfterAnOlderSetupMarksTheConfigurationAssistantAsStarted()
+        {
+            Assert.Equal(true, ModuleHost.InServer("<add key=\"ATLoaderServices.SetupIdOld.ConfigModule\" value=\"3\" />",
+                () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Explorer.IsConfigurationAssistentAlreadyStarted())));
+        }
+
+        [Fact]
+        public void ConnectorContainerOffersOnlyTheWaitWhileTheConnectorModuleHasNotStarted()
+        {
+            Assert.Equal(new[] { "Connector.ActionIdWaitForModuleStart", "Container.Connectors.ActionIdNewGroup" }, ModuleHost.InServer("<add key=\"ATLoaderServices.ModuleState.DirectoryConnector\" value=\"LOADED\" />",
+                () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Manager("ActionManager.ConnectorContainer").GetActionInfos("00000000-0000-0000-0000-000000000260", "Container.Connectors", null).Select(i => i.ActionID).OrderBy(i => i).ToArray())));
         }
 
         [Fact]
