@@ -85,19 +85,20 @@ namespace CALBEREL.Atlas.Config.Base
         /// Führt nach dem Speichern eines Vorlagenteils den Eintrag der Vorlage nach, den die Konfigurationsgruppe
         /// und der Baum zeigen: Name, Beschreibung, Vorlagencontainer und (bei einer neuen Vorlage) die Kategorie.
         /// </summary>
-        /// <param name="a_templateId">GUID der Vorlage</param>
+        /// <param name="a_templateId">GUID der Vorlage; der Vorlagen-Knoten oder die leere GUID bei einer neuen Vorlage,
+        /// deren Eintrag schon das Speichern ihrer Einstellungen geschrieben hat</param>
         /// <param name="a_function">Funktion des Vorlagenteils ("Client", "Telephony", "Presence", ...)</param>
         /// <param name="a_param">Der gespeicherte Parameter</param>
         public static void UpdateConfigGroup(string a_templateId, string a_function, CFGTemplateBase a_param)
         {
             IATTemplateManager templateManager = TemplateManager;
+            ATGuid templateGuid = new ATGuid(a_templateId);
 
-            if (templateManager == null || a_param == null)
+            if (templateManager == null || a_param == null || templateGuid.IsEmptyGuid || a_templateId.Equals(CFGDefines.Templates.NodeID))
             {
                 return;
             }
 
-            ATGuid templateGuid = new ATGuid(a_templateId);
             ATTemplate template = templateManager.TemplateGet(templateGuid) ?? new ATTemplate { Guid = templateGuid };
 
             template.Name = a_param.Name;

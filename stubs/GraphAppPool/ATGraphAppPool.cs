@@ -30,8 +30,7 @@ namespace CALBEREL.Atlas.GraphAppPool
         {
             using (EfDbContext context = CreateContext())
             {
-                EfGraphApp app = context.DsGraphApps.EmFind(a_id);
-                return app == null ? null : app.Clone();
+                return Find(context, a_id).Clone();
             }
         }
 
@@ -64,13 +63,7 @@ namespace CALBEREL.Atlas.GraphAppPool
             {
                 using (EfDbContext context = CreateContext())
                 {
-                    EfGraphApp stored = context.DsGraphApps.EmFind(a_app.Id);
-                    if (stored == null)
-                    {
-                        throw new ArgumentException(string.Format("The Graph app '{0}' does not exist.", a_app.Id));
-                    }
-
-                    context.DsGraphApps.Remove(stored);
+                    context.DsGraphApps.Remove(Find(context, a_app.Id));
                     context.DsGraphApps.Add(a_app.Clone());
                     context.SaveChanges();
                 }
@@ -83,13 +76,7 @@ namespace CALBEREL.Atlas.GraphAppPool
             {
                 using (EfDbContext context = CreateContext())
                 {
-                    EfGraphApp stored = context.DsGraphApps.EmFind(a_id);
-                    if (stored == null)
-                    {
-                        throw new ArgumentException(string.Format("The Graph app '{0}' does not exist.", a_id));
-                    }
-
-                    context.DsGraphApps.Remove(stored);
+                    context.DsGraphApps.Remove(Find(context, a_id));
                     context.SaveChanges();
                 }
             }
@@ -149,6 +136,18 @@ namespace CALBEREL.Atlas.GraphAppPool
         private static EfDbContext CreateContext()
         {
             return EfDbContext.Create(ATDataServices.GetDBConnection(ATDataServices.DB_CONNECTION_NAME_MAIN), false);
+        }
+
+        /// <summary>The stored app with the id; an exception when there is none.</summary>
+        private static EfGraphApp Find(EfDbContext a_context, Guid a_id)
+        {
+            EfGraphApp stored = a_context.DsGraphApps.EmFind(a_id);
+            if (stored == null)
+            {
+                throw new ArgumentException(string.Format("The Graph app '{0}' does not exist.", a_id));
+            }
+
+            return stored;
         }
 
         private static void Check(EfGraphApp a_app)

@@ -1,6 +1,7 @@
 // Stand-in for the Atlas server: the user settings manager. The settings are kept by the template
 // manager as the data of their template; a template without settings of a kind has the defaults.
 using System;
+using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Template;
 
 namespace CALBEREL.Atlas.Settings
@@ -34,12 +35,18 @@ namespace CALBEREL.Atlas.Settings
             return settings;
         }
 
-        /// <summary>Saves the settings as their template's data; the template is created when it does not exist yet.</summary>
+        /// <summary>Saves the settings as their template's data; the template is created when it does not exist yet.
+        /// Settings saved on the templates container make a new template, whose GUID they get.</summary>
         public void Save(ATUserSettings a_settings)
         {
             if (a_settings.Guid.IsEmptyGuid)
             {
                 throw new ATException("Settings without a template cannot be saved.");
+            }
+
+            if (a_settings.Guid == ATDirectoryServices.ContainerTemplateGuid)
+            {
+                a_settings.Guid = ATGuid.NewGuid();
             }
 
             a_settings.Validate();

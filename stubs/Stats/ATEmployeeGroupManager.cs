@@ -27,13 +27,12 @@ namespace CALBEREL.Atlas.Stats
             return new EmployeeGroup { Guid = ATGuid.NewGuid(), Name = string.Empty, Description = string.Empty };
         }
 
-        /// <summary>A copy of the group; null if there is none with the GUID.</summary>
+        /// <summary>A copy of the group; an exception if there is none with the GUID.</summary>
         public EmployeeGroup GetEmployeeGroup(ATGuid a_guid)
         {
             lock (m_groups)
             {
-                EmployeeGroup group;
-                return a_guid != null && m_groups.TryGetValue(a_guid, out group) ? group.Clone() : null;
+                return Find(a_guid).Clone();
             }
         }
 

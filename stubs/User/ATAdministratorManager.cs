@@ -43,10 +43,7 @@ namespace CALBEREL.Atlas.User
                 throw new ArgumentException("An administrator needs an account name.");
             }
 
-            if (AdminQueryAll().Any(a => string.Equals(a.AccountName, a_admin.AccountName, StringComparison.OrdinalIgnoreCase)))
-            {
-                throw new ArgumentException(string.Format("The account name '{0}' is taken.", a_admin.AccountName));
-            }
+            CheckAccountNameFree(a_admin.AccountName, null);
 
             if (a_admin.ObjectGuid == null || a_admin.ObjectGuid.IsEmptyGuid)
             {
@@ -82,7 +79,17 @@ namespace CALBEREL.Atlas.User
         public void AdminUpdate(ATAdministrator a_admin)
         {
             AdminQuery(a_admin.ObjectGuid, true);
+            CheckAccountNameFree(a_admin.AccountName, a_admin.ObjectGuid);
             Write(a_admin);
+        }
+
+        /// <summary>Refuses an account name that an administrator other than the given one has.</summary>
+        private void CheckAccountNameFree(string a_accountName, ATGuid a_adminGuid)
+        {
+            if (AdminQueryAll().Any(a => a.ObjectGuid != a_adminGuid && string.Equals(a.AccountName, a_accountName, StringComparison.OrdinalIgnoreCase)))
+            {
+                throw new ArgumentException(string.Format("The account name '{0}' is taken.", a_accountName));
+            }
         }
 
         public void AdminDelete(ATGuid a_guid)

@@ -426,8 +426,8 @@ namespace CALBEREL.Atlas.User
 
         /// <summary>
         /// Writes a new config group below the branch with its template container. Template GUIDs of the
-        /// source group are copied with their templates; otherwise each function gets a new template GUID
-        /// (the template manager creates the template when its settings are first saved).
+        /// source group are copied with their templates; otherwise each function gets a new template of its
+        /// category in the group's template container, which holds no settings until they are first saved.
         /// </summary>
         private static void CreateConfigGroup(ATBranch a_branch, ATConfigGroup a_group, ATConfigGroup a_source)
         {
@@ -449,11 +449,29 @@ namespace CALBEREL.Atlas.User
                     template.GuidTemplateContainer = new ATGuid(a_group.GuidTemplateContainer);
                     Template.ATTemplateManager.Instance.TemplateSave(template);
                 }
+                else
+                {
+                    Template.ATTemplateManager.Instance.TemplateSave(new Template.ATTemplate { Guid = templateGuid, Name = string.Empty, Description = string.Empty, Category = TemplateCategory(function), GuidTemplateContainer = new ATGuid(a_group.GuidTemplateContainer) });
+                }
 
                 property.SetValue(a_group, templateGuid);
             }
 
             WriteConfigGroup(a_group);
+        }
+
+        /// <summary>The category of a config group's template of the function: the UMS module's own for its functions, else the function.</summary>
+        private static string TemplateCategory(string a_function)
+        {
+            switch (a_function)
+            {
+                case "Announcement": return UMS.Config.User.UMSTemplateManager.CategoryAnnouncementRule;
+                case "Collaboration": return UMS.Config.User.UMSTemplateManager.CategoryCollaboration;
+                case "Fax": return UMS.Config.User.UMSTemplateManager.CategoryFax;
+                case "Sms": return UMS.Config.User.UMSTemplateManager.CategorySms;
+                case "Voicemail": return UMS.Config.User.UMSTemplateManager.CategoryVoicemail;
+                default: return a_function;
+            }
         }
 
         private static void WriteBranch(ATBranch a_branch)

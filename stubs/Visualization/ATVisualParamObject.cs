@@ -42,12 +42,14 @@ namespace CALBEREL.Atlas.Visualization
 
         public bool HasChanged() => Listeners.Keys.ToList().Any(HasChanged);
 
+        /// <summary>Whether the properties watched under the name changed; properties no listener watches
+        /// (a new object's parameter) count as changed.</summary>
         public bool HasChanged(string a_name)
         {
             Dictionary<string, string> snapshot;
             if (!Listeners.TryGetValue(a_name, out snapshot))
             {
-                return false;
+                return true;
             }
 
             Dictionary<string, string> now = Snapshot(snapshot.Keys.ToArray());

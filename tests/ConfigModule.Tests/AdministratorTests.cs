@@ -128,6 +128,19 @@ namespace ConfigModule.Tests
             Assert.Single(Listed(), r => ((CFGAdministrator)((ATVisualObject)r).ObjectData).Accountname == account);
         }
 
+        [Fact]
+        public void RenamingToTheAccountNameOfAnotherAdministratorIsRefused()
+        {
+            string taken = ModuleHost.Unique(), account = ModuleHost.Unique();
+            NewAdmin(taken);
+            string id = NewAdmin(account);
+            CFGAdministrator admin = Properties(id);
+            admin.Accountname = taken.ToUpperInvariant();
+
+            Assert.Contains(admin.Accountname, ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin)));
+            Assert.Equal(account, Properties(id).Accountname);
+        }
+
         #region helpers
 
         private static CFGAdministrator NewParam(string a_account)

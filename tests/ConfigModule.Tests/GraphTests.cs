@@ -69,6 +69,15 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void PropertiesOfADeletedAppReportThatItDoesNotExist()
+        {
+            string id = Create(ModuleHost.Unique()).ID;
+            ModuleHost.Ok(Delete(id));
+
+            Assert.Contains("does not exist", Assert.ThrowsAny<Exception>(() => Properties(id)).Message);
+        }
+
+        [Fact]
         public void DeletedAppIsGoneFromTheListingAndCannotBeDeletedTwice()
         {
             string name = ModuleHost.Unique();

@@ -72,6 +72,15 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void PropertiesOfARemovedStatsGroupReportThatItDoesNotExist()
+        {
+            string id = CreateGroup(ModuleHost.Unique());
+            ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdRemove", GroupsId, id, null));
+
+            Assert.Contains("does not exist", Assert.ThrowsAny<Exception>(() => ModuleHost.Parameter<CFGStatsGroup>(GroupManager, "Stats.Group.ActionIdProperties", GroupsId, id)).Message);
+        }
+
+        [Fact]
         public void StatsGroupNeedsANameThatNoOtherGroupHas()
         {
             string name = ModuleHost.Unique();
@@ -104,7 +113,7 @@ namespace ConfigModule.Tests
             AddMember(group, "Employees", userId);
             Assert.Equal("These users have no license for the statistics: " + account + ".",
                 ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckEmployees", GroupsId, newId, group)));
-            ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckEmployees", GroupsId, Guid.NewGuid().ToString(), group));
+            Assert.Contains("does not exist", ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckEmployees", GroupsId, Guid.NewGuid().ToString(), group)));
         }
 
         [Fact]
@@ -115,7 +124,7 @@ namespace ConfigModule.Tests
 
             ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckLicense", GroupsId, id, group));
             ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckLicense", GroupsId, ATGuid.EmptyGuid().ToString(), group));
-            ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckLicense", GroupsId, Guid.NewGuid().ToString(), group));
+            Assert.Contains("does not exist", ModuleHost.Error(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdCheckLicense", GroupsId, Guid.NewGuid().ToString(), group)));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas;
+using CALBEREL.Atlas.Template;
 using CALBEREL.Atlas.User;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
@@ -118,7 +119,6 @@ namespace ConfigModule.Tests
         {
             CFGConfigGroup group = NewConfigGroup();
             string name = ModuleHost.Unique();
-            Assert.Null(TreeResource(group.GuidMobileControl));
 
             CFGTemplateMobileControl read = Change<CFGTemplateMobileControl>(group.GuidMobileControl, "MobileControl", p =>
             {
@@ -373,11 +373,44 @@ namespace ConfigModule.Tests
             Assert.False(View<ATVisualParamGeneric>(group.GuidAnnouncement, "Announcement").ContainsParam("RuleCount"));
         }
 
+        [Theory]
+        [InlineData("Client", Templates)]
+        [InlineData("InstantMessaging", Templates)]
+        [InlineData("MobileControl", Templates)]
+        [InlineData("Presence", Templates)]
+        [InlineData("ContactList", "00000000-0000-0000-0000-000000000000")]
+        public void NewTemplateSavedOnTheTemplatesNodeExistsWithTheGivenValues(string a_part, string a_newTemplateId)
+        {
+            string name = ModuleHost.Unique();
+            var param = ModuleHost.Parameter<CFGTemplateBase>(TemplateManager, "Template.ActionIdProperty." + a_part, Templates, a_newTemplateId);
+            param.Name = name;
+            param.Description = "new " + a_part;
+
+            ModuleHost.Ok(ModuleHost.Run(TemplateManager, "Template.Object", "Template.ActionIdProperty." + a_part, Templates, a_newTemplateId, param));
+
+            // the module lists no templates of the templates node: the new template's GUID from the host's state
+            ATGuid created = ATTemplateManager.Instance.TemplateQuery(a_part).Single(t => t.Name == name).Guid;
+            CFGTemplateBase read = View<CFGTemplateBase>(created, a_part);
+            Assert.Equal(created, read.Guid);
+            Assert.Equal(name, read.Name);
+            Assert.Equal("new " + a_part, read.Description);
+            Assert.Equal(a_part, ((CFGTemplateInfo)TreeResource(created).ObjectData).Category);
+        }
+
+        [Fact]
+        public void NeverSavedTemplatesOfANewConfigGroupOfferTheirActions()
+        {
+            CFGConfigGroup group = NewConfigGroup();
+
+            Assert.Null(DuplicateInfo(group.GuidAnnouncement).GetProperty("Hidden"));
+            Assert.Equal(true, DuplicateInfo(group.GuidClient).GetProperty("Hidden"));
+        }
+
         #endregion
 
         #region helpers
 
-        /// <summary>A new config group: one template GUID for each part, the templates made when first saved.</summary>
+        /// <summary>A new config group: one template for each part, with no settings until first saved.</summary>
         private static CFGConfigGroup NewConfigGroup() => (CFGConfigGroup)ModuleHost.Ok(ModuleHost.RunNewConfigGroup(s_branchId.Value, ModuleHost.Unique())).Param;
 
         private static T View<T>(ATGuid a_template, string a_part) where T : class
