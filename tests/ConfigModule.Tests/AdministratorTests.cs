@@ -153,6 +153,19 @@ namespace ConfigModule.Tests
             Assert.Empty(Logged(user).Concat(Logged(name)));
         }
 
+        [Fact]
+        public void RenamingToTheAccountNameOfAnotherAdministratorIsRefused()
+        {
+            string taken = ModuleHost.Unique(), account = ModuleHost.Unique();
+            NewAdmin(taken);
+            string id = NewAdmin(account);
+            CFGAdministrator admin = Properties(id);
+            admin.Accountname = taken.ToUpperInvariant();
+
+            Assert.Contains(admin.Accountname, ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin)));
+            Assert.Equal(account, Properties(id).Accountname);
+        }
+
         #region helpers
 
         /// <summary>The administrator log's entries that name the object.</summary>
