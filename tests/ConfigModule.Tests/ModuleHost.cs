@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Directory;
 using CALBEREL.Atlas.Loader;
+using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
@@ -100,6 +103,49 @@ namespace ConfigModule.Tests
             }
 
             return a_done();
+        }
+
+        /// <summary>
+        /// Runs the job with the host program's appSetting set to the value (taken out when null), as a server configured so
+        /// would read it, and puts the setting back afterwards. (Mono keeps the read configuration in its configuration system.)
+        /// </summary>
+        public static void WithSetting(string a_key, string a_value, Action a_job)
+        {
+            object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            KeyValueConfigurationCollection settings = ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
+            string old = settings[a_key]?.Value;
+            settings.Remove(a_key);
+            if (a_value != null)
+            {
+                settings.Add(a_key, a_value);
+            }
+
+            try
+            {
+                a_job();
+            }
+            finally
+            {
+                settings.Remove(a_key);
+                if (old != null)
+                {
+                    settings.Add(a_key, old);
+                }
+            }
+        }
+
+        /// <summary>Runs the job with the given client signed in, then signs the built-in super administrator in again.</summary>
+        public static void SignedIn(string a_userGuid, Action a_job)
+        {
+            ATAuthenticationServices.ClientIdentity = new ATClientIdentity(new ATGuid(a_userGuid), "Client " + a_userGuid);
+            try
+            {
+                a_job();
+            }
+            finally
+            {
+                ATAuthenticationServices.ClientIdentity = new ATClientIdentity(ATAuthenticationServices.BuiltinAdministratorGuid, "Administrator");
+            }
         }
 
         /// <summary>A new branch (ContainerOrganizationRoot.ActionIdBranchNew); its GUID.</summary>
