@@ -98,6 +98,30 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void FulltextFilterListsTheAdministratorsWhoseAccountOrNameMatches()
+        {
+            string account = ModuleHost.Unique(), firstname = ModuleHost.Unique();
+            string byAccount = NewAdmin(account), byName = NewAdmin(ModuleHost.Unique(), a => a.Firstname = firstname);
+
+            Assert.Equal(new[] { byAccount }, Listed(account).Select(r => r.ID));
+            Assert.Equal(new[] { byName }, Listed(firstname.ToUpperInvariant()).Select(r => r.ID));
+            Assert.Contains(Listed(), r => r.ID == byAccount);
+        }
+
+        [Fact]
+        public void LogFulltextFilterListsTheEntriesOfTheMatchingObject()
+        {
+            string account = ModuleHost.Unique();
+            ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, NewAdmin(account), null));
+            ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, NewAdmin(ModuleHost.Unique()), null));
+
+            List<IATVisualObject> entries = ModuleHost.Listing(LogContainer, "Administrator.Log.Container", ModuleHost.Filter("Administrator.Log.Container", "Filter.Administrators.Log.Fulltext", account));
+            Assert.NotEmpty(entries);
+            Assert.All(entries, e => Assert.Contains(account, ((CFGAdministratorLog)e.ObjectData).ChangedObject));
+            Assert.Contains(ModuleHost.Listing(LogContainer, "Administrator.Log.Container"), e => !((CFGAdministratorLog)e.ObjectData).ChangedObject.Contains(account));
+        }
+
+        [Fact]
         public void BuiltInAdministratorIsNeitherDeletedNorOfferedForDeletion()
         {
             ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdDelete", Container, BuiltIn, null));
@@ -151,7 +175,8 @@ namespace ConfigModule.Tests
             return ModuleHost.Parameter<CFGAdministrator>(AdminManager, "Administrator.ActionIdProperties", Container, a_id);
         }
 
-        private static List<IATVisualObject> Listed() => ModuleHost.Listing(Container, "Administrator.Container");
+        private static List<IATVisualObject> Listed(string a_fulltext = null) =>
+            ModuleHost.Listing(Container, "Administrator.Container", a_fulltext == null ? null : ModuleHost.Filter("Administrator.Container", "Filter.Administrators.Fulltext", a_fulltext));
 
         private static bool IsDeleteHidden(string a_id)
         {

@@ -9,7 +9,7 @@ using static ConfigModule.Tests.ModuleHost;
 
 namespace ConfigModule.Tests
 {
-    /// <summary>Config groups, their listing, and the actions on several of their users (all through "ActionManager.Container").</summary>
+    /// <summary>Config groups, their listing, and the actions on several of their users (through "ActionManager.Container"; the properties also through "ActionManager.ConfigGroup").</summary>
     public class ConfigGroupTests
     {
         private const string GroupType = "ConfigGroup.ObjectType";
@@ -65,6 +65,24 @@ namespace ConfigModule.Tests
             read.Name = "Andere";
             ModuleHost.Error(ModuleHost.Run(Container, GroupType, "ConfigGroup.ActionProperties", branch, group, read));
             Assert.Equal(group, FromPath(name + "/Neu"));
+        }
+
+        [Fact]
+        public void ConfigGroupManagerShowsAndSavesTheGroupsProperties()
+        {
+            string name = Unique();
+            string branch = NewBranch(name);
+            string group = NewConfigGroup(branch, "Vertrieb");
+
+            var param = ModuleHost.Parameter<CFGConfigGroup>("ActionManager.ConfigGroup", "ConfigGroup.ActionProperties", branch, group);
+            Assert.Equal(new object[] { "Vertrieb", name, false }, new object[] { param.Name, param.BranchName, param.IsDefault });
+            param.Name = "Verkauf";
+            param.Description = "über die Gruppe";
+            ModuleHost.Ok(ModuleHost.Run("ActionManager.ConfigGroup", GroupType, "ConfigGroup.ActionProperties", branch, group, param));
+
+            var read = ModuleHost.Parameter<CFGConfigGroup>(Container, "ConfigGroup.ActionProperties", branch, group);
+            Assert.Equal(new[] { "Verkauf", "über die Gruppe" }, new[] { read.Name, read.Description });
+            Assert.Equal(group, FromPath(name + "/Verkauf"));
         }
 
         [Fact]

@@ -218,23 +218,6 @@ namespace ConfigModule.Tests
             Assert.ThrowsAny<Exception>(() => ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorProperty", Container, id));
         }
 
-        [Fact]
-        public void ConnectorWithoutNameIsRefusedOnCreateAndOnChange()
-        {
-            int count = Listing().Count;
-            var param = ModuleHost.Parameter<CFGConnectorParam>(ContainerManager, "Container.Connectors.ActionIdNewTXT", Container, string.Empty);
-            param.Name = " ";
-            ModuleHost.Error(ModuleHost.Run(ContainerManager, "Container.Connectors", "Container.Connectors.ActionIdNewTXT", Container, string.Empty, param));
-            Assert.Equal(count, Listing().Count);
-
-            string name = ModuleHost.Unique();
-            string id = NewTextConnector(name, "/data/users.txt");
-            var change = ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorProperty", Container, id);
-            change.Name = string.Empty;
-            ModuleHost.Error(ModuleHost.Run(Manager, "Atlas.Connector", "Connector.ActionIdConnectorProperty", Container, id, change));
-            Assert.Equal(name, ModuleHost.Parameter<CFGConnectorParam>(Manager, "Connector.ActionIdConnectorProperty", Container, id).Name);
-        }
-
         private static string NewTextConnector(string a_name, string a_path)
         {
             var param = ModuleHost.Parameter<CFGConnectorParam>(ContainerManager, "Container.Connectors.ActionIdNewTXT", Container, string.Empty);

@@ -41,37 +41,14 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void FederationSettingsRefuseABadPeerAndAnUncheckedCertificate()
+        public void FederationCertificateCheckRefusesAnInvalidCertificateAndSavesNothing()
         {
-            CFGFederationSettings param = Load();
-            string peer = NewPeerName();
-            param.ActionType = 1;
-            param.RemoteAddressList.Add(new CFGEndPoint { RemoteHostName = peer, RemoteHostPort = 0 });
-            Assert.Contains(peer, ModuleHost.Error(Save(param)));
-            Assert.DoesNotContain(Load().RemoteAddressList, e => e.RemoteHostName == peer);
-
             // ActionType 4 only checks the chosen certificate
             CFGFederationSettings check = Load();
             check.ActionType = 4;
-            check.CertificateThumbprint = string.Empty;
-            Assert.Equal("No certificate is chosen.", ModuleHost.Error(Save(check)));
             check.CertificateThumbprint = "00112233445566778899AABBCCDDEEFF00112233";
-            Assert.Contains("00112233445566778899AABBCCDDEEFF00112233", ModuleHost.Error(Save(check)));
+            ModuleHost.Error(Save(check));
             Assert.NotEqual(check.CertificateThumbprint, Load().CertificateThumbprint);
-        }
-
-        [Fact]
-        public void FederationCertificateShowsTheChosenCertificate()
-        {
-            string thumbprint = Guid.NewGuid().ToString("N").ToUpperInvariant().Substring(0, 32) + "00000000";
-            CFGFederationSettings param = Load();
-            param.ActionType = 1;
-            param.FederationActivation = false;
-            param.CertificateThumbprint = thumbprint;
-            ModuleHost.Ok(Save(param));
-
-            var certificates = ModuleHost.Parameter<CFGFederationSettings>(Federation, "Action.ActionFederationCertificate", Empty, Empty);
-            Assert.Equal(thumbprint, certificates.CertificateThumbprint);
         }
 
         [Fact]

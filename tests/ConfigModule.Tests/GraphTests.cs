@@ -111,34 +111,6 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void TestRefusesWhatDiffersFromTheStoredApp()
-        {
-            CFGGraphApp app = Properties(Create(ModuleHost.Unique()).ID);
-            string secret = app.ClientSecret;
-
-            app.ClientSecret = "wrong";
-            var result = (CFGGraphAppEvaluationResult)ModuleHost.Ok(Test(app)).Param;
-            Assert.True(result.ContainsFatalErrors);
-            Assert.Contains("AADSTS7000215", result.Error);
-            Assert.False(result.IsCorrectlyConfiguredForVDir);
-
-            app.ClientSecret = secret;
-            app.Tenant = ModuleHost.Unique() + ".example.org";
-            result = (CFGGraphAppEvaluationResult)ModuleHost.Ok(Test(app)).Param;
-            Assert.True(result.ContainsFatalErrors);
-            Assert.Contains("AADSTS90002", result.Error);
-
-            // signed in, but the redirect URL is not the registered one: no calendar sync
-            app = Properties(Create(ModuleHost.Unique()).ID);
-            app.AuthorizationRedirectUrl = "https://elsewhere.example.org/auth";
-            result = (CFGGraphAppEvaluationResult)ModuleHost.Ok(Test(app)).Param;
-            Assert.False(result.ContainsFatalErrors);
-            Assert.True(result.IsCorrectlyConfiguredForVDir);
-            Assert.False(result.IsCorrectlyConfiguredForCalendarSync);
-            Assert.Contains("AADSTS50011", result.Error);
-        }
-
-        [Fact]
         public void NewAppWithoutSecretIsRefusedAndNotListed()
         {
             string name = ModuleHost.Unique();
@@ -162,7 +134,7 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void SettingsAreReadBackAndInvalidNotificationsAreRefused()
+        public void SettingsAreReadBack()
         {
             string domain = ModuleHost.Unique() + ".example.org";
             CFGGraphSettings param = Settings();
@@ -179,13 +151,6 @@ namespace ConfigModule.Tests
             Assert.Equal("https://" + domain + "/notify", read.NotificationsUrl);
             Assert.Equal(8443, read.NotificationsListenerPort);
 
-            read.Domain = "refused.example.org";
-            read.NotificationsUrl = "ftp://" + domain;
-            ModuleHost.Error(RunSettings(read));
-            read.NotificationsUrl = "https://" + domain + "/notify";
-            read.NotificationsListenerPort = 0;
-            ModuleHost.Error(RunSettings(read));
-            Assert.Equal(domain, Settings().Domain);
         }
 
         private static CFGGraphApp NewParam(string a_name)

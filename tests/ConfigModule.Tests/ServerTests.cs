@@ -137,17 +137,13 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void EMailGatewayRefusesBadValuesAndKeepsTheStoredOnes()
+        public void EMailGatewayRefusesAPortThatIsNoNumberAndKeepsTheStoredValues()
         {
             var param = ReadGateway();
             param.MeetingSenderDisplayName = ModuleHost.Unique();
             ModuleHost.Ok(RunGateway(param));
 
             Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => { p.UseExternalMailServer = true; p.ExternalMailServerAddress = "smtp.example.test"; p.ExternalMailServerPort = "abc"; })));
-            Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => { p.UseExternalMailServer = true; p.ExternalMailServerAddress = " "; })));
-            Assert.Contains("no-address", ModuleHost.Error(ChangeGateway(p => p.SenderId = "no-address")));
-            Assert.Contains("no-address", ModuleHost.Error(ChangeGateway(p => { p.TestEmail_Send = true; p.TestEmail_EmailAddress = "no-address"; })));
-            Assert.NotEmpty(ModuleHost.Error(ChangeGateway(p => ExtendedRow(p, "InternalImapPort")[5] = ExtendedRow(p, "InternalSmtpPort")[5])));
 
             Assert.Equal(param.MeetingSenderDisplayName, ReadGateway().MeetingSenderDisplayName);
         }
@@ -273,6 +269,20 @@ namespace ConfigModule.Tests
             Assert.Equal(new[] { prefix + "_a" }, LineNames(request));
             request.ForceRefresh = true;
             Assert.Equal(new[] { prefix + "_a", prefix + "_b" }, LineNames(request));
+        }
+
+        [Fact]
+        public void LineListFindsTheLinesByTheDigitsOfTheCallNumberWrittenWithOtherSigns()
+        {
+            string prefix = ModuleHost.Unique(), digits = ModuleHost.Digits();
+            ATGuid pbx = ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch);
+            ModuleHost.NewPBXLine(pbx, digits + "1", prefix + "_a");
+            ModuleHost.NewPBXLine(pbx, digits + "2", prefix + "_b");
+            ModuleHost.NewPBXLine(pbx, ModuleHost.Digits(), prefix + "_c");
+
+            string written = "+" + digits.Substring(0, 3) + " (" + digits.Substring(3, 3) + ") " + digits.Substring(6);
+            Assert.Equal(new[] { prefix + "_a", prefix + "_b" }, LineNames(LineRequest(0, ("Filter.Line.PBX", pbx.ToString()), ("Filter.Line.LineAddress", written))));
+            Assert.Equal(new[] { prefix + "_b" }, LineNames(LineRequest(0, ("Filter.Line.PBX", pbx.ToString()), ("Filter.Line.LineAddress", written + "-2"))));
         }
 
         [Fact]

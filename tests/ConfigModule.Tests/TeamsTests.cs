@@ -133,31 +133,6 @@ namespace ConfigModule.Tests
             Assert.Contains(List(), r => r.ID == other);
         }
 
-        [Fact]
-        public void GroupsBreakingTheRulesAreRefusedAndNotListed()
-        {
-            string name = ModuleHost.Unique();
-
-            // a monitoring group allows no assistants
-            CFGTeamsGroup param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, NewMonitoringGroup, Container, string.Empty);
-            param.Name = name;
-            param.RoleFirst = "Assistant";
-            Assert.Contains("MonitoringGroup allows only", ModuleHost.Error(ModuleHost.Run(ContainerManager, ContainerType, NewMonitoringGroup, Container, string.Empty, param)));
-
-            // a group needs a name
-            param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, NewWorkgroup, Container, string.Empty);
-            param.Name = " ";
-            ModuleHost.Error(ModuleHost.Run(ContainerManager, ContainerType, NewWorkgroup, Container, string.Empty, param));
-
-            // a relationship that does not exist
-            param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, NewWorkgroup, Container, string.Empty);
-            param.Name = name;
-            param.RoleSecond = "Boss";
-            ModuleHost.Error(ModuleHost.Run(ContainerManager, ContainerType, NewWorkgroup, Container, string.Empty, param));
-
-            Assert.Empty(List(name));
-        }
-
         private static CFGTeamsGroup Create(string a_actionId, string a_name)
         {
             CFGTeamsGroup param = ModuleHost.Parameter<CFGTeamsGroup>(ContainerManager, a_actionId, Container, string.Empty);

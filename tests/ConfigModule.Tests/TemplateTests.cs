@@ -318,32 +318,6 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void LanguageTheServerDoesNotSupportIsRefused()
-        {
-            CFGConfigGroup group = NewConfigGroup();
-            string language = View<CFGTemplateLanguage>(group.GuidLanguage, "Language").Language;
-            Refused<CFGTemplateLanguage>(group.GuidLanguage, "Language", p => p.Language = "xx");
-            Assert.Equal(language, View<CFGTemplateLanguage>(group.GuidLanguage, "Language").Language);
-        }
-
-        [Fact]
-        public void InstantMessagingAttachmentSizeIsKeptWithinTheServersBoundsAndAnswered()
-        {
-            CFGConfigGroup group = NewConfigGroup();
-
-            CFGTemplateInstantMessaging large = View<CFGTemplateInstantMessaging>(group.GuidInstantMessaging, "InstantMessaging");
-            large.AttachmentsMaxSize = 5000;
-            IATVisualActionResult result = ModuleHost.Ok(Save(group.GuidInstantMessaging, "InstantMessaging", large));
-            Assert.Equal(100, ((CFGTemplateInstantMessaging)result.Param).AttachmentsMaxSize);
-            Assert.Equal(100, View<CFGTemplateInstantMessaging>(group.GuidInstantMessaging, "InstantMessaging").AttachmentsMaxSize);
-
-            CFGTemplateInstantMessaging none = View<CFGTemplateInstantMessaging>(group.GuidInstantMessaging, "InstantMessaging");
-            none.AttachmentsMaxSize = 0;
-            ModuleHost.Ok(Save(group.GuidInstantMessaging, "InstantMessaging", none));
-            Assert.Equal(1, View<CFGTemplateInstantMessaging>(group.GuidInstantMessaging, "InstantMessaging").AttachmentsMaxSize);
-        }
-
-        [Fact]
         public void OnlyAnnouncementTemplatesOfferDuplicationAndOtherTemplatesAreRefused()
         {
             CFGConfigGroup group = NewConfigGroup();

@@ -5,7 +5,6 @@ using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Visualization;
 using CALBEREL.Atlas.Visualization.Config;
 using CALBEREL.Atlas.Visualization.Config.Administrator;
-using CALBEREL.Atlas.Visualization.Config.Log;
 using Xunit;
 
 namespace ConfigModule.Tests
@@ -63,20 +62,18 @@ namespace ConfigModule.Tests
         public void EssentialsTreeIsChosenByTheInstallationsProduct()
         {
             // the product is read when the server starts its ResourceExplorer: the running one keeps the product it started with
-            ICFGResourceExplorer running = ModuleHost.Explorer;
-            List<string> types = null;
+            ICFGResourceExplorer running = ModuleHost.Explorer, essentials = null;
+            ModuleHost.WithSetting("ATProduct", "Atlas_CmC", () => essentials = (ICFGResourceExplorer)Activator.CreateInstance(typeof(ResourceExplorer), true));
+            List<string> types;
             try
             {
-                ModuleHost.WithSetting("ATProduct", "Atlas_CmC", () =>
-                {
-                    var essentials = (ICFGResourceExplorer)Activator.CreateInstance(typeof(ResourceExplorer), true);
-                    types = ModuleHost.Tree((IATVisualObject)essentials.GetContextList(true, ATVisualResourceTypes.Container, false)).Select(n => n.ObjectType).ToList();
-                    Assert.Contains(ModuleHost.Tree((IATVisualObject)running.GetContextList(true, ATVisualResourceTypes.Container, false)), n => n.ObjectType == "Template.Container");
-                });
+                types = ModuleHost.Tree((IATVisualObject)essentials.GetContextList(true, ATVisualResourceTypes.Container, false)).Select(n => n.ObjectType).ToList();
+                Assert.Contains(ModuleHost.Tree((IATVisualObject)running.GetContextList(true, ATVisualResourceTypes.Container, false)), n => n.ObjectType == "Template.Container");
             }
             finally
             {
-                CFGLogExplorer.Instance.IsEssentialsProduct = false;
+                // a ResourceExplorer hands its product on to the log explorer: the one of the running product again
+                Activator.CreateInstance(typeof(ResourceExplorer), true);
             }
 
             Assert.Contains("Administrator.Container", types);
