@@ -27,8 +27,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void LanguagesAreTheServersAndTheDefaultIsSetOnlyOnce()
         {
-            Dictionary<string, string> supported = Explorer.GetSupportedLanguages();
-            Assert.Equal(Languages.GetSupportedLanguages(), supported);
+            Assert.Equal(Languages.GetSupportedLanguages(), Explorer.GetSupportedLanguages());
             Assert.Equal(new[] { "de", "en" }, Explorer.GetSupportedAdminLanguages().Keys.OrderBy(k => k));
             Assert.Equal(ATServerResourceLanguage.GetServerInternalLanguage().TwoLetterISOLanguageName, Explorer.GetServerLanguage());
             ModuleHost.WithSetting("ATInstallation.Features", "ManagerCore", () => Assert.Equal(new[] { "de", "en" }, Explorer.GetDefaultAnnouncementLanguages().Keys.OrderBy(k => k)));
