@@ -93,21 +93,31 @@ namespace CALBEREL.Atlas.AD
         /// </summary>
         public static System.Collections.Generic.List<ATADMember> GetMembersBySearch(string a_searchBase, string a_filter, SearchScope a_scope, int a_timeoutSeconds, int a_maxCount, string a_userName, string a_password)
         {
-            using (DirectoryEntry root = CreateRoot(ATADAccessTypes.LDAP, a_searchBase, a_userName, a_password))
-            using (var searcher = new DirectorySearcher(root, a_filter, new[] { "objectClass" }, a_scope))
+            DirectoryEntry root = CreateRoot(ATADAccessTypes.LDAP, a_searchBase, a_userName, a_password);
+            var searcher = new DirectorySearcher(root, a_filter, new[] { "objectClass" }, a_scope);
+            try
             {
                 searcher.SizeLimit = a_maxCount;
                 searcher.ServerTimeLimit = searcher.ClientTimeout = TimeSpan.FromSeconds(a_timeoutSeconds);
                 return searcher.FindAll().Cast<SearchResult>().Select(r => new ATADMember(GetDistinguishedName(r.Path))).ToList();
+            }
+            finally
+            {
+                Release(searcher, root);
             }
         }
 
         /// <summary>The members of the security group (at most a_maxCount): the DNs its "member" values hold.</summary>
         public static System.Collections.Generic.List<ATADMember> GetMembersBySecurityGroup(string a_securityGroup, int a_timeoutSeconds, int a_maxCount, string a_userName, string a_password)
         {
-            using (DirectoryEntry group = CreateRoot(ATADAccessTypes.LDAP, a_securityGroup, a_userName, a_password))
+            DirectoryEntry group = CreateRoot(ATADAccessTypes.LDAP, a_securityGroup, a_userName, a_password);
+            try
             {
                 return group.Properties["member"].Cast<object>().Take(a_maxCount).Select(m => new ATADMember(m.ToString())).ToList();
+            }
+            finally
+            {
+                Release(group);
             }
         }
 
@@ -136,8 +146,9 @@ namespace CALBEREL.Atlas.AD
         /// <summary>The naming context that the server's rootDSE names (its default one, else its first).</summary>
         private static string GetNamingContext(string a_serverPath, string a_userName, string a_password)
         {
-            using (var rootDse = new DirectoryEntry(a_serverPath, a_userName, a_password))
-            using (var searcher = new DirectorySearcher(rootDse, "(objectClass=*)", new[] { "defaultNamingContext", "namingContexts" }, SearchScope.Base))
+            var rootDse = new DirectoryEntry(a_serverPath, a_userName, a_password);
+            var searcher = new DirectorySearcher(rootDse, "(objectClass=*)", new[] { "defaultNamingContext", "namingContexts" }, SearchScope.Base);
+            try
             {
                 SearchResult result = searcher.FindOne();
                 ResultPropertyValueCollection contexts = result == null ? null : result.Properties[result.Properties.Contains("defaultNamingContext") ? "defaultNamingContext" : "namingContexts"];
@@ -147,6 +158,28 @@ namespace CALBEREL.Atlas.AD
                 }
 
                 return contexts[0].ToString();
+            }
+            finally
+            {
+                Release(searcher, rootDse);
+            }
+        }
+
+        /// <summary>
+        /// Disposes the directory objects. Mono's LDAP connection may throw a NullReferenceException while it
+        /// closes, when its reader thread ends at the same time; the connection is closed all the same.
+        /// </summary>
+        public static void Release(params IDisposable[] a_objects)
+        {
+            foreach (IDisposable directoryObject in a_objects)
+            {
+                try
+                {
+                    directoryObject.Dispose();
+                }
+                catch (NullReferenceException)
+                {
+                }
             }
         }
 

@@ -301,7 +301,8 @@ namespace ConfigModule.Tests
             Assert.Equal(extension, resolved.ResolvedLineAddress);
             Assert.Equal(lineName, resolved.ResolvedLineName);
 
-            string unknown = "+1 555 " + ModuleHost.Digits();
+            // a line is found by the end of a longer number too: no line of the tests ends in 99
+            string unknown = "+1 555 " + ModuleHost.Digits() + "99";
             Assert.Equal(ResX.Ids_CantFoundLine(unknown), ModuleHost.Error(ModuleHost.Run("ActionManager.Generic", "User.ObjectType", "Generic.ActionIdResolveLineAddress", s_group.Value, Empty,
                 new CFGResolveLineAddressParm(unknown, ATGuid.EmptyGuid()))));
         }
@@ -376,7 +377,8 @@ namespace ConfigModule.Tests
             Assert.True(cleared.VirtualLines.GetPrimaryVirtualLine().Guid.IsEmptyGuid);
 
             Assert.Equal(ResX.Ids_OtherVLineWithoutNumber, ModuleHost.Error(ModuleHost.CreateUser(group, "Tests", u => u.PrimaryLineSource = 2)));
-            string unknown = "+1 555 " + ModuleHost.Digits();
+            // a line is found by the end of a longer number too: no line of the tests ends in 99
+            string unknown = "+1 555 " + ModuleHost.Digits() + "99";
             Assert.Equal(ResX.Ids_CantFoundLine(unknown), ModuleHost.Error(ModuleHost.CreateUser(group, "Tests", u =>
             {
                 u.PrimaryLineSource = 1;

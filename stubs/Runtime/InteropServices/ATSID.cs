@@ -113,11 +113,16 @@ namespace CALBEREL.Atlas.Runtime.InteropServices
             string value = Regex.Replace(a_value, @"[\\*()\0]", m => "\\" + ((int)m.Value[0]).ToString("x2"));
             try
             {
-                using (DirectoryEntry root = ATADServices.CreateRoot(ATADAccessTypes.LocalDomain, null, null, null))
-                using (var searcher = new DirectorySearcher(root, string.Format("({0}={1})", a_property, value), new[] { a_result }, SearchScope.Subtree))
+                DirectoryEntry root = ATADServices.CreateRoot(ATADAccessTypes.LocalDomain, null, null, null);
+                var searcher = new DirectorySearcher(root, string.Format("({0}={1})", a_property, value), new[] { a_result }, SearchScope.Subtree);
+                try
                 {
                     SearchResult result = searcher.FindOne();
                     return result == null || result.Properties[a_result].Count == 0 ? null : result.Properties[a_result][0].ToString();
+                }
+                finally
+                {
+                    ATADServices.Release(searcher, root);
                 }
             }
             catch (Exception e)
