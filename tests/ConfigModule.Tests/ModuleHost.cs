@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
+using System.Xml.Linq;
 using CALBEREL.Atlas;
 using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Loader;
@@ -93,12 +92,15 @@ namespace ConfigModule.Tests
             return a_node is ATVisualResourceContainer container ? container.GetResources().SelectMany(c => new[] { c }.Concat(Tree(c))) : Enumerable.Empty<IATVisualObject>();
         }
 
-        /// <summary>Runs a_run in a server of its own (an application domain) whose host settings are the appSettings entries given;
-        /// what a_run stores as the domain's data "Result" is returned.</summary>
-        public static object InServer(string a_settings, CrossAppDomainDelegate a_run)
+        /// <summary>Runs a_run in a server of its own (an application domain) whose host settings are the tests' own with the one
+        /// appSetting set to the value; what a_run stores as the domain's data "Result" is returned.</summary>
+        public static object InServer(string a_key, string a_value, CrossAppDomainDelegate a_run)
         {
+            XDocument settings = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            settings.Root.Element("appSettings").Elements("add").Where(e => (string)e.Attribute("key") == a_key).Remove();
+            settings.Root.Element("appSettings").Add(new XElement("add", new XAttribute("key", a_key), new XAttribute("value", a_value)));
             string config = Path.GetTempFileName();
-            File.WriteAllText(config, "<configuration><appSettings>" + a_settings + "</appSettings></configuration>");
+            settings.Save(config);
             AppDomain server = AppDomain.CreateDomain("Server", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {
@@ -121,35 +123,6 @@ namespace ConfigModule.Tests
             }
 
             return a_done();
-        }
-
-        /// <summary>
-        /// Runs the job with the host program's appSetting set to the value (taken out when null), as a server configured so
-        /// would read it, and puts the setting back afterwards. (Mono keeps the read configuration in its configuration system.)
-        /// </summary>
-        public static void WithSetting(string a_key, string a_value, Action a_job)
-        {
-            object system = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            KeyValueConfigurationCollection settings = ((Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(system)).AppSettings.Settings;
-            string old = settings[a_key]?.Value;
-            settings.Remove(a_key);
-            if (a_value != null)
-            {
-                settings.Add(a_key, a_value);
-            }
-
-            try
-            {
-                a_job();
-            }
-            finally
-            {
-                settings.Remove(a_key);
-                if (old != null)
-                {
-                    settings.Add(a_key, old);
-                }
-            }
         }
 
         /// <summary>Runs the job with the given client signed in, then signs the built-in super administrator in again.</summary>

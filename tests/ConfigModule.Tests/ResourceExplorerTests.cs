@@ -30,7 +30,7 @@ namespace ConfigModule.Tests
             Assert.Equal(Languages.GetSupportedLanguages(), Explorer.GetSupportedLanguages());
             Assert.Equal(new[] { "de", "en" }, Explorer.GetSupportedAdminLanguages().Keys.OrderBy(k => k));
             Assert.Equal(ATServerResourceLanguage.GetServerInternalLanguage().TwoLetterISOLanguageName, Explorer.GetServerLanguage());
-            ModuleHost.WithSetting("ATInstallation.Features", "ManagerCore", () => Assert.Equal(new[] { "de", "en" }, Explorer.GetDefaultAnnouncementLanguages().Keys.OrderBy(k => k)));
+            Assert.Equal(new[] { "de", "en" }, (string[])ModuleHost.InServer("ATInstallation.Features", "ManagerCore", () => AppDomain.CurrentDomain.SetData("Result", Explorer.GetDefaultAnnouncementLanguages().Keys.OrderBy(k => k).ToArray())));
             Assert.Empty(Explorer.GetDefaultAnnouncementLanguages());
 
             // the first default language set is kept

@@ -35,14 +35,14 @@ namespace ConfigModule.Tests
         [Fact]
         public void StartAfterAnOlderSetupMarksTheConfigurationAssistantAsStarted()
         {
-            Assert.Equal(true, ModuleHost.InServer("<add key=\"ATLoaderServices.SetupIdOld.ConfigModule\" value=\"3\" />",
+            Assert.Equal(true, ModuleHost.InServer("ATLoaderServices.SetupIdOld.ConfigModule", "3",
                 () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Explorer.IsConfigurationAssistentAlreadyStarted())));
         }
 
         [Fact]
         public void ConnectorContainerOffersOnlyTheWaitWhileTheConnectorModuleHasNotStarted()
         {
-            Assert.Equal(new[] { "Connector.ActionIdWaitForModuleStart", "Container.Connectors.ActionIdNewGroup" }, ModuleHost.InServer("<add key=\"ATLoaderServices.ModuleState.DirectoryConnector\" value=\"LOADED\" />",
+            Assert.Equal(new[] { "Connector.ActionIdWaitForModuleStart", "Container.Connectors.ActionIdNewGroup" }, ModuleHost.InServer("ATLoaderServices.ModuleState.DirectoryConnector", "LOADED",
                 () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Manager("ActionManager.ConnectorContainer").GetActionInfos("00000000-0000-0000-0000-000000000260", "Container.Connectors", null).Select(i => i.ActionID).OrderBy(i => i).ToArray())));
         }
 

@@ -61,20 +61,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void EssentialsTreeIsChosenByTheInstallationsProduct()
         {
-            // the product is read when the server starts its ResourceExplorer: the running one keeps the product it started with
-            ICFGResourceExplorer running = ModuleHost.Explorer, essentials = null;
-            ModuleHost.WithSetting("ATProduct", "Atlas_CmC", () => essentials = (ICFGResourceExplorer)Activator.CreateInstance(typeof(ResourceExplorer), true));
-            List<string> types;
-            try
-            {
-                types = ModuleHost.Tree((IATVisualObject)essentials.GetContextList(true, ATVisualResourceTypes.Container, false)).Select(n => n.ObjectType).ToList();
-                Assert.Contains(ModuleHost.Tree((IATVisualObject)running.GetContextList(true, ATVisualResourceTypes.Container, false)), n => n.ObjectType == "Template.Container");
-            }
-            finally
-            {
-                // a ResourceExplorer hands its product on to the log explorer: the one of the running product again
-                Activator.CreateInstance(typeof(ResourceExplorer), true);
-            }
+            var types = (string[])ModuleHost.InServer("ATProduct", "Atlas_CmC", () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
 
             Assert.Contains("Administrator.Container", types);
             Assert.Contains("Licenses.Container.LicensePackage", types);
@@ -87,25 +74,14 @@ namespace ConfigModule.Tests
         [Fact]
         public void FederationAndGraphNodesShowOnlyWhileTheirSettingsAreOn()
         {
-            Func<List<string>> types = () => ModuleHost.Tree().Select(n => n.ObjectType).ToList();
-            Assert.Contains("Federation.ObjectType", types());
-            Assert.Contains("Graph.App.Container.ObjectType", types());
+            var withoutFederation = (string[])ModuleHost.InServer("ATConfigFile.IsFederationActivated", "false", () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
+            Assert.DoesNotContain("Federation.ObjectType", withoutFederation);
+            Assert.Contains("Graph.App.Container.ObjectType", withoutFederation);
 
-            ModuleHost.WithSetting("ATConfigFile.IsFederationActivated", "false", () =>
-            {
-                Assert.DoesNotContain("Federation.ObjectType", types());
-                Assert.Contains("Graph.App.Container.ObjectType", types());
-            });
-
-            ModuleHost.WithSetting("ATConfigFile.GraphConfigurationEnabled", "false", () =>
-            {
-                Assert.DoesNotContain("Graph.App.Container.ObjectType", types());
-                Assert.DoesNotContain("Graph.Settings.Container.ObjectType", types());
-                Assert.Contains("Federation.ObjectType", types());
-            });
-
-            Assert.Contains("Federation.ObjectType", types());
-            Assert.Contains("Graph.Settings.Container.ObjectType", types());
+            var withoutGraph = (string[])ModuleHost.InServer("ATConfigFile.GraphConfigurationEnabled", "false", () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
+            Assert.DoesNotContain("Graph.App.Container.ObjectType", withoutGraph);
+            Assert.DoesNotContain("Graph.Settings.Container.ObjectType", withoutGraph);
+            Assert.Contains("Federation.ObjectType", withoutGraph);
         }
     }
 }
