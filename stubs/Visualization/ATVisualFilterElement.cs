@@ -16,7 +16,7 @@ namespace CALBEREL.Atlas.Visualization
             DisplayName = a_displayName;
             Operators = a_operators ?? new List<ATVisualFilterService.Operators>();
             ElementType = a_elementType;
-            FilterValue = a_elementType == ATVisualFilterFactory.FilterElementType.Guid ? string.Empty : null;
+            FilterValue = a_elementType == ATVisualFilterFactory.FilterElementType.Guid ? ATGuid.EmptyGuid() : null;
         }
 
         public string MemberName { get; private set; }
