@@ -138,7 +138,7 @@ namespace ConfigHost
             return s_module.GetObject(a_name) as IATVisualActionManager ?? throw new ArgumentException("Unknown manager: " + a_name);
         }
 
-        /// <summary>The parameter of run: the selection (@select), NAME's (@param) or the action's own.</summary>
+        /// <summary>The parameter of run: the selection (@select), NAME's (@param: an action ID, MANAGER/ACTIONID or a class) or the action's own.</summary>
         private static IATVisualParamObject Parameter(ICFGResourceExplorer a_explorer, IATVisualActionManager a_manager, string[] a_args)
         {
             Dictionary<string, string> options = Settings(a_args, 6).Where(s => s.Key.StartsWith("@")).ToDictionary(s => s.Key, s => s.Value);
@@ -154,7 +154,9 @@ namespace ConfigHost
             Type type = options.TryGetValue("@param", out name) ? new[] { typeof(ConfigModuleInfo).Assembly, typeof(ATVisualParamObject).Assembly }.SelectMany(a => a.GetTypes()).FirstOrDefault(t => t.Name == name || t.FullName == name) : null;
             try
             {
-                return type != null ? (IATVisualParamObject)Create(type, null) : a_manager.GetActionParameter(a_args[4], a_args[5], name ?? a_args[3]);
+                // MANAGER/ACTIONID: that action's parameter from another manager
+                string[] action = (name ?? a_args[3]).Split('/');
+                return type != null ? (IATVisualParamObject)Create(type, null) : (action.Length > 1 ? Manager(action[0]) : a_manager).GetActionParameter(a_args[4], a_args[5], action.Last());
             }
             catch (Exception) when (name == null)
             {
