@@ -1,11 +1,10 @@
 // Stand-in for the Atlas server: the directory connector module's service. The configured
 // connectors are directory objects (class "calberelAtlasConnector") in the connector container;
 // the state of their runs is kept in memory. A run works from the connector's configuration
-// only; the importable users are counted in the directory (ATADServices) or the text file.
+// only; the importable users are counted in the directory (ATADServices).
 using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
-using System.IO;
 using System.Linq;
 using CALBEREL.Atlas.AD;
 using CALBEREL.Atlas.ATUtility;
@@ -181,25 +180,11 @@ namespace CALBEREL.Atlas.DirectoryConnector
             return config.Guid;
         }
 
-        /// <summary>
-        /// The users a run would import: an AD connector's security group members or the hits of its search (its
-        /// base, else the own domain), a text file connector's records (the lines below the header line).
-        /// </summary>
+        /// <summary>The users a run of an AD connector would import: the hits of its search (its base, else the own domain).</summary>
         public int GetNoOfImportableUsers(ATGuid a_connectorGuid)
         {
             DCConfigShuttle config = ReadConnectorConfigShuttle(a_connectorGuid);
-            if (config.Typ == ConnectorDefinesTXT.ConnectorType)
-            {
-                return File.ReadAllLines(DescribeSource(config)).Skip(1).Count(l => l.Trim().Length > 0);
-            }
-
             string userName = Setting(config, ConnectorDefinesAD.ConfigIndexAD.UserName), password = Setting(config, ConnectorDefinesAD.ConfigIndexAD.Password);
-            string group = Setting(config, ConnectorDefinesAD.ConfigIndexAD.SecurityGroup);
-            if (!string.IsNullOrEmpty(group))
-            {
-                return ATADServices.GetMembersBySecurityGroup(ATADServices.FormatPath(group), 30, int.MaxValue, userName, password).Count;
-            }
-
             bool recursive;
             bool.TryParse(Setting(config, ConnectorDefinesAD.ConfigIndexAD.Recursive), out recursive);
             return ATADServices.GetMembersBySearch(ATADServices.FormatPath(Setting(config, ConnectorDefinesAD.ConfigIndexAD.ServerBase)), Setting(config, ConnectorDefinesAD.ConfigIndexAD.ServerFilter),

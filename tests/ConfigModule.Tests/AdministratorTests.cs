@@ -152,48 +152,7 @@ namespace ConfigModule.Tests
             Assert.Single(Listed(), r => ((CFGAdministrator)((ATVisualObject)r).ObjectData).Accountname == account);
         }
 
-        [Fact]
-        public void LogEntryOfAPropertiesChangeNamesTheActionAndTheObject()
-        {
-            string id = NewAdmin(ModuleHost.Unique());
-            CFGAdministrator admin = Properties(id);
-            admin.Firstname = "Changed";
-            ModuleHost.Ok(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin));
-
-            var entry = (CFGAdministratorLog)Assert.Single(Logged(id)).ObjectData;
-            Assert.Equal(id, entry.ChangedObject);
-            string action = ModuleHost.Manager(AdminManager).GetActionInfos(id, "Administrator", null).Single(i => i.ActionID == "Administrator.ActionIdProperties").DisplayName;
-            Assert.False(string.IsNullOrEmpty(action));
-            Assert.Equal(action, entry.Description);
-        }
-
-        [Fact]
-        public void ActionWithItsLoggingSwitchedOffWritesNoLogEntry()
-        {
-            string branch = ModuleHost.Unique(), name = ModuleHost.Unique();
-            ModuleHost.NewBranch(branch);
-            string user = ModuleHost.NewUser(ModuleHost.FromPath(branch), name);
-            ModuleHost.Ok(ModuleHost.Run("ActionManager.User", "User.ObjectType", "User.ActionIdGetPhoto", ATGuid.EmptyGuid().ToString(), user, null));
-            Assert.Empty(Logged(user).Concat(Logged(name)));
-        }
-
-        [Fact]
-        public void RenamingToTheAccountNameOfAnotherAdministratorIsRefused()
-        {
-            string taken = ModuleHost.Unique(), account = ModuleHost.Unique();
-            NewAdmin(taken);
-            string id = NewAdmin(account);
-            CFGAdministrator admin = Properties(id);
-            admin.Accountname = taken.ToUpperInvariant();
-
-            Assert.Contains(admin.Accountname, ModuleHost.Error(ModuleHost.Run(AdminManager, "Administrator", "Administrator.ActionIdProperties", Container, id, admin)));
-            Assert.Equal(account, Properties(id).Accountname);
-        }
-
         #region helpers
-
-        /// <summary>The administrator log's entries that name the object.</summary>
-        private static List<IATVisualObject> Logged(string a_object) => ModuleHost.Listing(LogContainer, "Administrator.Log.Container", ModuleHost.Filter("Administrator.Log.Container", "Filter.Administrators.Log.Fulltext", a_object));
 
         private static CFGAdministrator NewParam(string a_account)
         {

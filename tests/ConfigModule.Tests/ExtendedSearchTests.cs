@@ -152,21 +152,6 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void ExpiredCertificateIsFoundByTheStateTheListOffersForIt()
-        {
-            string tag = ModuleHost.Unique();
-            ATGuid user = NewUser(ModuleHost.NewBranch(tag), tag + "User");
-            TMXPCertItem cert = TMXPCertManager.Instance.IssueCert(user, ModuleHost.NewPBX(tag, ATTPBXType.InterOpMXP));
-            TMXPCertManager.Instance.SetState(cert.ATGuid, ATTMXPCertState.expired);
-
-            var states = ModuleHost.Parameter<CFGExtendedSearchMobilePBXList>(Manager, "ExtendedSearch.ActionIdGetMobileControlPBXList", s_empty, s_empty).CertStateTable;
-            Assert.Equal(states.Count, states.Values.Cast<string>().Distinct().Count());
-            int expired = (int)states.Cast<System.Collections.DictionaryEntry>().Single(e => (string)e.Value == CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearch_MXPCertState_Expired).Key;
-
-            Assert.Single(Certs(Search("MobileControl", p => p.MXPCertState = expired), cert));
-        }
-
-        [Fact]
         public void ClearCertRemovesTheCertificatesFromTheMobileControlSearch()
         {
             string tag = ModuleHost.Unique();

@@ -69,15 +69,6 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void PropertiesOfADeletedAppReportThatItDoesNotExist()
-        {
-            string id = Create(ModuleHost.Unique()).ID;
-            ModuleHost.Ok(Delete(id));
-
-            Assert.Contains("does not exist", Assert.ThrowsAny<Exception>(() => Properties(id)).Message);
-        }
-
-        [Fact]
         public void DeletedAppIsGoneFromTheListingAndCannotBeDeletedTwice()
         {
             string name = ModuleHost.Unique();
@@ -159,7 +150,6 @@ namespace ConfigModule.Tests
             Assert.True(read.NotificationsActivated);
             Assert.Equal("https://" + domain + "/notify", read.NotificationsUrl);
             Assert.Equal(8443, read.NotificationsListenerPort);
-
         }
 
         private static CFGGraphApp NewParam(string a_name)

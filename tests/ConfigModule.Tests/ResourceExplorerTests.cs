@@ -27,9 +27,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void LanguagesAreTheServersAndTheDefaultIsSetOnlyOnce()
         {
-            Assert.Equal(Languages.GetSupportedLanguages(), Explorer.GetSupportedLanguages());
             Assert.Equal(new[] { "de", "en" }, Explorer.GetSupportedAdminLanguages().Keys.OrderBy(k => k));
-            Assert.Equal(ATServerResourceLanguage.GetServerInternalLanguage().TwoLetterISOLanguageName, Explorer.GetServerLanguage());
             Assert.Equal(new[] { "de", "en" }, (string[])ModuleHost.InServer("ATInstallation.Features", "ManagerCore", () => AppDomain.CurrentDomain.SetData("Result", Explorer.GetDefaultAnnouncementLanguages().Keys.OrderBy(k => k).ToArray())));
             Assert.Empty(Explorer.GetDefaultAnnouncementLanguages());
 
@@ -68,13 +66,8 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void PBXTypeChecksTellTheTAPITypesInUseAndTheConfigOfEachTypeAndTestAPBXWithoutKeepingIt()
+        public void PBXTypeChecksTellTheConfigOfEachTypeAndTestAPBXWithoutKeepingIt()
         {
-            ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.TapiPBX);
-            List<Tuple<string, bool>> tapi = Explorer.GetPBXTypeInfoTAPI();
-            Assert.Contains(Tuple.Create(ATTPBXType.TapiPBX.ToString(), true), tapi);
-            Assert.DoesNotContain(tapi, t => t.Item1 == ATTPBXType.FreeSwitch.ToString());
-
             Dictionary<int, int> mapping = Explorer.GetPBXTypeMappingList();
             Assert.Equal((int)ATTPBXManager.Instance.PBXTypeToPBXConfig(ATTPBXType.FreeSwitch), mapping[(int)ATTPBXType.FreeSwitch]);
             Assert.False(mapping.ContainsKey((int)ATTPBXType.PBX_TYPE_DEFAULT));

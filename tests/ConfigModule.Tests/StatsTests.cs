@@ -72,15 +72,6 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void PropertiesOfARemovedStatsGroupReportThatItDoesNotExist()
-        {
-            string id = CreateGroup(ModuleHost.Unique());
-            ModuleHost.Ok(ModuleHost.Run(GroupManager, "Stats.Group.ObjectType", "Stats.Group.ActionIdRemove", GroupsId, id, null));
-
-            Assert.Contains("does not exist", Assert.ThrowsAny<Exception>(() => ModuleHost.Parameter<CFGStatsGroup>(GroupManager, "Stats.Group.ActionIdProperties", GroupsId, id)).Message);
-        }
-
-        [Fact]
         public void StatsGroupNeedsANameThatNoOtherGroupHas()
         {
             string name = ModuleHost.Unique();

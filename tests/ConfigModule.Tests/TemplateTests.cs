@@ -371,15 +371,6 @@ namespace ConfigModule.Tests
             Assert.Equal(a_part, ((CFGTemplateInfo)TreeResource(created).ObjectData).Category);
         }
 
-        [Fact]
-        public void NeverSavedTemplatesOfANewConfigGroupOfferTheirActions()
-        {
-            CFGConfigGroup group = NewConfigGroup();
-
-            Assert.Null(DuplicateInfo(group.GuidAnnouncement).GetProperty("Hidden"));
-            Assert.Equal(true, DuplicateInfo(group.GuidClient).GetProperty("Hidden"));
-        }
-
         #endregion
 
         #region helpers

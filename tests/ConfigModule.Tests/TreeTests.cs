@@ -61,7 +61,7 @@ namespace ConfigModule.Tests
         [Fact]
         public void EssentialsTreeIsChosenByTheInstallationsProduct()
         {
-            var types = (string[])ModuleHost.InServer("ATProduct", "Atlas_CmC", () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
+            var types = TypesInServer("ATProduct", "Atlas_CmC");
 
             Assert.Contains("Administrator.Container", types);
             Assert.Contains("Licenses.Container.LicensePackage", types);
@@ -74,14 +74,18 @@ namespace ConfigModule.Tests
         [Fact]
         public void FederationAndGraphNodesShowOnlyWhileTheirSettingsAreOn()
         {
-            var withoutFederation = (string[])ModuleHost.InServer("ATConfigFile.IsFederationActivated", "false", () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
+            var withoutFederation = TypesInServer("ATConfigFile.IsFederationActivated", "false");
             Assert.DoesNotContain("Federation.ObjectType", withoutFederation);
             Assert.Contains("Graph.App.Container.ObjectType", withoutFederation);
 
-            var withoutGraph = (string[])ModuleHost.InServer("ATConfigFile.GraphConfigurationEnabled", "false", () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
+            var withoutGraph = TypesInServer("ATConfigFile.GraphConfigurationEnabled", "false");
             Assert.DoesNotContain("Graph.App.Container.ObjectType", withoutGraph);
             Assert.DoesNotContain("Graph.Settings.Container.ObjectType", withoutGraph);
             Assert.Contains("Federation.ObjectType", withoutGraph);
         }
+
+        /// <summary>The object types of the tree of a server with the setting changed.</summary>
+        private static string[] TypesInServer(string a_key, string a_value) =>
+            (string[])ModuleHost.InServer(a_key, a_value, () => AppDomain.CurrentDomain.SetData("Result", ModuleHost.Tree().Select(n => n.ObjectType).ToArray()));
     }
 }
