@@ -36,6 +36,13 @@ namespace ConfigModule.Tests
             Assert.Equal(ATTemplateFunctionTypes.Disabled | ATTemplateFunctionTypes.Customized, read.FunctionPresence);
             Assert.Equal(ATTemplateFunctionTypes.Enabled, read.FunctionTelephony);
 
+            // a function set otherwise than in the default group keeps its setting when the group is saved as read
+            read.FunctionPresence = ATTemplateFunctionTypes.Individual;
+            ModuleHost.Ok(ModuleHost.Run(Container, "Branch.ObjectType", "ConfigGroup.ActionNew", OrgRoot, branch, read));
+            read = ModuleHost.Parameter<CFGConfigGroup>(Container, "ConfigGroup.ActionProperties", branch, group);
+            ModuleHost.Ok(ModuleHost.Run(Container, "Branch.ObjectType", "ConfigGroup.ActionNew", OrgRoot, branch, read));
+            Assert.Equal(ATTemplateFunctionTypes.Individual | ATTemplateFunctionTypes.Customized, ModuleHost.Parameter<CFGConfigGroup>(Container, "ConfigGroup.ActionProperties", branch, group).FunctionPresence);
+
             // a name the branch has already is refused, in another branch it is not
             ModuleHost.Error(RunNewConfigGroup(branch, "EINKAUF"));
             ModuleHost.Ok(RunNewConfigGroup(NewBranch(Unique()), "Einkauf"));
@@ -97,6 +104,10 @@ namespace ConfigModule.Tests
 
             Assert.Equal(string.Empty, FromPath(name + "/Weg"));
             Assert.Equal(0, Listing(OrgRoot, "ContainerOrganizationRoot.ObjectType").Single(r => r.ID == branch).ObjectData);
+
+            // deleting it again fails each time alike: the failed delete is not left running
+            string failed = ModuleHost.Error(ModuleHost.Run(Container, GroupType, "ConfigGroup.ActionDelete", branch, group, new ATVisualParamBoolean(false)));
+            Assert.Equal(failed, ModuleHost.Error(ModuleHost.Run(Container, GroupType, "ConfigGroup.ActionDelete", branch, group, new ATVisualParamBoolean(false))));
 
             string defaultGroup = FromPath(name);
             ModuleHost.Error(ModuleHost.Run(Container, GroupType, "ConfigGroup.ActionDelete", branch, defaultGroup, new ATVisualParamBoolean(false)));

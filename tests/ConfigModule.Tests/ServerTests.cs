@@ -269,6 +269,9 @@ namespace ConfigModule.Tests
             Assert.Equal(new[] { prefix + "_a" }, LineNames(request));
             request.ForceRefresh = true;
             Assert.Equal(new[] { prefix + "_a", prefix + "_b" }, LineNames(request));
+
+            // a request without paging information is answered too
+            List("Generic.ActionIdGetLineList", new CFGResourceListRequestParm { Page = 1 });
         }
 
         [Fact]
@@ -304,6 +307,7 @@ namespace ConfigModule.Tests
             DataTable withGroups = UserGroups(token, "User.ObjectType", "ConfigGroup.ObjectType").Tables[0];
             Assert.Equal("Branch.ObjectType", withGroups.Select("ObjectID = '" + group + "'").Single()["ObjectType"]);
             Assert.Empty(UserGroups(string.Empty, "User.ObjectType").Tables[0].Rows.Cast<DataRow>());
+            Assert.Empty(UserGroups(token, "ConfigGroup.ObjectType").Tables[0].Rows.Cast<DataRow>());
         }
 
         [Fact]

@@ -87,6 +87,10 @@ namespace ConfigModule.Tests
                 p.SetInactiveWhenConsoleLocked = consoleLocked = !p.SetInactiveWhenConsoleLocked;
                 p.SyncPrefetch = prefetch = p.SyncPrefetch + 3;
                 defaultProfile = p.DefaultProfileTemplate;
+                CFGTemplatePresencePresenceProfile profile = p.AdminPatterns.First();
+                profile.CallForwardingType = "fwd_all";
+                profile.CallForwardingNumberTemplateOff = false;
+                profile.CallForwardingNumberTemplateVoicemailCompany = true;
             });
 
             Assert.Equal(name, read.Name);
@@ -94,6 +98,7 @@ namespace ConfigModule.Tests
             Assert.Equal(consoleLocked, read.SetInactiveWhenConsoleLocked);
             Assert.Equal(prefetch, read.SyncPrefetch);
             Assert.Equal(defaultProfile, read.DefaultProfileTemplate);
+            Assert.True(read.AdminPatterns.First().CallForwardingNumberTemplateVoicemailCompany);
         }
 
         [Fact]

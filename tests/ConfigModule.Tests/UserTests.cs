@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -215,6 +216,24 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void ClientThatIsNoAdministratorGetsTheCredentialsOfHisOwnUserOnly()
+        {
+            string user = ModuleHost.NewUser(s_group.Value, "Tests");
+            string account = Properties(user).AccountName;
+            string refused = ResX.Ids_Log_ResourceAuthorizationLevel_Inappropriate_Details("Client " + user, new ATGuid(user));
+
+            ModuleHost.SignedIn(user, () =>
+            {
+                Assert.Equal("Start123", ((CFGUserGetPassword)ModuleHost.Ok(RunUser("User.ActionIdGetPassword", Empty, new CFGUserGetPassword { User = "ClientIdentity" }, Empty)).Param).Password);
+                Assert.False(CredentialsChanged(user, account, "Start123"));
+
+                Assert.Equal(refused, ModuleHost.Error(RunUser("User.ActionIdGetPassword", Empty, new CFGUserGetPassword { User = "TSPSystemAccess" }, Empty)));
+                var other = new CFGUserCredentialsChanged { UserId = ATServices.UserXSAtlasAdminGuid.ToString(), Username = "AtlasAdmin", Password = "Start123" };
+                Assert.Equal(refused, ModuleHost.Error(RunUser("User.ActionIdCredentialsChanged", Empty, other, Empty)));
+            });
+        }
+
+        [Fact]
         public void PasswordResetSetsTheGivenOrAGeneratedPassword()
         {
             string group = s_group.Value;
@@ -387,6 +406,36 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void PropertiesInGenericFormSaveTheAssistantAndVipRoles()
+        {
+            string group = s_group.Value;
+            string user = ModuleHost.NewUser(group, "Tests");
+            ATVisualParamGeneric param = GenericProperties(user, group);
+            param["RelationshipRoleAssistant"] = param["RelationshipRoleVip"] = true;
+
+            ModuleHost.Ok(RunUser("User.ActionProperties", user, param, group));
+
+            CFGUser read = Properties(user);
+            Assert.True(read.RelationshipRoleAssistant);
+            Assert.True(read.RelationshipRoleVip);
+        }
+
+        [Fact]
+        public void PropertiesInGenericFormAreRefusedForALineRowThatCannotBeReadAndTheLineStays()
+        {
+            string group = s_group.Value, extension = ModuleHost.Digits(), lineName = ModuleHost.Unique();
+            ModuleHost.NewPBXLine(ModuleHost.NewPBX(ModuleHost.Unique(), ATTPBXType.FreeSwitch), extension, lineName);
+            string user = ModuleHost.NewUser(group, "Tests", u => { u.PrimaryLineSource = 1; u.TelephoneNumber = extension; });
+            ATVisualParamGeneric param = GenericProperties(user, group);
+            ((DataSet)param["VirtualLines"]).Tables[0].Rows[0]["AssignedUserAfterLogout"] = DBNull.Value;
+
+            // the row's own fault, not a fault of the lines the row would leave out
+            Assert.Equal(new InvalidCastException().Message, ModuleHost.Error(RunUser("User.ActionProperties", user, param, group)));
+
+            Assert.Equal(lineName, Properties(user).VirtualLines.GetPrimaryVirtualLine().RealLineName);
+        }
+
+        [Fact]
         public void DeleteMoveAndLockAreRefusedForABuiltinMissingUserOrMissingDestination()
         {
             string missing = ATGuid.NewGuid().ToString();
@@ -412,6 +461,9 @@ namespace ConfigModule.Tests
         private const string OnePixelPng = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==";
 
         internal static CFGUser Properties(string a_user) => ModuleHost.Parameter<CFGUser>(Users, "User.ActionProperties", Empty, a_user);
+
+        private static ATVisualParamGeneric GenericProperties(string a_user, string a_group) =>
+            ((ATVisualActionManager)ModuleHost.Manager(Users)).GetAction("User.ActionProperties").GetGenericParameter(a_group, a_user);
 
         private static IATVisualActionResult RunUser(string a_actionId, string a_user, IATVisualParamObject a_param, string a_container)
         {

@@ -125,7 +125,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
                 }
                 else
                 {
-                    ATVisualTransportContainer list = ConvertToVisualResources(GetLines(param), param.PagingInformation.PagingSortingInfo);
+                    ATVisualTransportContainer list = ConvertToVisualResources(GetLines(param), param.PagingInformation == null ? null : param.PagingInformation.PagingSortingInfo);
 
                     ATVisualResourcePagingService.Instance.Add(pagingID, list);
                     ATVisualResourcePagingService.Instance.SortByAttributes(pagingID, param.PagingInformation);

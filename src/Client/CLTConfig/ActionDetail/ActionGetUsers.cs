@@ -206,8 +206,12 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                     {
                         dataSet = FilterUserList(parm.ObjectTypes);
                     }
+                    else
+                    {
+                        dataSet = this.CreateDataSet();
+                    }
                     
-                    ATVisualTransportContainer container = ConvertToVisualResources(dataSet, parm.PagingInformation.PagingSortingInfo);
+                    ATVisualTransportContainer container = ConvertToVisualResources(dataSet, parm.PagingInformation == null ? null : parm.PagingInformation.PagingSortingInfo);
                     ATVisualResourcePagingService.Instance.Add(visualItemsId, container);
                     ATVisualResourcePagingService.Instance.SortByAttributes(visualItemsId, parm.PagingInformation);
                     dataSet = GetPageDatas(parm.PagingInformation, parm.Page, parm.RemoveItemList, out availablePages);

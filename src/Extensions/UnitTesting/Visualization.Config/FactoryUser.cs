@@ -231,7 +231,7 @@ namespace CALBEREL.Atlas.Visualization.Config
             IATUserManager manager = Config.Base.User.UserManager;
             ATUserSerial serial = manager.UserGet(guid, ATUserIncludeFlag.Serial, false, ATUserIncludeFlag.None);
             ATGuid parentGuid = new ATGuid(a_containerID);
-            if (parentGuid.IsEmptyGuid)
+            if (parentGuid.IsEmptyGuid && serial != null)
             {
                 parentGuid = serial.ParentObjectGuid;
                 a_containerID = parentGuid.ToString();
@@ -656,7 +656,7 @@ namespace CALBEREL.Atlas.Visualization.Config
             }
             catch
             {
-                return new CFGVirtualLineCollectionParam(new ListDictionary(), false);
+                throw;
             }
 
             CFGVirtualLineCollectionParam parmLines = new CFGVirtualLineCollectionParam(virtualLines, false);
@@ -740,10 +740,10 @@ namespace CALBEREL.Atlas.Visualization.Config
                 paramObject.Photo = a_genericParm.GetParamValue("Photo") as string;
             }
 
-            string sAssistantRole = (a_genericParm.ContainsParam("RelationshipRoleAssistant") && (!string.IsNullOrWhiteSpace(a_genericParm.GetParamValue("RelationshipRoleAssistant") as string))) ? (a_genericParm.GetParamValue("RelationshipRoleAssistant") as string) : string.Empty;
-            string sVipRole = (a_genericParm.ContainsParam("RelationshipRoleVip") && (!string.IsNullOrWhiteSpace(a_genericParm.GetParamValue("RelationshipRoleVip") as string))) ? (a_genericParm.GetParamValue("RelationshipRoleVip") as string) : string.Empty;
+            string sAssistantRole = (a_genericParm.ContainsParam("RelationshipRoleAssistant") && (!string.IsNullOrWhiteSpace(Convert.ToString(a_genericParm.GetParamValue("RelationshipRoleAssistant"))))) ? Convert.ToString(a_genericParm.GetParamValue("RelationshipRoleAssistant")) : string.Empty;
+            string sVipRole = (a_genericParm.ContainsParam("RelationshipRoleVip") && (!string.IsNullOrWhiteSpace(Convert.ToString(a_genericParm.GetParamValue("RelationshipRoleVip"))))) ? Convert.ToString(a_genericParm.GetParamValue("RelationshipRoleVip")) : string.Empty;
             bool outRoleValue = false;
-            paramObject.RelationshipRoleAssistant = false;
+            paramObject.RelationshipRoleAssistant = bool.TryParse(sAssistantRole, out outRoleValue) && outRoleValue;
             if (bool.TryParse(sVipRole, out outRoleValue))
             {
                 paramObject.RelationshipRoleVip = outRoleValue;
@@ -1453,7 +1453,7 @@ namespace CALBEREL.Atlas.Visualization.Config
             //
             // read sip softphone credentials
             //
-            ATTUserDataObjectSerial serUserData = virtualLineManager.GetUserData(userGuid);
+            ATTUserDataObjectSerial serUserData = virtualLineManager == null ? null : virtualLineManager.GetUserData(userGuid);
 
             if (serUserData == null)
             {

@@ -99,7 +99,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                     string l_ResultText = null;
                     ATGuid l_UserGuid = ATGuid.Parse(a_objectID);
-                    PINPolicyResult l_Value = l_UMSPhoneAccessManager.CheckPINPolicy(l_cFGVoicemailPinChange.Pin, l_UserGuid, ref l_ResultText);
+                    PINPolicyResult l_Value = l_UMSPhoneAccessManager.CheckPINPolicy(pin, l_UserGuid, ref l_ResultText);
 
                     if (l_Value != PINPolicyResult.Ok)
                     {

@@ -74,6 +74,12 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                     l_userGuid = new ATGuid(l_retVal.UserId);
                 }
 
+                // a client that is no administrator may ask only for his own user
+                if (!l_userGuid.Equals(ATAuthenticationServices.ClientIdentity.UserGuid) && !CfgBase.Administrator.IsAdmin(ATAuthenticationServices.ClientIdentity.UserGuid, ATAuthenticationServices.ClientIdentity.Fullname, true))
+                {
+                    throw new ATSecurityException(CfgBase.ResX.Ids_Log_ResourceAuthorizationLevel_Inappropriate_Details(ATAuthenticationServices.ClientIdentity.Fullname, ATAuthenticationServices.ClientIdentity.UserGuid));
+                }
+
                 if (l_UserManager.UserExists(l_userGuid, ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.EmptyInclude))
                 {
                     ATUserSerial l_userSerial = l_UserManager.UserGet(l_userGuid, ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.EmptyInclude);

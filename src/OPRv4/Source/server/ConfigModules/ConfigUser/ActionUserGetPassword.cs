@@ -75,6 +75,12 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                     throw new ArgumentException();
                 }
 
+                // a client that is no administrator may ask only for his own user
+                if (!l_userGuid.Equals(ATAuthenticationServices.ClientIdentity.UserGuid) && !CfgBase.Administrator.IsAdmin(ATAuthenticationServices.ClientIdentity.UserGuid, ATAuthenticationServices.ClientIdentity.Fullname, true))
+                {
+                    throw new ATSecurityException(CfgBase.ResX.Ids_Log_ResourceAuthorizationLevel_Inappropriate_Details(ATAuthenticationServices.ClientIdentity.Fullname, ATAuthenticationServices.ClientIdentity.UserGuid));
+                }
+
                 if (l_UserManager.UserExists(l_userGuid, ATUserIncludeFlag.Basic, false, ATUserIncludeFlag.EmptyInclude))
                 {
                     l_retVal.Password = l_UserManager.UserGetPassword(l_userGuid);

@@ -97,7 +97,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 				f => new
 				{
 					Key = f,
-					Function = (ATTemplateFunctionTypes)typeof(CFGConfigGroup).GetProperty("Function" + f, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty).GetValue(param)
+					Function = (ATTemplateFunctionTypes)typeof(CFGConfigGroup).GetProperty("Function" + f, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public | BindingFlags.GetProperty).GetValue(param) & ~ATTemplateFunctionTypes.Customized
 				}).ToList();
 
 			configGroup.Description = param.Description;

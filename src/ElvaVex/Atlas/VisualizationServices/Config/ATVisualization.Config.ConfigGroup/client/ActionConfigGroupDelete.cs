@@ -88,12 +88,15 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 
 		private IATVisualActionResult ExecuteInternal(CALBEREL.Atlas.ATGuid id, string admin, bool roleSuperadmin, bool runningAsync)
 		{
-			ATConfigGroup configGroup = Branch.BranchManager.ConfigGroupQuery(id, false, false, false);
-			string branchName = Branch.BranchManager.BranchQuery(configGroup.GuidBranch, false).Name;
-			string name = configGroup.Name;
+			string branchName = null;
+			string name = null;
 
 			try
 			{
+				ATConfigGroup configGroup = Branch.BranchManager.ConfigGroupQuery(id, false, false, false);
+				branchName = Branch.BranchManager.BranchQuery(configGroup.GuidBranch, false).Name;
+				name = configGroup.Name;
+
 				ATVisualActionLogging.Log(ActionID, admin, ResX.Ids_ConfigGroupDelete_Begin(name), ResX.Ids_OrgRootContainerDisplayText + " > " + branchName, null, roleSuperadmin);
 
 				IATVisualActionResult result = CleanUpSubResources(id, runningAsync);
@@ -111,7 +114,10 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 			}
 			finally
 			{
-				ATVisualActionLogging.Log(ActionID, admin, ResX.Ids_ConfigGroupDelete_Finish(name), ResX.Ids_OrgRootContainerDisplayText + " > " + branchName, null, roleSuperadmin);
+				if (name != null)
+				{
+					ATVisualActionLogging.Log(ActionID, admin, ResX.Ids_ConfigGroupDelete_Finish(name), ResX.Ids_OrgRootContainerDisplayText + " > " + branchName, null, roleSuperadmin);
+				}
 				RunningAsyncOperations.Remove(id, RunningAsyncOperationTypes.ConfigGroup);
 			}
 		}

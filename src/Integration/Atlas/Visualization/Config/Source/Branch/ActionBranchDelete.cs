@@ -70,9 +70,10 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
 
         private IATVisualActionResult ExecuteInternal(ATGuid guid, string admin, bool roleSuperadmin, bool runningAsync)
         {
-            var branchName = CALBEREL.Atlas.Config.Base.Branch.BranchManager.BranchQuery(guid, false).Name;
+            string branchName = null;
             try
             {
+                branchName = CALBEREL.Atlas.Config.Base.Branch.BranchManager.BranchQuery(guid, false).Name;
                 Visualization.ATVisualActionLogging.Log(ActionID, admin, ResX.Ids_BranchDelete_Begin(branchName), ResX.Ids_OrgRootContainerDisplayText, null, roleSuperadmin);
 
                 var cleanupResult = CleanUpSubResources(guid, runningAsync);
@@ -89,7 +90,10 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
             }
             finally
             {
-                Visualization.ATVisualActionLogging.Log(ActionID, admin, ResX.Ids_BranchDelete_Finish(branchName), ResX.Ids_OrgRootContainerDisplayText, null, roleSuperadmin);
+                if (branchName != null)
+                {
+                    Visualization.ATVisualActionLogging.Log(ActionID, admin, ResX.Ids_BranchDelete_Finish(branchName), ResX.Ids_OrgRootContainerDisplayText, null, roleSuperadmin);
+                }
                 RunningAsyncOperations.Remove(guid, RunningAsyncOperationTypes.Delete);
             }
         }

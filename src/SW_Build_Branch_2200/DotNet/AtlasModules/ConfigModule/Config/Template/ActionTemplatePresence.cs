@@ -176,7 +176,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template {
 						(forwarding.ForwardingNumberTemplate == AUPNumberTemplate.Mobile),
 						(forwarding.ForwardingNumberTemplate == AUPNumberTemplate.None), 
 						(forwarding.ForwardingNumberTemplate == AUPNumberTemplate.Private),
-						false,
+						(forwarding.ForwardingNumberTemplate == AUPNumberTemplate.VoicemailCompany),
 						(forwarding.ForwardingNumberTemplate == AUPNumberTemplate.VoicemailPrivate),
 						typeValue,
 						teamStatus.Value,
