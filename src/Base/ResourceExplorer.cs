@@ -383,7 +383,10 @@ namespace CALBEREL.Atlas.Config
 					userLanguageManager.ChangeUserLanguage(ATAuthenticationServices.ClientIdentity.UserGuid, a_language);
 				}
 			}
-			catch { }
+			catch (Exception ex)
+			{
+				LogConfig.Generic.LOG_ERROR("ResourceExplorer.SetUserLanguage", ex);
+			}
 		}
 
 		private void CheckAdmin()

@@ -180,7 +180,7 @@ namespace CALBEREL.Atlas.Config
 
                         using (node)
                         {
-                            var nodes = node.Children;
+                            var nodes = node.Children.Cast<System.DirectoryServices.DirectoryEntry>().ToList();
 
                             item = new CFGADDirectoryEntry(
                                 string.Empty,

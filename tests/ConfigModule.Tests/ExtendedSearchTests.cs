@@ -57,6 +57,16 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void LinesColumnShowsALineNameWithBraces()
+        {
+            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
+            ATGuid user = NewUser(branch, tag);
+            AddLine(user, ModuleHost.NewPBXLine(ModuleHost.NewPBX(tag, ATTPBXType.TapiPBX), ModuleHost.Digits(), "Reception {1}"));
+
+            Assert.Contains("Reception {1}", Convert.ToString(Row(Search("Users", p => p.Searchtext = tag), user)[CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearchColLines]));
+        }
+
+        [Fact]
         public void WithNoLineFilterFindsTheUsersWithoutALineOfAPbx()
         {
             string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
@@ -165,6 +175,19 @@ namespace ConfigModule.Tests
 
             Assert.Equal(new[] { kept.ATGuid.ToString() }, Certs(Search("MobileControl"), cleared, kept));
             ModuleHost.Error(Run("ExtendedSearch.ActionIdMobileControlClearCert", param));
+        }
+
+        [Fact]
+        public void MobileControlFilterListsTheCertificateOfAUserNoLongerThereWithAnEmptyName()
+        {
+            string tag = ModuleHost.Unique();
+            ATGuid user = NewUser(ModuleHost.NewBranch(tag), tag + "User");
+            TMXPCertItem cert = TMXPCertManager.Instance.IssueCert(user, ModuleHost.NewPBX(tag, ATTPBXType.InterOpMXP));
+            ATUserManager.Instance.UserDelete(user, false);
+
+            DataRow row = Row(Search("MobileControl"), user);
+            Assert.Equal(cert.ATGuid.ToString(), row["CertObjectID"]);
+            Assert.Equal(string.Empty, row[CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearchColName]);
         }
 
         [Fact]

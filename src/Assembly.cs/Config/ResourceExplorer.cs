@@ -555,7 +555,7 @@ namespace CALBEREL.Atlas.Config
 
     private string CreateTree_GetConditionValue(XPathNavigator node, string attributeFor)
     {
-      string strTree_GetConditionValueError = "Wenn ein TreeNode-Element im Attribut \"" + attributeFor + "\" den Wert \"[Conditions]\" enthält, dann muss auf dieses Element ein Conditions-Element mit einem oder mehreren Condition-Elementen mit den Attributen For=\"{attributeFor}\", Type=\"Features\", Meets=\"<Kommaseparierte Liste mit Featurenamen>\" und Value folgen.";
+      string strTree_GetConditionValueError = "Wenn ein TreeNode-Element im Attribut \"" + attributeFor + $"\" den Wert \"[Conditions]\" enthält, dann muss auf dieses Element ein Conditions-Element mit einem oder mehreren Condition-Elementen mit den Attributen For=\"{attributeFor}\", Type=\"Features\", Meets=\"<Kommaseparierte Liste mit Featurenamen>\" und Value folgen.";
       string desc = strTree_GetConditionValueError;
 
       XPathNavigator root = node.Clone();

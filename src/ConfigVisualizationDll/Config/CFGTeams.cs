@@ -436,6 +436,10 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
 		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
 		{
 			CLTeamContainerSerial cFGTeamsGroup = Team.TeamAdminManager.GetTeam(new Guid(a_objectID));
+			if (cFGTeamsGroup == null)
+			{
+				return null;
+			}
 			CFGTeamsGroup outTeam = GetParameter(cFGTeamsGroup.TeamType);
 			InitParamFromTeam(cFGTeamsGroup, outTeam);
 

@@ -496,7 +496,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
             if ((a_time != null) && ((a_time = a_time.Trim()).Length > 0))
             {
                 if (!DateTime.TryParseExact (a_time, new string[] { "H:m", "H:mm", "HH:m", "HH:mm" }, CultureInfo.CurrentUICulture, DateTimeStyles.AssumeLocal, out dt))
-                    dt = DateTime.MinValue;
+                    throw new FormatException(a_time);
             }
             return dt;
         }
@@ -700,7 +700,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
             int tdm_DiffUTC_H = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours,
                 tdm_DiffUTC_Min = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Minutes;
 
-            string str_DiffUTC = ", UTC" + (tdm_DiffUTC_H >= 0 ? "+" : "") + string.Format("{0:00}", tdm_DiffUTC_H) + ":" + string.Format("{0:00}", tdm_DiffUTC_Min);
+            string str_DiffUTC = ", UTC" + (tdm_DiffUTC_H >= 0 ? "+" : "") + string.Format("{0:00}", tdm_DiffUTC_H) + ":" + string.Format("{0:00}", Math.Abs(tdm_DiffUTC_Min));
 
             string str_timeRange = ResX.Ids_Connector_ActivationStartTime + " (" + (TimeZone.CurrentTimeZone.IsDaylightSavingTime(DateTime.Now) ? TimeZone.CurrentTimeZone.DaylightName : TimeZone.CurrentTimeZone.StandardName) + str_DiffUTC + ")";
 

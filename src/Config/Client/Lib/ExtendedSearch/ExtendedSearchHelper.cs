@@ -200,10 +200,10 @@ namespace CALBEREL.Atlas.Config
 						}
 						DataRow aNewRow = retvalTable.NewRow();
 						aNewRow["Selected"] = false;
-						aNewRow["ObjectID"] = aUser.ObjectGuid;
-						aNewRow["ParentID"] = aUser.ParentObjectGuid;
+						aNewRow["ObjectID"] = cert.ATUser;
+						aNewRow["ParentID"] = (aUser != null) ? aUser.ParentObjectGuid.ToString() : string.Empty;
 						aNewRow["ObjectType"] = "User.ObjectType";
-						aNewRow[4] = GetImageUrlUser(aUser);
+						aNewRow[4] = (aUser != null) ? GetImageUrlUser(aUser) : string.Empty;
 						if (aUser != null)
 						{
 							aNewRow[ResX.Ids_ExtendedSearchColName] = Base.User.UserManager.UserGetName(aUser.ObjectGuid, true, false);
@@ -222,8 +222,10 @@ namespace CALBEREL.Atlas.Config
 						aNewRow["CertObjectID"] = cert.ATGuid;
 						retvalTable.Rows.Add(aNewRow);
 					}
-					catch (Exception)
-					{ }
+					catch (Exception ex)
+					{
+						LogConfig.Generic.LOG_WARNING("ExtendedSearch.CreateMXPDataSetFromList", ex);
+					}
 				}
 			}
 			return retvalSet;
@@ -456,14 +458,14 @@ namespace CALBEREL.Atlas.Config
 					if (vLine.RealLineGuid.IsEmptyGuid == false)
 					{
 						CFGTelLineStateInfo linestate = entry.Value as CFGTelLineStateInfo;
-						lineName = string.Format(string.Format("{0} {1}{2}{3}{4}", GetImageUrlLineState(linestate), vLine.RealLineName, SplitString, vLine.RealLineGuid, SplitString));
+						lineName = string.Format("{0} {1}{2}{3}{4}", GetImageUrlLineState(linestate), vLine.RealLineName, SplitString, vLine.RealLineGuid, SplitString);
 					}
 					else if (vLine.IsConferenceLine)
 					{
 						/**realLaneName wird ggf. auch bei virtual conference gereicht, trotz vLine.RealLineGuid.IsEmptyGuid == true, 
 						 * falls zugeordnete Leitung (ist unabhängig von confLane gecached) open
 						 */
-						lineName = string.Format(vLine.RealLineName + SplitString + emptyGUID + SplitString);
+						lineName = vLine.RealLineName + SplitString + emptyGUID + SplitString;
 					}
 					else if (vLine.IsDynamicLine)
 					{

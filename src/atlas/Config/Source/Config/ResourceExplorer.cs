@@ -122,7 +122,7 @@ namespace CALBEREL.Atlas.Config
                 else
                 {
 					// Seitenweise Werte zurückgeben
-                    retContainer = GetPageDatas(clientSessionId, filter);
+                    retContainer.SetResources(GetPageDatas(clientSessionId, filter).GetResources());
 					return;
 				}
 			}

@@ -42,7 +42,10 @@ namespace CALBEREL.Atlas.Config
 			CFGExtendedSearchMobileRemoveCert param = a_param as CFGExtendedSearchMobileRemoveCert;
 			try
 			{
-                ConfigVisTelephonyServices.ClearCert(param.Guids, true);
+                if (param != null)
+                {
+                    ConfigVisTelephonyServices.ClearCert(param.Guids, true);
+                }
 
 				ATVisualActionResultOk actionResult = new ATVisualActionResultOk();
 				actionResult.Param = param;

@@ -77,8 +77,9 @@ namespace CALBEREL.Atlas.Config
             {
                 return ConfigVisTelephonyServices.GetPBXTypeInfoTAPI();
             }
-            catch
+            catch (Exception e)
             {
+                LogConfig.Generic.LOG_ERROR("ResourceExplorer.GetPBXTypeInfoTAPI", e);
             }
             return null;
         }
@@ -90,8 +91,9 @@ namespace CALBEREL.Atlas.Config
             {
                 return ConfigVisTelephonyServices.GetPBXTypeList(false, false, false, false);
             }
-            catch
+            catch (Exception e)
             {
+                LogConfig.Generic.LOG_ERROR("ResourceExplorer.GetPBXTypeList", e);
             }
             return null;
         }
@@ -130,8 +132,9 @@ namespace CALBEREL.Atlas.Config
                     }
                 }
             }
-            catch
+            catch (Exception e)
             {
+                LogConfig.Generic.LOG_ERROR("ResourceExplorer.GetPBXTypeMappingList", e);
             }
             return null;
         }
@@ -299,6 +302,10 @@ namespace CALBEREL.Atlas.Config
                                 {
                                     de.Dispose();
                                 }
+                                if (current != null && !parents.Contains(current))
+                                {
+                                    current.Dispose(); // the parent that failed the read permission check
+                                }
                                 parents.Clear();
                             }
                         }
@@ -442,7 +449,10 @@ namespace CALBEREL.Atlas.Config
                     return File.ReadAllBytes(path);
                 }
             }
-            catch { }
+            catch (Exception e)
+            {
+                LogConfig.Generic.LOG_ERROR("ResourceExplorer.GetServerFile", e);
+            }
 
             return null;
         }
