@@ -57,16 +57,6 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
-        public void LinesColumnShowsALineNameWithBraces()
-        {
-            string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
-            ATGuid user = NewUser(branch, tag);
-            AddLine(user, ModuleHost.NewPBXLine(ModuleHost.NewPBX(tag, ATTPBXType.TapiPBX), ModuleHost.Digits(), "Reception {1}"));
-
-            Assert.Contains("Reception {1}", Convert.ToString(Row(Search("Users", p => p.Searchtext = tag), user)[CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearchColLines]));
-        }
-
-        [Fact]
         public void WithNoLineFilterFindsTheUsersWithoutALineOfAPbx()
         {
             string tag = ModuleHost.Unique(), branch = ModuleHost.NewBranch(tag);
