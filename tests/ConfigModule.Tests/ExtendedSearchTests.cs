@@ -168,6 +168,19 @@ namespace ConfigModule.Tests
         }
 
         [Fact]
+        public void MobileControlFilterListsTheCertificateOfAUserNoLongerThereWithAnEmptyName()
+        {
+            string tag = ModuleHost.Unique();
+            ATGuid user = NewUser(ModuleHost.NewBranch(tag), tag + "User");
+            TMXPCertItem cert = TMXPCertManager.Instance.IssueCert(user, ModuleHost.NewPBX(tag, ATTPBXType.InterOpMXP));
+            ATUserManager.Instance.UserDelete(user, false);
+
+            DataRow row = Row(Search("MobileControl"), user);
+            Assert.Equal(cert.ATGuid.ToString(), row["CertObjectID"]);
+            Assert.Equal(string.Empty, row[CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearchColName]);
+        }
+
+        [Fact]
         public void UpdateCertStatusKeepsTheStateOfCertificatesWhoseTanIsValid()
         {
             string tag = ModuleHost.Unique();
