@@ -654,8 +654,9 @@ namespace CALBEREL.Atlas.Visualization.Config
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Config.LogConfig.Generic.LOG_ERROR("FactoryUser.CreateVirtualLineCollection", ex);
                 throw;
             }
 
