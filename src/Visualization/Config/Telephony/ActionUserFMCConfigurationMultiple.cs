@@ -46,33 +46,4 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
       return (_actionInfo);
     }
   }
-
-  internal class ActionExtendedSearchFMCConfiguration : ActionBaseFMCConfiguration
-  {
-    internal ActionExtendedSearchFMCConfiguration()
-        : base()
-    {
-    }
-
-    public override string ActionID
-    // ------------------------------
-    {
-      get { return ("ExtendedSearch.ActionIdFMCConfiguration"); }
-    }
-
-    public override string DisplayName
-    // -------------------------------- 
-    {
-      get { return (string.Empty); }
-    }
-
-    public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
-    // -----------------------------------------------------------------------------------------------------------
-    {
-      ATVisualActionInfo _actionInfo = new ATVisualActionInfo(this.ActionID, this.DisplayName);
-      _actionInfo.AddProperty("Hidden", true);
-
-      return (_actionInfo);
-    }
-  }
 }

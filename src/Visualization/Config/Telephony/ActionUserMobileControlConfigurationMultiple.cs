@@ -42,31 +42,4 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
       return (_actionInfo);
     }
   }
-
-  internal class ActionExtendedSearchMXPConfiguration : ActionBaseMobileControlConfiguration
-  {
-    internal ActionExtendedSearchMXPConfiguration()
-        : base()
-    {
-    }
-
-    public override string ActionID
-    {
-      get { return ("ExtendedSearch.ActionIdMobileControlConfiguration"); }
-    }
-
-    public override string DisplayName
-    {
-      get { return (string.Empty); }
-    }
-
-    public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
-    // -----------------------------------------------------------------------------------------------------------
-    {
-      ATVisualActionInfo _actionInfo = new ATVisualActionInfo(this.ActionID, this.DisplayName);
-      _actionInfo.AddProperty("Hidden", true);
-
-      return (_actionInfo);
-    }
-  }
 }
