@@ -39,7 +39,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				ATVisualParamGeneric aTVisualParamGeneric = null;
 				if ((aTVisualParamGeneric = (a_param as ATVisualParamGeneric)) == null)
 				{
-					return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrActionWrongObjectType));
+					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrActionWrongObjectType));
 				}
 				try
 				{
@@ -48,7 +48,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				}
 				catch (Exception ex)
 				{
-					return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(ex.Message));
+					return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message));
 				}
 			}
 			try
@@ -59,7 +59,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				}
 				if (cFGPasswordReset.Password != cFGPasswordReset.PasswordConfirm)
 				{
-					return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrWrongPwdConfirm));
+					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrWrongPwdConfirm));
 				}
 				if (cFGPasswordReset.UpdateInDatabase)
 				{
@@ -80,13 +80,13 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				}
 				if (usesGenericParam)
 				{
-					return new ATVisualActionResultOk((IATVisualParamObject)FactoryUser.CreateGenericParm(a_containerID, cFGPasswordReset));
+					return new ATVisualActionResultOk(FactoryUser.CreateGenericParm(a_containerID, cFGPasswordReset));
 				}
-				return new ATVisualActionResultOk((IATVisualParamObject)cFGPasswordReset);
+				return new ATVisualActionResultOk(cFGPasswordReset);
 			}
 			catch (Exception ex3)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrPasswordChangeException + " " + ex3.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrPasswordChangeException + " " + ex3.Message));
 			}
 		}
 

@@ -38,7 +38,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				ATVisualParamGeneric aTVisualParamGeneric = (a_param as ATVisualParamGeneric);
 				if (aTVisualParamGeneric == null)
 				{
-					return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrActionWrongObjectType));
+					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrActionWrongObjectType));
 				}
 				usesGenericParam = true;
 				try
@@ -47,7 +47,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				}
 				catch (Exception ex)
 				{
-					return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(ex.Message));
+					return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message));
 				}
 			}
 			if (!cFGUser.TelephonyNotAvailable)
@@ -62,17 +62,17 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 						cFGUser.TelephoneNumber = ((CFGResolveLineAddressParm)iATVisualActionResult.Param).ResolvedLineAddress;
 						break;
 					case ATVisualServices.EnActionResult.ERROR:
-						return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(((ATVisualParamObjectError)iATVisualActionResult.Param).Message, 1));
+						return new ATVisualActionResultError(new ATVisualParamObjectError(((ATVisualParamObjectError)iATVisualActionResult.Param).Message, 1));
 					}
 				}
 				if (cFGUser.PrimaryLineSource == 2 && cFGUser.VirtualLines.GetPrimaryVirtualLine().LineInfo.Length == 0)
 				{
-					return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_OtherVLineWithoutNumber, 1));
+					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_OtherVLineWithoutNumber, 1));
 				}
 			}
 			if (cFGUser.CfgMailBoxAccessType == CFGUser.emAccessType.eMAPIIntegrated && !cFGUser.AllowWindowsLogin)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_MapiWithoutWinLogin));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_MapiWithoutWinLogin));
 			}
 			try
 			{
@@ -97,7 +97,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				aTUserSerial.PublicContainer = aTUserSerial2.PublicContainer;
 				aTUserSerial.OwnSettings = aTUserSerial2.OwnSettings;
 				ATUserSaveFlag aTUserSaveFlag = usesGenericParam ? ATUserSaveFlag.None : ATUserSaveFlag.OnlyActive;
-				if (!usesGenericParam && ((ATVisualParamObject)cFGUser).HasChangeListener("ChangeListener.User.Vip") && ((ATVisualParamObject)cFGUser).HasChanged("ChangeListener.User.Vip"))
+				if (!usesGenericParam && cFGUser.HasChangeListener("ChangeListener.User.Vip") && cFGUser.HasChanged("ChangeListener.User.Vip"))
 				{
 					aTUserSaveFlag |= ATUserSaveFlag.UpdateVipField;
 				}
@@ -185,7 +185,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 							}
 						}
 					}
-					if ((((ATVisualParamObject)cFGUser).HasChanged("ChangeListener.User.VirtualLines") || cFGUser.PrimaryLineSource != cFGUser.OldPrimaryLineSource) || usesGenericParam)
+					if ((cFGUser.HasChanged("ChangeListener.User.VirtualLines") || cFGUser.PrimaryLineSource != cFGUser.OldPrimaryLineSource) || usesGenericParam)
 					{
 						IATVisualActionManager iATVisualActionManager = ATLoaderServices.GetObject("ConfigModule", "ActionManager.TelConfig.ActionManagerVirtualLine") as IATVisualActionManager;
 						if (iATVisualActionManager != null)
@@ -212,23 +212,23 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 			}
 			catch (ATDirectoryNotUniqueException)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrNotUniqueObjectUser(cFGUser.FirstName + " " + cFGUser.LastName)));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrNotUniqueObjectUser(cFGUser.FirstName + " " + cFGUser.LastName)));
 			}
 			catch (ATSecurityException ex5)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex5.GetExceptionMessage()), GetModifyTimeStamp(aTGuid));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex5.GetExceptionMessage()), GetModifyTimeStamp(aTGuid));
 			}
 			catch (ATUserExceptionPasswordComplexity ex6)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex6.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex6.Message));
 			}
 			catch (ATUserExceptionDirObjectModified ex7)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex7.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex7.Message));
 			}
 			catch (Exception ex8)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex8.Message), GetModifyTimeStamp(aTGuid));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex8.Message), GetModifyTimeStamp(aTGuid));
 			}
 		}
 

@@ -44,7 +44,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 			}
 			catch (Exception ex)
 			{
-				return new ATVisualActionResultError((IATVisualParamObject)new ATVisualParamObjectError(ex.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message));
 			}
 		}
 
