@@ -32,18 +32,18 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
 		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
 		{
-			CFGPasswordReset cFGPasswordReset = null;
+			CFGPasswordReset param = null;
 			bool usesGenericParam = false;
-			if ((cFGPasswordReset = (a_param as CFGPasswordReset)) == null)
+			if ((param = (a_param as CFGPasswordReset)) == null)
 			{
-				ATVisualParamGeneric aTVisualParamGeneric = null;
-				if ((aTVisualParamGeneric = (a_param as ATVisualParamGeneric)) == null)
+				ATVisualParamGeneric genericParam = null;
+				if ((genericParam = (a_param as ATVisualParamGeneric)) == null)
 				{
 					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrActionWrongObjectType));
 				}
 				try
 				{
-					cFGPasswordReset = FactoryUser.GetCFGPasswordResetParam(aTVisualParamGeneric);
+					param = FactoryUser.GetCFGPasswordResetParam(genericParam);
 					usesGenericParam = true;
 				}
 				catch (Exception ex)
@@ -53,48 +53,48 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 			}
 			try
 			{
-				if (cFGPasswordReset.PasswordModeAutomatic)
+				if (param.PasswordModeAutomatic)
 				{
-					cFGPasswordReset.Password = (cFGPasswordReset.PasswordConfirm = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.WithUpperAndLowerCaseLetterAndNumber, 8));
+					param.Password = (param.PasswordConfirm = ATPasswordGenerator.CreatePassword(ATUserPasswordComplexity.WithUpperAndLowerCaseLetterAndNumber, 8));
 				}
-				if (cFGPasswordReset.Password != cFGPasswordReset.PasswordConfirm)
+				if (param.Password != param.PasswordConfirm)
 				{
 					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrWrongPwdConfirm));
 				}
-				if (cFGPasswordReset.UpdateInDatabase)
+				if (param.UpdateInDatabase)
 				{
 					IATUserManager userManager = Base.User.UserManager;
-					var aTGuid = ATGuid.Parse(a_objectID);
-					userManager.UserResetPassword(aTGuid, cFGPasswordReset.Password);
-					if (cFGPasswordReset.PasswordModeAutomatic)
+					var userGuid = ATGuid.Parse(a_objectID);
+					userManager.UserResetPassword(userGuid, param.Password);
+					if (param.PasswordModeAutomatic)
 					{
 						try
 						{
-							SendMail(userManager.UserGet(aTGuid, ATUserIncludeFlag.Settings, false, ATUserIncludeFlag.None), cFGPasswordReset.Password);
+							SendMail(userManager.UserGet(userGuid, ATUserIncludeFlag.Settings, false, ATUserIncludeFlag.None), param.Password);
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
-							cFGPasswordReset.SendMailFailedMessage = ex2.Message;
+							param.SendMailFailedMessage = ex.Message;
 						}
 					}
 				}
 				if (usesGenericParam)
 				{
-					return new ATVisualActionResultOk(FactoryUser.CreateGenericParm(a_containerID, cFGPasswordReset));
+					return new ATVisualActionResultOk(FactoryUser.CreateGenericParm(a_containerID, param));
 				}
-				return new ATVisualActionResultOk(cFGPasswordReset);
+				return new ATVisualActionResultOk(param);
 			}
-			catch (Exception ex3)
+			catch (Exception ex)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrPasswordChangeException + " " + ex3.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrPasswordChangeException + " " + ex.Message));
 			}
 		}
 
 		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
 		{
-			ATVisualActionInfo aTVisualActionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
-			aTVisualActionInfo.AddProperty("Hidden", true);
-			return aTVisualActionInfo;
+			ATVisualActionInfo actionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
+			actionInfo.AddProperty("Hidden", true);
+			return actionInfo;
 		}
 
 		public override ATVisualParamGeneric GetGenericParameter(string a_containerID, string a_objectID)

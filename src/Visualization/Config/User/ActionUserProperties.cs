@@ -30,132 +30,132 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
 		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
 		{
-			ATGuid aTGuid = new ATGuid(a_objectID);
+			ATGuid userGuid = new ATGuid(a_objectID);
 			bool usesGenericParam = false;
-			CFGUser cFGUser = (a_param as CFGUser);
-			if (cFGUser == null)
+			CFGUser param = (a_param as CFGUser);
+			if (param == null)
 			{
-				ATVisualParamGeneric aTVisualParamGeneric = (a_param as ATVisualParamGeneric);
-				if (aTVisualParamGeneric == null)
+				ATVisualParamGeneric genericParam = (a_param as ATVisualParamGeneric);
+				if (genericParam == null)
 				{
 					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrActionWrongObjectType));
 				}
 				usesGenericParam = true;
 				try
 				{
-					cFGUser = FactoryUser.GetCFGUserParm(aTVisualParamGeneric, ActionID);
+					param = FactoryUser.GetCFGUserParm(genericParam, ActionID);
 				}
 				catch (Exception ex)
 				{
 					return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message));
 				}
 			}
-			if (!cFGUser.TelephonyNotAvailable)
+			if (!param.TelephonyNotAvailable)
 			{
-				if (cFGUser.PrimaryLineSource == 1 && cFGUser.TelephoneNumber.Length > 0)
+				if (param.PrimaryLineSource == 1 && param.TelephoneNumber.Length > 0)
 				{
-					CFGResolveLineAddressParm a_param2 = new CFGResolveLineAddressParm(cFGUser.TelephoneNumber, aTGuid);
-					IATVisualActionResult iATVisualActionResult = new ActionResolveLineAddress().Execute(a_containerID, a_objectID, a_param2);
-					switch (iATVisualActionResult.Result)
+					CFGResolveLineAddressParm resolveParam = new CFGResolveLineAddressParm(param.TelephoneNumber, userGuid);
+					IATVisualActionResult resolveResult = new ActionResolveLineAddress().Execute(a_containerID, a_objectID, resolveParam);
+					switch (resolveResult.Result)
 					{
 					case ATVisualServices.EnActionResult.OK:
-						cFGUser.TelephoneNumber = ((CFGResolveLineAddressParm)iATVisualActionResult.Param).ResolvedLineAddress;
+						param.TelephoneNumber = ((CFGResolveLineAddressParm)resolveResult.Param).ResolvedLineAddress;
 						break;
 					case ATVisualServices.EnActionResult.ERROR:
-						return new ATVisualActionResultError(new ATVisualParamObjectError(((ATVisualParamObjectError)iATVisualActionResult.Param).Message, 1));
+						return new ATVisualActionResultError(new ATVisualParamObjectError(((ATVisualParamObjectError)resolveResult.Param).Message, 1));
 					}
 				}
-				if (cFGUser.PrimaryLineSource == 2 && cFGUser.VirtualLines.GetPrimaryVirtualLine().LineInfo.Length == 0)
+				if (param.PrimaryLineSource == 2 && param.VirtualLines.GetPrimaryVirtualLine().LineInfo.Length == 0)
 				{
 					return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_OtherVLineWithoutNumber, 1));
 				}
 			}
-			if (cFGUser.CfgMailBoxAccessType == CFGUser.emAccessType.eMAPIIntegrated && !cFGUser.AllowWindowsLogin)
+			if (param.CfgMailBoxAccessType == CFGUser.emAccessType.eMAPIIntegrated && !param.AllowWindowsLogin)
 			{
 				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_MapiWithoutWinLogin));
 			}
 			try
 			{
 				IATUserManager userManager = Base.User.UserManager;
-				ATUserSerial aTUserSerial = FactoryUser.CreateSerialObject_User(ActionID, a_containerID, a_objectID, userManager, cFGUser);
-				if (cFGUser.PasswordChanged)
+				ATUserSerial userSerialObject = FactoryUser.CreateSerialObject_User(ActionID, a_containerID, a_objectID, userManager, param);
+				if (param.PasswordChanged)
 				{
-					userManager.UserResetPassword(aTGuid, cFGUser.Password);
+					userManager.UserResetPassword(userGuid, param.Password);
 				}
-				ATUserSerial aTUserSerial2 = userManager.UserGet(aTGuid, ATUserIncludeFlag.Settings, false, ATUserIncludeFlag.None);
-				if (cFGUser.PasswordChanged)
+				ATUserSerial oldUser = userManager.UserGet(userGuid, ATUserIncludeFlag.Settings, false, ATUserIncludeFlag.None);
+				if (param.PasswordChanged)
 				{
-					aTUserSerial.ModifyTimeStamp = aTUserSerial2.ModifyTimeStamp;
+					userSerialObject.ModifyTimeStamp = oldUser.ModifyTimeStamp;
 				}
 				if (new ATGuid(a_containerID).IsEmptyGuid)
 				{
-					a_containerID = aTUserSerial2.ParentObjectGuid.ToString();
+					a_containerID = oldUser.ParentObjectGuid.ToString();
 				}
-				aTUserSerial.DesktopClientDisplayVersion = aTUserSerial2.DesktopClientDisplayVersion;
-				aTUserSerial.MobileClientDisplayVersion = aTUserSerial2.MobileClientDisplayVersion;
-				aTUserSerial.PrivateContainer = aTUserSerial2.PrivateContainer;
-				aTUserSerial.PublicContainer = aTUserSerial2.PublicContainer;
-				aTUserSerial.OwnSettings = aTUserSerial2.OwnSettings;
-				ATUserSaveFlag aTUserSaveFlag = usesGenericParam ? ATUserSaveFlag.None : ATUserSaveFlag.OnlyActive;
-				if (!usesGenericParam && cFGUser.HasChangeListener("ChangeListener.User.Vip") && cFGUser.HasChanged("ChangeListener.User.Vip"))
+				userSerialObject.DesktopClientDisplayVersion = oldUser.DesktopClientDisplayVersion;
+				userSerialObject.MobileClientDisplayVersion = oldUser.MobileClientDisplayVersion;
+				userSerialObject.PrivateContainer = oldUser.PrivateContainer;
+				userSerialObject.PublicContainer = oldUser.PublicContainer;
+				userSerialObject.OwnSettings = oldUser.OwnSettings;
+				ATUserSaveFlag saveFlag = usesGenericParam ? ATUserSaveFlag.None : ATUserSaveFlag.OnlyActive;
+				if (!usesGenericParam && param.HasChangeListener("ChangeListener.User.Vip") && param.HasChanged("ChangeListener.User.Vip"))
 				{
-					aTUserSaveFlag |= ATUserSaveFlag.UpdateVipField;
+					saveFlag |= ATUserSaveFlag.UpdateVipField;
 				}
-				if ((!usesGenericParam && cFGUser.UpdatePhoto) || (usesGenericParam && (a_param as ATVisualParamGeneric).ContainsParam("Photo")))
+				if ((!usesGenericParam && param.UpdatePhoto) || (usesGenericParam && (a_param as ATVisualParamGeneric).ContainsParam("Photo")))
 				{
 					IATUserPhotoManager userPhotoManager = Base.User.UserPhotoManager;
 					if (userPhotoManager != null)
 					{
-						userPhotoManager.PhotoSave(aTGuid, ATPhotoHelper.ConvertFromDataUrl(cFGUser.Photo), ATUserSaveFlag.None);
+						userPhotoManager.PhotoSave(userGuid, ATPhotoHelper.ConvertFromDataUrl(param.Photo), ATUserSaveFlag.None);
 					}
 				}
-				userManager.UserSave(aTUserSerial, aTUserSaveFlag);
-				IAUPConfigManager aUPConfigManager = Base.Presence.AUPConfigManager;
-				if (aUPConfigManager != null)
+				userManager.UserSave(userSerialObject, saveFlag);
+				IAUPConfigManager presenceConfigManager = Base.Presence.AUPConfigManager;
+				if (presenceConfigManager != null)
 				{
-					aUPConfigManager.UserChanged(aTUserSerial2, aTUserSerial);
+					presenceConfigManager.UserChanged(oldUser, userSerialObject);
 				}
 				IPersonManager personManager = Base.Stats.PersonManager;
 				if (personManager != null)
 				{
-					personManager.Update(aTUserSerial);
+					personManager.Update(userSerialObject);
 				}
-				IUMSUserManager uMSUserManager = Base.UM.UMSUserManager;
-				if (uMSUserManager != null)
+				IUMSUserManager umsUserManager = Base.UM.UMSUserManager;
+				if (umsUserManager != null)
 				{
-					uMSUserManager.UserChanged(aTUserSerial2, aTUserSerial);
-					if (cFGUser.VoicemailPinChanged)
+					umsUserManager.UserChanged(oldUser, userSerialObject);
+					if (param.VoicemailPinChanged)
 					{
-						uMSUserManager.ChangeVoiceMailPIN(aTUserSerial.ObjectGuid, cFGUser.VoicemailPin);
+						umsUserManager.ChangeVoiceMailPIN(userSerialObject.ObjectGuid, param.VoicemailPin);
 					}
 				}
 				IIntegrationManager integrationManager = Base.Integration.IntegrationManager;
 				if (integrationManager != null)
 				{
-					integrationManager.UserChanged(aTUserSerial2, aTUserSerial);
+					integrationManager.UserChanged(oldUser, userSerialObject);
 				}
-				if (!cFGUser.TelephonyNotAvailable)
+				if (!param.TelephonyNotAvailable)
 				{
-					if (cFGUser.PrimaryLineSource == 0)
+					if (param.PrimaryLineSource == 0)
 					{
-						ATGuid[] array = (from v in cFGUser.VirtualLines.VirtualLines.Values.Cast<CFGVirtualLineParm>()
+						ATGuid[] array = (from v in param.VirtualLines.VirtualLines.Values.Cast<CFGVirtualLineParm>()
                                           where !v.Guid.Equals(ATGuid.EmptyGuid()) && !v.IsAnyDeviceLine && !v.IsConferenceLine
                                           select v.Guid).ToArray();
 						foreach (ATGuid lineGuid in array)
 						{
-							cFGUser.VirtualLines.RemoveVirtualLine(lineGuid);
+							param.VirtualLines.RemoveVirtualLine(lineGuid);
 						}
 					}
 					else
 					{
-						CFGVirtualLineParm primaryVirtualLine = cFGUser.VirtualLines.GetPrimaryVirtualLine();
+						CFGVirtualLineParm primaryVirtualLine = param.VirtualLines.GetPrimaryVirtualLine();
 						if (primaryVirtualLine != null)
 						{
-							if (primaryVirtualLine.LineInfo.Length == 0 && cFGUser.PrimaryLineSource == 1)
+							if (primaryVirtualLine.LineInfo.Length == 0 && param.PrimaryLineSource == 1)
 							{
-								primaryVirtualLine.LineInfo = cFGUser.TelephoneNumber;
+								primaryVirtualLine.LineInfo = param.TelephoneNumber;
 							}
-							if (primaryVirtualLine.Guid == ATGuid.EmptyGuid() && cFGUser.PrimaryLineSource > 0)
+							if (primaryVirtualLine.Guid == ATGuid.EmptyGuid() && param.PrimaryLineSource > 0)
 							{
 								primaryVirtualLine.Guid = ATGuid.NewGuid();
 							}
@@ -169,75 +169,75 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 							IATTVirtualLineManager virtualLineManager = telephonyConfigManager.VirtualLineManager;
 							if (virtualLineManager != null)
 							{
-								foreach (CFGVirtualLineParm virtualLine in cFGUser.VirtualLines.VirtualLines.Values)
+								foreach (CFGVirtualLineParm virtualLine in param.VirtualLines.VirtualLines.Values)
 								{
 									if (!virtualLine.Guid.Equals(ATGuid.EmptyGuid()))
 									{
-										ATTVirtualLineObjectSerial aTTVirtualLineObjectSerial = new ATTVirtualLineObjectSerial(ATGuid.EmptyGuid(), DateTime.Now)
+										ATTVirtualLineObjectSerial virtualLineObject = new ATTVirtualLineObjectSerial(ATGuid.EmptyGuid(), DateTime.Now)
 										{
 											ChildIndex = virtualLine.ChildIndex,
 											PrimaryLine = virtualLine.RealLineGuid
 										};
-										virtualLineManager.FormatName(ref aTTVirtualLineObjectSerial, aTUserSerial);
-										virtualLine.Name = aTTVirtualLineObjectSerial.Name;
+										virtualLineManager.FormatName(ref virtualLineObject, userSerialObject);
+										virtualLine.Name = virtualLineObject.Name;
 									}
 								}
 							}
 						}
 					}
-					if ((cFGUser.HasChanged("ChangeListener.User.VirtualLines") || cFGUser.PrimaryLineSource != cFGUser.OldPrimaryLineSource) || usesGenericParam)
+					if ((param.HasChanged("ChangeListener.User.VirtualLines") || param.PrimaryLineSource != param.OldPrimaryLineSource) || usesGenericParam)
 					{
-						IATVisualActionManager iATVisualActionManager = ATLoaderServices.GetObject("ConfigModule", "ActionManager.TelConfig.ActionManagerVirtualLine") as IATVisualActionManager;
-						if (iATVisualActionManager != null)
+						IATVisualActionManager virtualLineActionManager = ATLoaderServices.GetObject("ConfigModule", "ActionManager.TelConfig.ActionManagerVirtualLine") as IATVisualActionManager;
+						if (virtualLineActionManager != null)
 						{
-							CFGVirtualLineCollectionParam cFGVirtualLineCollectionParam = cFGUser.VirtualLines;
-							foreach (CFGVirtualLineParm ownedLine in cFGUser.VirtualLines.VirtualLines.Values)
+							CFGVirtualLineCollectionParam linesParam = param.VirtualLines;
+							foreach (CFGVirtualLineParm ownedLine in param.VirtualLines.VirtualLines.Values)
 							{
-								ownedLine.LineOwnerGuid = aTGuid;
+								ownedLine.LineOwnerGuid = userGuid;
 							}
-							cFGVirtualLineCollectionParam.SyncUserNumber = (cFGUser.PrimaryLineSource == 1);
-							cFGVirtualLineCollectionParam.DynamicPrimaryLine = (cFGUser.PrimaryLineSource == 3);
-							IATVisualActionResult iATVisualActionResult2 = iATVisualActionManager.ExecuteAction(a_containerID, a_objectID, "Type.VirtualLine", "VirtualLine.ActionVirtualLineModify", cFGVirtualLineCollectionParam);
-							if (iATVisualActionResult2.Result == ATVisualServices.EnActionResult.ERROR)
+							linesParam.SyncUserNumber = (param.PrimaryLineSource == 1);
+							linesParam.DynamicPrimaryLine = (param.PrimaryLineSource == 3);
+							IATVisualActionResult result = virtualLineActionManager.ExecuteAction(a_containerID, a_objectID, "Type.VirtualLine", "VirtualLine.ActionVirtualLineModify", linesParam);
+							if (result.Result == ATVisualServices.EnActionResult.ERROR)
 							{
-								iATVisualActionResult2.ModifyTimeStamp = GetModifyTimeStamp(aTGuid);
-								return iATVisualActionResult2;
+								result.ModifyTimeStamp = GetModifyTimeStamp(userGuid);
+								return result;
 							}
 						}
 					}
 				}
-				FactoryUser.CreateSerialObject_UserUMS(a_objectID, a_containerID, cFGUser);
-				FactoryUser.SetSipSoftphoneCredentials(aTGuid, cFGUser.SIPUsername, cFGUser.SIPPassword);
+				FactoryUser.CreateSerialObject_UserUMS(a_objectID, a_containerID, param);
+				FactoryUser.SetSipSoftphoneCredentials(userGuid, param.SIPUsername, param.SIPPassword);
 				return new ATVisualActionResultOk();
 			}
 			catch (ATDirectoryNotUniqueException)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrNotUniqueObjectUser(cFGUser.FirstName + " " + cFGUser.LastName)));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrNotUniqueObjectUser(param.FirstName + " " + param.LastName)));
 			}
-			catch (ATSecurityException ex5)
+			catch (ATSecurityException ex)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex5.GetExceptionMessage()), GetModifyTimeStamp(aTGuid));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex.GetExceptionMessage()), GetModifyTimeStamp(userGuid));
 			}
-			catch (ATUserExceptionPasswordComplexity ex6)
+			catch (ATUserExceptionPasswordComplexity ex)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex6.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex.Message));
 			}
-			catch (ATUserExceptionDirObjectModified ex7)
+			catch (ATUserExceptionDirObjectModified ex)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex7.Message));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex.Message));
 			}
-			catch (Exception ex8)
+			catch (Exception ex)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex8.Message), GetModifyTimeStamp(aTGuid));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(Base.ResX.Ids_ErrUserSaveException + " " + ex.Message), GetModifyTimeStamp(userGuid));
 			}
 		}
 
 		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
 		{
-			ATVisualActionInfo aTVisualActionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
-			aTVisualActionInfo.AddProperty("DefaultAction", true);
-			aTVisualActionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
-			return aTVisualActionInfo;
+			ATVisualActionInfo actionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
+			actionInfo.AddProperty("DefaultAction", true);
+			actionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
+			return actionInfo;
 		}
 
 		public override ATVisualParamGeneric GetGenericParameter(string a_containerID, string a_objectID)

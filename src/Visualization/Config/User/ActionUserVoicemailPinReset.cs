@@ -30,10 +30,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 		{
 			try
 			{
-				CALBEREL.Atlas.UMS.IUMSUserManager uMSUserManager = Base.UM.UMSUserManager;
-				if (uMSUserManager != null)
+				CALBEREL.Atlas.UMS.IUMSUserManager umsUserManager = Base.UM.UMSUserManager;
+				if (umsUserManager != null)
 				{
-					uMSUserManager.DeleteVoiceMailPIN(new List<ATGuid>
+					umsUserManager.DeleteVoiceMailPIN(new List<ATGuid>
 					{
 						new ATGuid(a_objectID)
 					}, delegate(IEnumerable<ATGuid> guids)
@@ -50,15 +50,15 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
 		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
 		{
-			ATVisualActionInfo aTVisualActionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
-			aTVisualActionInfo.AddProperty("ConfirmText", Base.ResX.Ids_MenuActionUserVoicemailPinResetConfirm);
-			aTVisualActionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
-			aTVisualActionInfo.AddProperty("Group", "GroupUserAdvanced");
+			ATVisualActionInfo actionInfo = BuildVisualActionInfo(a_objectType, "User.ObjectType");
+			actionInfo.AddProperty("ConfirmText", Base.ResX.Ids_MenuActionUserVoicemailPinResetConfirm);
+			actionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
+			actionInfo.AddProperty("Group", "GroupUserAdvanced");
 			if (!ATInstallation.HasFeature(ATInstallationFeatures.VoiceMail))
 			{
-				aTVisualActionInfo.AddProperty("Hidden", true);
+				actionInfo.AddProperty("Hidden", true);
 			}
-			return aTVisualActionInfo;
+			return actionInfo;
 		}
 
 		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)

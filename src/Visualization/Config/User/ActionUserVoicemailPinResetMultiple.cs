@@ -31,10 +31,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 		{
 			try
 			{
-				CALBEREL.Atlas.UMS.IUMSUserManager uMSUserManager = Base.UM.UMSUserManager;
-				if (uMSUserManager != null)
+				CALBEREL.Atlas.UMS.IUMSUserManager umsUserManager = Base.UM.UMSUserManager;
+				if (umsUserManager != null)
 				{
-					uMSUserManager.DeleteVoiceMailPIN(new List<ATGuid>(from k in ((ATVisualParamObjectMultiSelect)a_param).Objects.Keys
+					umsUserManager.DeleteVoiceMailPIN(new List<ATGuid>(from k in ((ATVisualParamObjectMultiSelect)a_param).Objects.Keys
 					select new ATGuid(k)), delegate(IEnumerable<ATGuid> guids)
 					{
 					});
@@ -49,15 +49,15 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
 		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
 		{
-			ATVisualActionInfo obj = new ATVisualActionInfo(ActionID, DisplayName);
-			obj.AddProperty("ConfirmText", Base.ResX.Ids_MenuActionUserVoicemailPinResetConfirmMultiple);
-			obj.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
-			obj.AddProperty("Action.Global.Resource", true);
+			ATVisualActionInfo actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+			actionInfo.AddProperty("ConfirmText", Base.ResX.Ids_MenuActionUserVoicemailPinResetConfirmMultiple);
+			actionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Button);
+			actionInfo.AddProperty("Action.Global.Resource", true);
 			if (!ATInstallation.HasFeature(ATInstallationFeatures.VoiceMail))
 			{
-				obj.AddProperty("Hidden", true);
+				actionInfo.AddProperty("Hidden", true);
 			}
-			return obj;
+			return actionInfo;
 		}
 
 		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
