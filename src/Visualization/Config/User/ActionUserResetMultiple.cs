@@ -92,7 +92,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                     }
                 }
 
-                base.SetParameterInfos(parameter, objectConfigGroupGuid.Equals(ATGuid.Empty) ? null : ((CALBEREL.Atlas.User.IATBranchManager)Base.User.UserManager).ConfigGroupQuery(objectConfigGroupGuid, true, true, false));
+                base.SetParameterInfos(parameter, objectConfigGroupGuid.Equals(ATGuid.Empty) ? null : Base.User.UserManager.ConfigGroupQuery(objectConfigGroupGuid, true, true, false));
             }
 
             return parameter;
