@@ -28,10 +28,10 @@ namespace CALBEREL.Atlas.Visualization.Config.Telephony
         configManager = new ATTConfigManager(true);
         if(configManager != null)
         {
-          IATTPBXManager pbxGateWayManager = null;
-          if ((pbxGateWayManager = configManager.PBXManager) != null)
+          IATTPBXManager pbxManager = null;
+          if ((pbxManager = configManager.PBXManager) != null)
           {
-            ArrayList queryResult = pbxGateWayManager.Query(ATTPBXQueryParam.PBXGatewaysSyncEnabled, (Convert.ToString((int)ATInstallationFeatures.FMCPBXdeviceConfigCTI)));
+            ArrayList queryResult = pbxManager.Query(ATTPBXQueryParam.PBXGatewaysSyncEnabled, (Convert.ToString((int)ATInstallationFeatures.FMCPBXdeviceConfigCTI)));
 
             if ((queryResult != null) && (queryResult.Count > 0))
             {

@@ -110,10 +110,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                 if (!newUserUpdatedOnlyWithExtension || (a_param as ATVisualParamGeneric).ContainsParam("Photo"))
                 {
-                    CALBEREL.Atlas.User.IATUserPhotoManager umsUserPhotoManager = null;
-                    if ((umsUserPhotoManager = CALBEREL.Atlas.Config.Base.User.UserPhotoManager) != null)
+                    CALBEREL.Atlas.User.IATUserPhotoManager userPhotoManager = null;
+                    if ((userPhotoManager = CALBEREL.Atlas.Config.Base.User.UserPhotoManager) != null)
                     {
-                        umsUserPhotoManager.PhotoSave(userGuid, ATPhotoHelper.ConvertFromDataUrl(param.Photo));
+                        userPhotoManager.PhotoSave(userGuid, ATPhotoHelper.ConvertFromDataUrl(param.Photo));
                     }
                 }
 

@@ -96,10 +96,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                                 {
                                     if (guidsSecurity_Password.Length != 0)
                                     {
-                                        var cManageUsers1 = CALBEREL.Atlas.Config.Base.User.UserManager;
-                                        if (cManageUsers1 != null)
+                                        var userManager = CALBEREL.Atlas.Config.Base.User.UserManager;
+                                        if (userManager != null)
                                         {
-                                            cManageUsers1.UserResetPassword(guidsSecurity_Password.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Password_Done)
+                                            userManager.UserResetPassword(guidsSecurity_Password.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Password_Done)
                                             {
                                                 foreach (var guid in guidsSecurity_Password_Done)
                                                 {
@@ -111,10 +111,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                     if (guidsSecurity_VoicemailPin.Length != 0)
                                     {
-                                        var cManageUsers2 = UM.UMSUserManager;
-                                        if (cManageUsers2 != null)
+                                        var umsUserManager = UM.UMSUserManager;
+                                        if (umsUserManager != null)
                                         {
-                                            cManageUsers2.DeleteVoiceMailPIN(guidsSecurity_VoicemailPin.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_VoicemailPin_Done)
+                                            umsUserManager.DeleteVoiceMailPIN(guidsSecurity_VoicemailPin.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_VoicemailPin_Done)
                                             {
                                                 foreach (var guid in guidsSecurity_VoicemailPin_Done)
                                                 {
@@ -126,10 +126,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                     if (guidsSecurity_Relationships.Length != 0)
                                     {
-                                        var cManageUsers3 = CALBEREL.Atlas.Config.Base.User.UserRelationshipManager;
-                                        if (cManageUsers3 != null)
+                                        var relationshipManager = CALBEREL.Atlas.Config.Base.User.UserRelationshipManager;
+                                        if (relationshipManager != null)
                                         {
-                                            cManageUsers3.RelationshipUserResetToDefault(guidsSecurity_Relationships.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Relationships_Done)
+                                            relationshipManager.RelationshipUserResetToDefault(guidsSecurity_Relationships.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Relationships_Done)
                                             {
                                                 foreach (var guid in guidsSecurity_Relationships_Done)
                                                 {
@@ -149,10 +149,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                                 {
                                     if (guidsSettings_ConnectClient.Length != 0)
                                     {
-                                        var cManageUsers1 = CALBEREL.Atlas.Config.Base.ClientConfig.ATCCSrvManager;
-                                        if (cManageUsers1 != null)
+                                        var clientConfigManager = CALBEREL.Atlas.Config.Base.ClientConfig.ATCCSrvManager;
+                                        if (clientConfigManager != null)
                                         {
-                                            cManageUsers1.ResetUserClientConfigToDefault(guidsSettings_ConnectClient.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_ConnectClient_Done)
+                                            clientConfigManager.ResetUserClientConfigToDefault(guidsSettings_ConnectClient.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_ConnectClient_Done)
                                             {
                                                 foreach (var guid in guidsSettings_ConnectClient_Done)
                                                 {
@@ -164,10 +164,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                     if (guidsSettings_Presence.Length != 0)
                                     {
-                                        var cManageUsers2 = CALBEREL.Atlas.Config.Base.Presence.AUPConfigManager;
-                                        if (cManageUsers2 != null)
+                                        var presenceConfigManager = CALBEREL.Atlas.Config.Base.Presence.AUPConfigManager;
+                                        if (presenceConfigManager != null)
                                         {
-                                            cManageUsers2.ResetUserPresenceConfigToDefault(guidsSettings_Presence.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_Presence_Done)
+                                            presenceConfigManager.ResetUserPresenceConfigToDefault(guidsSettings_Presence.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_Presence_Done)
                                             {
                                                 foreach (var guid in guidsSettings_Presence_Done)
                                                 {
@@ -187,10 +187,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                             {
                                 if (guidsContactList_Reload.Length != 0)
                                 {
-                                    var cManageUsers1 = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
-                                    if (cManageUsers1 != null)
+                                    var contactListUserManager = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
+                                    if (contactListUserManager != null)
                                     {
-                                        cManageUsers1.RepairUserContactList(guidsContactList_Reload.ToList(), true, false, delegate (IEnumerable<ATGuid> guidsContactList_Reload_Done)
+                                        contactListUserManager.RepairUserContactList(guidsContactList_Reload.ToList(), true, false, delegate (IEnumerable<ATGuid> guidsContactList_Reload_Done)
                                         {
                                             foreach (var guid in guidsContactList_Reload_Done)
                                             {
@@ -202,10 +202,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                 if (guidsContactList_Repair.Length != 0)
                                 {
-                                    var cManageUsers2 = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
-                                    if (cManageUsers2 != null)
+                                    var contactListUserManager = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
+                                    if (contactListUserManager != null)
                                     {
-                                        cManageUsers2.RepairUserContactList(guidsContactList_Repair.ToList(), false, true, delegate (IEnumerable<ATGuid> guidsContactList_Repair_Done)
+                                        contactListUserManager.RepairUserContactList(guidsContactList_Repair.ToList(), false, true, delegate (IEnumerable<ATGuid> guidsContactList_Repair_Done)
                                         {
                                             foreach (var guid in guidsContactList_Repair_Done)
                                             {
