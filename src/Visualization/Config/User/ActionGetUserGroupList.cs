@@ -247,9 +247,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
         public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, Object a_objectInfo)
         {
-            var actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
-
-            return actionInfo;
+            return new ATVisualActionInfo(ActionID, DisplayName);
         }
 
         private DataSet GetPageDatas(ATVisualPagingInformation pagingInformation, int page, StringCollection removeItemList, out int availablePages)

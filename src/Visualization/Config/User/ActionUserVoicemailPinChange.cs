@@ -56,8 +56,7 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         /// <returns>Initial parameter object.</returns>
         public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
         {
-            IATVisualParamObject l_parameter = FactoryUser.CreateParamObject_VoicemailPinChange(ActionID, a_containerID, a_objectID, null);
-            return l_parameter;
+            return FactoryUser.CreateParamObject_VoicemailPinChange(ActionID, a_containerID, a_objectID, null);
         }
 
         /// <summary>
