@@ -122,10 +122,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 						MailTemplate template = mailTemplateLoader.GetTemplate(userLanguageManager.GetUserLanguage(user.ObjectGuid));
 						if (template != null)
 						{
-							Dictionary<string, string> dictionary = new Dictionary<string, string>();
-							dictionary.Add("[USER_LOGIN_NAME]", user.AccountName);
-							dictionary.Add("[USER_PASSWORD]", password);
-							MailItem mailItem = template.CreateMailItem(dictionary);
+							Dictionary<string, string> placeholders = new Dictionary<string, string>();
+							placeholders.Add("[USER_LOGIN_NAME]", user.AccountName);
+							placeholders.Add("[USER_PASSWORD]", password);
+							MailItem mailItem = template.CreateMailItem(placeholders);
 							mailItem.To = user.Email;
 							messageStoreMailSender.SendEmailAsync(mailItem);
 						}

@@ -138,10 +138,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 				{
 					if (param.PrimaryLineSource == 0)
 					{
-						ATGuid[] array = (from v in param.VirtualLines.VirtualLines.Values.Cast<CFGVirtualLineParm>()
+						ATGuid[] lineGuids = (from v in param.VirtualLines.VirtualLines.Values.Cast<CFGVirtualLineParm>()
                                           where !v.Guid.Equals(ATGuid.EmptyGuid()) && !v.IsAnyDeviceLine && !v.IsConferenceLine
                                           select v.Guid).ToArray();
-						foreach (ATGuid lineGuid in array)
+						foreach (ATGuid lineGuid in lineGuids)
 						{
 							param.VirtualLines.RemoveVirtualLine(lineGuid);
 						}
