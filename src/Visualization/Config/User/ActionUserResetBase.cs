@@ -14,8 +14,6 @@ using CALBEREL.Atlas.Visualization.Config;
 namespace CALBEREL.Atlas.Visualization.Config.User
 {           
     using Administrator = CALBEREL.Atlas.Config.Base.Administrator;
-    //************************************************************************
-    #region ActionUserReset
     internal abstract class ActionUserResetBase :
         ATVisualAction
     {
@@ -98,10 +96,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                                 {
                                     if (guidsSecurity_Password.Length != 0)
                                     {
-                                        var cManageUsers1 = CALBEREL.Atlas.Config.Base.User.UserManager;
-                                        if (cManageUsers1 != null)
+                                        var userManager = CALBEREL.Atlas.Config.Base.User.UserManager;
+                                        if (userManager != null)
                                         {
-                                            cManageUsers1.UserResetPassword(guidsSecurity_Password.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Password_Done)
+                                            userManager.UserResetPassword(guidsSecurity_Password.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Password_Done)
                                             {
                                                 foreach (var guid in guidsSecurity_Password_Done)
                                                 {
@@ -113,10 +111,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                     if (guidsSecurity_VoicemailPin.Length != 0)
                                     {
-                                        var cManageUsers2 = UM.UMSUserManager;
-                                        if (cManageUsers2 != null)
+                                        var umsUserManager = UM.UMSUserManager;
+                                        if (umsUserManager != null)
                                         {
-                                            cManageUsers2.DeleteVoiceMailPIN(guidsSecurity_VoicemailPin.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_VoicemailPin_Done)
+                                            umsUserManager.DeleteVoiceMailPIN(guidsSecurity_VoicemailPin.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_VoicemailPin_Done)
                                             {
                                                 foreach (var guid in guidsSecurity_VoicemailPin_Done)
                                                 {
@@ -128,10 +126,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                     if (guidsSecurity_Relationships.Length != 0)
                                     {
-                                        var cManageUsers3 = CALBEREL.Atlas.Config.Base.User.UserRelationshipManager;
-                                        if (cManageUsers3 != null)
+                                        var relationshipManager = CALBEREL.Atlas.Config.Base.User.UserRelationshipManager;
+                                        if (relationshipManager != null)
                                         {
-                                            cManageUsers3.RelationshipUserResetToDefault(guidsSecurity_Relationships.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Relationships_Done)
+                                            relationshipManager.RelationshipUserResetToDefault(guidsSecurity_Relationships.ToList(), delegate(IEnumerable<ATGuid> guidsSecurity_Relationships_Done)
                                             {
                                                 foreach (var guid in guidsSecurity_Relationships_Done)
                                                 {
@@ -151,10 +149,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                                 {
                                     if (guidsSettings_ConnectClient.Length != 0)
                                     {
-                                        var cManageUsers1 = CALBEREL.Atlas.Config.Base.ClientConfig.ATCCSrvManager;
-                                        if (cManageUsers1 != null)
+                                        var clientConfigManager = CALBEREL.Atlas.Config.Base.ClientConfig.ATCCSrvManager;
+                                        if (clientConfigManager != null)
                                         {
-                                            cManageUsers1.ResetUserClientConfigToDefault(guidsSettings_ConnectClient.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_ConnectClient_Done)
+                                            clientConfigManager.ResetUserClientConfigToDefault(guidsSettings_ConnectClient.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_ConnectClient_Done)
                                             {
                                                 foreach (var guid in guidsSettings_ConnectClient_Done)
                                                 {
@@ -166,10 +164,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                     if (guidsSettings_Presence.Length != 0)
                                     {
-                                        var cManageUsers2 = CALBEREL.Atlas.Config.Base.Presence.AUPConfigManager;
-                                        if (cManageUsers2 != null)
+                                        var presenceConfigManager = CALBEREL.Atlas.Config.Base.Presence.AUPConfigManager;
+                                        if (presenceConfigManager != null)
                                         {
-                                            cManageUsers2.ResetUserPresenceConfigToDefault(guidsSettings_Presence.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_Presence_Done)
+                                            presenceConfigManager.ResetUserPresenceConfigToDefault(guidsSettings_Presence.ToList(), delegate (IEnumerable<ATGuid> guidsSettings_Presence_Done)
                                             {
                                                 foreach (var guid in guidsSettings_Presence_Done)
                                                 {
@@ -189,10 +187,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
                             {
                                 if (guidsContactList_Reload.Length != 0)
                                 {
-                                    var cManageUsers1 = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
-                                    if (cManageUsers1 != null)
+                                    var contactListUserManager = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
+                                    if (contactListUserManager != null)
                                     {
-                                        cManageUsers1.RepairUserContactList(guidsContactList_Reload.ToList(), true, false, delegate (IEnumerable<ATGuid> guidsContactList_Reload_Done)
+                                        contactListUserManager.RepairUserContactList(guidsContactList_Reload.ToList(), true, false, delegate (IEnumerable<ATGuid> guidsContactList_Reload_Done)
                                         {
                                             foreach (var guid in guidsContactList_Reload_Done)
                                             {
@@ -204,10 +202,10 @@ namespace CALBEREL.Atlas.Visualization.Config.User
 
                                 if (guidsContactList_Repair.Length != 0)
                                 {
-                                    var cManageUsers2 = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
-                                    if (cManageUsers2 != null)
+                                    var contactListUserManager = CALBEREL.Atlas.Config.Base.ContactList.CLUserManager;
+                                    if (contactListUserManager != null)
                                     {
-                                        cManageUsers2.RepairUserContactList(guidsContactList_Repair.ToList(), false, true, delegate (IEnumerable<ATGuid> guidsContactList_Repair_Done)
+                                        contactListUserManager.RepairUserContactList(guidsContactList_Repair.ToList(), false, true, delegate (IEnumerable<ATGuid> guidsContactList_Repair_Done)
                                         {
                                             foreach (var guid in guidsContactList_Repair_Done)
                                             {
@@ -254,80 +252,4 @@ namespace CALBEREL.Atlas.Visualization.Config.User
         }
         #endregion // Protected Interface
     }
-
-
-    [ATVisualActionType(ActionType = ATVisualActionTypes.UserReset,
-        ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.None)]
-    [ATVisualActionLogging(LoggingEnabled = false)]
-    internal class ActionUserReset :
-        ActionUserResetBase
-    {
-        #region ctors
-        public ActionUserReset()
-        {
-        }
-        #endregion // ctors
-
-        #region ATVisualAction impl
-        public override string ActionID { get { return "User.ActionReset"; } }
-        public override string DisplayName { get { return ResX.Ids_MenuActionUserReset; } }
-        public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
-        {
-            try
-            {
-                var cfgUserReset = a_param as CFGUserReset;
-                if (cfgUserReset != null)
-                {
-                    ExecuteAction(ActionID, cfgUserReset);                    
-                }
-                return new ATVisualActionResultOk();
-            }
-            catch (CALBEREL.Atlas.Security.ATSecurityException secEx)
-            {
-                return new ATVisualActionResultError(new ATVisualParamObjectError(ResX.Ids_ErrBranchDeleteException + secEx.GetExceptionMessage()));
-            }
-            catch (System.Exception ex)
-            {
-                Generic.LOG_ERROR("ActionUserReset.Execute", ex);
-                return new ATVisualActionResultError(new ATVisualParamObjectError(ResX.Ids_ErrBranchDeleteException + ex.Message));
-            }
-        }
-        public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
-        {
-            var actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
-            {
-                actionInfo.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Normal);
-                actionInfo.AddProperty("Group", "GroupUserAdvanced");
-            }
-            return actionInfo;
-        }
-        public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
-        {
-            var cfgUserReset = new CFGUserReset();
-            {
-                var cManageUsers = CALBEREL.Atlas.Config.Base.User.UserManager;
-                if (cManageUsers != null)
-                {
-                    var guidUser = new ATGuid(a_objectID);
-                    if (cManageUsers.UserExists(guidUser, ATUserIncludeFlag.All, false, ATUserIncludeFlag.None))
-                    {
-                        var user = cManageUsers.UserGet(guidUser, ATUserIncludeFlag.All, false, ATUserIncludeFlag.None);
-                        if (user != null)
-                        {
-                            cfgUserReset.Users.Add(new CFGBaseDirectoryObject(user.ParentObjectGuid.ToString(), user.ObjectGuid.ToString()) { Name = CALBEREL.Atlas.Config.Base.User.UserManager.UserGetName(guidUser, true, false) });
-                            cfgUserReset.UsersExist = true;
-                        }
-                    }
-                }
-            }
-
-            SetParameterInfos(cfgUserReset, CALBEREL.Atlas.Config.Base.User.UserManager.ConfigGroupQuery(new ATGuid(a_containerID), false, true, false));
-            
-            return cfgUserReset;
-        }
-        #endregion // ATVisualAction impl
-    }
-    #endregion // ActionUserReset
-    //************************************************************************
-
 }
