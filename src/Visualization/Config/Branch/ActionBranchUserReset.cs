@@ -101,7 +101,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
         /// <returns>Gibt den Parameter zurück, der für die Aktion benötigt wird.</returns>
         public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
         {
-            ATConfigGroup currentGroup = ((IATBranchManager)Atlas.Config.Base.User.UserManager).ConfigGroupQuery(new ATGuid(a_objectID),true,true,false);
+            ATConfigGroup currentGroup = Atlas.Config.Base.User.UserManager.ConfigGroupQuery(new ATGuid(a_objectID),true,true,false);
             CFGUserReset resetObject = new CFGUserReset()
             {
                 UsersExist = Atlas.Config.Base.User.UserManager.UserAnyByBranch(new ATGuid(a_objectID))

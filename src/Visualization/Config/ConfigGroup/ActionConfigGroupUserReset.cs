@@ -59,7 +59,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 			try
 			{
 				User.CFGUserReset param = null;
-				if ((param = ((IATVisualParamObject)a_param) as User.CFGUserReset) != null)
+				if ((param = a_param as User.CFGUserReset) != null)
 				{
 					IATUserManager userManager = null;
 					if ((userManager = CALBEREL.Atlas.Config.Base.User.UserManager) != null)
