@@ -106,8 +106,8 @@ namespace CALBEREL.Atlas.Visualization.Config.Branch
             IATBranchManager branchMgr = null;
             if (( branchMgr =Atlas.Config.Base.Branch.BranchManager) != null)
             {
-                ATBranch configGroup = branchMgr.BranchQuery(new ATGuid(a_objectID), false);
-                InitParamFromBranch(configGroup, result, true);
+                ATBranch branch = branchMgr.BranchQuery(new ATGuid(a_objectID), false);
+                InitParamFromBranch(branch, result, true);
             }
             return result;
         }
