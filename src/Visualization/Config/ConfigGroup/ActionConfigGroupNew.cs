@@ -37,45 +37,45 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 
         public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
         {
-            CFGConfigGroup atg = a_param as CFGConfigGroup;
+            CFGConfigGroup param = a_param as CFGConfigGroup;
 
             try
             {
-                if ((atg) != null)
+                if (param != null)
                 {
                     User.IATBranchManager bm;
 
                     if ((bm = Config.Base.Branch.BranchManager) != null)
                     {
-                        if (atg.Id.Equals(ATGuid.EmptyGuid().ToString()))
+                        if (param.Id.Equals(ATGuid.EmptyGuid().ToString()))
                         {
-                            var n = bm.ConfigGroupGetNew(new ATGuid(a_objectID));
+                            var configGroup = bm.ConfigGroupGetNew(new ATGuid(a_objectID));
 
-                            InitConfigGroupFromParam(n, atg);
-                            bm.ConfigGroupCreateNew(new ATGuid(a_objectID), n);
-                            atg.GuidAnnouncement = n.GuidAnnouncement;
-                            atg.GuidClient = n.GuidClient;
-                            atg.GuidCollaboration = n.GuidCollaboration;
-                            atg.GuidContactList = n.GuidContactList;
-                            atg.GuidFax = n.GuidFax;
-                            atg.GuidInstantMessaging = n.GuidInstantMessaging;
-                            atg.GuidLanguage = n.GuidLanguage;
-                            atg.GuidMobileControl = n.GuidMobileControl;
-                            atg.GuidPasswordComplexity = n.GuidPasswordComplexity;
-                            atg.GuidPresence = n.GuidPresence;
-                            atg.GuidSms = n.GuidSms;
-                            atg.GuidTelephony = n.GuidTelephony;
-                            atg.GuidTemplateContainer = n.GuidTemplateContainer;
-                            atg.GuidVoicemail = n.GuidVoicemail;
-                            atg.GuidFederation = n.GuidFederation;
-                            atg.Id = n.ObjectGuid.ToString();
+                            InitConfigGroupFromParam(configGroup, param);
+                            bm.ConfigGroupCreateNew(new ATGuid(a_objectID), configGroup);
+                            param.GuidAnnouncement = configGroup.GuidAnnouncement;
+                            param.GuidClient = configGroup.GuidClient;
+                            param.GuidCollaboration = configGroup.GuidCollaboration;
+                            param.GuidContactList = configGroup.GuidContactList;
+                            param.GuidFax = configGroup.GuidFax;
+                            param.GuidInstantMessaging = configGroup.GuidInstantMessaging;
+                            param.GuidLanguage = configGroup.GuidLanguage;
+                            param.GuidMobileControl = configGroup.GuidMobileControl;
+                            param.GuidPasswordComplexity = configGroup.GuidPasswordComplexity;
+                            param.GuidPresence = configGroup.GuidPresence;
+                            param.GuidSms = configGroup.GuidSms;
+                            param.GuidTelephony = configGroup.GuidTelephony;
+                            param.GuidTemplateContainer = configGroup.GuidTemplateContainer;
+                            param.GuidVoicemail = configGroup.GuidVoicemail;
+                            param.GuidFederation = configGroup.GuidFederation;
+                            param.Id = configGroup.ObjectGuid.ToString();
                         }
                         else
                         {
-                            ATConfigGroup g = bm.ConfigGroupQuery(new ATGuid(atg.Id), false, true, false);
+                            ATConfigGroup configGroup = bm.ConfigGroupQuery(new ATGuid(param.Id), false, true, false);
 
-                            InitConfigGroupFromParam(g, atg);
-                            bm.ConfigGroupUpdate(g, ATGuid.Empty, string.Empty, new List<Tuple<string, string, string>>());
+                            InitConfigGroupFromParam(configGroup, param);
+                            bm.ConfigGroupUpdate(configGroup, ATGuid.Empty, string.Empty, new List<Tuple<string, string, string>>());
                         }
                     }
                 }
@@ -90,7 +90,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
                 return new ATVisualActionResultError(new ATVisualParamObjectError(e.Message));
             }
 
-            return new ATVisualActionResultOk(atg);
+            return new ATVisualActionResultOk(param);
         }
 
         public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
@@ -106,18 +106,18 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 
         public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
         {
-            CFGConfigGroup pco = new CFGConfigGroup();
+            CFGConfigGroup param = new CFGConfigGroup();
             User.IATBranchManager bm;
 
             if ((bm = Config.Base.Branch.BranchManager) != null)
             {
-                var did = new ATGuid(a_objectID);
+                var branchGuid = new ATGuid(a_objectID);
 
-                InitParamFromConfigGroup(bm.BranchQuery(did, false),
-                    bm.ConfigGroupGetNew(did), pco);
+                InitParamFromConfigGroup(bm.BranchQuery(branchGuid, false),
+                    bm.ConfigGroupGetNew(branchGuid), param);
             }
 
-            return pco;
+            return param;
         }
     }
 }

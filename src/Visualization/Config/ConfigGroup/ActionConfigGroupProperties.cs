@@ -31,20 +31,20 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 
         public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
         {
-            CFGConfigGroup atg = a_param as CFGConfigGroup;
+            CFGConfigGroup param = a_param as CFGConfigGroup;
 
             try
             {
-                if (atg != null && ((ATVisualParamObject)atg).HasChanged())
+                if (param != null && param.HasChanged())
                 {
                     User.IATBranchManager bm;
 
                     if ((bm = Config.Base.Branch.BranchManager) != null)
                     {
-                        var n = bm.ConfigGroupQuery(new ATGuid(a_objectID), true, true, false);
+                        var configGroup = bm.ConfigGroupQuery(new ATGuid(a_objectID), true, true, false);
 
-                        InitConfigGroupFromParam(n, atg);
-                        bm.ConfigGroupUpdateNameAndDescription(n.ObjectGuid, n.Name, n.Description);
+                        InitConfigGroupFromParam(configGroup, param);
+                        bm.ConfigGroupUpdateNameAndDescription(configGroup.ObjectGuid, configGroup.Name, configGroup.Description);
                     }
                 }
             }
@@ -58,7 +58,7 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
                 return new ATVisualActionResultError(new ATVisualParamObjectError(e.Message));
             }
 
-            return new ATVisualActionResultOk(atg);
+            return new ATVisualActionResultOk(param);
         }
 
         public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
@@ -72,33 +72,31 @@ namespace CALBEREL.Atlas.Visualization.Config.ConfigGroup
 
         public override ATVisualParamGeneric GetGenericParameter(string a_containerID, string a_objectID)
         {
-            CFGConfigGroup pco = (CFGConfigGroup)GetParameter(null, a_objectID);
+            CFGConfigGroup param = (CFGConfigGroup)GetParameter(null, a_objectID);
 
             Dictionary<string, ATVisualGenericParameter> l = new Dictionary<string, ATVisualGenericParameter>();
 
-            l.Add("Name", new ATVisualGenericParameter("Name", "System.String", pco.Name));
-            l.Add("Description", new ATVisualGenericParameter("Description", "System.String", pco.Description));
+            l.Add("Name", new ATVisualGenericParameter("Name", "System.String", param.Name));
+            l.Add("Description", new ATVisualGenericParameter("Description", "System.String", param.Description));
 
-            var gp = new ATVisualParamGeneric(l);
-
-            return gp;
+            return new ATVisualParamGeneric(l);
         }
 
         public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
         {
-            CFGConfigGroup pco = new CFGConfigGroup();
+            CFGConfigGroup param = new CFGConfigGroup();
             User.IATBranchManager bm;
 
             if ((bm = Config.Base.Branch.BranchManager) != null)
             {
-                var g = bm.ConfigGroupQuery(new ATGuid(a_objectID), true, true, false);
+                var configGroup = bm.ConfigGroupQuery(new ATGuid(a_objectID), true, true, false);
 
-                InitParamFromConfigGroup(bm.BranchQuery(g.GuidBranch, false), g, pco);
+                InitParamFromConfigGroup(bm.BranchQuery(configGroup.GuidBranch, false), configGroup, param);
             }
 
-            pco.AddChangeListener();
+            param.AddChangeListener();
 
-            return pco;
+            return param;
         }
     }
 }
