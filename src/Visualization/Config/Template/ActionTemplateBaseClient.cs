@@ -50,7 +50,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
                 // Get settings for current item
                 ClientConfigSettings settings = null;
-                if (a_objectID.Equals("00000000-0000-0000-0000-000000000254"))
+                if (a_objectID.Equals(CFGDefines.Templates.NodeID))
                 {
                     settings = new ClientConfigSettings(ATGuid.EmptyGuid());
                 }
@@ -63,7 +63,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
                 InitParamFromSettings(param, settings);
 
                 // Add change observer (only for BaseClientTemplates)
-                if (!a_objectID.Equals("00000000-0000-0000-0000-000000000254"))
+                if (!a_objectID.Equals(CFGDefines.Templates.NodeID))
                 {
                     param.AddChangeListener();
                 }

@@ -1,5 +1,6 @@
 using System;
 
+using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Container;
 using CALBEREL.Atlas.IM;
@@ -41,7 +42,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 				
 				// Init parameter from settings
 				IMSettings settings = null;
-				if (a_objectID.Equals(@"00000000-0000-0000-0000-000000000254"))
+				if (a_objectID.Equals(CFGDefines.Templates.NodeID))
 				{
 					settings = new IMSettings(ATGuid.EmptyGuid());
 				}
@@ -50,7 +51,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 					settings = ATUserSettingsManager.Instance.Query<IMSettings>(new ATGuid(a_objectID));
 				}
 				InitParamFromSettings(param, settings);
-				if (!a_objectID.Equals(@"00000000-0000-0000-0000-000000000254"))
+				if (!a_objectID.Equals(CFGDefines.Templates.NodeID))
 				{
 					param.AddChangeListener();
 				}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
+using CALBEREL.Atlas.Config;
 using CALBEREL.Atlas.Config.Base;
 using CALBEREL.Atlas.Telephony.Config;
 using CALBEREL.Atlas.Security;
@@ -52,7 +53,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
          {
             CFGTemplateMobileControl param = new CFGTemplateMobileControl(this.ClientLanguages, Base.Web.UCWebSmartphoneURLExample);
             ATTSettingsMXP settings = null;
-            if (a_objectID.Equals("00000000-0000-0000-0000-000000000254"))
+            if (a_objectID.Equals(CFGDefines.Templates.NodeID))
             {
                settings = new ATTSettingsMXP(ATGuid.EmptyGuid());
             }
@@ -63,7 +64,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
             InitParamFromMobileControlSettings(param, settings);
 
-            if(! a_objectID.Equals("00000000-0000-0000-0000-000000000254"))
+            if(! a_objectID.Equals(CFGDefines.Templates.NodeID))
             {
                param.AddChangeListener();
             }

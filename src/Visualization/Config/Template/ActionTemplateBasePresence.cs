@@ -736,7 +736,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template {
 			AUPUserPresenceTemplateSerial template = null;
 			
 			if(configMgr != null){
-				if(objectID.Equals(ATGuid.EmptyGuid().ToString()) || objectID.Equals("00000000-0000-0000-0000-000000000254")){
+				if(objectID.Equals(ATGuid.EmptyGuid().ToString()) || objectID.Equals(Config.CFGDefines.Templates.NodeID)){
                     isNewTemplate = true;
                     template = configMgr.CreateTemplate();
 				} else{

@@ -102,7 +102,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
 				// Get settings
 				ATTSettingsGeneral settings;
-				if (a_objectID.Equals(@"00000000-0000-0000-0000-000000000254"))
+				if (a_objectID.Equals(CFGDefines.Templates.NodeID))
 				{
 					settings = new ATTSettingsGeneral(ATGuid.EmptyGuid());
 				}
@@ -122,7 +122,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
 				// Init parameter from settings
 				InitParamFromSettings(param, settings);
-				if (!a_objectID.Equals(@"00000000-0000-0000-0000-000000000254"))
+				if (!a_objectID.Equals(CFGDefines.Templates.NodeID))
 				{
 					param.AddChangeListener();
 				}
