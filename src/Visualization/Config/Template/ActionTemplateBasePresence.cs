@@ -358,11 +358,11 @@ namespace CALBEREL.Atlas.Visualization.Config.Template {
 				}
 
 				// Test for available services
-                var ghs = ATObjectFactory.Instance.Resolve<IGraphAppPool>(true);
-                var graphobjectfactory = ghs.Interface;
-                if (graphobjectfactory != null)
+                var resolvedGraphAppPool = ATObjectFactory.Instance.Resolve<IGraphAppPool>(true);
+                var graphAppPool = resolvedGraphAppPool.Interface;
+                if (graphAppPool != null)
                 {
-                    var apps = graphobjectfactory.GetApps();
+                    var apps = graphAppPool.GetApps();
 
                     graphapps.AddRange(apps.Select(a_app => new CFGGraphApp()
                     {
