@@ -100,9 +100,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
             }
             catch (ATSecurityException ex)
             {
-                string str = ex.GetExceptionMessage();
-                ATVisualParamObjectError error = new ATVisualParamObjectError(str);
-                return new ATVisualActionResultError(error);
+                return new ATVisualActionResultError(new ATVisualParamObjectError(ex.GetExceptionMessage()));
             }
             catch (ATException ex)
             {

@@ -46,7 +46,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
                 if (param != null)
                 {
-                    if (param.HasChanged(typeof(CFGTemplateMobileControl).Name.ToString()))
+                    if (param.HasChanged(typeof(CFGTemplateMobileControl).Name))
                     {
                         ATTSettingsMXP atSettings = new ATTSettingsMXP(new ATGuid(a_objectID));
                         InitMobileControlSettingsFromParam(param, atSettings);

@@ -100,9 +100,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
             }
             catch (Security.ATSecurityException exp)
             {
-                string errMsg = exp.GetExceptionMessage();
-                ATVisualParamObjectError paramObject = new ATVisualParamObjectError(errMsg);
-                return new ATVisualActionResultError(paramObject);
+                return new ATVisualActionResultError(new ATVisualParamObjectError(exp.GetExceptionMessage()));
             }
             catch (ATException exp)
             {

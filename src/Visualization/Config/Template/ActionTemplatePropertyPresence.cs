@@ -44,7 +44,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Template
 
                 if (presenceParam != null)
                 {
-                    if (presenceParam.AdminPatternsChanged || presenceParam.AppointmentStatusListChanged || presenceParam.HasChanged(typeof(CFGTemplatePresence).Name.ToString()))
+                    if (presenceParam.AdminPatternsChanged || presenceParam.AppointmentStatusListChanged || presenceParam.HasChanged(typeof(CFGTemplatePresence).Name))
                     {
                         bool isNewTemplate = false;
                         AUPUserPresenceTemplateSerial presenceTemplate = GetTemplate(a_objectID, out isNewTemplate);
