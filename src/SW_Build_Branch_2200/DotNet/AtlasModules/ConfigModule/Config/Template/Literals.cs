@@ -1,9 +1,0 @@
-namespace CALBEREL.Atlas.Visualization.Config.Template {
-
-	/// <summary>
-	/// Namen der Vorlagenteile und Felder, die die Vorlagen-Aktionen nennen (zweiter Teil).
-	/// </summary>
-	public static partial class Literals {
-		public const string Presence = "Presence";
-	}
-}
