@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+
+using CALBEREL.Atlas.ContactList.Team;
+using CALBEREL.Atlas.Security;
+using CALBEREL.Atlas.Visualization;
+using CALBEREL.Atlas.Config.Base;
+
+namespace CALBEREL.Atlas.Visualization.Config.Teams
+{
+	#region Actionen im Action-Container///////////////////////////////////////////////////////////////////
+
+	#region ActionTeamsGroupNewWorkgroup
+
+	/// <summary>
+	/// Aktion: ActionTeamsGroupNewWorkgroup.
+	/// </summary>
+	[ATVisualActionType(ActionType = ATVisualActionTypes.IdInvokeSlave,
+		ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.NeedsNothing,
+		IsContainerAction = true)]
+	class ActionTeamsGroupNewWorkgroup : ActionTeamsGroupBase
+	{
+		#region Constructor //////////////////////////////////////////////////////////////////////////////
+
+		/// <summary>
+		/// Constructors
+		/// </summary>
+		internal ActionTeamsGroupNewWorkgroup() : base() {}
+
+		#endregion
+		#region Properties ///////////////////////////////////////////////////////////////////////////////
+
+		/// <summary>
+		/// ActionID
+		/// </summary>
+		public override string ActionID
+		{
+			get { return CFGTreeIDs.Teams_Group_Container_ActionIdNewWorkgroup; }
+		}
+
+		/// <summary>
+		/// DisplayName
+		/// </summary>
+		public override string DisplayName
+		{
+			get { return ResX.Ids_MenuActionTeamsGroupNewWorkgroup; }
+		}
+
+		#endregion
+		#region Methoden /////////////////////////////////////////////////////////////////////////////////
+
+		/// <summary>
+		/// Action ausführen
+		/// </summary>
+		/// <param name="a_containerID">Eltern-ContainerID</param>
+		/// <param name="a_objectID">Objekt-ID</param>
+		/// <param name="a_param">Action-Parameter</param>
+		/// <returns>Ergebnis</returns>
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			CFGTeamsGroup teamsGroup = a_param as CFGTeamsGroup;
+			try
+			{
+				if (teamsGroup != null)
+				{
+					ICLTeamAdminManager teamAdminManager = Team.TeamAdminManager;
+					if (teamAdminManager != null)
+					{
+						CLTeamContainerSerial newTeam = teamAdminManager.CreateNewTeam(CLTeamType.Workgroup);
+						if (newTeam != null)
+						{
+							InitTeamFromParam(newTeam, teamsGroup);
+							teamAdminManager.SaveOrUpdate(newTeam);
+
+							teamsGroup.ObjectGuid = newTeam.ObjectGuid;
+						}
+					}
+				}
+			}
+			catch (ATSecurityException ex)
+			{
+				return new ATVisualActionResultError(
+					new ATVisualParamObjectError(ex.GetExceptionMessage()));
+			}
+			catch (Exception ex)
+			{
+				return new ATVisualActionResultError(
+					new ATVisualParamObjectError(ex.Message));
+			}
+
+			return new ATVisualActionResultOk(teamsGroup);
+		}
+
+		/// <summary>
+		/// Action-Info holen.
+		/// </summary>
+		/// <param name="a_objectID">Objekt-ID</param>
+		/// <param name="a_objectType">Objekt-Typ</param>
+		/// <param name="a_objectInfo">Objekt-Info</param>
+		/// <returns>Action-Info</returns>
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo visualActionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+			visualActionInfo.ToolTip = ResX.Ids_MenuActionTeamsGroupNewWorkgroupToolTip;
+
+			visualActionInfo.AddProperty("DisplayStyle",
+				ATVisualServices.EnDisplayStyle.Edit);
+
+			visualActionInfo.AddProperty("Group", "GroupTeamsGroup");
+
+			return visualActionInfo;
+		}
+
+		/// <summary>
+		/// Parameter holen.
+		/// </summary>
+		/// <param name="a_containerID">Eltern-Container-ID</param>
+		/// <param name="a_objectID">Objekt-ID</param>
+		/// <returns>Parameter</returns>
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			CFGTeamsGroup teamsGroup = GetParameter(CLTeamType.Workgroup);
+			CLTeamContainerSerial newTeam = Team.TeamAdminManager.CreateNewTeam(CLTeamType.Workgroup);
+			InitParamFromTeam(newTeam, teamsGroup);
+
+			return teamsGroup;
+		}
+
+		#endregion
+	}
+
+	#endregion
+
+	#endregion
+}
