@@ -65,7 +65,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
         {
             var l_action = new ATVisualActionInfo(ActionID, DisplayName);
 
-            l_action.AddProperty("ConfirmText", (object)ResX.Ids_ActionStatsDataDeleteConfirm);
+            l_action.AddProperty("ConfirmText", ResX.Ids_ActionStatsDataDeleteConfirm);
             l_action.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Ajax);
 
             return l_action;

@@ -64,8 +64,8 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
         public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
         {
             var l_action = new ATVisualActionInfo(ActionID, DisplayName);
-            l_action.AddProperty("ConfirmText", (object)ResX.Ids_ActionStatsDataDeleteConfirmMultiple);
-            l_action.AddProperty("Action.Global.Resource", (object)true);
+            l_action.AddProperty("ConfirmText", ResX.Ids_ActionStatsDataDeleteConfirmMultiple);
+            l_action.AddProperty("Action.Global.Resource", true);
 
             return l_action;
         }

@@ -97,7 +97,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
                                 .Cast<Int32>()
                                 .Select(i => new DictionaryEntry(i, typeof(ResX).GetProperty("Ids_ActionStatsGeneralSettings_DataProtectionLevel_" + Enum.GetName(typeof(EnumStatsDataProtectionLevel), i), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.IgnoreCase).GetValue(null)))
                                 .ToArray()),
-                        1825,
+                        (int)EnumStatsDeleteAfterDays.Days1825,
                         new List<DictionaryEntry>(Enum.GetValues(typeof(EnumStatsDeleteAfterDays))
                                                       .Cast<Int32>()
                                                       .Select(i => new DictionaryEntry(i, typeof(ResX).GetProperty("Ids_ActionStatsGeneralSettings_DeleteAfterDays_" + Enum.GetName(typeof(EnumStatsDeleteAfterDays), i), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.IgnoreCase).GetValue(null)))

@@ -65,12 +65,12 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
 					ICLTeamAdminManager teamAdminManager = Team.TeamAdminManager;
 					if (teamAdminManager != null)
 					{
-						CLTeamContainerSerial cFGTeamsGroup = teamAdminManager.GetTeam(new Guid(a_objectID));
+						CLTeamContainerSerial team = teamAdminManager.GetTeam(new Guid(a_objectID));
 
-						if (cFGTeamsGroup != null)
+						if (team != null)
 						{
-							InitTeamFromParam(cFGTeamsGroup, teamsGroup);
-							teamAdminManager.SaveOrUpdate(cFGTeamsGroup);
+							InitTeamFromParam(team, teamsGroup);
+							teamAdminManager.SaveOrUpdate(team);
 						}
 					}
 				}
@@ -115,13 +115,13 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
 		/// <returns>Parameter</returns>
 		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
 		{
-			CLTeamContainerSerial cFGTeamsGroup = Team.TeamAdminManager.GetTeam(new Guid(a_objectID));
-			if (cFGTeamsGroup == null)
+			CLTeamContainerSerial team = Team.TeamAdminManager.GetTeam(new Guid(a_objectID));
+			if (team == null)
 			{
 				return null;
 			}
-			CFGTeamsGroup outTeam = GetParameter(cFGTeamsGroup.TeamType);
-			InitParamFromTeam(cFGTeamsGroup, outTeam);
+			CFGTeamsGroup outTeam = GetParameter(team.TeamType);
+			InitParamFromTeam(team, outTeam);
 
 			outTeam.AddChangeListener();
 			return outTeam;

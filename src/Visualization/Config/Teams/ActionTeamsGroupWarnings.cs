@@ -82,8 +82,8 @@ namespace CALBEREL.Atlas.Visualization.Config.Teams
 		/// <returns>Parameter</returns>
 		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
 		{
-			Dictionary<Guid, Resource.ATResourceString> invalidChars = Team.TeamAdminManager.GetTeamWarnings();
-			return new ATVisualParamBoolean(invalidChars != null && invalidChars.Count > 0);
+			Dictionary<Guid, Resource.ATResourceString> teamWarnings = Team.TeamAdminManager.GetTeamWarnings();
+			return new ATVisualParamBoolean(teamWarnings != null && teamWarnings.Count > 0);
 		}
 
 		#endregion
