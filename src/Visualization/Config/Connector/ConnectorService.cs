@@ -307,10 +307,10 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
 
                     #region ***   ADAccess   ***
 
-                    bool useGlobalCatalog = true;
+                    bool bindToServer = true;
 
                     if (dcConfigShuttle.AnonymousConfigString.Count > ConnectorDefinesAD.ConfigIndexAD.BindToServer)
-                        bool.TryParse(dcConfigShuttle.AnonymousConfigString[ConnectorDefinesAD.ConfigIndexAD.BindToServer] ?? bool.FalseString, out useGlobalCatalog);
+                        bool.TryParse(dcConfigShuttle.AnonymousConfigString[ConnectorDefinesAD.ConfigIndexAD.BindToServer] ?? bool.FalseString, out bindToServer);
 
                     string catalogToUse = (dcConfigShuttle.AnonymousConfigString.Count > ConnectorDefinesAD.ConfigIndexAD.CatalogToUse ? dcConfigShuttle.AnonymousConfigString[ConnectorDefinesAD.ConfigIndexAD.CatalogToUse] : null) ?? "LDAP:";
 
@@ -349,7 +349,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Connector
 
                         default:
 
-                            if (useGlobalCatalog)
+                            if (bindToServer)
                             {
                                 param.ADAccess.AccessType = ATADAccessTypes.DomainRemote;
 
