@@ -1,20 +1,20 @@
 using CALBEREL.Atlas.Security;
 using CALBEREL.Atlas.Visualization;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using CALBEREL.Atlas.Config.Base;
 
 namespace CALBEREL.Atlas.Visualization.Config.Stats
 {
     /// <summary>
-    /// Action to delete statistics.
+    /// Action to delete statistics .
     /// </summary>
-    [ATVisualActionLogging(LoggingEnabled = false)]
     [ATVisualActionType(ActionType = ATVisualActionTypes.Stats, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.AdminLevel1)]
-    internal class ActionStatsDataDeleteMultiple : ATVisualAction
+    internal class ActionStatsDataDelete : ATVisualAction
     {
         #region Constructor
-        internal ActionStatsDataDeleteMultiple() { }
+        internal ActionStatsDataDelete() { }
 
         #endregion Constructor
 
@@ -25,7 +25,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
         /// <remarks>
         /// Recommendation: action ID = namespace + classname.
         /// </remarks>
-        public override string ActionID { get { return "Stats.Data.Container.ActionIdDeleteMultiple"; } }
+        public override string ActionID { get { return "Stats.Data.ActionIdDelete"; } }
 
         /// <summary>
         /// Name of the action that is shown to the user
@@ -35,20 +35,20 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
         /// <summary>
         /// Called from the ATVisualActionManager to execute an action on a ConfigObject.
         /// </summary>
-        /// <param name="a_param">the selection of persons whose data is deleted</param>
+        /// <param name="a_objectID">the id of the person whose data is deleted</param>
         /// <returns>A specific ConfigAction object</returns>
         public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
         {
             try
             {
                 var l_manager = CALBEREL.Atlas.Config.Base.Stats.PersonManager;
-                l_manager?.DeletePersonalUserData(((ATVisualParamObjectMultiSelect)a_param).ObjectGuids.Select(o => new Guid(o)).ToList());
+                l_manager?.DeletePersonalUserData(new List<Guid>() { new Guid(a_objectID) });
             }
             catch (ATSecurityException ex)
             {
                 return new ATVisualActionResultError(new ATVisualParamObjectError(ex.GetExceptionMessage()));
             }
-            catch (Exception ex)
+            catch(Exception ex)
             {
                 return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message));
             }
@@ -64,8 +64,9 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
         public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
         {
             var l_action = new ATVisualActionInfo(ActionID, DisplayName);
-            l_action.AddProperty("ConfirmText", (object)ResX.Ids_ActionStatsDataDeleteConfirmMultiple);
-            l_action.AddProperty("Action.Global.Resource", (object)true);
+
+            l_action.AddProperty("ConfirmText", ResX.Ids_ActionStatsDataDeleteConfirm);
+            l_action.AddProperty("DisplayStyle", ATVisualServices.EnDisplayStyle.Ajax);
 
             return l_action;
         }

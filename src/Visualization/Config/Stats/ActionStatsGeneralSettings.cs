@@ -12,64 +12,6 @@ using CALBEREL.Atlas.Visualization;
 
 namespace CALBEREL.Atlas.Visualization.Config.Stats
 {
-    /// <summary>
-    /// Dies ist nur eine hilfsklasse zur Anzeige des Container, da Visualisierung derzeit keine Container anzeige ohne actionen erlaubt
-    /// </summary>
-    internal sealed class ActionManagerStatsGeneralSettingsContainer : ATVisualActionManager
-    {
-        #region worker
-
-        private static readonly ActionManagerStatsGeneralSettingsContainer instance;
-
-        #endregion
-
-        #region c'tor
-
-        static ActionManagerStatsGeneralSettingsContainer()
-        {
-            instance = new ActionManagerStatsGeneralSettingsContainer();
-        }
-
-        private ActionManagerStatsGeneralSettingsContainer()
-            : base(CALBEREL.Atlas.Config.Base.Administrator.IsAdmin)
-        {
-            this.CollectClientActions();
-        }
-
-        public static ActionManagerStatsGeneralSettingsContainer Instance
-        {
-            get { return instance; }
-        }
-
-        #endregion
-
-        public static string ObjectName
-        {
-            get { return "ActionManager.StatsGeneralSettings.Container"; }
-        }
-
-        #region ATVisualActionManager
-
-        public override string ModuleId
-        {
-            get { return "ConfigModule"; }
-        }
-
-        public override string Name
-        {
-            get { return ObjectName; }
-        }
-
-        #endregion
-
-        private void CollectClientActions()
-        {
-            this.RemoveAllActions();
-
-            this.AddNewAction(new ActionStatsGeneralSettings());
-        }
-    }
-
     [ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.Properties | ATVisualActionTypes.Group,
                                  ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Normal,
                                  IsContainerAction = true)]
@@ -155,7 +97,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Stats
                                 .Cast<Int32>()
                                 .Select(i => new DictionaryEntry(i, typeof(ResX).GetProperty("Ids_ActionStatsGeneralSettings_DataProtectionLevel_" + Enum.GetName(typeof(EnumStatsDataProtectionLevel), i), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.IgnoreCase).GetValue(null)))
                                 .ToArray()),
-                        1825,
+                        (int)EnumStatsDeleteAfterDays.Days1825,
                         new List<DictionaryEntry>(Enum.GetValues(typeof(EnumStatsDeleteAfterDays))
                                                       .Cast<Int32>()
                                                       .Select(i => new DictionaryEntry(i, typeof(ResX).GetProperty("Ids_ActionStatsGeneralSettings_DeleteAfterDays_" + Enum.GetName(typeof(EnumStatsDeleteAfterDays), i), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.GetProperty | System.Reflection.BindingFlags.IgnoreCase).GetValue(null)))
