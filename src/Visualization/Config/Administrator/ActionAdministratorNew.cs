@@ -1,0 +1,101 @@
+using System;
+using CALBEREL.Atlas.Config;
+using Base = CALBEREL.Atlas.Config.Base;
+using CALBEREL.Atlas.Container;
+using CALBEREL.Atlas.Visualization;
+
+
+namespace CALBEREL.Atlas.Visualization.Config.Administrator
+{
+	using User = CALBEREL.Atlas.User;
+	[ATVisualActionTypeAttribute(ActionType = ATVisualActionTypes.AdministratorNew, ActionAuthorizationLevel = ATVisualActionAuthorizationLevels.Inherited, IsContainerAction = true)]
+	internal class ActionAdministratorNew : ActionAdministratorBase
+	{
+		#region constructor/destructor
+
+		internal ActionAdministratorNew()
+		{
+		}
+		#endregion constructor/destructor
+
+		#region ATVisualAction
+
+		public override string ActionID
+		{
+			get
+			{
+				return "Administrator.Container.ActionIdNew";
+			}
+		}
+
+		public override string DisplayName
+		{
+			get
+			{
+				return Base.ResX.Ids_ActionAdministratorNew;
+			}
+		}
+
+		public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)
+		{
+			CFGAdministrator param;
+
+			param = a_param as CFGAdministrator;
+
+			try
+			{
+				if (param != null)
+				{
+					User.IATAdministratorManager manager;
+
+					if ((manager = Base.Administrator.AdministratorManager) != null)
+					{
+						User.ATAdministrator admin;
+
+						admin = manager.AdminGetNew();
+						InitAdminFromParam(admin, param);
+						manager.AdminCreateNew(admin);
+						param.Id = admin.ObjectGuid.ToString();
+					}
+				}
+			}
+			catch (Security.ATSecurityException ex1)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex1.GetExceptionMessage()));
+			}
+			catch (Exception ex2)
+			{
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex2.Message));
+			}
+
+			return new ATVisualActionResultOk(param);
+		}
+
+		public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
+		{
+			ATVisualActionInfo actionInfo;
+
+			actionInfo = new ATVisualActionInfo(ActionID, DisplayName);
+			actionInfo.AddProperty(ATVisualServices.SYS_VISUAL_ACTION_PROPERTY_DISPLAYSTYLE, ATVisualServices.EnDisplayStyle.DialogOkCancel);
+
+			return actionInfo;
+		}
+
+		public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
+		{
+			CFGAdministrator param;
+			User.IATAdministratorManager manager;
+			
+			param = new CFGAdministrator();
+
+			if ((manager = Base.Administrator.AdministratorManager) != null)
+			{
+				InitParamFromAdmin(manager.AdminGetNew(), param);
+			}
+
+			return param;
+		}
+
+		#endregion ATVisualAction
+	}
+}
