@@ -243,7 +243,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Administrator
 				admin.ObjectGuid = ATGuid.NewGuid();
 			}
 
-			if (!param.PasswordInternal.Equals("***************"))
+			if (!param.PasswordInternal.Equals(CFGAdministrator.PasswordUnchanged))
 			{
 				admin.Password = param.PasswordInternal;
 			}
