@@ -915,10 +915,10 @@ namespace CALBEREL.Atlas.Visualization.Config
 
         private static IATTVirtualLineManager GetVirtualLineManager()
         {
-            IATTConfigManager a_telephonyConfig = ConfigVisTelephonyServices.GetTelephonyConfigManager();
-            if (a_telephonyConfig != null)
+            IATTConfigManager telephonyConfig = ConfigVisTelephonyServices.GetTelephonyConfigManager();
+            if (telephonyConfig != null)
             {
-                return a_telephonyConfig.VirtualLineManager;
+                return telephonyConfig.VirtualLineManager;
             }
             return null;
         }

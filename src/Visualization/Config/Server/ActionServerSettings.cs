@@ -116,13 +116,13 @@ namespace CALBEREL.Atlas.Visualization.Config.Server
 					paramObject.UrlWebMeeting = settings.UrlWebMeeting;
 				}
 			}
-			catch (ATSecurityException Security)
+			catch (ATSecurityException secEx)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Security.GetExceptionMessage()));
+				return new ATVisualActionResultError(new ATVisualParamObjectError(secEx.GetExceptionMessage()));
 			}
-			catch (Exception Ex)
+			catch (Exception ex)
 			{
-				return new ATVisualActionResultError(new ATVisualParamObjectError(Ex.Message)); 
+				return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message)); 
 			}
 			finally
 			{
