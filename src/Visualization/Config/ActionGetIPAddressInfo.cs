@@ -32,9 +32,8 @@ namespace CALBEREL.Atlas.Visualization.Config
         {
             bool isMultiAdapter = false;
             bool isLocalHost = CFSIPServices.IsLocalIPOrHost(hostNameOrAddress, false, false, ref isMultiAdapter, false);
-            var token = new CFGIPAddressInfo(hostNameOrAddress, isLocalHost, isMultiAdapter);
 
-            return token;
+            return new CFGIPAddressInfo(hostNameOrAddress, isLocalHost, isMultiAdapter);
         }
     }
 }

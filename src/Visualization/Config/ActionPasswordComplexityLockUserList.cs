@@ -23,44 +23,30 @@ namespace CALBEREL.Atlas.Visualization.Config
             CFGPasswordComplexityLockUserList paramObject = a_param as CFGPasswordComplexityLockUserList;
             if (paramObject == null)
             {
-                var visualParamObjectError = new ATVisualParamObjectError(CFG.Base.ResX.Ids_ErrActionWrongObjectType);
-                ATVisualActionResultError visualActionResultError = new ATVisualActionResultError(visualParamObjectError);
-
-                return visualActionResultError;
+                return new ATVisualActionResultError(new ATVisualParamObjectError(CFG.Base.ResX.Ids_ErrActionWrongObjectType));
             }
 
             try
             {
-                var prop = CFGBase.User.UserManager;
+                var userManager = CFGBase.User.UserManager;
 
-                string password = CFG.Base.ResX.Ids_PasswordComplexityLockUser;
+                string lockDescription = CFG.Base.ResX.Ids_PasswordComplexityLockUser;
                 foreach (string userGuid in paramObject.UserGuids)
                 {
-                    ATGuid guid = new ATGuid(userGuid);
-                    prop.UserSetInterlock(guid, password);
+                    userManager.UserSetInterlock(new ATGuid(userGuid), lockDescription);
                 }
 
                 return new ATVisualActionResultOk();
             }
             catch (ATS.ATSecurityException exc)
             {
-                string errorMessage = exc.GetExceptionMessage();
-
-                var visualParamObjectError = new ATVisualParamObjectError(errorMessage);
-                ATVisualActionResultError visualActionResultError = new ATVisualActionResultError(visualParamObjectError);
-
-                return visualActionResultError;
+                return new ATVisualActionResultError(new ATVisualParamObjectError(exc.GetExceptionMessage()));
             }
             catch (Exception ex)
             {
                 CFG.LogConfig.Generic.LOG_ERROR("ActionPasswordComplexityLockUser.Execute", ex);
 
-                string errorMessage = ex.Message;
-
-                var visualParamObjectError = new ATVisualParamObjectError(errorMessage);
-                ATVisualActionResultError visualActionResultError = new ATVisualActionResultError(visualParamObjectError);
-
-                return visualActionResultError;
+                return new ATVisualActionResultError(new ATVisualParamObjectError(ex.Message));
             }
         }
 

@@ -14,16 +14,12 @@ namespace CALBEREL.Atlas.Visualization.Config
 
         public override ATVisualActionInfo GetActionInfo(string a_objectID, string a_objectType, object a_objectInfo)
         {
-            var visualActionInfo = new ATVisualActionInfo(ActionID, DisplayName);
-
-            return visualActionInfo;
+            return new ATVisualActionInfo(ActionID, DisplayName);
         }
 
         public override IATVisualParamObject GetParameter(string a_containerID, string a_objectID)
         {
-            var visualParam = new CFGResolveWindowsSidParm();
-
-            return visualParam;
+            return new CFGResolveWindowsSidParm();
         }
 
         public override IATVisualActionResult Execute(string a_containerID, string a_objectID, IATVisualParamObject a_param)

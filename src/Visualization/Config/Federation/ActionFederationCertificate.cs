@@ -108,8 +108,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Federation
 
             foreach (X509Certificate2 element in foundCerts)
             {
-                ATCertificate v = new ATCertificate(element.GetExpirationDateString(), element.FriendlyName, element.Issuer, element.Subject, element.Thumbprint, element.Extensions);
-                returnValue.Add(v);
+                returnValue.Add(new ATCertificate(element.GetExpirationDateString(), element.FriendlyName, element.Issuer, element.Subject, element.Thumbprint, element.Extensions));
             }
 
             certStore.Close();

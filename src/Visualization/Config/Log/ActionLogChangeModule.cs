@@ -138,7 +138,6 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 
 			ArrayList logHandlerList = new ArrayList ();
 			Assembly assembly = Assembly.GetAssembly ( new ATLogEventHandlerWinEvent ().GetType () ) ;
-			Type[] types = assembly.GetExportedTypes () ;
 
 			foreach ( Type type in assembly.GetExportedTypes () )
 			{
