@@ -190,7 +190,7 @@ namespace CALBEREL.Atlas.Visualization.Config.Log
 			string handlerClass = string.Empty;
 			ArrayList logHandlerList = this.GetEventHandlerList (logModuleInfo) ;
 			ATLogHandlerInfo activeHandlerInfo = null ;
-			int activeLogLevel = 4 ;
+			int activeLogLevel = ATLogHandlerInfo.enLogLevel.Information ;
 			Hashtable logLevels = CFGLogExplorer.Instance.LogLevels ;
 			Hashtable logParameters = new Hashtable ();
 			bool defaultEventSource = false;
