@@ -30,36 +30,6 @@ using CALBEREL.Atlas.Visualization.Config.Federation;
 
 namespace CALBEREL.Atlas.Config
 {
-	class HideActionCollectionVisitor : IATVisualVisitor
-	{
-		#region IATVisualVisitor Members
-
-		public HideActionCollectionVisitor()
-		{
-		}
-
-		public object Visit(IATVisualObject a_node, object a_param)
-		{
-			a_node.HideActionInfos();
-			if (a_node.IsContainer())
-			{
-				ATVisualResourceContainer li_node = (ATVisualResourceContainer)a_node;
-				foreach (IATVisualObject li_item in li_node)
-				{
-					object li_ret = li_item.Visit(this, a_param);
-					if (li_ret != null)
-					{
-						return li_ret;
-					}
-				}
-			}
-			return null;
-		}
-
-		#endregion
-
-	}
-
     /// <summary>
     /// ConfigModule's module info is derived from ATModuleInfo.
     /// It provides the module's objects to the loader.
