@@ -152,19 +152,19 @@ namespace CALBEREL.Atlas.Config
                     {
                         using (node = AD.ATADServices.CreateRoot(accessType, binding, username, password))
                         {
-                            var path_01 = ResolveRootDirectoryAsTreeADPath(node.Path, accessType);
+                            var resolvedPath = ResolveRootDirectoryAsTreeADPath(node.Path, accessType);
 
                             item = new CFGADDirectoryEntry(
                                 "Active Directory",
                                 path,
                                 new System.Collections.Generic.List<CFGADDirectoryEntry_Item>()
                                 {
-                                    new CFGADDirectoryEntry_Item(node.Name, path_01)
+                                    new CFGADDirectoryEntry_Item(node.Name, resolvedPath)
                                 },
                                 new System.Collections.Generic.List<CFGADDirectoryEntry_Item>()
                                 );
 
-                            m_dn[path_01] = path_01; 
+                            m_dn[resolvedPath] = resolvedPath; 
                         }
                     }
                     else
@@ -188,15 +188,15 @@ namespace CALBEREL.Atlas.Config
                                 includeParents
                                        ?
                                          new System.Collections.Generic.List<CFGADDirectoryEntry_Item>(
-                                             (from c in nodes.Cast<System.DirectoryServices.DirectoryEntry>() where c.Children.GetEnumerator().MoveNext() orderby c.Name select c)
+                                             (from c in nodes where c.Children.GetEnumerator().MoveNext() orderby c.Name select c)
                                              .Select(
                                                  c => 
                                                  {
-                                                     var path_01 = ResolveRootDirectoryAsTreeADPath(c.Path, accessType);
+                                                     var resolvedPath = ResolveRootDirectoryAsTreeADPath(c.Path, accessType);
 
-                                                     m_dn[path_01] = path_01;
+                                                     m_dn[resolvedPath] = resolvedPath;
 
-                                                     return new CFGADDirectoryEntry_Item(c.Name, path_01);
+                                                     return new CFGADDirectoryEntry_Item(c.Name, resolvedPath);
                                                  }
                                              ).ToArray()
                                          )
@@ -205,15 +205,15 @@ namespace CALBEREL.Atlas.Config
                                 includeChildren
                                         ?
                                           new System.Collections.Generic.List<CFGADDirectoryEntry_Item>(
-                                              (from c in nodes.Cast<System.DirectoryServices.DirectoryEntry>() where !c.Children.GetEnumerator().MoveNext() orderby c.Name select c)
+                                              (from c in nodes where !c.Children.GetEnumerator().MoveNext() orderby c.Name select c)
                                               .Select(
                                                   c =>
                                                   {
-                                                      var path_01 = ResolveRootDirectoryAsTreeADPath(c.Path, accessType);
+                                                      var resolvedPath = ResolveRootDirectoryAsTreeADPath(c.Path, accessType);
 
-                                                      m_dn[path + "/" + c.Name] = path_01;
+                                                      m_dn[path + "/" + c.Name] = resolvedPath;
                                                       
-                                                      return new CFGADDirectoryEntry_Item(c.Name, path_01);
+                                                      return new CFGADDirectoryEntry_Item(c.Name, resolvedPath);
                                                   }
                                               ).ToArray()
                                           )
