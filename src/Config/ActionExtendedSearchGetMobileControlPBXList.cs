@@ -80,7 +80,7 @@ namespace CALBEREL.Atlas.Config
 
 
             li_Table.Add((int)ATTMXPCertState.NotFetched, ExtendedSearchHelper.GetLocalizedMXPCertStateString(ATTMXPCertState.NotFetched));
-            li_Table.Add((int)-1, "<" + CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearch_MXPCertState_All + ">");
+            li_Table.Add(-1, "<" + CALBEREL.Atlas.Config.Base.ResX.Ids_ExtendedSearch_MXPCertState_All + ">");
             li_Table.Add((int)ATTMXPCertState.Fetched, ExtendedSearchHelper.GetLocalizedMXPCertStateString(ATTMXPCertState.Fetched));
             li_Table.Add((int)ATTMXPCertState.None, ExtendedSearchHelper.GetLocalizedMXPCertStateString(ATTMXPCertState.None));
             li_Table.Add((int)ATTMXPCertState.Error, ExtendedSearchHelper.GetLocalizedMXPCertStateString(ATTMXPCertState.Error));

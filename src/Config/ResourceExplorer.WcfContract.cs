@@ -56,11 +56,7 @@ namespace CALBEREL.Atlas.Config
         {
             CheckAdmin();
 
-            IATVisualObject imp_visualObject = null;
-
-            ATVisualResourceContainer imp_visualContainer = GetContainer(a_objectID, a_objectType);
-
-            imp_visualObject = imp_visualContainer;
+            IATVisualObject imp_visualObject = GetContainer(a_objectID, a_objectType);
             if (imp_visualObject == null)
             {
                 switch (a_objectType)
